@@ -1,0 +1,138 @@
+namespace BRATEZA.DataBaseManager
+{
+	/// <summary>
+	/// Kind of condition passed to a query
+	/// </summary>
+	public enum ConditionType : int
+	{
+		/// <summary>
+		/// Key is 0, so default(ConditionType) is Key.
+		/// </summary>
+		Key = 0,
+		List = 1,
+	}
+
+	/// <summary>
+	/// Kind of data read from or written to the database
+	/// </summary>
+	public enum DataType : int
+	{
+		/// <summary>
+		/// Numbers start at 1 and are explicit, so default(DataType), which is 0, matches no
+		/// member. Keep existing numbers unchanged and append new members after the last one.
+		/// </summary>
+		Account = 1,
+		PanelByName = 2,
+		TemplateByName = 3,
+		History = 4,
+		HistoryView = 5,
+		Activity = 6,
+		ActivityView = 7,
+		ActivityOldEntries = 8,
+		TimeWindow = 9,
+		Operator = 10,
+		OperatorName = 11,
+		Security = 12,
+		AccountWorkList = 13,
+		Lottery = 14,
+		Datalock = 15,
+		WorkList = 16,
+		WorkListEdit = 17,
+		PnlActs = 18,
+		PanelNotes = 19,
+		WorkActions = 20,
+		ActivityType = 21,
+		SystemNotes = 22,
+		PanelModemData = 23,
+		Links = 24,
+		PanelWorkList = 25,
+		UnAttendedStatus = 26,
+		/// <summary>
+		/// CErrorLog inserts its error entries under this type.
+		/// </summary>
+		AuditLog = 27,
+		Enterprise = 28,
+		EnterpriseByName = 29,
+		EnterpriseAccounts = 30,
+		User = 31,
+		UserGroup = 32,
+		Schedule = 33,
+		Holiday = 34,
+		User_UserGrp = 35,
+		Schedule_Holiday = 36,
+		UserGrp_User = 37,
+		UserGrp_Skd = 38,
+		UserGrp_PnlActs = 39,
+		UserGrp_PnlActs_Skd = 40,
+		UserGrp_PnlActs_Delete_For_Panel = 41,
+		Temp_UserGrp_Skd = 42,
+		Temp_UserGrp_PnlActs = 43,
+		Temp_UserGrp_PnlActs_Skd = 44,
+		Update_From_Temp_UserGrp_Skd = 45,
+		Update_From_Temp_UserGrp_PnlActs = 46,
+		Update_From_Temp_UserGrp_PnlActs_Skd = 47,
+		Update_Temp_UserGrp_Skd = 48,
+		Update_Temp_UserGrp_PnlActs = 49,
+		Update_Temp_UserGrp_PnlActs_Skd = 50,
+		Delete_Temp_UserGrp_PnlActs_For_UserGrp = 51,
+		Delete_UserGrp_PnlActs_Skd_For_UserGrp = 52,
+		Delete_UserGrp_PnlActs_For_UserGrp = 53,
+		Delete_Temp_UserGrp_PnlActs_Skd_For_UserGrp_And_Skd = 54,
+		EncryptionData = 55,
+		RestoreActivityData = 56,
+		RestoreHistoryData = 57,
+		RestoreOperatorData = 58,
+		RestoreTimeWindowData = 59,
+		WorkListAlert = 60,
+		RestoreWorkList = 61,
+		UOM_PanelSettings = 62,
+		UOM_PanelSettingsAll = 63,
+		UOM_PanelTimeAdjustments = 64,
+		tblVersion = 65,
+		tblActivityLogSize = 66,
+		LockPanel = 67,
+		UnlockPanel = 68,
+		DefaultDat = 69,
+		DAT = 70,
+		LockPanelInNetworkDown = 71,
+		LocalFirmwares = 72,
+		CustomText = 73,
+		PanelCellularData = 74,
+		EncryptionKeys = 75,
+		GetLoggedUserAuthorityLevel = 76,
+		GetAuthorityLevels = 77,
+		GetAuthLevelForOperatorGUID = 78,
+		PanelType = 79,
+		GetModuleDetailID = 80,
+		GetModuleDetailsForGivenID = 81,
+		PanelCloudData = 82,
+		GetPanelType = 83,
+		Proxy = 84,
+		ProxyCredentials = 85,
+		RSCDealer = 86,
+		WSCredentials = 87,
+		AccountPanelMapping = 88,
+		Webservice = 89,
+		PnlActsUpdate = 90,
+		OperatorProxyCredentials = 91,
+		OperatorWSCredentials = 92,
+		WebserviceURLRecords = 93,
+		OperatorExists = 94,
+		PnlActsWithNullForB465 = 95,
+		AccountPanelMappingUpdate = 96,
+		RPSManager = 97,
+		CIAMSoftmappingstatus = 98,
+		CIAMOperator = 99,
+		CiamOSKUpdate = 100,
+		DeletePanellockDataForOperator = 101,
+		DeletePanelUnlockDataForOperator = 102,
+		PanelProductID = 103,
+		GetPanelNameByGuid = 104,
+		UMMChangeLog = 105,
+		UMMOptions = 106,
+		UMMUserAttributes = 107,
+		UMMUsers = 108,
+		UMMUserArealevelmapping = 109,
+		UserMapping = 110,
+	}
+}

@@ -1,0 +1,984 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using RAMV.ConfigurationSettings;
+using RAMV.DataStorage;
+using RAMV.GlobalSettings;
+using RAMV.UTIL;
+using RPSCellular;
+using RPSCloud;
+using RPSCloud.Enums;
+using RPSCloud.Exceptions;
+using RPSCloud.JSONObjects;
+using RalsaRa;
+using RAMV.CPanelRegistration;
+using RAMV.DataBaseManager;
+using RAMV.ExceptionHandling;
+
+namespace RAMV
+{
+    public partial class CPanelDataView : CBaseDataViewDialog
+    {
+        #region Private Events
+
+        private void btnCellularQuery_Click(object sender, EventArgs e)
+        {
+            this.Cursor = Cursors.WaitCursor;
+            String strStatusMessage = String.Empty;
+            try
+            {
+                var _INIPath = "";
+                string TempFolder = CGlobalSettings.GetFolderValue(FolderType.TemporaryFiles);
+                _INIPath = TempFolder + @"\PRLConfig.ini";
+
+                var cellularService = new CellularService();
+                cellularService.INIPath = _INIPath;
+                // Wyless details are loaded for the logged-in operator before the service is
+                // validated, so validation sees them.
+                cellularService.GetWylessDetails(m_oLoggedInOperatorData.GUID);
+
+                // The set-plan button stays disabled after every query, whether it succeeds or
+                // fails.
+                btnSetPlan.Enabled = false;
+
+                if (ValidateCellularService(cellularService))
+                {
+                    var connectionStatus = RPSCellular.Cellular.WSConnectionStatus.TestConnectionFailed;
+                    if (cellularService != null) connectionStatus = cellularService.TestService(ref strStatusMessage, false);
+
+                    if (cellularService != null && connectionStatus == RPSCellular.Cellular.WSConnectionStatus.ConnectionOk)
+                    {
+                        // Clean the screen before get the new information
+                        var strMEID = txtMEID.Text.Trim();
+                        var strCellularIPAddress = "";
+                        var strCellNumber = "";
+
+                        // The grid is emptied before the query, so a failed lookup never leaves
+                        // the previous plan on screen.
+                        dgvDataPlan.DataSource = null;
+                        oDataTableDataPlan.Rows.Clear();
+                        CreateDataPlanTableView();
+
+                        // The MEID is passed by reference and may be changed by the lookup. Only
+                        // the IP address and phone number are copied back to the form.
+                        if (cellularService.GetPanelCellularDetailsFromMEID(ref strMEID, ref strCellularIPAddress, ref strCellNumber))
+                        {
+                            txtCellularIPAddress.Text = strCellularIPAddress;
+                            txtCellNumber.Text = strCellNumber;
+
+                            CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_GETDATAPLAN_SUCCESS"), m_oResourceManger.GetResourceString("IDS_DATAPLANQUERY"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        }
+                        else
+                        {
+                            CMessageBox.Show("No MEID Found", m_oResourceManger.GetResourceString("IDS_DATAPLANQUERY"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        }
+                    }
+                    else
+                    {
+                        CMessageBox.Show(GetCellularConnectionError(connectionStatus) + Environment.NewLine + strStatusMessage, m_oResourceManger.GetResourceString("IDS_DATAPLANQUERY"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                }
+                else
+                {
+                    CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_PROXY_INVALID_CELLULAR_SERVICE"), m_oResourceManger.GetResourceString("IDS_DATAPLANQUERY"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+            }
+            catch (Exception ex)
+            {
+                CMessageBox.Show(ex.Message, m_oResourceManger.GetResourceString("IDS_UNABLE_TO_GET_PANEL_FIRMWARE_INFO"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                this.Cursor = Cursors.Default;
+            }
+        }
+
+        private void suspendPlanToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            // An empty MEID is rejected before the wait cursor is set, so no service call is made.
+            if (txtMEID.Text == null || txtMEID.Text.Length == 0)
+            {
+                CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_NO_MEID"), m_oResourceManger.GetResourceString("IDS_SUSPEND_PLAN"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            this.Cursor = Cursors.WaitCursor;
+            String strStatusMessage = String.Empty;
+            try
+            {
+                var cellularService = new CellularService(CGlobalSettings.GetFolderValue(FolderType.TemporaryFiles) + @"\PRLConfig.ini");
+
+                if (ValidateCellularService(cellularService))
+                {
+                    var connectionStatus = RPSCellular.Cellular.WSConnectionStatus.TestConnectionFailed;
+                    if (cellularService != null) connectionStatus = cellularService.TestService(ref strStatusMessage, false);
+
+                    if (cellularService != null && connectionStatus == RPSCellular.Cellular.WSConnectionStatus.ConnectionOk)
+                    {
+                        if (cellularService.SuspendPlan(txtMEID.Text))
+                        {
+                            CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_PLANSUSPENDED"), m_oResourceManger.GetResourceString("IDS_SUSPENDPLAN"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        }
+                        else
+                        {
+                            CMessageBox.Show("Unable to Suspend Plan.", m_oResourceManger.GetResourceString("IDS_SUSPENDPLAN"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        }
+                    }
+                    else
+                    {
+                        CMessageBox.Show(GetCellularConnectionError(connectionStatus) + Environment.NewLine + strStatusMessage, m_oResourceManger.GetResourceString("IDS_DATAPLANQUERY"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                }
+                else
+                {
+                    CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_PROXY_INVALID_CELLULAR_SERVICE"), m_oResourceManger.GetResourceString("IDS_DATAPLANQUERY"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+            }
+            catch (Exception ex)
+            {
+                CMessageBox.Show(ex.Message, m_oResourceManger.GetResourceString("IDS_SET_SUSPPEND_PLAN_FAIL"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                this.Cursor = Cursors.Default;
+            }
+        }
+
+        private void unsuspendPlanToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            // An empty MEID is rejected before the wait cursor is set, so no service call is made.
+            if (txtMEID.Text == null || txtMEID.Text.Length == 0)
+            {
+                CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_NO_MEID"), m_oResourceManger.GetResourceString("IDS_UNSUSPEND_PLAN"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            this.Cursor = Cursors.WaitCursor;
+            String strStatusMessage = String.Empty;
+            try
+            {
+                var cellularService = new CellularService(CGlobalSettings.GetFolderValue(FolderType.TemporaryFiles) + @"\PRLConfig.ini");
+
+                if (ValidateCellularService(cellularService))
+                {
+                    var connectionStatus = RPSCellular.Cellular.WSConnectionStatus.TestConnectionFailed;
+                    if (cellularService != null) connectionStatus = cellularService.TestService(ref strStatusMessage, false);
+
+                    if (cellularService != null && connectionStatus == RPSCellular.Cellular.WSConnectionStatus.ConnectionOk)
+                    {
+                        if (cellularService.UnsuspendPlan(txtMEID.Text))
+                        {
+                            CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_PLANSUSPENDED"), m_oResourceManger.GetResourceString("IDS_SUSPENDPLAN"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        }
+                        else
+                        {
+                            CMessageBox.Show("Unable to Suspend Plan.", m_oResourceManger.GetResourceString("IDS_SUSPENDPLAN"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        }
+                    }
+                    else
+                    {
+                        CMessageBox.Show(GetCellularConnectionError(connectionStatus) + Environment.NewLine + strStatusMessage, m_oResourceManger.GetResourceString("IDS_DATAPLANQUERY"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                }
+                else
+                {
+                    CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_PROXY_INVALID_CELLULAR_SERVICE"), m_oResourceManger.GetResourceString("IDS_DATAPLANQUERY"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+            }
+            catch (Exception ex)
+            {
+                CMessageBox.Show(ex.Message, m_oResourceManger.GetResourceString("IDS_UNSUSPEND_FAIL"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
+                this.Cursor = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// Open custom Language dialog box
+        /// </summary>
+        /// <param name="comboboxname"></param>
+        /// <param name="language"></param>
+        private void DisplayCustomTextField(string comboboxname, string language)
+        {
+            try
+            {
+                if (m_bLoadFirstTime == false)
+                {
+                    CustomTextField objCustomTextDialog = new CustomTextField(language);
+                    int retVal = objCustomTextDialog.DisplayDialog();
+                    // A return of -1 means the dialog was cancelled, so the combo box goes back to
+                    // the last accepted index.
+                    if (retVal == -1)
+                    {
+                        if (comboboxname == Constants.FIRST_LANGUAGE)
+                        {
+                            // The flag is raised around the reset so that a call made while the
+                            // selection changes skips opening the dialog again.
+                            m_bLoadFirstTime = true;
+                            cboFirstLanguage.SelectedIndex = m_previousFirstLangIndex;
+                            m_bLoadFirstTime = false;
+                        }
+                        else
+                        {
+                            m_bLoadFirstTime = true;
+                            cboSecondLanguage.SelectedIndex = m_previousSecondLangIndex;
+                            m_bLoadFirstTime = false;
+                        }
+                    }
+                    else
+                    {
+                        if (comboboxname == Constants.FIRST_LANGUAGE)
+                        {
+                            // The accepted index is remembered so that a later cancel can return
+                            // to it.
+                            m_oPanelData.FirstLanguageCustomText = retVal;
+                            m_previousFirstLangIndex = cboFirstLanguage.SelectedIndex;
+                        }
+                        else if (comboboxname == Constants.SECOND_LANGUAGE)
+                        {
+                            m_oPanelData.SecondLanguageCustomText = retVal;
+                            m_previousSecondLangIndex = cboSecondLanguage.SelectedIndex;
+                        }
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+        private void cmbUnattendedMode_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            bool attendedMode = false;
+            //0 is the index for attended mode in the cmbbox
+            cmbVPN.Enabled = false;
+            cmbSelectFirmwareOption.Enabled = false;
+            ShowFirmwareSelectionControl(false);
+            if (cmbUnattendedMode.SelectedIndex == 0)
+            {
+                m_oPanelData.UnattendedStatus = (short)PanelUnattendedMode.UnattendedTest_Configuration;
+                attendedMode = true;
+            }
+            else if (cmbUnattendedMode.SelectedIndex == 1)
+            {
+                attendedMode = false;
+                m_oPanelData.UnattendedStatus = (short)PanelUnattendedMode.UnattendedMode_STATUS;
+            }
+            else if (cmbUnattendedMode.SelectedIndex == 2)
+            {
+                attendedMode = false;
+                m_oPanelData.UnattendedStatus = (short)PanelUnattendedMode.UnattendedMode_Ethernet;
+
+            }
+            else if (cmbUnattendedMode.SelectedIndex == 3)
+            {
+                attendedMode = false;
+                m_oPanelData.UnattendedStatus = (short)PanelUnattendedMode.ScheduledTasks;
+                // Index 3 stays ScheduledTasks only for the D9412GV4 and D7412GV4 types. Every
+                // other type is switched to FirmwareUpdate, which changes the firmware and VPN
+                // rules below.
+                if (m_oPanelData.Type != "D9412GV4" && m_oPanelData.Type != "D7412GV4")
+                {
+                    m_oPanelData.UnattendedStatus = (short)PanelUnattendedMode.FirmwareUpdate;
+                }
+            }
+            else if (cmbUnattendedMode.SelectedIndex == 4)
+            {
+                attendedMode = false;
+                m_oPanelData.UnattendedStatus = (short)PanelUnattendedMode.UnattendedMode_Cellular;
+            }
+
+            // The firmware option is offered only for the Amax1000 to Amax4000Pro range, when the
+            // operator has the firmware permission, and only in status, cellular or firmware
+            // update mode.
+            if(m_oPanelData.PanelType >= (int)PanelConstants.PanelTypeEnum.Amax1000 && 
+                m_oPanelData.PanelType <= (int)PanelConstants.PanelTypeEnum.Amax4000Pro)
+            {
+                if (CSecuritySettings.GetInstance().OperationAllowed(SecuredOperations.AllowFirmwareOption))
+                {
+                    if (m_oPanelData.UnattendedStatus == (int)PanelUnattendedMode.UnattendedMode_STATUS ||
+                        m_oPanelData.UnattendedStatus == (int)PanelUnattendedMode.UnattendedMode_Cellular ||
+                        m_oPanelData.UnattendedStatus == (int)PanelUnattendedMode.FirmwareUpdate)
+
+                    {
+                        //Enabling/Disabling based on Sync. Option 
+                        if (cmbPanelSyncOption.SelectedIndex != 2)
+                        {
+                            cmbSelectFirmwareOption.Enabled = m_bAllowDataEdit;
+                        }
+                        ShowFirmwareSelectionControl(true);
+                    }
+                }
+            }
+            SetPointer.Enabled = !attendedMode;
+            chkDateTime.Enabled = !attendedMode;
+            udPanelTimeAdjustment.Enabled = !attendedMode;
+
+            // The VPN selector is only ever enabled for Ethernet (index 2) or index 3 when not in
+            // FirmwareUpdate. CellularData must hold at least two entries: slot 0 serves index 2
+            // and slot 1 serves index 3.
+            if (attendedMode == false && m_oPanelData.UnattendedStatus != (int)PanelUnattendedMode.FirmwareUpdate)
+            {
+                if (cmbUnattendedMode.SelectedIndex == 2 || cmbUnattendedMode.SelectedIndex == 3)
+                {
+                    if (cmbUnattendedMode.SelectedIndex == 2) // Ethernet Mode is Checked
+                    {
+                        // The VPN is considered on if the checkbox is ticked while that connector
+                        // is selected, or if the connector's stored UseVPN flag is set.
+                        if (((cmbCellularConnector.SelectedIndex == 0) && (chkUseVPN.Checked == true)) ||
+                            m_oPanelData.CellularData[0].UseVPN)
+                        {
+                            cmbVPN.Enabled = true;
+                        }
+                        else
+                        {
+                            cmbVPN.Enabled = false;
+                        }
+
+                    }
+                    else //Cellular Mode is checked
+                    {
+                        if (((cmbCellularConnector.SelectedIndex == 1) && (chkUseVPN.Checked == true)) ||
+                            m_oPanelData.CellularData[1].UseVPN)
+                        {
+                            cmbVPN.Enabled = true;
+                        }
+                        else
+                        {
+                            cmbVPN.Enabled = false;
+                        }
+                    }
+                }
+                else
+                {
+                    cmbVPN.Enabled = false;
+                }
+            }
+            else
+            {
+                cmbVPN.Enabled = false;
+            }
+
+            udPanelTimeAdjustment.Enabled = !attendedMode;
+            cmbTimeWindow.Enabled = !attendedMode;
+            cmbPanelSyncOption.Enabled = !attendedMode;
+            cmbHistoryRetrievalOption.Enabled = !attendedMode;
+            if (attendedMode == false)
+            {
+                // History retrieval options 0 and 1 force the pointer checkbox off and disabled in
+                // every unattended mode.
+                if (cmbHistoryRetrievalOption.SelectedIndex == 0 || cmbHistoryRetrievalOption.SelectedIndex == 1)
+                {
+                    SetPointer.Checked = false;
+                    SetPointer.Enabled = false;
+                }
+            }
+            if (attendedMode == false && cmbHistoryRetrievalOption.SelectedIndex == 0)
+            {
+                SetPointer.Checked = false;
+                SetPointer.Enabled = false;
+            }
+
+            // Without edit rights these controls stay disabled, whatever the mode logic above
+            // decided.
+            if (m_bAllowDataEdit == false)
+            {
+                cmbTimeWindow.Enabled = false;
+                cmbPanelSyncOption.Enabled = false;
+                cmbHistoryRetrievalOption.Enabled = false;
+                chkDateTime.Enabled = false;
+                cmbSelectFirmwareOption.Enabled = false;
+            }
+        }
+
+        private void chkUseVPN_CheckedChanged(object sender, EventArgs e)
+        {
+            bool fvEnabled = false;
+            if (cmbUnattendedMode.SelectedIndex == 2 || cmbUnattendedMode.SelectedIndex == 3)
+            {
+                if (cmbUnattendedMode.SelectedIndex == 2) // Ethernet Mode is Checked
+                {
+                    // The checkbox only reflects the connector currently selected. For the other
+                    // connector, the stored UseVPN flag in its slot is used instead.
+                    if ((cmbCellularConnector.SelectedIndex == 0 && chkUseVPN.Checked) ||
+                        (cmbCellularConnector.SelectedIndex != 0 && m_oPanelData.CellularData[0].UseVPN))
+                    {
+                        fvEnabled = true;
+                    }
+                }
+                else //Cellular Mode is checked
+                {
+                    // In FirmwareUpdate the VPN selector stays disabled even when VPN is on for
+                    // connector 1.
+                    if ((m_oPanelData.UnattendedStatus != (int)PanelUnattendedMode.FirmwareUpdate) &&
+                        ((cmbCellularConnector.SelectedIndex == 1 && chkUseVPN.Checked) ||
+                        (cmbCellularConnector.SelectedIndex != 1 && m_oPanelData.CellularData[1].UseVPN)))
+                    {
+                        fvEnabled = true;
+                    }
+                }
+                // When VPN is unavailable in modes 2 and 3, the selector is reset to entry 0. In
+                // other modes its selection is left as it is.
+                if (!fvEnabled)
+                {
+                    cmbVPN.SelectedIndex = 0;
+                }
+            }
+
+            cmbVPN.Enabled = fvEnabled;
+            if (!chkUseVPN.Checked)
+            {
+                txtCellularPort.Enabled = false;
+            }
+            else
+            {
+                txtCellularPort.Enabled = true;
+            }
+
+
+        }
+
+        private void dgvDataPlan_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+
+        }
+
+        private void dgvDataPlan_MouseClick(object sender, MouseEventArgs e)
+        {
+            // Only a right click opens the suspend menu, placed at the click point relative to the
+            // grid.
+            if (e.Button == MouseButtons.Right)
+                _suspendContextMenu.Show(dgvDataPlan, e.Location);
+        }
+        private void cmbCellularConnector_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // An index of -1 means no selection, for example while the list is cleared, and is
+            // ignored entirely.
+            if (cmbCellularConnector.SelectedIndex != -1)
+            {
+                // Connector 1 has no IP address or port fields; it shows the secondary data plan
+                // label instead.
+                if (cmbCellularConnector.SelectedIndex == 1)
+                {
+                    lblCellularIPAddress.Hide();
+                    txtCellularIPAddress.Hide();
+                    lblCellularPort.Hide();
+                    txtCellularPort.Hide();
+                    lblsecondaryCellular.Show();
+                    lblsecondaryCellular.Text = m_oResourceManger.GetResourceString("IDS_DATAPLANSECONDARY");
+                }
+                else
+                {
+                    lblsecondaryCellular.Hide();
+                    lblCellularIPAddress.Show();
+                    txtCellularIPAddress.Show();
+                    lblCellularPort.Show();
+                    txtCellularPort.Show();
+                }
+                // At this point the text fields still hold the previously selected connector's
+                // values. They are saved into that connector's slot before CellularConnectorValue
+                // moves to the new index. An unparsable port is stored as 0.
+                if (CellularConnectorValue != -1 && m_oPanelData.CellularData != null)
+                {
+                    m_oPanelData.CellularData[CellularConnectorValue].MEID = txtMEID.Text;
+                    m_oPanelData.CellularData[CellularConnectorValue].CellularPhoneNumber = txtCellNumber.Text;
+                    m_oPanelData.CellularData[CellularConnectorValue].CellularIPAddress = txtCellularIPAddress.Text;
+                    int temp = 0;
+                    int.TryParse(txtCellularPort.Text, out temp);
+                    m_oPanelData.CellularData[CellularConnectorValue].CellularPort = temp;
+                    m_oPanelData.CellularData[CellularConnectorValue].CellularDescription = txtCellularDescription.Text;
+                    m_oPanelData.CellularData[CellularConnectorValue].UseVPN = chkUseVPN.Checked;
+                }
+                UpdatePanelCellularInfo();
+                // This must run after the save above. Otherwise the next change would write the
+                // fields into the wrong slot.
+                CellularConnectorValue = cmbCellularConnector.SelectedIndex;
+                if (cmbCellularConnector.SelectedIndex == 1)
+                {
+                    chkUseVPN.Visible = false;
+                }
+
+            }
+        }
+        #endregion
+
+
+        #region Public Functions
+
+        public bool ValidateClouID()
+        {
+            bool isValidCloudID = false;
+
+            // A blank ID counts as invalid but shows no message. The pattern is matched against
+            // the untrimmed text, so surrounding spaces must be allowed by the pattern.
+            if (txtPanelProductID.Text.Trim() != string.Empty)
+            {
+                if (System.Text.RegularExpressions.Regex.Match(txtPanelProductID.Text, UtilitiesConstants.CLOUD_ID_PATTERN).Success == false)
+                {
+                    CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_VALIDATE_CLOUD_ID"), m_oResourceManger.GetResourceString("IDS_CLOUD_ID_INCORRECT"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    txtPanelProductID.Focus();
+                }
+                else
+                {
+                    isValidCloudID = true;
+                }
+            }
+
+            return isValidCloudID;
+
+        }
+        public bool ValidateDuplicateClouID(bool IsExistingTemplate)
+        {
+            try
+            {
+                string cloudId = txtPanelProductID.Text.Trim();
+
+                // An empty or blank ID is never accepted here, so callers get false without any
+                // message.
+                if (string.IsNullOrWhiteSpace(cloudId))
+                    return false;
+
+                var allPanels = CDatabaseManager.GetInstance()
+                                    .GetDataTable(TableType.PanelTable)
+                                    .AsEnumerable();
+
+                IEnumerable<DataRow> duplicates;
+
+                // For an existing or template panel, the GUID is cleared first. That way no row is
+                // excluded, and every row with this cloud ID counts as a duplicate. The GUID stays
+                // cleared whether or not a duplicate is found.
+                if (IsExistingTemplate)
+                {
+                    m_oPanelData.GUID = string.Empty;
+                    duplicates = allPanels.Where(r =>
+                        r.Field<string>(TableField.PANELIDFIELD.ToString()) == cloudId); 
+                }
+                else
+                {
+                    // For other panels, the panel's own row (same GUID) is excluded, so re-saving
+                    // a panel with its own ID is not reported as a duplicate.
+                    duplicates = allPanels.Where(r =>
+                        r.Field<string>(TableField.PANELIDFIELD.ToString()) == cloudId &&
+                        r.Field<string>(TableField.PANELGUIDFIELD.ToString()) != m_oPanelData.GUID);
+                }
+                var duplicatePanels = duplicates.ToList();
+                if (duplicatePanels.Any())
+                {
+                    // Construct panel names with only non-empty panel names
+                    string names = string.Join(", ",
+                        duplicatePanels.Select(r => r.Field<string>("SPANELNAME"))
+                                       .Where(name => !string.IsNullOrEmpty(name)));
+
+                    string title = m_oResourceManger.GetResourceString("IDS_DUPLICATE_PANEL_ENTRY");
+                    string message = m_oResourceManger.GetResourceString("IDS_DUPLICATE_PANEL_ENTRY_MSG");
+
+                    DialogResult result = MessageBox.Show(
+                        title + ":\n\n" + names + "\n\n" + message,
+                        m_oResourceManger.GetResourceString("IDS_CLOUD_ID_INCORRECT"),
+                        MessageBoxButtons.YesNo,
+                        MessageBoxIcon.Error);
+
+                    // Answering No rejects the ID. The text box is cleared, and for non-existing,
+                    // non-template panels it falls back to the mapped PanelID when one is set.
+                    if (result == DialogResult.No)
+                    {
+                        txtPanelProductID.Clear();
+
+                        if (IsExistingTemplate || tabType == TabList.Existing || tabType == TabList.Template)
+                        {
+                            if (m_oPanelData?.AccountPanelMappingData != null)
+                                m_oPanelData.AccountPanelMappingData.PanelID = string.Empty;
+                        }
+                        else
+                        {
+                            if (!string.IsNullOrEmpty(m_oPanelData.AccountPanelMappingData.PanelID))
+                                txtPanelProductID.Text = m_oPanelData.AccountPanelMappingData.PanelID;
+                        }
+
+                        txtPanelProductID.Focus();
+                        return false;
+                    }
+                    else if (result == DialogResult.Yes)
+                    {
+                        // Answering Yes deletes the other panels that hold this cloud ID, keyed by
+                        // the ID and the current GUID, and then accepts the ID.
+                        var cloudData = Tuple.Create(cloudId, m_oPanelData.GUID);
+                        CDatabaseManager.GetInstance()
+                            .SetRecord(DataType.DeleteRAMVDuplicatedPanel, cloudData);
+                        return true;
+                    }
+                }
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                // Any failure, including a failed database read, is logged and treated as not
+                // valid.
+                CLogFileManager.GetInstance().WriteExceptionLog(ex,
+                    RAMVApplicationConstants.RAMV_SOURCE_NAME,
+                    "Exception occurred while checking duplicate Cloud IDs");
+                return false;
+            }
+        }
+
+        public async Task<bool> CheckIfSubscriptionActivated()
+        {
+
+            // A cached activated status skips the gateway call. Otherwise the result is true only
+            // when the gateway reports true and also returns a value.
+            if (CToASAPGateway.SubscriptionStatus == ASAPSubscriptionStatus.SubscriptionActivated)
+            {
+                return true;
+            }
+
+            TCPRSP gwr = null;
+            CToASAPGateway _tempToASAPGateway = CToASAPGateway.GetInstance();
+            var response = await _tempToASAPGateway.ASP_IsSubscribed(RPSSecurityKeys.sKey("SUBSCRIPTION_KEY_PLACEHOLDER"), gwr);
+            if (response.Item1 == true && response.Item2 != null)
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        #endregion
+
+        #region Private Functions
+        /// <summary>
+        /// This handler is async void, so exceptions rethrown below are not returned to any caller.
+        /// The checks run in order: subscription, non-empty cloud ID, VPN entry 1 rejected, then
+        /// the proxy test before any panel data is sent.
+        /// </summary>
+        private async void btnRegister_Click(object sender, EventArgs e)
+        {
+            if (await CheckIfSubscriptionActivated() == true)
+            {
+                RPSCloud.CloudRestfulService cloudservice = null;
+                if (string.IsNullOrEmpty(txtPanelProductID.Text))
+                {
+                    CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_EMPTY_CLOUD_ID"),
+                                     m_oResourceManger.GetResourceString("IDS_CLOUD_ID"),
+                                     MessageBoxButtons.OK,
+                                     MessageBoxIcon.Warning);
+                    return;
+                }
+
+                if (cmbVPN.SelectedIndex == 1)
+                {
+                    CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_FVID_EMPTY"),
+                                 m_oResourceManger.GetResourceString("IDS_FVID_ID"),
+                                 MessageBoxButtons.OK,
+                                 MessageBoxIcon.Warning);
+                    return;
+                }
+
+                Cursor = Cursors.WaitCursor;
+
+                try
+                {
+                    cloudservice = new RPSCloud.CloudRestfulService();
+                    cloudservice.Initialize();
+                    RPSCloud.CloudRestfulService.CloudConnectionStatus connectionStatus = CloudRestfulService.CloudConnectionStatus.UnknownError;
+                    RPSCloud.WebProxyTest.ProxyConnectionStatus proxyConnStatus = RPSCloud.WebProxyTest.ProxyConnectionStatus.UnknownError;
+                    //Test Proxy
+                    proxyConnStatus = cloudservice.TestCloudProxy();
+
+                    if (proxyConnStatus == RPSCloud.WebProxyTest.ProxyConnectionStatus.Success)
+                    {
+                        // The scheduled log collection is replaced with an empty one before each
+                        // send.
+                        RAMV.CPanelRegistration.Constants.oScheduledradelogs = new ConcurrentDictionary<string, RADELogs>();
+                        connectionStatus = await cloudservice.SendPanelDataAsync(m_oDataView.GetData() as CPanelData);
+                        if (connectionStatus == CloudRestfulService.CloudConnectionStatus.ConnectOk)
+                        {
+                            DataTable dt = CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.PanelTable);
+                            //If the panel type is Conettix and updatable status is true, then it indicates the record has been modified and updation in the DB is required.
+                            if (m_oPanelData != null && m_oPanelData.Type == (int)PanelConstants.PanelType.Conettix && m_oPanelData.IsUpdatable)
+                            {
+                                CDatabaseManager.GetInstance().SetRecord(DataType.PanelData, m_oPanelData);
+                            }
+                            // For a retrieved panel, the panel is saved and RADE counts are
+                            // recalculated from the retrieved events. The account's warning and
+                            // critical counts and the last system info are stored after that.
+                            if (m_oDataView.SelectedTab == AddEditPanelTabs.RetrievedPanel)
+                            {
+                                CDatabaseManager.GetInstance().SetRecord(DataType.PanelData, m_oPanelData);
+                                CCloudPanelData objUpdatedPanelData = new CCloudPanelData();
+                                if (objUpdatedPanelData != null)
+                                {
+                                    objUpdatedPanelData.PanelData = RAMV.CPanelRegistration.Constants.objCloudPanelEventsData.PanelData;
+                                    objUpdatedPanelData.Events = RAMV.CPanelRegistration.Constants.objCloudPanelEventsData.Events;
+                                    objUpdatedPanelData.AreasInfo = CToAccountDatabase.GetInstance().GetAreasToDownload(RAMV.CPanelRegistration.Constants.objCloudPanelEventsData);
+                                    objUpdatedPanelData.PointDataList = CToAccountDatabase.GetInstance().GetPointsToDownload(RAMV.CPanelRegistration.Constants.objCloudPanelEventsData);
+                                    CRadeCalculation objRadeCalculation = new CRadeCalculation();
+                                    objRadeCalculation.CalculateRADECountsForAccount(objUpdatedPanelData);
+                                    //Saving Warning and Critical counts
+                                    CDatabaseManager.GetInstance().SetRecord(DataType.AccountData, RAMV.CPanelRegistration.Constants.objCloudPanelEventsData.PanelData.AccountInfo);
+                                    //Saving Last SYSINFO counts
+                                    objRadeCalculation.SaveSystemInfoData(RAMV.CPanelRegistration.Constants.objCloudPanelEventsData);
+                                    objRadeCalculation = null;
+                                    objUpdatedPanelData = null;
+                                }
+                            }
+
+                            // The view closes only on a successful send. Every other status leaves
+                            // it open and shows a message.
+                            m_oDataView.Close();
+                            GC.Collect();
+                            GC.WaitForPendingFinalizers();
+                        }
+                        else
+                        {
+                            DisplayPanelCloudStatus(connectionStatus);
+                        }
+                    }
+                    else
+                    {
+                        DisplayProxyStatus(ConvertProxystatustoCBSStatus(proxyConnStatus));
+                    }
+                }
+                catch (CBSRestException ex)
+                {
+                    Thread.Sleep(1000);
+                    status = ConvertConnectionStatustoCBSStatus(ex.ConnectionStatus);
+                    HandleError(status);
+                }
+                catch (Exception)
+                {
+                    throw;
+                }
+                finally
+                {
+                    Cursor = Cursors.Default;
+                    cloudservice = null;
+                }
+            }
+        }
+        private void GetTokenFromCBS(RPSCloud.CloudRestfulService cloudservice)
+        {
+            var status = CloudRestfulService.CloudConnectionStatus.UnknownError;
+            JSONAuthenticationToken tokenResponse = null;
+            bool isSuccess = false;
+            int count = 0;
+            // Makes at most four attempts. The finally block runs even on continue, so count goes
+            // 1, 2, 3, 4 and the loop is forced to end once count passes 3. A thrown
+            // CBSRestException waits one second and records its mapped status before the next
+            // attempt.
+            while (!isSuccess)
+            {
+                try
+                {
+                    tokenResponse = cloudservice.GetAuthenticationToken(txtPanelProductID.Text);
+                    if (tokenResponse != null && tokenResponse.token != null)
+                    {
+                        isSuccess = true;
+                    }
+                    continue;
+                }
+                catch (CBSRestException cbsex)
+                {
+                    Thread.Sleep(1000);
+                    status = ConvertConnectionStatustoCBSStatus(cbsex.ConnectionStatus);
+                    continue;
+                }
+                finally
+                {
+                    count++;
+                    if (count > 3)
+                    {
+                        isSuccess = true;
+                    }
+                }
+            }
+            // Only a non-null token counts as success. If every attempt returned null without
+            // throwing, status is still UnknownError.
+            if (tokenResponse != null && tokenResponse.token != null)
+            {
+                m_oPanelData.AccountPanelMappingData.RSCToken = tokenResponse.token.ToString();
+            }
+            else
+            {               
+                // When no token was obtained, the outcome depends on the stored access token. Any
+                // value other than ApplicationConstants.ZeroStr throws with the status name, so
+                // the caller must catch it. Otherwise the stored token is cleared and the status
+                // is shown to the user.
+                if(CloudRestfulService.CiamAccessToken != ApplicationConstants.ZeroStr)
+                { 
+                    throw new System.Exception(status.ToString());
+                }
+                else
+                {
+                    m_oPanelData.AccountPanelMappingData.RSCToken = null;
+                    DisplayPanelCloudStatus(status);
+                }                                
+            }
+        }
+
+        private void DeleteTokenFromCBS(RPSCloud.CloudRestfulService cloudservice)
+        {
+            var status = CloudRestfulService.CloudConnectionStatus.UnknownError;
+
+            bool isSuccess = true;
+            int count = 0;
+            // The loop keeps going while isSuccess is true. It stops on any reply other than
+            // Forbidden, or after the fourth attempt. Forbidden replies and CBSRestExceptions both
+            // lead to another try, and an exception adds a one-second wait first.
+            while (isSuccess)
+            {
+                try
+                {
+                    if (cloudservice.RevokeAuthenticationToken(txtPanelProductID.Text) != HttpStatusCode.Forbidden)
+                    {
+                        isSuccess = false;
+                    }
+                    continue;
+                }
+                catch (CBSRestException cbsex)
+                {
+                    Thread.Sleep(1000);
+                    status = ConvertConnectionStatustoCBSStatus(cbsex.ConnectionStatus);
+                    continue;
+                }
+                finally
+                {
+
+                    count++;
+                    if (count > 3)
+                    {
+                        isSuccess = false;
+                    }
+                }
+            }
+
+            // A count below 4 means the loop ended on a non-Forbidden reply within the first three
+            // attempts, not because it hit the attempt limit. For example, a reply on attempt 2
+            // leaves count at 2, and the token is cleared.
+            if (count < 4 && isSuccess == false)
+            {
+                m_oPanelData.AccountPanelMappingData.RSCToken = null;
+            }
+            else
+            {
+                // This uses the same rule as GetTokenFromCBS. A stored access token other than
+                // ZeroStr makes failure an exception; otherwise the last mapped status is only
+                // displayed.
+                if (CloudRestfulService.CiamAccessToken != ApplicationConstants.ZeroStr)
+                {
+                    throw new System.Exception(status.ToString());
+                }
+                else
+                {                    
+                    DisplayPanelCloudStatus(status);
+                }
+            }
+        }
+
+        private RPSCloud.CloudRestfulService.CloudConnectionStatus ConvertProxystatustoCBSStatus(RPSCloud.WebProxyTest.ProxyConnectionStatus proxyStatus)
+        {
+            CloudRestfulService.CloudConnectionStatus status = CloudRestfulService.CloudConnectionStatus.UnknownError;
+            switch (proxyStatus)
+            {
+                case RPSCloud.WebProxyTest.ProxyConnectionStatus.Success:
+                    status = CloudRestfulService.CloudConnectionStatus.ConnectOk;
+                    break;
+                case RPSCloud.WebProxyTest.ProxyConnectionStatus.NotConnected:
+                    // A proxy that is not connected is reported as a credentials problem, not as a
+                    // missing server.
+                    status = CloudRestfulService.CloudConnectionStatus.ConfigureProxyCredentials;
+                    break;
+                case RPSCloud.WebProxyTest.ProxyConnectionStatus.NoProxyServer:
+                    status = CloudRestfulService.CloudConnectionStatus.NotConnectedToProxyServer;
+                    break;
+                case RPSCloud.WebProxyTest.ProxyConnectionStatus.ProxyAuthenticationRequired:
+                    status = CloudRestfulService.CloudConnectionStatus.ProxyAuthenticationRequired;
+                    break;
+                case RPSCloud.WebProxyTest.ProxyConnectionStatus.UnknownError:
+                // Unlisted proxy states fall back to UnknownError, which DisplayProxyStatus shows
+                // as a generic proxy error.
+                default:
+                    status = CloudRestfulService.CloudConnectionStatus.UnknownError;
+                    break;
+            }
+            return status;
+        }
+
+        private RPSCloud.CloudRestfulService.CloudConnectionStatus ConvertConnectionStatustoCBSStatus(RPSCloud.Enums.CBSEnums.ConnectionStatus connectionStatus)
+        {
+            CloudRestfulService.CloudConnectionStatus status = CloudRestfulService.CloudConnectionStatus.UnknownError;
+            switch (connectionStatus)
+            {
+                case RPSCloud.Enums.CBSEnums.ConnectionStatus.AlreadyRegistered:
+                    status = CloudRestfulService.CloudConnectionStatus.AlreadyRegistered;
+                    break;
+                case RPSCloud.Enums.CBSEnums.ConnectionStatus.Success:
+                    status = CloudRestfulService.CloudConnectionStatus.ConnectOk;
+                    break;
+                case RPSCloud.Enums.CBSEnums.ConnectionStatus.InvalidPanelInformation:
+                    status = CloudRestfulService.CloudConnectionStatus.InvalidPanelInformation;
+                    break;
+                case RPSCloud.Enums.CBSEnums.ConnectionStatus.MaximumRegistrationExceeded:
+                    status = CloudRestfulService.CloudConnectionStatus.MaximumRegistrationExceeded;
+                    break;
+                case RPSCloud.Enums.CBSEnums.ConnectionStatus.BadGateway:
+                    status = CloudRestfulService.CloudConnectionStatus.BadGateway;
+                    break;
+                case RPSCloud.Enums.CBSEnums.ConnectionStatus.Unavailable:
+                    status = CloudRestfulService.CloudConnectionStatus.Unavailable;
+                    break;
+                case RPSCloud.Enums.CBSEnums.ConnectionStatus.GatewayTimeout:
+                    status = CloudRestfulService.CloudConnectionStatus.GatewayTimeout;
+                    break;
+                case RPSCloud.Enums.CBSEnums.ConnectionStatus.NotFound:
+                    status = CloudRestfulService.CloudConnectionStatus.NotFound;
+                    break;
+                case RPSCloud.Enums.CBSEnums.ConnectionStatus.Forbidden:
+                    status = CloudRestfulService.CloudConnectionStatus.Forbidden;
+                    break;
+                case RPSCloud.Enums.CBSEnums.ConnectionStatus.EmpytId:
+                    status = CloudRestfulService.CloudConnectionStatus.EmpytId;
+                    break;
+                case RPSCloud.Enums.CBSEnums.ConnectionStatus.UnknownError:
+                    status = CloudRestfulService.CloudConnectionStatus.UnknownError;
+                    break;
+                // The mapping is one to one; any status not listed becomes UnknownError.
+                default:
+                    status = CloudRestfulService.CloudConnectionStatus.UnknownError;
+                    break;
+            }
+            return status;
+        }
+        #endregion
+
+        private void DisplayProxyStatus(RPSCloud.CloudRestfulService.CloudConnectionStatus status)
+        {
+            // ConnectOk and any other status not listed show no message.
+            switch (status)
+            {
+                case RPSCloud.CloudRestfulService.CloudConnectionStatus.ProxyAuthenticationRequired:
+                    CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_CLOUD_PROXY_AUTHENTICATION_REQUIRED"), m_oResourceManger.GetResourceString("IDS_CLOUD_ID_INCORRECT"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    break;
+                case RPSCloud.CloudRestfulService.CloudConnectionStatus.NotConnectedToProxyServer:
+                    CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_CLOUD_NO_SERVER_CONNECTION"), m_oResourceManger.GetResourceString("IDS_CLOUD_ID_INCORRECT"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    break;
+                case RPSCloud.CloudRestfulService.CloudConnectionStatus.ConfigureProxyCredentials:
+                    CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_CLOUD_PROXY_CREDENTIALS_NOT_CONFIGURED"), m_oResourceManger.GetResourceString("IDS_CLOUD_ID_INCORRECT"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    break;
+                case RPSCloud.CloudRestfulService.CloudConnectionStatus.UnknownError:
+                    CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_CLOUD_PROXY_ERROR"), m_oResourceManger.GetResourceString("IDS_CLOUD_ID_INCORRECT"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    break;
+            }
+
+        }
+    }
+}

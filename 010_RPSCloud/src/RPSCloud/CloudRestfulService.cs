@@ -1,0 +1,494 @@
+using RPSCloud.JSONObjects;
+using System;
+using RPSCloud.Exceptions;
+using System.Net;
+using System.IO;
+
+namespace RPSCloud
+{
+    public class CloudRestfulService
+    {
+        /// <summary>
+        /// gets or sets ClientID
+        /// </summary>
+        public string ClientID { get; set; }
+
+        /// <summary>
+        /// gets or sets ProtocolVersion 
+        /// </summary>
+        public string ProtocolVersion { get; set; }
+
+        private WSStateInfo wsInfo;
+        public WSStateInfo WSServiceInfo
+        {
+            get { return wsInfo; }
+        }
+
+        // Reference to CBS RESTful webservice
+        private CBSRESTful _cbsREST = null;
+
+        /// <summary>
+        /// gets or sets AccessToken
+        /// </summary>
+        public static string CiamAccessToken = "";
+
+        /// <summary>
+        /// gets or sets RefreshToken
+        /// </summary>
+        public static string CiamRefreshToken = "";
+
+        /// <summary>
+        /// gets or sets CIAMEnabled
+        /// </summary>
+        public static bool CIAMEnabled = false;
+
+        /// <summary>
+        /// gets or sets AllowCBSAuthCloudPanelConnections
+        /// </summary>
+        public static bool AllowCBSAuthCloudPanelConnections = true;
+        public const string RELAY_PROTOCOL_RPS = "RPS";
+        public const string RELAY_PROTOCOL_MODE2 = "Mode2";
+
+        private string m_operatorGUID = string.Empty;
+
+        public CloudRestfulService()
+        {
+            _cbsREST = new CBSRESTful();
+
+        }
+
+        public CloudRestfulService(WSStateInfo cloudInfo)
+            : this()
+        {
+            this.wsInfo = cloudInfo;
+            this.ProtocolVersion = "1";
+            this.SetupCloudService();
+        }
+
+        public void ToggleValidatingCerts(bool allowBadCerts)
+        {
+            CBSRESTful.ToggleValidatingCerts(allowBadCerts);
+
+        }
+
+        public void GetCBSDetails(WSStateInfo _wsinfo)
+        {
+            try
+            {
+                this.wsInfo = _wsinfo;
+                this.SetupCloudService();
+            }
+            catch (Exception e)
+            {
+                throw e;
+            }
+
+        }
+
+        public void GetOnlyCBSDetails(WSStateInfo _wsinfo)
+        {
+            try
+            {
+                this.wsInfo = _wsinfo;
+                this.ProtocolVersion = "1";
+                this.SetupCloudServiceOnlyCBS();
+            }
+            catch (Exception e)
+            {
+                throw e;
+            }
+
+        }
+
+        /// <summary>
+        /// Open Mapped File.
+        /// </summary>
+        public string OpenMappedfile()
+        {
+            try
+            {
+                // Capacity for the shared memory
+                int capacity = 1024 * 1024;
+
+                //Create a block of data to hold the data for the message.
+                byte[] buffer = new byte[capacity];
+
+                using (System.IO.MemoryMappedFiles.MemoryMappedFile CTC = System.IO.MemoryMappedFiles.MemoryMappedFile.OpenExisting("CIAMAccesToken"))
+                {
+                   
+
+                    using (System.IO.MemoryMappedFiles.MemoryMappedViewAccessor accessor = CTC.CreateViewAccessor())
+                    {
+                        // Read the message from shared memory
+                        int bytesRead = accessor.ReadArray<byte>(0x36, buffer, 0, buffer.Length);
+                        
+                    }
+                }
+                return (System.Text.Encoding.UTF8.GetString(buffer).TrimEnd('\0'));
+            }
+            catch (Exception)
+            {
+                return "";
+            }
+        }
+
+        /// <summary>
+        /// Read ciamflag registry.
+        /// </summary>
+        public void ReadCiamflagregistry()
+        {
+            try
+            {
+                Microsoft.Win32.RegistryKey rkey;
+            
+                rkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Ixdalin\\RPS\\Setup", true);
+                
+                if (rkey != null)
+                {
+                    CIAMEnabled = Convert.ToBoolean(rkey.GetValue("CiamEnabled"));
+                    AllowCBSAuthCloudPanelConnections = Convert.ToBoolean(rkey.GetValue("AllowCBSAuthCloudPanelConnections"));
+                }
+                
+            }
+            catch (Exception)
+            {
+                
+            }
+        }
+
+        private void SetupCloudService()
+        {
+            if (this.wsInfo != null)
+            {
+                this.ToggleValidatingCerts(false);
+                _cbsREST.Version = "v" + this.ProtocolVersion;
+                _cbsREST.SetupWebService(this.wsInfo.WebServiceURL, 
+                                         this.wsInfo.WSDealerID, 
+                                         this.wsInfo.WSPassword, true);
+                _cbsREST.SetupWebProxy(this.wsInfo.UseProxy,
+                                        this.wsInfo.ProxyURL,
+                                        this.wsInfo.ProxyPort,
+                                        this.wsInfo.UseDefaultCredentials,
+                                        this.wsInfo.ProxyUser,
+                                        this.wsInfo.ProxyPassword,
+                                        this.wsInfo.ProxyDomain);
+            }
+        }
+
+
+
+        private void SetupCloudServiceOnlyCBS()
+        {
+            if (this.wsInfo != null)
+            {
+
+                this.ToggleValidatingCerts(false);
+				_cbsREST.Version = "v" + this.ProtocolVersion;
+                _cbsREST.SetupWebServiceOnlyCBS(this.wsInfo.WebServiceURL,
+                                         this.wsInfo.WSDealerID,
+                                         this.wsInfo.WSPassword, true);
+            }
+
+        }
+
+        public WebProxyTest.ProxyConnectionStatus TestProxyConnection(bool useProxy, string proxyURL, string proxyPort, bool useDefaulatCredentials, string proxyuser, string password, string domain)
+        {
+            WebProxyTest wpt = new WebProxyTest();
+            return wpt.TestProxyConnection(false, useProxy, proxyURL, proxyPort, useDefaulatCredentials, proxyuser, password, domain);
+        }
+
+        public enum CloudConnectionStatus
+        {
+            INVALID_CREDENTIALS = -1,
+            PANEL_NOT_FOUND = -2,
+            PANEL_NOT_CONNECTED = -3,
+            NO_LICENSE = -4,
+
+            OK = 0,
+            NO_PROXY_CREDENTIALS = 1,
+            WRONG_URL = 2,
+            BAD_PROXY_PORT = 3,
+            BAD_PROXY_CREDENTIALS = 4,
+            ERROR = 5,
+            UN_KNOWN = 6,
+            PANEL_ASSIGNED_TO_OTHERCOMPANY = 7,
+            NO_FREE_LICENSE_AVAILABLE = 8,
+            RPSUSER_NOT_AUTHORIZED = 9,
+            RPSRSC_CONFLICT = 10,
+            NO_EXISTING_ACCOUNT = 11,
+            USER_NOT_ACTIVATED = 12,
+            TOKEN_ALREADY_ASSIGNED = 13,
+            SUSPENDED_ACCOUNT = 14,
+            ONLINESERVICETOKEN_NOTAVAILABLE = 15
+        }
+
+
+        public void TestCloudConnection(ref string errorMessage, ref CloudConnectionStatus status)
+        {
+            errorMessage = string.Empty;
+
+            try
+            {
+                ReadCiamflagregistry();
+
+                switch (_cbsREST.TestConnection())
+                {
+                    case RPSCloud.Enums.CBSEnums.ConnectionStatus.Success:
+                        status = CloudConnectionStatus.OK;
+                        break;
+                    case RPSCloud.Enums.CBSEnums.ConnectionStatus.InvalidCredentials:
+                    case RPSCloud.Enums.CBSEnums.ConnectionStatus.NoExistingAccount:
+                        status = CloudConnectionStatus.INVALID_CREDENTIALS;
+                        break;
+                    case RPSCloud.Enums.CBSEnums.ConnectionStatus.InvalidProxy:
+                        status = CloudConnectionStatus.BAD_PROXY_CREDENTIALS;
+                        break;
+                    case RPSCloud.Enums.CBSEnums.ConnectionStatus.InvalidURL:
+                        status = CloudConnectionStatus.WRONG_URL;
+                        break;
+                    case RPSCloud.Enums.CBSEnums.ConnectionStatus.SuspendedAccount:
+                        status = CloudConnectionStatus.SUSPENDED_ACCOUNT;
+                        break;
+                    case RPSCloud.Enums.CBSEnums.ConnectionStatus.UserIsNotActivated:
+                        status = CloudConnectionStatus.USER_NOT_ACTIVATED;
+                        break;
+                    case RPSCloud.Enums.CBSEnums.ConnectionStatus.UnknownError:
+                        status = CloudConnectionStatus.UN_KNOWN;
+                        break;
+                }
+            }
+            catch (CBSRestException e)
+            {
+                errorMessage = e.StatusDescription;
+                switch ((uint)e.StatusCode)
+                {
+                    case 401:
+                        status = CloudConnectionStatus.INVALID_CREDENTIALS;
+                        break;
+                    case 407:
+                        status = CloudConnectionStatus.NO_PROXY_CREDENTIALS;
+                        break;
+                    case 404:
+                        status = CloudConnectionStatus.WRONG_URL;
+                        break;
+                    default:
+                        status = CloudConnectionStatus.ERROR;
+                        break;
+                }
+            }
+        }
+
+        public CloudConnectionStatus GetPanelCloudConnectionStatus(string productID, ref string errorMessage)
+        {
+            errorMessage = string.Empty;
+
+            try
+            {
+                JSONPanelDetail json_panel = _cbsREST.GetPanelDetail(productID);
+                if (json_panel != null)
+                {
+                    if (Convert.ToBoolean(json_panel.connected))
+                    {
+                        return CloudConnectionStatus.OK;
+                    }
+                    else
+                    {
+                        return CloudConnectionStatus.PANEL_NOT_CONNECTED;
+                    }
+                }
+                else
+                {
+                    return CloudConnectionStatus.NO_LICENSE;
+                }
+            }
+            catch (Exception e)
+            {
+                errorMessage = e.Message;
+                return CloudConnectionStatus.ERROR;
+            }
+        }
+
+        public CloudConnectionStatus HasValidLicense(string productID, ref string errorMessage)
+        {
+            errorMessage = string.Empty;
+
+            try
+            {
+                JSONPanelDetail json_panel = _cbsREST.GetPanelDetail(productID);
+                if (json_panel != null)
+                {
+                    if (Convert.ToBoolean(json_panel.hasValidLicense))
+                    {
+                        return CloudConnectionStatus.OK;
+                    }
+                    else
+                    {
+                        return CloudConnectionStatus.NO_LICENSE;
+                    }
+                }
+                else
+                {
+                    return CloudConnectionStatus.NO_LICENSE;
+                }
+            }
+            catch (Exception e)
+            {
+                errorMessage = e.Message;
+                return CloudConnectionStatus.ERROR;
+            }
+        }
+
+
+        public JSONPanelDetail RegisterCloudService(string cloudID, string panelName, string accountNumber,
+                                                    string destination, bool grabLicense)
+        {
+            JSONPanelDetail json_panel = null;
+
+            try
+            {
+                json_panel = GetCloudPanelDetails(cloudID);
+
+                bool autoRenew = false;
+
+                if (json_panel != null)
+                {
+                    if (json_panel.serviceStates != null && json_panel.serviceStates.Length > 0)
+                    {
+                        autoRenew = Convert.ToBoolean(json_panel.serviceStates[0].autoRenew);
+                    }
+                }
+
+                if ((autoRenew == false) & (grabLicense))
+                {
+                    json_panel = new JSONPanelDetail();
+                    json_panel.cloudId = cloudID;
+
+                    _cbsREST.SetPanelDetail(cloudID, panelName, accountNumber, destination, grabLicense);
+                    json_panel = _cbsREST.GetPanelDetail(cloudID);
+                }
+                else if ((autoRenew == true) & (!grabLicense))
+                {
+                    json_panel = new JSONPanelDetail();
+                    json_panel.cloudId = cloudID;
+
+                    _cbsREST.SetPanelDetail(cloudID, panelName, accountNumber, destination, grabLicense);
+                    json_panel = _cbsREST.GetPanelDetail(cloudID);
+                }
+            }
+            catch (CBSRestException e)
+            {
+                throw e;
+            }
+
+            return json_panel;
+        }
+
+        public JSONPanelDetail GetCloudPanelDetails(string panelid)
+        {
+            JSONPanelDetail json_panelDetail = null;
+
+            try
+            {
+                json_panelDetail = _cbsREST.GetPanelDetail(panelid);
+            }
+            catch (CBSRestException e)
+            {
+                string s = e.Message;
+            }
+
+            return json_panelDetail;
+
+        }
+
+        public string GetCloudServiceURL(string relayProtocol, string productID)
+        {
+            string cloudServiceURL = string.Empty;
+
+            try
+            {
+                cloudServiceURL = _cbsREST.GetWebSocketURL(relayProtocol, productID);
+            }
+            catch (Exception)
+            {
+                cloudServiceURL = string.Empty;
+            }
+
+            return cloudServiceURL;
+        }
+
+        public JSONAuthenticationToken GetAuthenticationToken(string panelid)
+        {
+            JSONAuthenticationToken at = null;
+            try
+            {
+                at = _cbsREST.GetAuthenticationToken(panelid);
+
+            }
+            catch (CBSRestException e)
+            {
+                throw e;
+            }
+
+            return at;
+        }
+        public HttpStatusCode RevokeAuthenticationToken(string panelid)
+        {
+            HttpStatusCode statusCode =  HttpStatusCode.ServiceUnavailable;
+            try
+            {
+                statusCode = _cbsREST.RevokeAuthenticationToken(panelid);
+
+            }
+            catch (CBSRestException e)
+            {
+                throw e;
+            }
+
+            return statusCode;
+        }
+
+        public static bool IsNetworkAvailable()
+        {
+            if (!System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable()) 
+                return false;
+
+            foreach (System.Net.NetworkInformation.NetworkInterface item in
+                System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
+            {
+                if (IsNetworkStatusStandard(item.OperationalStatus, item.NetworkInterfaceType) ||
+                    IsNetworkSpeedLow(0, item.Speed) ||
+                    IsVirtualCard(item.Description, item.Name) ||
+                    item.Description.Equals("Microsoft Loopback Adapter",
+                    StringComparison.OrdinalIgnoreCase))
+                {
+                    continue;
+                }
+
+                return true;
+            }
+            return false;
+        }
+
+        #region Static helper functions
+        private static bool IsNetworkStatusStandard(System.Net.NetworkInformation.OperationalStatus operationalStatus,
+                                                    System.Net.NetworkInformation.NetworkInterfaceType networkInterfaceType)
+        {
+            return operationalStatus != System.Net.NetworkInformation.OperationalStatus.Up ||
+                        networkInterfaceType == System.Net.NetworkInformation.NetworkInterfaceType.Loopback ||
+                        networkInterfaceType == System.Net.NetworkInformation.NetworkInterfaceType.Tunnel;
+        }
+
+        private static bool IsVirtualCard(string networkDescription, string networkName)
+        {
+            return networkDescription.IndexOf("virtual", StringComparison.OrdinalIgnoreCase) >= 0 ||
+                        networkName.IndexOf("virtual", StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        private static bool IsNetworkSpeedLow(long minimumSpeed, long networkSpeed)
+        {
+            return networkSpeed < minimumSpeed;
+        }
+        #endregion
+
+    }
+}

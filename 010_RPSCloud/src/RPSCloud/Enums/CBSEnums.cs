@@ -1,0 +1,33 @@
+namespace RPSCloud.Enums
+{
+    public class CBSEnums
+    {
+        public const string RelayProtocolRPS = "RPS";
+        public const string RelayProtocolMode2 = "Mode2";
+
+        public enum ProtocolSupportEnum
+        {
+            Supported = 0,
+            Deprecated = 1,
+            Unsupported = 2
+        }
+
+        public enum ConnectionStatus
+        {
+            Success = 0,
+            InvalidCredentials,
+            InvalidProxy,
+            InvalidURL,
+            UnknownError,
+            PanelAssigendToOtherCompany,
+            NoFreeLicenseAvailable,
+            RPSUserNotAuthorized,
+            RPSRSCConflict,
+            NoExistingAccount,
+            UserIsNotActivated,
+            TokenAlreadyAssigned,
+            SuspendedAccount,
+            PanelNotConnected
+        }
+    }
+}
