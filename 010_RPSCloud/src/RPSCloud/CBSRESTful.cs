@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using RestSharp;
+using RestSharp.Authenticators;
 using System.Net;
 using System.Net.Security;
 using System.Web.Script.Serialization;

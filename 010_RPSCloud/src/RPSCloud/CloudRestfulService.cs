@@ -46,6 +46,11 @@ namespace RPSCloud
         /// gets or sets AllowCBSAuthCloudPanelConnections
         /// </summary>
         public static bool AllowCBSAuthCloudPanelConnections = true;
+
+        /// <summary>
+        /// gets the URL of the cloud service last set up
+        /// </summary>
+        public static string CloudUrl = "";
         public const string RELAY_PROTOCOL_RPS = "RPS";
         public const string RELAY_PROTOCOL_MODE2 = "Mode2";
 
@@ -161,6 +166,7 @@ namespace RPSCloud
             if (this.wsInfo != null)
             {
                 this.ToggleValidatingCerts(false);
+                CloudUrl = this.wsInfo.WebServiceURL;
                 _cbsREST.Version = "v" + this.ProtocolVersion;
                 _cbsREST.SetupWebService(this.wsInfo.WebServiceURL, 
                                          this.wsInfo.WSDealerID, 
@@ -183,6 +189,7 @@ namespace RPSCloud
             {
 
                 this.ToggleValidatingCerts(false);
+                CloudUrl = this.wsInfo.WebServiceURL;
 				_cbsREST.Version = "v" + this.ProtocolVersion;
                 _cbsREST.SetupWebServiceOnlyCBS(this.wsInfo.WebServiceURL,
                                          this.wsInfo.WSDealerID,
@@ -205,6 +212,9 @@ namespace RPSCloud
             NO_LICENSE = -4,
 
             OK = 0,
+            Success = OK,
+            SUCCESS = OK,
+            Connected = OK,
             NO_PROXY_CREDENTIALS = 1,
             WRONG_URL = 2,
             BAD_PROXY_PORT = 3,

@@ -10,6 +10,8 @@ namespace RPSCloud
         public enum ProxyConnectionStatus
         {
             OK = 0,
+            Success = OK,
+            SUCCESS = OK,
             NO_PROXY_CREDENTIALS = 1,
             WRONG_URL = 2,
             BAD_PROXY_PORT = 3,

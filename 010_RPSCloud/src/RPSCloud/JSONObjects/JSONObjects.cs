@@ -3,6 +3,14 @@ using System.Collections.Generic;
 
 namespace RPSCloud.JSONObjects
 {
+    public class CBSProtocolSupported
+    {
+        public string State { get; set; }
+        public CBSProtocolSupported()
+        {
+        }
+    }
+
     public class JSONConnectError
     {
         public JSONConnectError()
