@@ -72,6 +72,8 @@ namespace RPSCloud
 
                     System.Net.WebRequest.DefaultWebProxy = p;
                 }
+                // The request was made before the proxy was chosen: hand it the proxy now.
+                request.Proxy = System.Net.WebRequest.DefaultWebProxy;
 
                 using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
                 {
