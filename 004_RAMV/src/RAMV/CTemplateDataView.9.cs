@@ -25,7 +25,7 @@ using RPSLicensing;
 
 namespace RAMV
 {
-	public partial class CTemplateDataView : Bosch.ProductDataView.CBaseDataViewDialog
+	public partial class CTemplateDataView : CBaseDataViewDialog
 	{
 		/// <summary>
 		/// Checks the panel through the local bridge and updates the status labels. Returns whether
