@@ -341,7 +341,7 @@ namespace RAMV
                 }
                 // A new account always starts with exactly m_CellularCount blank cellular entries,
                 // replacing anything loaded.
-                if (tabType == TabList.NewAccount)
+                if (tabType == TabList.New)
                 {
                     m_oTemplateData.CellularData.Clear();
                     for (int i = 0; i < m_CellularCount; i++)

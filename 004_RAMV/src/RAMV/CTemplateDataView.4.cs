@@ -64,7 +64,7 @@ namespace RAMV
                             cmbCellularConnector.Visible = false;
 
                             // Don't want to clear this data if just loading it from Disk
-                            if (tabType == TabList.NewTab)
+                            if (tabType == TabList.New)
                             {
                                 // A new template gets a fresh list of m_CellularCount empty
                                 // entries, which is 1 on this path. A template loaded from disk
