@@ -138,7 +138,7 @@ namespace RAMV
 			m_oListOperationSecurity[ToolBarItems.Edit] = oSecuritySettings.OperationAllowed(SecuredOperations.EditRecordLog);
 			m_oListOperationSecurity[ToolBarItems.RAPBuilder] = false;
 			m_oListOperationSecurity[ToolBarItems.SaveTemplate] = false;
-			m_oListOperationSecurity[ToolBarItems.ManageIxdalinSecurityManager] = false;
+			m_oListOperationSecurity[ToolBarItems.ManageBoschSecurityManager] = false;
 
 			// DeleteView is enabled only when the UOM registry value equals StatusLocked. Any
 			// exception while reading it leaves DeleteView disabled.

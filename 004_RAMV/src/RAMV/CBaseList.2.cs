@@ -50,7 +50,7 @@ namespace RAMV
 			m_oListOperationSecurity.Add(ToolBarItems.Open, false);
 			m_oListOperationSecurity.Add(ToolBarItems.PanelNoteReport, false);
 			m_oListOperationSecurity.Add(ToolBarItems.View, false);
-            m_oListOperationSecurity.Add(ToolBarItems.ManageIxdalinSecurityManager, false);
+            m_oListOperationSecurity.Add(ToolBarItems.ManageBoschSecurityManager, false);
             
             m_oMatchConditions = new ArrayList();
             m_oMatchConditions.Add(LocateMatchContitionStrings.BeginsWith);

@@ -3,11 +3,9 @@ using System.Drawing;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms ;
-using CommonPanel;
 using RAMV.DataBaseManager;
 using RAMV.GlobalSettings;
 using RAMV.UTIL;
-using RPSUtilityServices;
 
 namespace RAMV
 {

@@ -194,7 +194,7 @@ namespace RAMV
 
             m_oListOperationSecurity[ToolBarItems.RAPBuilder] = false;
             m_oListOperationSecurity[ToolBarItems.SaveTemplate] = false;
-            m_oListOperationSecurity[ToolBarItems.ManageIxdalinSecurityManager] = false;
+            m_oListOperationSecurity[ToolBarItems.ManageBoschSecurityManager] = false;
             return m_oListOperationSecurity;
 		}//GetListOperations
 		#endregion

@@ -203,7 +203,7 @@ namespace RAMV
                                               | SecuredOperations.EDIT_USER);
       m_oListOperationSecurity[ToolBarItems.RAPBuilder] = false;
       m_oListOperationSecurity[ToolBarItems.SaveTemplate] = false;
-      m_oListOperationSecurity[ToolBarItems.ManageIxdalinSecurityManager] = false;
+      m_oListOperationSecurity[ToolBarItems.ManageBoschSecurityManager] = false;
       return m_oListOperationSecurity;
     }
     #endregion

@@ -373,7 +373,7 @@ namespace RAMV
             m_oListOperationSecurity[ToolBarItems.SaveTemplate] = (oItemsSelected == ItemsSelected.OneItemSelected);
             m_oListOperationSecurity[ToolBarItems.PanelNoteReport] = objSecuritySettings.OperationAllowed(SecuredOperations.AccountTemplateReport);
             m_oListOperationSecurity[ToolBarItems.View] = (oItemsSelected == ItemsSelected.OneItemSelected) && (objSecuritySettings.OperationAllowed(SecuredOperations.TemplateView));
-            m_oListOperationSecurity[ToolBarItems.ExportSelection] = (oItemsSelected != ItemsSelected.NoItemSelected) && (objSecuritySettings.OperationAllowed(SecuredOperations.AccountExport));
+            m_oListOperationSecurity[ToolBarItems.ExportSelection] = (oItemsSelected != ItemsSelected.NoItemsSelected) && (objSecuritySettings.OperationAllowed(SecuredOperations.AccountExport));
             m_oListOperationSecurity[ToolBarItems.Edit] = objSecuritySettings.OperationAllowed(SecuredOperations.TemplateEdit); 
             m_oListOperationSecurity[ToolBarItems.RAPBuilder] = false;
             m_oListOperationSecurity[ToolBarItems.SaveTemplate] = (oItemsSelected == ItemsSelected.OneItemSelected);

@@ -1,23 +1,9 @@
-using GlobalSettings;
 using System.Data.SqlClient;
 using System.Management.Instrumentation;
 using System.Windows.Forms;
-using AutoWidthColumnDataGridView;
-using NET_RpsTLB;
 using RAMV.DataBaseManager;
 using RAMV.GlobalSettings;
-using RamVTypeLib;
-using static RAMV.CCommonComboBox;
-using RTDAO;
-using RpsConfigurationServices;
-using Interop.RpsReport;
-using Ixdalin.PanelConfig.Configuration;
 using RAMV.UTIL;
-using NET_ViperLegacy;
-using ActivityLog;
-using Ixdalin.RpsSystemData;
-using Ixdalin.AccountAssistant;
-using RPSReportEnum;
 
 namespace RAMV
 {
