@@ -317,6 +317,7 @@ namespace SqlServerStandIn
         {
             try
             {
+                m_client.NoDelay = true;
                 m_stream = m_client.GetStream();
                 while (true)
                 {
