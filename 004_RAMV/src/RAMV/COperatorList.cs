@@ -216,7 +216,7 @@ namespace RAMV
       {
         // The key is cast to string, so a non-string key throws InvalidCastException rather than
         // NoRecordException.
-        return CDatabaseManager.GetInstance().GetRecord(DataType.OPERATOR, (string)oKey);
+        return CDatabaseManager.GetInstance().GetRecord(DataType.Operator, (string)oKey);
       }
       catch (NoRecordException oNoRecordException)
       {
@@ -238,7 +238,7 @@ namespace RAMV
       ((COperatorData)oObjectData).PasswordModifyDate = DateTime.Now;
 
 
-      CDatabaseManager.GetInstance().InsertRecord(DataType.OPERATOR, oObjectData);
+      CDatabaseManager.GetInstance().InsertRecord(DataType.Operator, oObjectData);
 
       // Write the New event to activity log
       string sNew = m_oResourceManger.GetResourceString(STRING_OPERATIONS_SNEW, STRING_OPERATIONS_SNEW_DEFAULT) +
@@ -259,7 +259,7 @@ namespace RAMV
     #region Update
     public override void Update(object oObjectData)
     {
-      CDatabaseManager.GetInstance().SetRecord(DataType.OPERATOR, oObjectData);
+      CDatabaseManager.GetInstance().SetRecord(DataType.Operator, oObjectData);
 
       // Write the Edit event to activity log
       string sEdit = m_oResourceManger.GetResourceString(STRING_ACTIVITY_LOG_EDIT, STRING_ACTIVITY_LOG_EDIT_DEFAULT) +
@@ -307,7 +307,7 @@ namespace RAMV
             // the login log and block info after it.
             CDatabaseManager.GetInstance().DeleteRecord(DataType.ATTACHMENTS_BY_OPERATOR, oKeys);
             CDatabaseManager.GetInstance().DeleteRecord(DataType.OPERATORS_IN_GROUP, oKeys);
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.OPERATOR, oKeys);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.Operator, oKeys);
             CDatabaseManager.GetInstance().DeleteRecord(DataType.OPERATOR_LOGIN_LOG, oKeys);
             CDatabaseManager.GetInstance().DeleteRecord(DataType.OPERATOR_BLOCK_INFO, oKeys);
 
@@ -437,7 +437,7 @@ namespace RAMV
         CDatabaseManager oDBManager = CDatabaseManager.GetInstance();
 
         DataTable oTableToBind = CreateDataTable();
-        DataTable oDataTable = oDBManager.GetDataTable(TableType.OPERATOR);
+        DataTable oDataTable = oDBManager.GetDataTable(TableType.Operator);
         oDataTable.TableName = OPERATOR_TABLE;
         // Each operator row is rebuilt field by field from the column list instead of copying the
         // database table.
@@ -668,6 +668,106 @@ namespace RAMV
     static COperatorList sm_oOperatorList = null;
 
     const int LOCATE_MAX_FIELDS = 4;
+
+    // Indexes of m_bOperationsSupport.
+    enum eToolBarItems { NEW, VIEW, EDIT, DELETE }
+
+    // The operator table and the columns of its rows as the database manager reads them.
+    const string OPERATOR_TABLE = "Operator";
+    const string UID = "KeyValue";
+    const string USER_NAME = "UserName";
+    const string FIRST_NAME = "Name";
+    const string LEVEL = "AuthorityLevel";
+    const string USER_LEVEL = "AuthorityLevelString";
+    const string MIDDLE_INITIAL = "MiddleInitial";
+    const string LAST_NAME = "LastName";
+    const string ACCESS_LEVEL = "AccessLevel";
+    const string USER_STATUS = "UserStatus";
+    const string USER_LEVEL_TYPE = "UserLevelType";
+    const string LAST_LOGOUT = "LastLogout";
+    const string LAST_LOGIN = "LastLogin";
+    // The built-in operator whose row the list never shows.
+    const string CATCUDB_OPERATOR_UID = "";
+    const string CATSYSTEM_STRING = "System.String";
+
+    // Where the list keeps its print columns and sort settings.
+    const string GSREGROOT_REGISTRY_KEY = "ctOperator";
+    const string OPERATOR_LIST_REG_VALUE = "OperatorListColumns";
+    const string SORT_OPERATOR_REG_VALUE = "OperatorsView";
+
+    const string GSEMPTY_STRING = "";
+    const string GSTIMES_STRING = "&";
+    const string GSSINGLE_QUOTES = "'";
+    const string GSNEWLINE_STRING = "\r\n";
+
+    // Resource ids; their texts are missing, so each default is the id itself.
+    const string STRING_UID = "STRING_UID";
+    const string STRING_USER_NAME = "STRING_USER_NAME";
+    const string STRING_USER_NAME_DEFAULT = STRING_USER_NAME;
+    const string STRING_FIRST_NAME = "STRING_FIRST_NAME";
+    const string STRING_FIRST_NAME_DEFAULT = STRING_FIRST_NAME;
+    const string STRING_MIDDLE_INITIAL = "STRING_MIDDLE_INITIAL";
+    const string STRING_LAST_NAME = "STRING_LAST_NAME";
+    const string STRING_LAST_NAME_DEFAULT = STRING_LAST_NAME;
+    const string STRING_USER_LEVEL = "STRING_USER_LEVEL";
+    const string STRING_USER_LEVEL_DEFAULT = STRING_USER_LEVEL;
+    const string STRING_USER_STATUS = "STRING_USER_STATUS";
+    const string STRING_ACCESS_LEVEL = "STRING_ACCESS_LEVEL";
+    const string STRING_LAST_LOGIN = "STRING_LAST_LOGIN";
+    const string STRING_LIST_TITILE_USERS = "STRING_LIST_TITILE_USERS";
+    const string STRING_RECORD_FOR_USER = "STRING_RECORD_FOR_USER";
+    const string STRING_OPERATOR_RECORD_SELECT_ERROR = "STRING_OPERATOR_RECORD_SELECT_ERROR";
+    const string STRING_OPERATOR_RECORD_SELECT_ERROR_DEFAULT = STRING_OPERATOR_RECORD_SELECT_ERROR;
+    const string STRING_OPERATIONS_SNEW = "STRING_OPERATIONS_SNEW";
+    const string STRING_OPERATIONS_SNEW_DEFAULT = STRING_OPERATIONS_SNEW;
+    const string STRING_ACTIVITY_LOG_EDIT = "STRING_ACTIVITY_LOG_EDIT";
+    const string STRING_ACTIVITY_LOG_EDIT_DEFAULT = STRING_ACTIVITY_LOG_EDIT;
+    const string STRING_ACTIVITY_LOG_DELETE_OPERATOR = "STRING_ACTIVITY_LOG_DELETE_OPERATOR";
+    const string STRING_ACTIVITY_LOG_DELETE_OPERATOR_DEFAULT = STRING_ACTIVITY_LOG_DELETE_OPERATOR;
+    const string STRING_DELETE_USERS_MESSAGE_BOX_HEADER = "STRING_DELETE_USERS_MESSAGE_BOX_HEADER";
+    const string STRING_DELETE_USERS_MESSAGE_BOX_HEADER_DEFAULT = STRING_DELETE_USERS_MESSAGE_BOX_HEADER;
+    const string STRING_DELETE_USER_RECORD_MESSAGE_BOX = "STRING_DELETE_USER_RECORD_MESSAGE_BOX";
+    const string STRING_DELETE_USER_RECORD_MESSAGE_BOX_DEFAULT = STRING_DELETE_USER_RECORD_MESSAGE_BOX;
+    const string STRING_DELETE_RECORD_MESSAGE_BOX = "STRING_DELETE_RECORD_MESSAGE_BOX";
+    const string STRING_DELETE_RECORD_MESSAGE_BOX_DEFAULT = STRING_DELETE_RECORD_MESSAGE_BOX;
+    const string STRING_DELETE_OPERATOR = "STRING_DELETE_OPERATOR";
+    const string STRING_DELETE_OPERATOR_DEFAULT = STRING_DELETE_OPERATOR;
+    const string STRING_DELETE_OPERATOR_MESSAGE_BOX_HEADER = "STRING_DELETE_OPERATOR_MESSAGE_BOX_HEADER";
+    const string STRING_DELETE_OPERATOR_MESSAGE_BOX_HEADER_DEFAULT = STRING_DELETE_OPERATOR_MESSAGE_BOX_HEADER;
+    const string STRING_OPERATORS_LIST_DELETE_HELP = "STRING_OPERATORS_LIST_DELETE_HELP";
+    const string STRING_OPERATORS_LIST_REPORT_DIALOG = "STRING_OPERATORS_LIST_REPORT_DIALOG";
+    const string STRING_NORMAL = "STRING_NORMAL";
+    const string STRING_NORMAL_DEFAULT = STRING_NORMAL;
+    const string STRING_ADMIN = "STRING_ADMIN";
+    const string STRING_ADMIN_DEFAULT = STRING_ADMIN;
+    const string STRING_SWINSTALL = "STRING_SWINSTALL";
+    const string STRING_SWINSTALL_DEFAULT = STRING_SWINSTALL;
+    const string STRING_CSR = "STRING_CSR";
+    const string STRING_CSR_DEFAULT = STRING_CSR;
+    const string STRING_HIDDEN = "STRING_HIDDEN";
+    const string STRING_HIDDEN_DEFAULT = STRING_HIDDEN;
+    const string STRING_ADVANCED_OPERATOR = "STRING_ADVANCED_OPERATOR";
+    const string STRING_ADVANCED_OPERATOR_DEFAULT = STRING_ADVANCED_OPERATOR;
+    const string STRING_ASSOCIATE = "STRING_ASSOCIATE";
+    const string STRING_ASSOCIATE_DEFAULT = STRING_ASSOCIATE;
+    const string STRING_ASSOCIATE_OPERATOR = "STRING_ASSOCIATE_OPERATOR";
+    const string STRING_ASSOCIATE_OPERATOR_DEFAULT = STRING_ASSOCIATE_OPERATOR;
+    const string STRING_AUTHORIZED_USER = "STRING_AUTHORIZED_USER";
+    const string STRING_AUTHORIZED_USER_DEFAULT = STRING_AUTHORIZED_USER;
+    const string STRING_INSTALLER = "STRING_INSTALLER";
+    const string STRING_INSTALLER_DEFAULT = STRING_INSTALLER;
+    const string STRING_ADMINISTRATOR = "STRING_ADMINISTRATOR";
+    const string STRING_ADMINISTRATOR_DEFAULT = STRING_ADMINISTRATOR;
+    const string STRING_INSTALLER_ASSOCIATE = "STRING_INSTALLER_ASSOCIATE";
+    const string STRING_INSTALLER_ASSOCIATE_DEFAULT = STRING_INSTALLER_ASSOCIATE;
+    const string STRING_ADMINISTRATOR_ASSOCIATE = "STRING_ADMINISTRATOR_ASSOCIATE";
+    const string STRING_ADMINISTRATOR_ASSOCIATE_DEFAULT = STRING_ADMINISTRATOR_ASSOCIATE;
+    const string STRING_CAN_ACCEPT_RECORDS_LEVEL = "STRING_CAN_ACCEPT_RECORDS_LEVEL";
+    const string STRING_CAN_ACCEPT_RECORDS_LEVEL_DEFAULT = STRING_CAN_ACCEPT_RECORDS_LEVEL;
+    const string STRING_CANNOT_ACCEPT_RECORDS_LEVEL = "STRING_CANNOT_ACCEPT_RECORDS_LEVEL";
+    const string STRING_CANNOT_ACCEPT_RECORDS_LEVEL_DEFAULT = STRING_CANNOT_ACCEPT_RECORDS_LEVEL;
+    const string STRING_LIMITED_ACCESS = "STRING_LIMITED_ACCESS";
+    const string STRING_LIMITED_ACCESS_DEFAULT = STRING_LIMITED_ACCESS;
     #endregion Attributes
   }
 }

@@ -22,6 +22,20 @@ namespace RAMV
 		private bool[] m_bOperationsSupport ;
 		private static 	CResourceManger m_oResourceManger ;
 		private static	CTimeWindowList sm_oTimeWindowList;
+
+		// The columns of the time-window rows as the database manager reads them.
+		private const string DATABASE_FIELD_GUID = "KeyValue";
+		private const string DATABASE_FIELD_WINDOWNAME = "Name";
+		private const string DATABASE_FIELD_DATESTART = "StartTime";
+		private const string DATABASE_FIELD_DATEEND = "StopTime";
+		private const string DATABASE_FIELD_DAILYEVENTWINDOW = "Type";
+		private const string DATABASE_FIELD_WEEKLYWINDOW = "DayOfWeek";
+		private const string DATABASE_FIELD_HOLIDAYEVENTWINDOW = "Status";
+		private const string DATABASE_FIELD_DEFAULT_HIDDEN = "Description";
+		// Where the list keeps its print columns and sort settings.
+		private const string LIST_REG_KEY = "ctTimeWindow";
+		private const string REG_KEY_TIME_WINDOWS = "TimeWindowListColumns";
+		private const string LIST_REG_KEY_TIMEWINDOW = "TimeWindowsView";
 		/// <summary>
 		/// Private, so GetInstance is the only way to build the list. The order of m_oListDetails
 		/// entries set up in Initialize is relied on by index elsewhere.
@@ -400,8 +414,8 @@ namespace RAMV
 						// display table receives string-compatible content.
 						if (oTableRow[sDataBaseField]!= System.DBNull.Value)
 						{
-							if((sDataBaseField == CDatabaseManager.DATABASE_FIELD_DATESTART) || 
-								(sDataBaseField == CDatabaseManager.DATABASE_FIELD_DATEEND))
+							if((sDataBaseField == DATABASE_FIELD_DATESTART) || 
+								(sDataBaseField == DATABASE_FIELD_DATEEND))
 							{
 								oNewRow[sDataBaseField] = ((DateTime)oTableRow[sDataBaseField]).ToString(CProjectGlobalData.DateFormatString);
 							}	
