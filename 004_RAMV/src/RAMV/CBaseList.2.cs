@@ -157,7 +157,7 @@ namespace RAMV
         virtual public DataTable Locate(DataTable oDataTable, string FieldName, int LocateMatchConditionNumber, string sLocateString)
         {
             
-            string ANDString = " ";
+            string ANDString = " OR ";
             DataRow[] oDataRowCollection;
             string ConditionalString = String.Empty;
             DataTable LocatedResults;
@@ -258,9 +258,8 @@ namespace RAMV
                     {
                         if (((SListDetails)m_oListDetails[i]).LocateDisplay)
                         {
-                            // A single space joins the clauses, and the trailing space is trimmed
-                            // after the loop. With two fields this gives "a LIKE 'x%' b LIKE
-                            // 'x%'", so each clause sits after the previous one without AND or OR.
+                            // OR joins the clauses, so a row matching in any locate field is
+                            // found; the trailing OR is trimmed after the loop.
                             locateString += ((SListDetails)m_oListDetails[i]).DatabaseFieldName + ConditionalString + ANDString;
                         }
                     }
@@ -303,7 +302,7 @@ namespace RAMV
        
         public virtual DataTable AdvanceLocate(DataTable oDataTable, string FieldName, int LocateMatchConditionNumber, string sLocateString)
         {
-            string ANDString = " ";
+            string ANDString = " OR ";
             DataRow[] oDataRowCollection;
             string ConditionalString = String.Empty;
             DataTable LocatedResults;
