@@ -34,6 +34,8 @@ namespace RAMV
         #region Common module
         private static CTemplateList sm_oTemplateList = null;
         private const int SERACH_FIELDS_COUNT = 4;
+        // Indexes of the list's columns (entries of m_oListDetails) that SortField names.
+        private enum TemplateFields { GUID, TEMPLATE_NAME, DESCRIPTION }
 
         /// <summary>
         /// The list details must be built here before anything reads columns, since the grid, key
