@@ -75,7 +75,7 @@ namespace RAMV
             // Clearing first keeps repeated loads from adding the same rows a second time.
             this.m_oCellularDataPLan.Clear();
 
-            foreach (System.Data.DataRow hRow in CDatabaseManager.GetInstance().GetDataTable(TableType.DataPlanLookup).Rows)
+            foreach (System.Data.DataRow hRow in CDatabaseManager.GetInstance().GetDataTable(TableType.CellularDataPlan).Rows)
             {
                 CCellularDataPlan oCellularDataPlan = RAMV.DataStorage.CCellularDataPlan.Create();
                 oCellularDataPlan.LoadData(hRow);
