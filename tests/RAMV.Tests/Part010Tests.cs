@@ -7,10 +7,12 @@ using RPSCloud;
 using RPSCloud.Enums;
 using RPSCloud.Exceptions;
 using Xunit;
-using Status = RPSCloud.CloudRestfulService.CloudConnectionStatus;
 
 namespace RAMV.Tests
 {
+    // Inside the namespace, so that it is found before the enum RAMV.Status.
+    using Status = RPSCloud.CloudRestfulService.CloudConnectionStatus;
+
     // Part 010, the cloud client, against the cloud stand-in (stubs/OnlineServices) started here on a free port.
     public class Part010Tests
     {
