@@ -107,7 +107,6 @@ namespace RAMV
 			}
 		}
 
-		CIAMLogin ciamlogin;
 		/// <summary>
 		/// Each call creates a new CIAMLogin and replaces the previous one.
 		/// </summary>

@@ -1215,5 +1215,88 @@ namespace RAMV
                 SetNormalStatus();
             }
         }
+
+        private async void oMILoginLogout_Click(object sender, EventArgs e)
+        {
+            // m_fileLogOut stays true for the whole menu logout and is reset in the last finally
+            // block.
+            m_fileLogOut = true;
+            link_label_manage_onine.Enabled = false;
+            link_display_errors.Enabled = false;
+            oMILoginLogout.Enabled = false;
+            try
+            {
+                // The cloud logout is skipped when there is no token or no local session, but the
+                // local logout below still runs. A failed cloud logout or a missing network
+                // returns before the local logout.
+                if (CIAMLogin.CiamAccessToken != string.Empty && m_bLoginStatus)
+                {
+                    if (NetworkTest.CheckInternetavailability() == true)
+                    {
+                        var ciamLogin = new CIAMLogin();
+                        var isLogoutStatus = await ciamLogin.PerformCIAMLogout();
+                        if (isLogoutStatus == true)
+                        {
+                            CCruxDialog.AutomateUserName = string.Empty;
+                            CCruxDialog.AutomatePWD = string.Empty;
+                            sbpUser.Text = string.Empty;
+                            CreateMemoryMappedFile();
+                        }
+                        else
+                            return;
+                    }
+                    else
+                    {
+                        CMessageBox.Show(m_oResourceManger.GetResourceString(NETWORKISNOTAVAIABKE, FAILED_TO_LOGOUT) + Environment.NewLine +
+                                       m_oResourceManger.GetResourceString(TRY_AGAIN_CONNECT_TO_VPN, TRY_AGAIN_RECONNECT_TO_VPN), Caption);
+                        return;
+                    }
+                }
+            }
+            catch
+            {
+
+            }
+            finally
+            {
+                link_label_manage_onine.Enabled = true;
+                link_display_errors.Enabled = true;
+                oMILoginLogout.Enabled = true;
+            }
+            try
+            {
+                // Errors collected during the session are discarded on logout.
+                if (CCruxDialog.lstCIAMErrors.Count > 0)
+                    CCruxDialog.lstCIAMErrors.Clear();
+                if (CCruxDialog.lstRPSManagerErrors.Count > 0)
+                    CCruxDialog.lstRPSManagerErrors.Clear();
+                // A signed-in operator has settings saved and an offline entry logged before the
+                // login prompt. Otherwise the prompt is shown directly.
+                if (m_bLoginStatus)
+                {
+                    pbShowtooltip.Visible = false;
+                    SaveScreenSettings(m_eLists);
+                    m_bLoginStatus = false;
+                    RefreshSettings();
+                    HandleLinksBar();
+                    // Log RPS - OFFLINE with the New User Name - Line + USERNAME
+                    CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.U_RPS_OFFLINE011, m_oLoggedOperator.UserName, m_oResourceManger.GetResourceString(RPSONLINE, USER) + Space + m_oLoggedOperator.UserName);
+                    PerformLogin();
+                }
+                else
+                {
+                    m_bLoginStatus = false;
+                    PerformLogin();
+                }
+            }
+            catch (Exception oEx)
+            {
+                CErrorLog.GetInstance().ShowMessage(oEx);
+            }
+            finally
+            {
+                m_fileLogOut = false;
+            }
+        }
 	}//end class
 }//end namespace RAMV
