@@ -129,166 +129,65 @@ namespace RAMV
             }
         }         
 
+        /// <summary>
+        /// Opens the assistant on the online-service row, if one is found. FirmwareUpgrade and
+        /// ReportsToolTab exits perform their action and reopen the assistant; any other exit ends
+        /// the loop. Exceptions are dropped and the cursor is always reset.
+        /// </summary>
         private async void link_label_manage_onine_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            // The link text holds the sign-in state: "LOGIN" starts a cloud sign-in, "LOGOUT"
-            // signs out, and any other text does nothing. The comparison ignores case.
-            if (link_label_manage_onine.Text.ToUpper() == "LOGIN")
-            {
-                // All three sign-in and sign-out controls are disabled while the handler awaits,
-                // so a second click cannot start an overlapping request. The finally block turns
-                // them back on for every path, including the early return on a certificate
-                // failure.
-                link_label_manage_onine.Enabled = false;
-                link_display_errors.Enabled = false;
-                oMILoginLogout.Enabled = false;
-                try
-                {
-                    if (NetworkTest.CheckInternetavailability() == true)
-                    {
-                        if (!CIAMLogin.IsValidCIAMCertificate())
-                        {
-                            CMessageBox.Show(m_oResourceManger.GetResourceString(ApplicationName_RemoveWhiteSpace, SslLoadError), Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            return;
-                        }
-                        if (await LoadCIAMLogin())
-                        {
-                            if (CIAMLogin.CaimGlobalGUID != string.Empty)
-                            {
-                                int iOperatorCount = 0;
-                                CDatabaseManager oCDatabaseManager = CDatabaseManager.GetInstance();
-                                // A cloud identity is matched to a local operator by its current
-                                // global ID first. The preferred ID is tried only when that finds
-                                // nothing. Exactly one match on the preferred ID re-links that
-                                // operator row to the current ID.
-                                iOperatorCount = oCDatabaseManager.GetRowCount(TableType.OPERATORUSERNAMECIAMGUID, CIAMLogin.CaimGlobalGUID);
-                                if (iOperatorCount == 0 && CIAMLogin.Preferred_CaimGlobalGUID != string.Empty)
-                                {
-                                    iOperatorCount = oCDatabaseManager.GetRowCount(TableType.OPERATORUSERNAMECIAMGUID, CIAMLogin.Preferred_CaimGlobalGUID);
-                                    if (iOperatorCount == 1)
-                                    {
-                                        UpdateboschGlobalID(CIAMLogin.CaimGlobalGUID, CIAMLogin.Preferred_CaimGlobalGUID);
-                                    }
-                                }
-                                // No local operator is linked to this identity, so it goes through
-                                // soft mapping.
-                                if (iOperatorCount == 0)
-                                {
-                                    PerformSoftmapping(CIAMLogin.CaimGlobalGUID);
-                                }
-                                else
-                                {
-                                    DataTable currentOperatorInfo = (DataTable)oCDatabaseManager.GetRecord(DataType.OPERATORGLOBALGUID, CIAMLogin.CaimGlobalGUID);
-                                    AutomateUserName = currentOperatorInfo.Rows[0][WELCOME_USERNAME].ToString();
-                                    AutomatePWD = m_oEncryption.DecryptString(currentOperatorInfo.Rows[0][CFGPASSWORD].ToString());
-
-                                    // The cloud identity belongs to a different local operator
-                                    // than the one signed in. The current screen settings are
-                                    // saved and the session is logged offline. Then the login
-                                    // prompt runs with AutomateRPSLogin set and the matched
-                                    // operator's name and decrypted password stored.
-                                    if (m_oLoggedOperator.UserName != CCruxDialog.AutomateUserName)
-                                    {
-                                        CMessageBox.Show(m_oResourceManger.GetResourceString(StatusBarMessage.ONLINE_OFFLINE_MODE_RAMV_USER_CHANGE, RPS_USER_CHANGE), Caption);
-                                        CCruxDialog.AutomateRPSLogin = true;
-
-                                        //Saving current settings as there is user name change in RPS
-                                        pbShowtooltip.Visible = false;
-                                        SaveScreenSettings(m_eLists);
-                                        m_bLoginStatus = false;
-                                        CCruxDialog.Login_status = m_bLoginStatus;
-                                        RefreshSettings();
-                                        HandleLinksBar();
-                                        // Log RPS - OFFLINE with the New User Name - Line + USERNAME
-                                        CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.U_RPS_OFFLINE011, m_oLoggedOperator.UserName, m_oResourceManger.GetResourceString(RPSONLINE, USER) + Space + m_oLoggedOperator.UserName);
-                                        PerformLogin();
-                                    }
-                                    else
-                                    {
-                                        // Same operator, so no switch is needed. The stored
-                                        // credentials are cleared so they do not linger.
-                                        CCruxDialog.AutomateRPSLogin = false;
-                                        CCruxDialog.AutomateUserName = string.Empty;
-                                        CCruxDialog.AutomatePWD = string.Empty;
-                                    }
-
-                                }
-                                // The refresh timer starts only when both an access token and a
-                                // refresh token were received.
-                                if (!string.IsNullOrEmpty(CIAMLogin.CiamAccessToken) && !string.IsNullOrEmpty(CIAMLogin.CiamRefreshToken))
-                                    tmrCIAMToken.Enabled = true;
-                            }
-                        }
-                        // The status bar and the memory-mapped file are refreshed after every
-                        // sign-in attempt made while the network is up, whether it succeeded or
-                        // not.
-                        UpdateStatusBarOnlineService();
-                        CreateMemoryMappedFile();
-                    }
-                    else
-                    {
-                        CMessageBox.Show(m_oResourceManger.GetResourceString(NETWORKISNOTAVAIABKE, FAILED_TO_LOGIN), Caption);
-                    }
-                }
-                catch (Exception ex)
-                {
-
-                }
-                finally
-                {
-                    link_label_manage_onine.Enabled = true;
-                    link_display_errors.Enabled = true;
-                    oMILoginLogout.Enabled = true;
-                }
-
-            }
-
-            else if (link_label_manage_onine.Text.ToUpper() == "LOGOUT")
+            try
             {
 
-                link_label_manage_onine.Enabled = false;
-                link_display_errors.Enabled = false;
-                oMILoginLogout.Enabled = false;
-                try
+                Cursor = Cursors.WaitCursor;
+                object oSelectedKey;
+                int iRet = 1;
+                int countFound = 0;
+                FindRowByName(lstDevices, CResourceManger.GetInstance().GetResourceString(CCruxDialog.IDS_S_LT_O_ONLINE_SERVICE, CCruxDialog.IDS_S_LT_O_ONLINE_SERVICE), colName, ref iRet, ref countFound);
+                // A negative iRet means no row with that name was found.
+                if (iRet >= 0)
                 {
-                    // Sign-out is attempted only when an access token exists. Otherwise the
-                    // controls are simply re-enabled.
-                    if (CIAMLogin.CiamAccessToken != string.Empty)
+
+                    m_oCurrentRow = iRet;
+                    oSelectedKey = lstDevices.Item(m_oCurrentRow, colKey);
+                    m_oCurrentCell = new CCellStructure(m_oCurrentRow, colKey);
+
+                    bool accountAssistantExit = false;
+                    while (!accountAssistantExit)
                     {
-                        if (NetworkTest.CheckInternetavailability() == true)
+                        Ixdalin.AccountAssistant.Model.ExitActions exitAssistantAction = OpenAccountAssistant(oSelectedKey);
+                        if (exitAssistantAction == Ixdalin.AccountAssistant.Model.ExitActions.FirmwareUpgrade)
                         {
-                            var ciamLogin = new CIAMLogin();
-                            var isLogoutStatus = await ciamLogin.PerformCIAMLogout();
-                            // Stored credentials and the user panel are cleared only when the
-                            // service reports a successful logout.
-                            if (isLogoutStatus == true)
-                            {
-                                CCruxDialog.AutomateUserName = string.Empty;
-                                CCruxDialog.AutomatePWD = string.Empty;
-                                sbpUser.Text = string.Empty;
-                                UpdateStatusBarOnlineService();
-                                CreateMemoryMappedFile();
-                            }
+                            new ServicePortalHandler().VisitRPS2Wiki();
+                        }
+                        else if (exitAssistantAction == Ixdalin.AccountAssistant.Model.ExitActions.ReportsToolTab)
+                        {
+                            // The first tab is selected before the assistant reopens.
+                            tabIndex.SelectedIndex = 0;
                         }
                         else
                         {
-                            CMessageBox.Show(m_oResourceManger.GetResourceString(NETWORKISNOTAVAIABKE, FAILED_TO_LOGOUT) + Environment.NewLine +
-                                           m_oResourceManger.GetResourceString(TRY_AGAIN_CONNECT_TO_VPN, TRY_AGAIN_RECONNECT_TO_VPN), Caption);
-                            return;
+                            accountAssistantExit = true;
                         }
                     }
-                }
-                catch
-                {
-                }
-                finally
-                {
-                    link_label_manage_onine.Enabled = true;
-                    link_display_errors.Enabled = true;
-                    oMILoginLogout.Enabled = true;
-                }
-            }
+                    Cursor.Current = Cursors.Default;
+                    return;
 
+                }
+                else
+                {
+                    Cursor.Current = Cursors.Default;
+                    return;
+                }
+
+            }
+            catch (System.Exception ex)
+            {
+            }
+            finally
+            {
+                Cursor = Cursors.Default;
+            }
         }
 
         private async void TimerToken_Tick(object sender, EventArgs e)
