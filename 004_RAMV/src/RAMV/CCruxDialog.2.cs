@@ -1116,8 +1116,7 @@ namespace RAMV
             }
             else
             {
-                Dialogpanel dialogpanel = new Dialogpanel(this);
-                dialogpanel.DisplayDialogPanel();
+                Start();
             }
         }
 

@@ -701,7 +701,7 @@ namespace RAMV
                         MessageBox.Show(RAMVConstants.BUT_COMING_SOON);
                         break;
                     case ToolBarItems.ManageBoschSecurityManager:
-                            ManageBoschSecurityManager();
+                            ManageIxdalinSecurityManager();
                         break;
                 }//end switch
 			}//end try

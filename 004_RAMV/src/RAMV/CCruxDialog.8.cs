@@ -245,6 +245,14 @@ public partial class CCruxDialog : Form
         }
     }
 
+    /// <summary>
+    /// The cloud poll interval for tmrCloudStatus in milliseconds; the registry value is in seconds.
+    /// </summary>
+    private int interval
+    {
+        get { return GetIntervalFromRegistry() * 1000; }
+    }
+
     private void LaunchBackGroundCloudWorker()
     {
         // Called before IsOSTPaired is read, so the paired and unpaired branches below use the

@@ -49,6 +49,14 @@ namespace RAMV
     public partial class CCruxDialog : System.Windows.Forms.Form
     {
         private static bool m_bExit = false;
+
+        /// <summary>
+        /// Set when the start asks to end the program (the system configuration cancelled, the sign-in refused).
+        /// </summary>
+        public static bool ExitApplication
+        {
+            get { return m_bExit; }
+        }
         public static bool AutomateRPSLogin = false;
 
         /// <summary>
@@ -1063,7 +1071,7 @@ namespace RAMV
 					if (objRPSMSHandler.PingRPSManagerSVC())
 					{
 						//Get the agent name
-						this.m_ixdalinAgent = this.IxdalinAgentInfo(oRPSMananger.RPSIdentifier);
+						this.m_ixdalinAgent = this.BoschAgentInfo(oRPSMananger.RPSIdentifier);
 
 						// Fills RPSManager with the service's application settings, which the
 						// following lines read back from the same instance.
@@ -1326,11 +1334,11 @@ namespace RAMV
 
 				if (oRPSMananger.OSKMapped)
 				{
-					oTBBManageIxdalinSecurityManager.Visible = true;
+					oTBBManageBoschSecurityManager.Visible = true;
 				}
 				else
 				{
-					oTBBManageIxdalinSecurityManager.Visible = false;
+					oTBBManageBoschSecurityManager.Visible = false;
 				}
 
 				// Filter data is loaded only when none of the three filters exist, so filters set

@@ -1,8 +1,14 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.IO.MemoryMappedFiles;
 using System.Windows.Forms;
+using RAMV.ConfigurationSettings;
+using RAMV.DataBaseManager;
+using RAMV.DataStorage;
+using RAMV.UTIL;
 
 namespace RAMV
 {
@@ -132,6 +138,70 @@ namespace RAMV
 		private RAMV.RAMVControls.RAMVDataGrid dgList;
 		private System.Windows.Forms.ToolStripButton obtbOnlineStatus;
 		private System.Windows.Forms.ToolStripButton oTBBManageBoschSecurityManager;
+
+		// the window's state
+		private CSplash m_oSplash;
+		private CResourceManger m_oResourceManger;
+		private CDatabaseManager m_oDatabase;
+		private RAMV.Encryption.CCrypt m_oEncryption = new RAMV.Encryption.CCrypt();
+		private COperatorData m_oLoggedOperator;
+		private DataTable m_oLoginData;
+		private bool m_bLoginStatus;
+		public static bool Login_status;
+		public static string AutomateUserName = string.Empty;
+		public static string AutomatePWD = string.Empty;
+		private Lists m_eLists = Lists.NoList;
+		private CBaseList oCurrentList;
+		private Hashtable oListOperationSecurity;
+		private CBaseDataViewDialog m_oDataView;
+		private DataView dVold;
+		private CLock_UnLock m_oLock_UnLock;
+		private ViperTLB._IMainInterface oViperLegacy;
+		private ViperTLB._IMainInterface oNetViperLegacy;
+		private CCallBackHandler m_oCallBackHandler;
+		public bool RefreshPanelData;
+		private CFilterDataPanel m_oFilterDataPanel;
+		private CFilterData m_oFilterDataHistory;
+		private CFilterData m_oFilterDataActivity;
+		private FilterStatus m_iPanelFilterStatus = FilterStatus.FilterOff;
+		private FilterStatus m_iHistoryFilterStatus = FilterStatus.FilterOff;
+		private FilterStatus m_iActivityFilterStatus = FilterStatus.FilterOff;
+		private bool m_bShowFilterForPanel;
+		private bool m_bShowFilterForHistory;
+		private bool m_bShowFilterForActivity;
+		private bool m_bFromQuickAccessBar;
+		private bool m_bReportsAllowed;
+		private bool m_bIsNew;
+		private bool m_bIsNewTemplate;
+		private bool bHeaderSelected;
+		private bool m_bUnauthorizedLogin;
+		private bool m_bRefreshCiamLoginPage;
+		private bool m_bCiamResult;
+		private bool m_bIsCiamLoginSuccessful;
+		private bool m_fileLogOut;
+		private bool launchConfigurationAssistantOnStartup;
+		private bool IsOSTPaired;
+		private int iAppType;
+		private DataTable m_oPanelType;
+		private Image CreateNewtooltip;
+		private string company_details;
+		private string m_sUsersshPublicKey;
+		private string m_soscrucisburl100;
+		private string m_sUserClient;
+		private string m_sErrorMessage;
+		private string m_SapCompanyID;
+		private string m_ixdalinAgent;
+		private string ServicePortalURL;
+		private string SSOMyProfilePageURL;
+		private MemoryMappedFile mmf;
+		private MemoryMappedFile mmf_clientId;
+		private MemoryMappedFile mmf_clientSecret;
+		private MemoryMappedFile mmf_azureurl;
+		private CProxySetting oProxySetting;
+		private COperatorWSCredentialsSetting oOperatorWSCredentialsSetting;
+		private COperatorProxyCredentialsSetting oOperatorProxyCredentialsSetting;
+		private RPSCloud.CloudRestfulService cloudservice = new RPSCloud.CloudRestfulService();
+		private RPSCloud.CloudRestfulService.CloudConnectionStatus status;
 
 		public CCruxDialog()
 		{

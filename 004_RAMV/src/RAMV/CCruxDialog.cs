@@ -274,7 +274,7 @@ namespace RAMV
                                                               CCommonStringResourceConstants.IDSS_MENUS_MAKELINK_DEFAULT);
             oMIBuildRSCCertificate.Text = m_oResourceManger.GetResourceString(CCommonStringResourceConstants.IDSS_BUILDRSCCERTIFICATE,
                                                               CCommonStringResourceConstants.IDSS_BUILDRSCCERTIFICATE_DEFAULT);
-            oMIManageBoschSecurityManager.Text = m_oResourceManger.GetResourceString(CCommonStringResourceConstants.IDSS_MANAGEBOSCHSECURITYMGR,
+            oMIManageIxdalinSecurityManager.Text = m_oResourceManger.GetResourceString(CCommonStringResourceConstants.IDSS_MANAGEBOSCHSECURITYMGR,
                                                               CCommonStringResourceConstants.IDSS_MANAGEBOSCHSECURITYMGR_DEFAULT);
 
             oMICloud.Text = m_oResourceManger.GetResourceString(CCommonStringResourceConstants.IDSS_CLOUD,
@@ -398,7 +398,7 @@ namespace RAMV
             oMILogo.Text = m_oResourceManger.GetResourceString(CCommonStringResourceConstants.IDSS_LOGO_BODY_TEXT,
                                                               CCommonStringResourceConstants.IDSS_LOGO_BODY_TEXT_DEFAULT);
 
-            oMIUseBoschLogo.Text = m_oResourceManger.GetResourceString(CCommonStringResourceConstants.IDSS_USE_BOSCH_LOGO,
+            oMIUseIxdalinLogo.Text = m_oResourceManger.GetResourceString(CCommonStringResourceConstants.IDSS_USE_BOSCH_LOGO,
                                                               CCommonStringResourceConstants.IDSS_USE_BOSCH_LOGO_DEFAULT);
             oMICustomText.Text = m_oResourceManger.GetResourceString(CCommonStringResourceConstants.IDSS_CUSTOM_TEXT,
                                                               CCommonStringResourceConstants.IDSS_CUSTOM_TEXT_DEFAULT);

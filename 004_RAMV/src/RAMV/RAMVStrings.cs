@@ -220,6 +220,7 @@ namespace RAMV
         SaveTemplate,
         CIAMStatus = 99,
         ManageBoschSecurityManager = 17,
+        ManageIxdalinSecurityManager = ManageBoschSecurityManager,
 		
 	}
 
