@@ -696,6 +696,14 @@ namespace RAMV
 			PerformToolBarClick(ToolBarItems.New);
 		}
 
+		/// <summary>
+		/// Lists-> Refresh: reads the shown list again.
+		/// </summary>
+		private void oMIRefresh_Click(object sender, System.EventArgs e)
+		{
+			RefreshList();
+		}
+
 		private void oMIView_Click(object sender, System.EventArgs e)
 		{
 			PerformToolBarClick(ToolBarItems.View);

@@ -410,6 +410,66 @@ namespace RAMV
 		SetNormalStatus();
 	}
 	/// <summary>
+	/// Event By Client from Language-> english
+	/// </summary>
+	private void oMIEnglish_Click(object sender, System.EventArgs e)
+	{
+		SetBusyStatus();
+		SetLanguageParameters(Languages.ENGLISH);
+		oMIEnglish.Enabled = false;
+		SetNormalStatus();
+	}
+	/// <summary>
+	/// Event By Client from Language-> spanish
+	/// </summary>
+	private void oMISpanish_Click(object sender, System.EventArgs e)
+	{
+		SetBusyStatus();
+		SetLanguageParameters(Languages.SPANISH);
+		oMISpanish.Enabled = false;
+		SetNormalStatus();
+	}
+	/// <summary>
+	/// Event By Client from Language-> swedish
+	/// </summary>
+	private void oMISwedish_Click(object sender, System.EventArgs e)
+	{
+		SetBusyStatus();
+		SetLanguageParameters(Languages.SWEDISH);
+		oMISwedish.Enabled = false;
+		SetNormalStatus();
+	}
+	/// <summary>
+	/// Event By Client from Language-> french
+	/// </summary>
+	private void oMIFrench_Click(object sender, System.EventArgs e)
+	{
+		SetBusyStatus();
+		SetLanguageParameters(Languages.FRENCH);
+		oMIFrench.Enabled = false;
+		SetNormalStatus();
+	}
+	/// <summary>
+	/// Event By Client from Language-> german
+	/// </summary>
+	private void oMIGerman_Click(object sender, System.EventArgs e)
+	{
+		SetBusyStatus();
+		SetLanguageParameters(Languages.GERMAN);
+		oMIGerman.Enabled = false;
+		SetNormalStatus();
+	}
+	/// <summary>
+	/// Event By Client from Language-> italian
+	/// </summary>
+	private void oMIItalian_Click(object sender, System.EventArgs e)
+	{
+		SetBusyStatus();
+		SetLanguageParameters(Languages.ITALIAN);
+		oMIItalian.Enabled = false;
+		SetNormalStatus();
+	}
+	/// <summary>
 	/// Event By Client from Language-> czech
 	/// </summary>
 	/// <param name="sender"></param>
@@ -986,6 +1046,45 @@ namespace RAMV
 				oExport.ExportData(oSaveFileDialog.FileName);
 				oExport.Oncomplete += new RAMV.Archive.EnableControls(oExport_Oncomplete);
 		}
+		/// <summary>
+		/// File-> Export-> All: exports every item of the list to an XML file, as the Export Selected item does.
+		/// </summary>
+		private void oMIExportAll_Click(object sender, System.EventArgs e)
+		{
+			ExportList(DeleteItems.All);
+		}
+
+		/// <summary>
+		/// File-> Export-> Selection: exports the selected items of the list to an XML file.
+		/// </summary>
+		private void oMIExportSelection_Click(object sender, System.EventArgs e)
+		{
+			ExportList(DeleteItems.SelectedItems);
+		}
+
+		/// <summary>
+		/// The export of oMIExportSelected_Select for all or the selected keys of the list.
+		/// </summary>
+		private void ExportList(DeleteItems eItems)
+		{
+			SaveFileDialog oSaveFileDialog = new SaveFileDialog();
+			oSaveFileDialog.Filter = MessageStrings.XML_FILTER;
+			oSaveFileDialog.Title = m_oResourceManger.GetResourceString(GlobalHeaderManager.XML_SAVE, GlobalHeaderManager.SAVEAS_HEADER);
+			oSaveFileDialog.ShowDialog();
+			if (oSaveFileDialog.FileName == string.Empty)
+				return;
+			if (!oSaveFileDialog.FileName.ToUpper(new System.Globalization.CultureInfo(MessageStrings.LD_EMPTY)).EndsWith(MessageStrings.XML_EXT))
+				oSaveFileDialog.FileName += MessageStrings.XML_LOWEREXT;
+			CExport oExport = new CExportXML();
+			if (cmbLists.SelectedIndex == (int)Lists.TemplateAccountList)
+				oExport.ExportTemplate = true;
+			oExport.LoggedUser = m_oLoggedOperator.UserName;
+			oExport.PanelList = SelectedKeys(eItems);
+			DisabletheControls();
+			oExport.Oncomplete += new RAMV.Archive.EnableControls(oExport_Oncomplete);
+			oExport.ExportData(oSaveFileDialog.FileName);
+		}
+
 		/// <summary>
 		/// Enables the controls again when the export has completed.
 		/// </summary>

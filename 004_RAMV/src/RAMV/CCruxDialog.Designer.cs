@@ -54,6 +54,9 @@ namespace RAMV
 		private System.Windows.Forms.MenuItem oMIBuildRSCCertificate;
 		private System.Windows.Forms.MenuItem oMIManageIxdalinSecurityManager;
 		private System.Windows.Forms.MenuItem oMICloud;
+		private System.Windows.Forms.MenuItem oMISeparatorUnAttended;
+		private System.Windows.Forms.MenuItem oMIEnableUnAttended;
+		private System.Windows.Forms.MenuItem oMIDisableUnattended;
 		private System.Windows.Forms.MenuItem oMIOperationsSeperator3;
 		private System.Windows.Forms.MenuItem oMIHistoryExport;
 		private System.Windows.Forms.MenuItem oMIHistoryExportAll;
@@ -69,9 +72,6 @@ namespace RAMV
 		private System.Windows.Forms.MenuItem oMIStart;
 		private System.Windows.Forms.MenuItem oMIStartUp;
 		private System.Windows.Forms.MenuItem oMIStop;
-		private System.Windows.Forms.MenuItem oMISeparatorUnAttended;
-		private System.Windows.Forms.MenuItem oMIEnableUnAttended;
-		private System.Windows.Forms.MenuItem oMIDisableUnattended;
 		private System.Windows.Forms.MenuItem oMIStartUOM;
 		private System.Windows.Forms.MenuItem oMIStopUOM;
 		private System.Windows.Forms.MenuItem oMILogo;
@@ -258,6 +258,9 @@ namespace RAMV
 			this.oMIBuildRSCCertificate = new System.Windows.Forms.MenuItem();
 			this.oMIManageIxdalinSecurityManager = new System.Windows.Forms.MenuItem();
 			this.oMICloud = new System.Windows.Forms.MenuItem();
+			this.oMISeparatorUnAttended = new System.Windows.Forms.MenuItem();
+			this.oMIEnableUnAttended = new System.Windows.Forms.MenuItem();
+			this.oMIDisableUnattended = new System.Windows.Forms.MenuItem();
 			this.oMIOperationsSeperator3 = new System.Windows.Forms.MenuItem();
 			this.oMIHistoryExport = new System.Windows.Forms.MenuItem();
 			this.oMIHistoryExportAll = new System.Windows.Forms.MenuItem();
@@ -273,9 +276,6 @@ namespace RAMV
 			this.oMIStart = new System.Windows.Forms.MenuItem();
 			this.oMIStartUp = new System.Windows.Forms.MenuItem();
 			this.oMIStop = new System.Windows.Forms.MenuItem();
-			this.oMISeparatorUnAttended = new System.Windows.Forms.MenuItem();
-			this.oMIEnableUnAttended = new System.Windows.Forms.MenuItem();
-			this.oMIDisableUnattended = new System.Windows.Forms.MenuItem();
 			this.oMIStartUOM = new System.Windows.Forms.MenuItem();
 			this.oMIStopUOM = new System.Windows.Forms.MenuItem();
 			this.oMILogo = new System.Windows.Forms.MenuItem();
@@ -351,9 +351,9 @@ namespace RAMV
 			this.oMIFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIImport, this.oMIExport, this.oMIBackup, this.oMIRestore, this.oMISystemNote, this.oMIPrint, this.oMILoginLogout, this.oMIMyProfile, this.oMIExit });
 			this.oMILists.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIPanels, this.oMIHistory, this.oMIOperators, this.oMITemplates, this.oMIActivities, this.oMIWindows, this.oMIListsSeparator, this.oMIRefresh });
 			this.oMIHistoryExport.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIHistoryExportAll, this.oMIHistoryExportView });
-			this.oMIOperations.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMINew, this.oMIView, this.oMIDelete, this.oMILocate, this.oMIOpen, this.oMIOpenAccountAssistant, this.oMISaveTemplate, this.oMIFilter, this.oMIDeleteView, this.oMIMakeLink, this.oMIEnterpriseSoln, this.oMIBuildRSCCertificate, this.oMIManageIxdalinSecurityManager, this.oMICloud, this.oMIOperationsSeperator3, this.oMIHistoryExport });
+			this.oMIOperations.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMINew, this.oMIView, this.oMIDelete, this.oMILocate, this.oMIOpen, this.oMIOpenAccountAssistant, this.oMISaveTemplate, this.oMIFilter, this.oMIDeleteView, this.oMIMakeLink, this.oMIEnterpriseSoln, this.oMIBuildRSCCertificate, this.oMIManageIxdalinSecurityManager, this.oMICloud, this.oMISeparatorUnAttended, this.oMIEnableUnAttended, this.oMIDisableUnattended, this.oMIOperationsSeperator3, this.oMIHistoryExport });
 			this.oMIReports.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMISystemNoteReport, this.oMIAccountNoteReport, this.oMIPanelReport });
-			this.oMIUnattended.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIStart, this.oMIStartUp, this.oMIStop, this.oMISeparatorUnAttended, this.oMIEnableUnAttended, this.oMIDisableUnattended });
+			this.oMIUnattended.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIStart, this.oMIStartUp, this.oMIStop });
 			this.oMILogo.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIChangeLogo, this.oMIUseIxdalinLogo });
 			this.oMILanguages.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIEnglish, this.oMISpanish, this.oMISwedish, this.oMIFrench, this.oMIGerman, this.oMIItalian, this.oMIGreek, this.oMIRussian, this.oMIPolish, this.oMIPortuguese, this.oMICzech, this.oMIDanish, this.oMIHungarian, this.oMIDutch, this.oMITurkish, this.oMINorwegian });
 			this.oMIConfig.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIChangePassword, this.oMISystemConfig, this.oMIUnattended, this.oMIStartUOM, this.oMIStopUOM, this.oMILogo, this.oMICustomText, this.oMILanguages, this.oMIAdvancedSetting, this.oMIOpenConfigAssistant });
@@ -361,6 +361,8 @@ namespace RAMV
 			this.oMIListsSeparator.Text = "-";
 			this.oMIOperationsSeperator3.Text = "-";
 			this.oMISeparatorUnAttended.Text = "-";
+			this.oMIExportAll.Click += new System.EventHandler(this.oMIExportAll_Click);
+			this.oMIExportSelection.Click += new System.EventHandler(this.oMIExportSelection_Click);
 			this.oMISystemNote.Click += new System.EventHandler(this.oMISystemNote_Click);
 			this.oMIPrint.Click += new System.EventHandler(this.oMIPrint_Click);
 			this.oMILoginLogout.Click += new System.EventHandler(this.oMILoginLogout_Click);
@@ -379,6 +381,7 @@ namespace RAMV
 			this.oMIActivities.Select += new System.EventHandler(this.oMIActivities_Select);
 			this.oMIWindows.Click += new System.EventHandler(this.oMIWindows_Click);
 			this.oMIWindows.Select += new System.EventHandler(this.oMIWindows_Select);
+			this.oMIRefresh.Click += new System.EventHandler(this.oMIRefresh_Click);
 			this.oMIOperations.Popup += new System.EventHandler(this.oMIOperations_Popup);
 			this.oMINew.Click += new System.EventHandler(this.oMINew_Click);
 			this.oMIView.Click += new System.EventHandler(this.oMIView_Click);
@@ -406,13 +409,13 @@ namespace RAMV
 			this.oMIManageIxdalinSecurityManager.Select += new System.EventHandler(this.oMIManageIxdalinSecurityManager_Select);
 			this.oMICloud.Click += new System.EventHandler(this.oMICloud_Click);
 			this.oMICloud.Select += new System.EventHandler(this.oMICloud_Select);
+			this.oMIEnableUnAttended.Select += new System.EventHandler(this.oMIEnableUnAttended_Select);
+			this.oMIDisableUnattended.Select += new System.EventHandler(this.oMIDisableUnattended_Select);
 			this.oMISystemNoteReport.Click += new System.EventHandler(this.oMISystemNoteReport_Click);
 			this.oMIAccountNoteReport.Click += new System.EventHandler(this.oMIAccountNoteReport_Click);
 			this.oMIPanelReport.Click += new System.EventHandler(this.oMIPanelReport_Click);
 			this.oMIChangePassword.Click += new System.EventHandler(this.oMIChangePassword_Click);
 			this.oMISystemConfig.Click += new System.EventHandler(this.oMISystemConfig_Click);
-			this.oMIEnableUnAttended.Select += new System.EventHandler(this.oMIEnableUnAttended_Select);
-			this.oMIDisableUnattended.Select += new System.EventHandler(this.oMIDisableUnattended_Select);
 			this.oMIStartUOM.Click += new System.EventHandler(this.oMIStartUOM_Click);
 			this.oMIStopUOM.Click += new System.EventHandler(this.oMIStopUOM_Click);
 			this.oMILogo.Select += new System.EventHandler(this.oMILogo_Select);
@@ -423,6 +426,12 @@ namespace RAMV
 			this.oMICustomText.Click += new System.EventHandler(this.oMICustomText_Click);
 			this.oMICustomText.Select += new System.EventHandler(this.oMICustomText_Select);
 			this.oMILanguages.Select += new System.EventHandler(this.oMILanguages_Select);
+			this.oMIEnglish.Click += new System.EventHandler(this.oMIEnglish_Click);
+			this.oMISpanish.Click += new System.EventHandler(this.oMISpanish_Click);
+			this.oMISwedish.Click += new System.EventHandler(this.oMISwedish_Click);
+			this.oMIFrench.Click += new System.EventHandler(this.oMIFrench_Click);
+			this.oMIGerman.Click += new System.EventHandler(this.oMIGerman_Click);
+			this.oMIItalian.Click += new System.EventHandler(this.oMIItalian_Click);
 			this.oMIGreek.Click += new System.EventHandler(this.oMIGreek_Click);
 			this.oMIRussian.Click += new System.EventHandler(this.oMIRussian_Click);
 			this.oMIPolish.Click += new System.EventHandler(this.oMIPolish_Click);
