@@ -598,7 +598,7 @@ namespace RAMV
 				SetNormalStatus();
 				// The list reloads only when the dialog changed panels and the accounts list is
 				// the one shown.
-				if (oConfigurationDialog.RefreshPanelList && m_eLists == Lists.Accounts )
+				if (oConfigurationDialog.RefreshPanelList && m_eLists == Lists.PanelAccountList )
 				{
 					RefreshList();
 				}//end if
@@ -782,7 +782,7 @@ namespace RAMV
             {
                 return;
             }
-            if (m_eLists == Lists.Accounts)
+            if (m_eLists == Lists.PanelAccountList)
             {
 
                 int index = ((CAccountData)oCurrentList.Select(SelectedKey)).PanelType;
@@ -1171,7 +1171,7 @@ namespace RAMV
                 //The below check is to see if we are launching panel from cloud. 
                 //In that case, if we are able to launch the panel then restart the cloud status.
                 //However, if not panel has been launched, then the status poller will not startup.
-                if (this.m_eLists == Lists.Accounts && this.dgList.DataSource != null && (this.dgList.DataSource as DataView).Table.Rows.Count > 0 && CheckForCloudCredentails() && CConfigurationDialog.CloudConnectionTest)
+                if (this.m_eLists == Lists.PanelAccountList && this.dgList.DataSource != null && (this.dgList.DataSource as DataView).Table.Rows.Count > 0 && CheckForCloudCredentails() && CConfigurationDialog.CloudConnectionTest)
                 {
                     StartCloudStatusTimer();
                 }
@@ -1202,7 +1202,7 @@ namespace RAMV
                 {
                     // If reporting the error itself throws, polling is restarted under the same
                     // conditions as above.
-                    if (this.m_eLists == Lists.Accounts && this.dgList.DataSource != null && (this.dgList.DataSource as DataView).Table.Rows.Count > 0 && CheckForCloudCredentails() && CConfigurationDialog.CloudConnectionTest)
+                    if (this.m_eLists == Lists.PanelAccountList && this.dgList.DataSource != null && (this.dgList.DataSource as DataView).Table.Rows.Count > 0 && CheckForCloudCredentails() && CConfigurationDialog.CloudConnectionTest)
                     {
                         StartCloudStatusTimer();
                     }

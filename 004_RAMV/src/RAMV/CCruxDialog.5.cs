@@ -522,7 +522,7 @@ namespace RAMV
 									// COMM_QUEUE_AUTOUPDATE operation; without it a message is
 									// shown and nothing opens. In every other case the account
 									// opens directly.
-									if(m_eLists == Lists.ACCOUNTS_SELECTION)
+									if(m_eLists == Lists.PanelAccountList)
 									{
 										// The registration flag is cleared first and set only when
 										// the assistant exits with Registration, so a plain open

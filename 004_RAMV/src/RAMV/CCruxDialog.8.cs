@@ -80,7 +80,7 @@ public partial class CCruxDialog : Form
             switch (cBSMessage.ShowDialog())
             {
                 case DialogResult.OK:
-                    ShowSystemConfiguration(performShow: true, OpenFromCloudLogin: false, OpenAutoLogin: true);
+                    ShowSystemConfiguration(true, false, true);
                     break;
                 case DialogResult.Cancel:
                     PerformToolBarClick(ToolBarItems.ExportSelection);
@@ -93,7 +93,7 @@ public partial class CCruxDialog : Form
             switch (cBSMessage.ShowDialog())
             {
                 case DialogResult.OK:
-                    ShowSystemConfiguration(performShow: true, OpenFromCloudLogin: false, OpenAutoLogin: true);
+                    ShowSystemConfiguration(true, false, true);
                     break;
                 case DialogResult.Cancel:
                     PerformToolBarClick(ToolBarItems.ExportSelection);
@@ -259,7 +259,7 @@ public partial class CCruxDialog : Form
         // current registry state.
         GetIsOSTPairedRegistryValue();
         // Polling stops as soon as any list other than the account list is shown.
-        if (m_eLists != Lists.AccountList)
+        if (m_eLists != Lists.PanelAccountList)
         {
             tmrCloudStatus.Enabled = false;
         }
@@ -309,7 +309,7 @@ public partial class CCruxDialog : Form
         int firstVisibleRow = 0;
         try
         {
-            if (m_eLists == Lists.AccountList)
+            if (m_eLists == Lists.PanelAccountList)
             {
                 WebBridgeServiceHandler webBridgeHandler = null;
                 RPSCloud.CloudRestfulService.CloudConnectionStatus? cloudStatus = null;
@@ -489,7 +489,7 @@ public partial class CCruxDialog : Form
     private void oMIOpenAccountAssistant_Click(object sender, EventArgs e)
     {
         // Cleared first, so the flag is set only when an account was selected in the assistant.
-        Globals.SetNavigateToConnectRegistory(flag: false);
+        Globals.SetNavigateToConnectRegistory(false);
         ExitActions exitActions = OpenAccountAssistant(SelectedKey);
         if (exitActions == ExitActions.EditAccount)
         {
@@ -497,7 +497,7 @@ public partial class CCruxDialog : Form
         }
         else if (exitActions == ExitActions.SelectedAccount)
         {
-            Globals.SetNavigateToConnectRegistory(flag: true);
+            Globals.SetNavigateToConnectRegistory(true);
             Open(SelectedKey, "Account");
         }
     }
@@ -507,7 +507,7 @@ public partial class CCruxDialog : Form
         // Account is the fallback topic and resource default. The new-account topic is used only
         // on the account and template lists.
         string topic = "Account";
-        if (m_eLists == Lists.AccountList || m_eLists == Lists.TemplateAccountList)
+        if (m_eLists == Lists.PanelAccountList || m_eLists == Lists.TemplateAccountList)
         {
             topic = "Help_New_Account";
         }

@@ -191,8 +191,8 @@ namespace RAMV
 		private string m_sErrorMessage;
 		private string m_SapCompanyID;
 		private string m_ixdalinAgent;
-		private string ServicePortalURL;
-		private string SSOMyProfilePageURL;
+		public static string ServicePortalURL;
+		public static string SSOMyProfilePageURL;
 		private MemoryMappedFile mmf;
 		private MemoryMappedFile mmf_clientId;
 		private MemoryMappedFile mmf_clientSecret;

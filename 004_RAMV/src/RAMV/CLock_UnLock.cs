@@ -35,7 +35,7 @@ namespace RAMV
 		private CResourceManger m_oResourceManager = null;
 		private string m_sPanelGUID = String.Empty;
 		private string m_sOperatorGUID = String.Empty;
-		private PanelConfiguration m_oPanelConfiguration = null;
+		private PanelConfiguration m_oPanelConfiguration;
 		#endregion //Private Variables
 
 		#region Constructor

@@ -188,6 +188,14 @@ namespace RAMV
 	/// <summary>
 	/// Values 1 to 3 match the Win32 TOKEN_ELEVATION_TYPE constants.
 	/// </summary>
+	/// <summary>
+	/// The Win32 TOKEN_INFORMATION_CLASS value that CMain asks GetTokenInformation for.
+	/// </summary>
+	public enum TokenInformationClass : int
+	{
+		TokenElevationType = 18
+	}
+
 	public enum TokenElevationType : int
 	{
 		TokenElevationTypeDefault = 1,
