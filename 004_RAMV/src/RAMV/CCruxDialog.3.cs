@@ -598,7 +598,7 @@ namespace RAMV
 				SetNormalStatus();
 				// The list reloads only when the dialog changed panels and the accounts list is
 				// the one shown.
-				if (oConfigurationDialog.RefreshPanelList && m_eLists == Lists.Accounts )
+				if (oConfigurationDialog.RefreshPanelList && m_eLists == Lists.PanelAccountList )
 				{
 					RefreshList();
 				}//end if
@@ -701,7 +701,7 @@ namespace RAMV
                         MessageBox.Show(RAMVConstants.BUT_COMING_SOON);
                         break;
                     case ToolBarItems.ManageBoschSecurityManager:
-                            ManageBoschSecurityManager();
+                            ManageIxdalinSecurityManager();
                         break;
                 }//end switch
 			}//end try
@@ -782,7 +782,7 @@ namespace RAMV
             {
                 return;
             }
-            if (m_eLists == Lists.Accounts)
+            if (m_eLists == Lists.PanelAccountList)
             {
 
                 int index = ((CAccountData)oCurrentList.Select(SelectedKey)).PanelType;
@@ -1171,7 +1171,7 @@ namespace RAMV
                 //The below check is to see if we are launching panel from cloud. 
                 //In that case, if we are able to launch the panel then restart the cloud status.
                 //However, if not panel has been launched, then the status poller will not startup.
-                if (this.m_eLists == Lists.Accounts && this.dgList.DataSource != null && (this.dgList.DataSource as DataView).Table.Rows.Count > 0 && CheckForCloudCredentails() && CConfigurationDialog.CloudConnectionTest)
+                if (this.m_eLists == Lists.PanelAccountList && this.dgList.DataSource != null && (this.dgList.DataSource as DataView).Table.Rows.Count > 0 && CheckForCloudCredentails() && CConfigurationDialog.CloudConnectionTest)
                 {
                     StartCloudStatusTimer();
                 }
@@ -1202,7 +1202,7 @@ namespace RAMV
                 {
                     // If reporting the error itself throws, polling is restarted under the same
                     // conditions as above.
-                    if (this.m_eLists == Lists.Accounts && this.dgList.DataSource != null && (this.dgList.DataSource as DataView).Table.Rows.Count > 0 && CheckForCloudCredentails() && CConfigurationDialog.CloudConnectionTest)
+                    if (this.m_eLists == Lists.PanelAccountList && this.dgList.DataSource != null && (this.dgList.DataSource as DataView).Table.Rows.Count > 0 && CheckForCloudCredentails() && CConfigurationDialog.CloudConnectionTest)
                     {
                         StartCloudStatusTimer();
                     }
@@ -1213,6 +1213,89 @@ namespace RAMV
                 // Runs on every early return too, so the busy cursor never stays after a refused
                 // open.
                 SetNormalStatus();
+            }
+        }
+
+        private async void oMILoginLogout_Click(object sender, EventArgs e)
+        {
+            // m_fileLogOut stays true for the whole menu logout and is reset in the last finally
+            // block.
+            m_fileLogOut = true;
+            link_label_manage_onine.Enabled = false;
+            link_display_errors.Enabled = false;
+            oMILoginLogout.Enabled = false;
+            try
+            {
+                // The cloud logout is skipped when there is no token or no local session, but the
+                // local logout below still runs. A failed cloud logout or a missing network
+                // returns before the local logout.
+                if (CIAMLogin.CiamAccessToken != string.Empty && m_bLoginStatus)
+                {
+                    if (NetworkTest.CheckInternetavailability() == true)
+                    {
+                        var ciamLogin = new CIAMLogin();
+                        var isLogoutStatus = await ciamLogin.PerformCIAMLogout();
+                        if (isLogoutStatus == true)
+                        {
+                            CCruxDialog.AutomateUserName = string.Empty;
+                            CCruxDialog.AutomatePWD = string.Empty;
+                            sbpUser.Text = string.Empty;
+                            CreateMemoryMappedFile();
+                        }
+                        else
+                            return;
+                    }
+                    else
+                    {
+                        CMessageBox.Show(m_oResourceManger.GetResourceString(NETWORKISNOTAVAIABKE, FAILED_TO_LOGOUT) + Environment.NewLine +
+                                       m_oResourceManger.GetResourceString(TRY_AGAIN_CONNECT_TO_VPN, TRY_AGAIN_RECONNECT_TO_VPN), Caption);
+                        return;
+                    }
+                }
+            }
+            catch
+            {
+
+            }
+            finally
+            {
+                link_label_manage_onine.Enabled = true;
+                link_display_errors.Enabled = true;
+                oMILoginLogout.Enabled = true;
+            }
+            try
+            {
+                // Errors collected during the session are discarded on logout.
+                if (CCruxDialog.lstCIAMErrors.Count > 0)
+                    CCruxDialog.lstCIAMErrors.Clear();
+                if (CCruxDialog.lstRPSManagerErrors.Count > 0)
+                    CCruxDialog.lstRPSManagerErrors.Clear();
+                // A signed-in operator has settings saved and an offline entry logged before the
+                // login prompt. Otherwise the prompt is shown directly.
+                if (m_bLoginStatus)
+                {
+                    pbShowtooltip.Visible = false;
+                    SaveScreenSettings(m_eLists);
+                    m_bLoginStatus = false;
+                    RefreshSettings();
+                    HandleLinksBar();
+                    // Log RPS - OFFLINE with the New User Name - Line + USERNAME
+                    CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.U_RPS_OFFLINE011, m_oLoggedOperator.UserName, m_oResourceManger.GetResourceString(RPSONLINE, USER) + Space + m_oLoggedOperator.UserName);
+                    PerformLogin();
+                }
+                else
+                {
+                    m_bLoginStatus = false;
+                    PerformLogin();
+                }
+            }
+            catch (Exception oEx)
+            {
+                CErrorLog.GetInstance().ShowMessage(oEx);
+            }
+            finally
+            {
+                m_fileLogOut = false;
             }
         }
 	}//end class
