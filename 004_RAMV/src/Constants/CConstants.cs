@@ -1,0 +1,89 @@
+namespace RAMV
+{
+	/// <summary>
+	/// Column names of the program's tables, as its own SQL text names them, and the plain values
+	/// the data classes start from. Other holders point at these where they name the same column.
+	/// </summary>
+	public static class CConstants
+	{
+		public const string EMPTYSTRING = "";
+		public const string EMPTY_STRING = EMPTYSTRING;
+		public const string BLANK = EMPTYSTRING;
+		public const string EMPTYGUID = "00000000-0000-0000-0000-000000000000";
+
+		// Common columns
+		public const string GUID = "GUID";
+		public const string ID = "ID";
+		public const string NAME = "Name";
+		public const string DESCRIPTION = "Description";
+		public const string VALUE = "Value";
+		public const string CREATEDATE = "CreateDate";
+		public const string LASTMODIFIED = "LastModified";
+		public const string CHECKSUM = "CheckSum";
+		public const string PANELGUID = "PanelGUID";
+		public const string PIFDATAFILE = "PIFDataFile";
+		public const string PANELTYPEID = "PanelTypeID";
+		public const string PORT = "Port";
+		public const string PASSWORD = "Password";
+
+		// Operator ("Select GUID, OperatorID, Name, ... from Operator"): the operator, like the panel
+		// in "SELECT Panel.GUID, PIFDataFile, ...", is keyed by its GUID column.
+		public const string OPERATORGUID = GUID;
+		public const string ADDRESS = "Address";
+		public const string CITY = "City";
+		public const string STATE = "State";
+		public const string ZIPCODE = "ZipCode";
+		public const string USERNAME = "UserName";
+		public const string NOTE = "Notes";
+		public const string PHONE = "Phone";
+		public const string AUTHORITYLEVEL = "AuthorityLevel";
+		public const string ACTIVE = "Active";
+		public const string BUILTIN = "BuiltIn";
+		public const string LANGUAGEINDEX = "LangID";
+		public const string DEFAULTVIEWER = "DefaultPanelViewerID";
+		public const string HIDEINTROPAGEINASSISTANT = "HideIntroPages";
+		public const string ENABLECLOUDREFRESH = "EnableCloudRefresh";
+		public const string AccMgJavaEmailAddress = "CIAMUserEmailAddress";
+		public const string AccMgJavaglobalGUID = "CIAMGlobalGUID";
+		public const string FORCEPASSWORDCHANGE = "ForceChangePassword";
+		public const string PASSWORDMODIFYDATE = "PasswordModifyDate";
+
+		// tPnlActs (PanelGUID, AccountId, AreaNumber)
+		public const string ACCOUNTID = "AccountID";
+		public const string AREANUMBER = "AreaNumber";
+
+		// WorkList
+		public const string WORKLISTGUID = "WorkListGUID";
+
+		// PanelTypes / ModemGroup
+		public const string PANELTYPENAME = "PanelTypeName";
+		public const string PRODUCTID = "ProductID";
+		public const string ROMREVISION = "ROMRevision";
+		public const string INITSTRING = "InitString";
+		public const string RESETSTRING = "ResetString";
+		public const string DEVICEID = "DeviceID";
+
+		// Proxy, OperatorProxyCredentials
+		public const string URL = "URL";
+		public const string USEPROXY = "UseProxy";
+		public const string USER = "User";
+		public const string DOMAIN = "Domain";
+		public const string USEDEFAULT = "UseDefault";
+
+		// OperatorWSCredentials
+		public const string WSUSERNAME = "WSUserName";
+		public const string WSPASSWORD = "WSPassword";
+		public const string WSDEALERID = "WSDealerdID";
+
+		// PasswordPolicy
+		public const string MINIMUMLENGTHENABLE = "MinimumLengthEnable";
+		public const string MINIMUMLENGTH = "MinimumLength";
+		public const string VALIDITYPERIODENABLE = "ValidityPeriodEnable";
+		public const string VALIDITYPERIOD = "ValidityPeriod";
+		public const string VALIDITYPERIODENABLEDATE = "ValidityPeriodEnableDate";
+		public const string SINGLESPECIALCHARACTERENABLE = "SpecialCharacterEnable";
+		public const string SINGLENUMERICCHARACTERENABLE = "NumericCharacterEnable";
+		public const string SINGLEUPPERCASECHARACTERENABLE = "UpperCaseCharacterEnable";
+		public const string UNIQUEPASSWORDENABLE = "UniquePasswordEnable";
+	}
+}

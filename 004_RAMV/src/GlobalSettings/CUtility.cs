@@ -1,0 +1,118 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+
+namespace RAMV.GlobalSettings
+{
+	/// <summary>
+	/// Helpers the parts share: date formats, time-window schedules, new GUIDs and fonts.
+	/// </summary>
+	public class CUtility
+	{
+		// A time window's Type: 0 runs every day, 1 only on the days its DayOfWeek bits name.
+		private const int WINDOW_TYPE_SELECTED_DAYS = 1;
+
+		private const string UNICODE_FONT_NAME = "Arial Unicode MS";
+
+		private CUtility()
+		{
+		}
+
+		/// <summary>
+		/// A new GUID in the form the tables keep ({XXXXXXXX-XXXX-...}, 38 characters).
+		/// </summary>
+		public static string GetGUID()
+		{
+			return Guid.NewGuid().ToString("B").ToUpper();
+		}
+
+		/// <summary>
+		/// The machine's date-and-time pattern (short date, long time).
+		/// </summary>
+		public static string GetPCDateTimeFormat()
+		{
+			DateTimeFormatInfo oFormat = CultureInfo.CurrentCulture.DateTimeFormat;
+			return oFormat.ShortDatePattern + " " + oFormat.LongTimePattern;
+		}
+
+		/// <summary>
+		/// The date written in the given pattern whatever the machine's culture; an unset date
+		/// (DateTime.MinValue) gives an empty string.
+		/// </summary>
+		public static string ValidateDateTime(DateTime dtValue, string sFormat)
+		{
+			if (dtValue == DateTime.MinValue)
+				return string.Empty;
+			return dtValue.ToString(sFormat, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// Reads a date written in the given pattern; text in another form is read as the machine's
+		/// culture writes dates. False (and DateTime.MinValue) when neither reads it.
+		/// </summary>
+		public static bool ConvertCustomToPCFormat(string sDateTime, string sFormat, out DateTime dtResult)
+		{
+			if (DateTime.TryParseExact(sDateTime, sFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out dtResult))
+				return true;
+			return DateTime.TryParse(sDateTime, CultureInfo.CurrentCulture, DateTimeStyles.None, out dtResult);
+		}
+
+		/// <summary>
+		/// Today's start and stop time of a time window; a window whose stop is not after its start
+		/// ends the next day.
+		/// </summary>
+		public static void CalculateStartStop(DateTime dtNow, TimeSpan tsStart, TimeSpan tsStop, ref DateTime dtStart, ref DateTime dtStop)
+		{
+			dtStart = dtNow.Date + tsStart;
+			dtStop = dtNow.Date + tsStop;
+			if (dtStop <= dtStart)
+				dtStop = dtStop.AddDays(1);
+		}
+
+		/// <summary>
+		/// The first day after dtFrom, at dtFrom's time of day, on which the window runs: the next
+		/// day for an every-day window; for a selected-days window the next day whose bit is set in
+		/// bDayOfWeek (0x01 Sunday, 0x02 Saturday, 0x04 Monday ... 0x40 Friday, as the time-window
+		/// dialog packs them). A selected-days window with no day set runs the next day.
+		/// </summary>
+		public static void CalculateNextProcessDate(int iType, DateTime dtFrom, byte bDayOfWeek, ref DateTime dtNext)
+		{
+			dtNext = dtFrom.AddDays(1);
+			if (iType != WINDOW_TYPE_SELECTED_DAYS || bDayOfWeek == 0)
+				return;
+			for (int iDay = 1; iDay <= 7; iDay++)
+			{
+				DateTime dtDay = dtFrom.AddDays(iDay);
+				if ((bDayOfWeek & DayBit(dtDay.DayOfWeek)) != 0)
+				{
+					dtNext = dtDay;
+					return;
+				}
+			}
+		}
+
+		private static int DayBit(DayOfWeek eDay)
+		{
+			switch (eDay)
+			{
+				case DayOfWeek.Sunday: return 0x01;
+				case DayOfWeek.Saturday: return 0x02;
+				default: return 0x04 << ((int)eDay - (int)DayOfWeek.Monday);
+			}
+		}
+
+		/// <summary>
+		/// Gives the controls and all controls inside them a font that shows every language's
+		/// characters, at their own size and style.
+		/// </summary>
+		public static void SetUniCodeFont(Control.ControlCollection oControls)
+		{
+			foreach (Control oControl in oControls)
+			{
+				oControl.Font = new Font(UNICODE_FONT_NAME, oControl.Font.Size, oControl.Font.Style);
+				SetUniCodeFont(oControl.Controls);
+			}
+		}
+	}
+}

@@ -1,0 +1,47 @@
+namespace RAMV
+{
+	/// <summary>
+	/// Gives the program's texts by resource id. The resource texts are missing, so a text is the
+	/// default the caller passes, else the id itself.
+	/// </summary>
+	public class CResourceManger
+	{
+		private static CResourceManger sm_oInstance;
+
+		private CResourceManger()
+		{
+		}
+
+		public static CResourceManger Instance
+		{
+			get { return GetInstance(); }
+		}
+
+		public static CResourceManger GetInstance()
+		{
+			if (sm_oInstance == null)
+				sm_oInstance = new CResourceManger();
+			return sm_oInstance;
+		}
+
+		public string GetResourceString(string sResourceID)
+		{
+			return sResourceID;
+		}
+
+		public string GetResourceString(string sResourceID, string sDefaultText)
+		{
+			return string.IsNullOrEmpty(sDefaultText) ? sResourceID : sDefaultText;
+		}
+	}
+
+	/// <summary>
+	/// Resource ids used as they are (the texts are missing).
+	/// </summary>
+	public static class CResourceKeys
+	{
+		public const string Error_Title = "Error_Title";
+		public const string Yes = "Yes";
+		public const string No = "No";
+	}
+}
