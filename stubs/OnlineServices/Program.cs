@@ -2,6 +2,7 @@
 // the sign-in add theirs): one small HTTP server on 127.0.0.1 that answers from the data it keeps. It is
 // not the real service: it serves only the endpoints the program's code calls.
 //   mono OnlineServices.exe --port 8090 [--user U --password P] [--token T] [--licences N] [--data FILE]
+//                           [--signin-user U --signin-password P [--client-id C]]
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -16,7 +17,7 @@ namespace OnlineServices
             int port;
             if (!options.ContainsKey("port") || !int.TryParse(options["port"], out port))
             {
-                Console.Error.WriteLine("usage: OnlineServices --port N [--user U --password P] [--token T] [--licences N] [--data FILE]");
+                Console.Error.WriteLine("usage: OnlineServices --port N [--user U --password P] [--token T] [--licences N] [--data FILE] [--signin-user U --signin-password P [--client-id C]]");
                 return 2;
             }
             OnlineServer server = Start(port, options);
@@ -30,6 +31,8 @@ namespace OnlineServices
         {
             OnlineServer server = new OnlineServer(port);
             new CloudService(options).Register(server);
+            if (options.ContainsKey("signin-user"))
+                new SignInService(options).Register(server);
             server.Start();
             return server;
         }

@@ -336,7 +336,7 @@ namespace RAMV
                         return false;
                     }
 
-                    _objLoginResult = await _oidcClient.LoginAsync(IdentityModel.OidcClient.Browser.DisplayMode.Visible, 300);
+                    _objLoginResult = await _oidcClient.LoginAsync(new LoginRequest { BrowserDisplayMode = IdentityModel.OidcClient.Browser.DisplayMode.Visible, BrowserTimeout = 300 });
                     if (_objLoginResult.IsError)
                     {
                         if (_objLoginResult.Error != "UserCancel")

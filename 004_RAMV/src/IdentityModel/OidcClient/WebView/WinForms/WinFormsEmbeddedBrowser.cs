@@ -17,7 +17,18 @@ namespace IdentityModel.OidcClient.WebView.WinForms
             _formFactory = formFactory;
         }
 
-        public async Task<BrowserResult> InvokeAsync(BrowserOptions options)
+        public WinFormsEmbeddedBrowser(string title = "Authenticating ...", int width = 1024, int height = 768)
+            : this(() => new Form
+            {
+                Name = "WebAuthentication",
+                Text = title,
+                Width = width,
+                Height = height
+            })
+        {
+        }
+
+        public async Task<BrowserResult> InvokeAsync(BrowserOptions options, CancellationToken cancellationToken = default)
         {
             using (var form = _formFactory())
             using (var webView = new ChromiumWebBrowser(options.StartUrl) { Dock = DockStyle.Fill })
