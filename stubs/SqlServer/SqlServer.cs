@@ -15,7 +15,7 @@
 //   - copy runtimes/linux-<arch>/native/libe_sqlite3.so beside the assembly (SqlServer.csproj does it for the
 //     build machine's arch, as a None item with CopyToOutputDirectory, so projects referencing it get it too).
 //   - before the first connection, load that file by full path with dlopen from libdl.so.2 and hand it to
-//     SQLite3Provider_dynamic_cdecl (SqliteNative below). A plain DllImport("e_sqlite3") is not enough: test
+//     SQLite3Provider_dynamic_cdecl (SqliteNative.cs). A plain DllImport("e_sqlite3") is not enough: test
 //     runners shadow-copy assemblies away from the .so.
 using System;
 using System.Collections.Generic;
@@ -80,31 +80,6 @@ namespace SqlServerStandIn
             Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:" + s.Start(port) + ", data in " + s.DataDir);
             Thread.Sleep(Timeout.Infinite);
             return 0;
-        }
-    }
-
-    /// <summary>Loads libe_sqlite3.so from beside this assembly (see the recipe at the top).</summary>
-    sealed class SqliteNative : SQLitePCL.IGetFunctionPointer
-    {
-        [System.Runtime.InteropServices.DllImport("libdl.so.2")] static extern IntPtr dlopen(string file, int mode);
-        [System.Runtime.InteropServices.DllImport("libdl.so.2")] static extern IntPtr dlsym(IntPtr handle, string name);
-        readonly IntPtr m_lib;
-        SqliteNative(IntPtr lib) { m_lib = lib; }
-        public IntPtr GetFunctionPointer(string name) => dlsym(m_lib, name);
-
-        public static void Init()
-        {
-            var asm = typeof(SqliteNative).Assembly;
-            foreach (var dir in new[] { Path.GetDirectoryName(asm.Location), Path.GetDirectoryName(new Uri(asm.CodeBase).LocalPath), AppDomain.CurrentDomain.BaseDirectory })
-            {
-                string file = Path.Combine(dir, "libe_sqlite3.so");
-                IntPtr h = File.Exists(file) ? dlopen(file, 2) : IntPtr.Zero;   // RTLD_NOW
-                if (h == IntPtr.Zero) continue;
-                SQLitePCL.SQLite3Provider_dynamic_cdecl.Setup("e_sqlite3", new SqliteNative(h));
-                SQLitePCL.raw.SetProvider(new SQLitePCL.SQLite3Provider_dynamic_cdecl());
-                return;
-            }
-            throw new DllNotFoundException("libe_sqlite3.so is not beside " + asm.Location);
         }
     }
 
