@@ -517,7 +517,7 @@ INSERT INTO [dbo].[PasswordPolicy] ([ID]) VALUES (1)
 GO
 INSERT INTO [dbo].[Enterprise] ([EntId], [Name], [Description]) VALUES (0, N'', N'')
 GO
-INSERT INTO [dbo].[tblDataLock] ([ID], [Type], [Value], [Name]) VALUES (1, 0, N'', N'None')
+INSERT INTO [dbo].[tblDataLock] ([ID], [Type], [Value], [Name]) VALUES (1, 0, N'0', N'None')
 GO
 INSERT INTO [dbo].[tblEncryptionKey] ([ID], [Name], [Value], [KeySize]) VALUES (1, N'None', N'', 128)
 GO
