@@ -1287,7 +1287,8 @@ CREATE PROCEDURE [dbo].[NET_GetRSCDealerInfo]
 AS
 BEGIN
     SET NOCOUNT ON;
-    SELECT ID, Name, Phone, Address, Address2, City, State, Country, PostalCode, Email, Website, ContactName, LogoImage, CustomerID
+    SELECT ID, Name, Phone, Address, Address2, City, State, Country, PostalCode, Email, Website, ContactName, LogoImage,
+           LogoImage AS LogoByteArray, CustomerID
     FROM RSCDealerInfo
 END
 GO
