@@ -106,11 +106,10 @@ namespace RAMV.DataStorage
 				{
 					m_iSMSMax = Convert.ToInt32(oDataRow[Constants.COLUMN_SMSMAX]);
 				}
-				// The description is read from the user name column, and the built row writes it
-				// back to the same column.
-				if(oDataRow[Constants.COLUMN_USERNAME] != DBNull.Value)
+				// The description has its own column, and the built row writes it back there.
+				if(oDataRow[CConstants.DESCRIPTION] != DBNull.Value)
 				{
-					m_CellularDescription = oDataRow[Constants.COLUMN_USERNAME].ToString();
+					m_CellularDescription = oDataRow[CConstants.DESCRIPTION].ToString();
 				}
 				if(oDataRow[Constants.COLUMN_PANELCELLULARID] != DBNull.Value)
 				{
@@ -142,7 +141,7 @@ namespace RAMV.DataStorage
 			oDataTable.Columns.Add(Constants.COLUMN_SIMPLENAME);
 			oDataTable.Columns.Add(Constants.COLUMN_DATAPLANMAX);
 			oDataTable.Columns.Add(Constants.COLUMN_SMSMAX);
-			oDataTable.Columns.Add(Constants.COLUMN_USERNAME);
+			oDataTable.Columns.Add(CConstants.DESCRIPTION);
 			oDataTable.Columns.Add(Constants.COLUMN_PANELCELLULARID);
             oDataTable.Columns.Add(Constants.COLUMN_CONNECTIONID);
 
@@ -159,7 +158,7 @@ namespace RAMV.DataStorage
 			oDataRow[Constants.COLUMN_SIMPLENAME]  = m_SimpleName;
 			oDataRow[Constants.COLUMN_DATAPLANMAX]  = m_iDataPlanMax;
 			oDataRow[Constants.COLUMN_SMSMAX]  = m_iSMSMax;
-			oDataRow[Constants.COLUMN_USERNAME]  = m_CellularDescription;
+			oDataRow[CConstants.DESCRIPTION]  = m_CellularDescription;
 			oDataRow[Constants.COLUMN_PANELCELLULARID]  = m_PanelCellularID;
             oDataRow[Constants.COLUMN_CONNECTIONID] = m_sConnectionID;
 

@@ -49,8 +49,8 @@ namespace RAMV.DataStorage
         /// </summary>
         public void LoadData(DataRow oDataRow)
         {
-            // The GUID comes from the panel ID column.
-            if (oDataRow[FieldNames.FIELD_NAME_PANEL_ID] != System.DBNull.Value) { m_sGUID = oDataRow[FieldNames.FIELD_NAME_PANEL_ID].ToString(); }
+            // The GUID comes from the row's GUID column.
+            if (oDataRow[CConstants.GUID] != System.DBNull.Value) { m_sGUID = oDataRow[CConstants.GUID].ToString(); }
             if (oDataRow[FieldNames.FIELD_NAME_FILENAME] != System.DBNull.Value) { m_sFileName = oDataRow[FieldNames.FIELD_NAME_FILENAME].ToString(); }
             // The module ID is parsed as Int16 although it is stored as Int32, so a value outside
             // -32768 to 32767 throws OverflowException.

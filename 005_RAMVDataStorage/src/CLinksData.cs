@@ -39,8 +39,8 @@ namespace RAMV.DataStorage
 
         public void LoadData(DataRow oDataRow)
         {
-            // The link ID is read from the panel ID column and is exposed as GUID.
-            if (oDataRow[FieldNames.FIELD_NAME_PANEL_ID] != System.DBNull.Value) { m_sLinkID = oDataRow[FieldNames.FIELD_NAME_PANEL_ID].ToString(); }
+            // The link ID is the row's GUID column and is exposed as GUID.
+            if (oDataRow[CConstants.GUID] != System.DBNull.Value) { m_sLinkID = oDataRow[CConstants.GUID].ToString(); }
             if (oDataRow[FieldNames.FIELD_NAME_OPERATOR_ID] != System.DBNull.Value) { m_sOperatorID = oDataRow[FieldNames.FIELD_NAME_OPERATOR_ID].ToString(); }
             if (oDataRow[FieldNames.FIELD_NAME_KEY] != System.DBNull.Value) { m_sKey = oDataRow[FieldNames.FIELD_NAME_KEY].ToString(); }
             if (oDataRow[FieldNames.FIELD_NAME_CAPTION] != System.DBNull.Value) { m_sCaption = oDataRow[FieldNames.FIELD_NAME_CAPTION].ToString(); }
