@@ -75,6 +75,31 @@ namespace RAMV
 		public const string WSPASSWORD = "WSPassword";
 		public const string WSDEALERID = "WSDealerdID";
 
+		// Panel (the account), joined with PanelTypes, WorkList and PanelNotes
+		public const string LASTSEND = "LastSend";
+		public const string LASTRECEIVE = "LastReceive";
+		public const string LASTCOMMUNICATION = "LastCommunication";
+		public const string CONTACT = "Contact";
+		public const string DATAPHONE = "Dataphone";
+		public const string VOICEPHONE = "VoicePhone";
+		public const string TEMPPASSCODE = "TempPassCode";
+		public const string TWOFISHKEY = "TwoFishKey";
+		public const string UNATTENDEDSTATUS = "UnattendedStatus";
+		public const string ENCRYPTIONTYPE = "EncryptionType";
+		public const string ZONEOFFSET = "ZoneOffset";
+		public const string ENCRYPTIONKEYID = "EncryptionKeyID";
+		public const string DATALOCKID = "DataLockID";
+		public const string ISREMOTEUSERSUPPORTED = "is_remote_user_supported";
+		public const string TEMPLATE = "Template";
+		public const string LOCKED = "Locked";
+		public const string CONNECTIONTYPE = "ConnectionType";
+		public const string PANELSOURCE = "PanelSource";
+		public const string PANELTYPENAME_ALIAS = "Type";
+		public const string TIMEWINDOWGUID = "TimeWindowGUID";
+		public const string PROCESSDATE = "ProcessDate";
+		public const string PRIORITY = "Priority";
+		public const string VPNID = "VPNID";
+
 		// PasswordPolicy
 		public const string MINIMUMLENGTHENABLE = "MinimumLengthEnable";
 		public const string MINIMUMLENGTH = "MinimumLength";
