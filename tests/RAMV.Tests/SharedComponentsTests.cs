@@ -19,41 +19,46 @@ namespace RAMV.Tests
             Assert.Equal("Pässwörd 1!", new CEncryption().DecryptString(sEncrypted));
         }
 
+        private static void SetSetting(string sName, object oValue)
+        {
+            using (RegistryKey oKey = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
+            {
+                if (oValue == null) oKey.DeleteValue(sName, false);
+                else oKey.SetValue(sName, oValue);
+            }
+        }
+
         [Fact]
         public void ServerConnectionStringComesFromTheSettings()
         {
             string[] asNames = { "SQLServerName", "DatabaseName", "UserName", "Password" };
+            object[] aoSaved;
             using (RegistryKey oKey = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
+                aoSaved = Array.ConvertAll(asNames, s => oKey.GetValue(s));
+            try
             {
-                object[] aoSaved = Array.ConvertAll(asNames, s => oKey.GetValue(s));
-                try
-                {
-                    foreach (string sName in asNames)
-                        oKey.DeleteValue(sName, false);
-                    SqlConnectionStringBuilder oDefault = new SqlConnectionStringBuilder(CGlobalSettings.GetServerDBConnectString());
-                    Assert.Equal("127.0.0.1", oDefault.DataSource);
-                    Assert.False(oDefault.IntegratedSecurity);
+                foreach (string sName in asNames)
+                    SetSetting(sName, null);
+                SqlConnectionStringBuilder oDefault = new SqlConnectionStringBuilder(CGlobalSettings.GetServerDBConnectString());
+                Assert.Equal("127.0.0.1", oDefault.DataSource);
+                Assert.False(oDefault.IntegratedSecurity);
 
-                    CGlobalSettings.SetFolderValue(FolderType.SQLServerName, "127.0.0.1,1444");
-                    CGlobalSettings.SetFolderValue(FolderType.UserDatabaseName, "Accounts");
-                    CGlobalSettings.SetFolderValue(FolderType.LOGINNAME, "rps");
-                    CGlobalSettings.SetFolderValue(FolderType.Password, new CCrypt().EncryptString("secret"));
-                    SqlConnectionStringBuilder oBuilder = new SqlConnectionStringBuilder(CGlobalSettings.GetServerDBConnectString());
+                CGlobalSettings.SetFolderValue(FolderType.SQLServerName, "127.0.0.1,1444");
+                CGlobalSettings.SetFolderValue(FolderType.UserDatabaseName, "Accounts");
+                CGlobalSettings.SetFolderValue(FolderType.LOGINNAME, "rps");
+                CGlobalSettings.SetFolderValue(FolderType.Password, new CCrypt().EncryptString("secret"));
+                SqlConnectionStringBuilder oBuilder = new SqlConnectionStringBuilder(CGlobalSettings.GetServerDBConnectString());
 
-                    Assert.Equal("127.0.0.1,1444", oBuilder.DataSource);
-                    Assert.Equal("Accounts", oBuilder.InitialCatalog);
-                    Assert.Equal("rps", oBuilder.UserID);
-                    Assert.Equal("secret", oBuilder.Password);
-                    Assert.True(CGlobalSettings.DBTypeSQL);
-                }
-                finally
-                {
-                    for (int i = 0; i < asNames.Length; i++)
-                    {
-                        if (aoSaved[i] == null) oKey.DeleteValue(asNames[i], false);
-                        else oKey.SetValue(asNames[i], aoSaved[i]);
-                    }
-                }
+                Assert.Equal("127.0.0.1,1444", oBuilder.DataSource);
+                Assert.Equal("Accounts", oBuilder.InitialCatalog);
+                Assert.Equal("rps", oBuilder.UserID);
+                Assert.Equal("secret", oBuilder.Password);
+                Assert.True(CGlobalSettings.DBTypeSQL);
+            }
+            finally
+            {
+                for (int i = 0; i < asNames.Length; i++)
+                    SetSetting(asNames[i], aoSaved[i]);
             }
         }
 

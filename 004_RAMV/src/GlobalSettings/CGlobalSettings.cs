@@ -41,6 +41,20 @@ namespace RAMV.GlobalSettings
 		}
 
 		/// <summary>
+		/// The registry value name of a setting: the first name FolderType declares for it, so all
+		/// of a setting's other names read and write the same value.
+		/// </summary>
+		private static string SettingName(FolderType eFolderType)
+		{
+			foreach (System.Reflection.FieldInfo oField in typeof(FolderType).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+			{
+				if ((FolderType)oField.GetValue(null) == eFolderType)
+					return oField.Name;
+			}
+			return eFolderType.ToString();
+		}
+
+		/// <summary>
 		/// True unless the database type setting names the local Access database.
 		/// </summary>
 		public static bool DBTypeSQL
@@ -60,7 +74,7 @@ namespace RAMV.GlobalSettings
 		{
 			using (RegistryKey oKey = Registry.LocalMachine.OpenSubKey(RegistryFolderPath, false))
 			{
-				object oValue = oKey == null ? null : oKey.GetValue(eFolderType.ToString());
+				object oValue = oKey == null ? null : oKey.GetValue(SettingName(eFolderType));
 				if (oValue != null)
 					return oValue.ToString();
 			}
@@ -71,7 +85,7 @@ namespace RAMV.GlobalSettings
 		{
 			using (RegistryKey oKey = Registry.LocalMachine.CreateSubKey(RegistryFolderPath))
 			{
-				oKey.SetValue(eFolderType.ToString(), sValue);
+				oKey.SetValue(SettingName(eFolderType), sValue);
 			}
 		}
 
