@@ -10,6 +10,8 @@ namespace RPSCloud
         public enum ProxyConnectionStatus
         {
             OK = 0,
+            Success = OK,
+            SUCCESS = OK,
             NO_PROXY_CREDENTIALS = 1,
             WRONG_URL = 2,
             BAD_PROXY_PORT = 3,
@@ -70,6 +72,8 @@ namespace RPSCloud
 
                     System.Net.WebRequest.DefaultWebProxy = p;
                 }
+                // The request was made before the proxy was chosen: hand it the proxy now.
+                request.Proxy = System.Net.WebRequest.DefaultWebProxy;
 
                 using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
                 {
