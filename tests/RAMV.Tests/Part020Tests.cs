@@ -54,7 +54,8 @@ namespace RAMV.Tests
         static void OnWindowThread(Func<Func<string, string>, Task> work)
         {
             Exception failure = null;
-            Thread ui = new Thread(() =>
+            bool ended = false;
+            SynchronizationContext previous = SynchronizationContext.Current;
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 string password = null, refusal = null;
@@ -82,13 +83,18 @@ namespace RAMV.Tests
                 work(next => { string said = refusal; password = next; typedInto = null; refusal = null; return said; }).ContinueWith(t =>
                 {
                     failure = t.Exception;
+                    ended = true;
                     Application.ExitThread();
                 }, TaskScheduler.FromCurrentSynchronizationContext());
+                System.Windows.Forms.Timer limit = new System.Windows.Forms.Timer { Interval = 90000 };
+                limit.Tick += (o, e) => Application.ExitThread();
+                limit.Start();
                 Application.Run();
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(ui.Join(TimeSpan.FromSeconds(90)), "sign-in did not end");
+                limit.Stop();
+                person.Stop();
+            }
+            SynchronizationContext.SetSynchronizationContext(previous);
+            Assert.True(ended, "sign-in did not end");
             Assert.Null(failure);
         }
 
