@@ -87,6 +87,7 @@ namespace RAMV.DataStorage
 			SourceFwVersion = CConstants.EMPTYSTRING;
 			TargetFwVersion = CConstants.EMPTYSTRING;
 			PanelProductID = CConstants.EMPTYSTRING;
+			OrigName = CConstants.EMPTYSTRING;
 			CellularData = new List<CCellularData>();
 			AccountPanelMappingData = AccountPanelMapping.Create();
 		}
@@ -117,6 +118,7 @@ namespace RAMV.DataStorage
 				m_sGUID = oDataRow[CConstants.GUID].ToString();
 			if (oDataRow[CConstants.NAME] != DBNull.Value)
 				m_sName = oDataRow[CConstants.NAME].ToString();
+			OrigName = m_sName;
 			if (oDataRow[CConstants.PIFDATAFILE] != DBNull.Value)
 				m_sPifDataFile = oDataRow[CConstants.PIFDATAFILE].ToString();
 			if (oDataRow[CConstants.DESCRIPTION] != DBNull.Value)
@@ -455,6 +457,9 @@ namespace RAMV.DataStorage
 
 		#endregion
 
+		/// <summary>The name the account had when it was loaded, to tell a rename.</summary>
+		public string OrigName { get; private set; }
+
 		#region Set by the views
 
 		public bool IsCellularSupport { get; set; }
@@ -469,6 +474,30 @@ namespace RAMV.DataStorage
 		public string TargetFwVersion { get; set; }
 		public int FwUpdateOverUnattendedStatus { get; set; }
 		public bool IsFwUpdateOverUnattendedConfigured { get; set; }
+		public string IPAddress { get; set; }
+		public string PanelPort { get; set; }
+		public string TimeOut { get; set; }
+		public int CharTimeOut { get; set; }
+		public int Ack1 { get; set; }
+		public int Ack2 { get; set; }
+		public bool AutoSyncEnable { get; set; }
+		public int CellularCount { get; set; }
+		public string Country { get; set; }
+		public int CountryCode { get; set; }
+		public int FirstLanguage { get; set; }
+		public int SecondLanguage { get; set; }
+		public string FirstLanguageCustomText { get; set; }
+		public string SecondLanguageCustomText { get; set; }
+		public int HoursUTC { get; set; }
+		public int MinsUTC { get; set; }
+		public bool IsDaylightSaving { get; set; }
+		public bool UpdateDaylightSaving { get; set; }
+		public int iDayLightSavingTime { get; set; }
+		public bool IsMicrEmmissionsLmt { get; set; }
+		public bool IsRemotePasswordNew { get; set; }
+		public string PCIHPassword { get; set; }
+		public string SerialNumber { get; set; }
+		public int WSNSystem { get; set; }
 
 		#endregion
 
