@@ -1,5 +1,8 @@
 using System;
 using System.Data.SqlClient;
+using System.IO;
+using System.Text.RegularExpressions;
+using RAMV.DatFileIntegration;
 using Microsoft.Win32;
 using RAMV.Encryption;
 using RAMV.GlobalSettings;
@@ -88,6 +91,46 @@ namespace RAMV.Tests
             // Every day: the next day.
             CUtility.CalculateNextProcessDate(0, dtStart, 0x04, ref dtNext);
             Assert.Equal(new DateTime(2024, 5, 4, 22, 0, 0), dtNext);
+        }
+
+        [Fact]
+        public void PanelDataGoesToTheDatabaseAndBackThroughTheTemporaryDatFolder()
+        {
+            string sDir = Path.Combine(Path.GetTempPath(), "rpsdat-" + Guid.NewGuid().ToString("N"));
+            var oServer = new SqlServerStandIn.Server(sDir, "sa", "secret");
+            try
+            {
+                string sMaster = "Data Source=127.0.0.1," + oServer.Start(0) + ";User ID=sa;Password=secret;Pooling=false";
+                using (var c = new SqlConnection(sMaster)) { c.Open(); new SqlCommand("CREATE DATABASE [RPS]", c).ExecuteNonQuery(); }
+                string sDb = sMaster + ";Initial Catalog=RPS";
+                string sScript = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "IxdalinRPSConfig.sql"));
+                using (var c = new SqlConnection(sDb))
+                {
+                    c.Open();
+                    foreach (string sBatch in new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase).Split(sScript))
+                        if (sBatch.Trim().Length > 0) new SqlCommand(sBatch, c).ExecuteNonQuery();
+                }
+
+                DatFileOperations oDat = new DatFileOperations();
+                string sFile = Guid.NewGuid().ToString("N") + ".dat";
+                File.WriteAllBytes(CGlobalSettings.GetTempDATFolder() + sFile, new byte[] { 1, 2, 3, 250 });
+                oDat.UpdateDATFileInDatabase("{P1}", sFile, sDb);
+                oDat.DeleteTempDatFile(sFile);
+                Assert.False(File.Exists(CGlobalSettings.GetTempDATFolder() + sFile));
+
+                string sPath = oDat.CreateTempDat("{P1}", sFile, sDb);
+                Assert.Equal(new byte[] { 1, 2, 3, 250 }, File.ReadAllBytes(sPath));
+
+                File.WriteAllBytes(sPath, new byte[] { 9 });
+                oDat.UpdateDATFileInDatabase("{P1}", sFile, sDb);
+                Assert.Equal(new byte[] { 9 }, File.ReadAllBytes(oDat.CreateTempDat("{P1}", sFile, sDb)));
+                oDat.DeleteTempDatFile(sFile);
+            }
+            finally
+            {
+                oServer.Stop();
+                Directory.Delete(sDir, true);
+            }
         }
     }
 }
