@@ -110,5 +110,64 @@ namespace RAMV
 		public const string SINGLENUMERICCHARACTERENABLE = "NumericCharacterEnable";
 		public const string SINGLEUPPERCASECHARACTERENABLE = "UpperCaseCharacterEnable";
 		public const string UNIQUEPASSWORDENABLE = "UniquePasswordEnable";
+
+		// Plain text pieces
+		public const string NEW_LINE = "\r\n";
+		public const string DOT = ".";
+		public const string QUOTES = "'";
+		public const string AT_THE_RATE_OF = "@";
+		public const string SYSTEM_STRING_DATA_TYPE = "System.String";
+		public const string SYSTEM_BYTE_DATA_TYPE = "System.Byte";
+
+		// The database script the configuration dialog runs in a new database, under the program's
+		// Database folder, and the command that makes the database first.
+		public const string IXDALIN_RPS_CONFIG_SQL_FILE = @"\IxdalinRPSConfig.sql";
+		public const string APP_DATABASE_STRING = "<DATABASE>";
+		public const string CREATE_DATABASE_COMMAND = "CREATE DATABASE " + APP_DATABASE_STRING;
+
+		// The configuration dialog's tab pages, by their control names.
+		public const string SECURITY_TAB_NAME = "tbpSecurity";
+		public const string MODEM_TAB_NAME = "tbpModem";
+		public const string VPN_TAB_NAME = "tbpVPN";
+		public const string FIRMWAREFILE_TAB_NAME = "tbpFirmwareFiles";
+		public const string PANEL_SPECIFIC_TAB_NAME = "tbpGlobalToAllAccounts";
+		public const string WATCHDOG_PANEL_SPECIFIC_TAB_NAME = "tbpWatchdog";
+		public const string AUXILIARY_PANEL_SPECIFIC_TAB_NAME = "tbpAuxiliary";
+
+		// The user settings (ReadUserConfigRegKey groups) that keep the configuration grids' column
+		// widths, one value per column ("Column0", "Column1", ...); -1 keeps the designer's width.
+		public const string SECURITY_REGISTRY = "SecurityGrid";
+		public const string MODEM_REGISTRY = "ModemGrid";
+		public const string ENCRYPTION_REGISTRY = "EncryptionGrid";
+		public const string DATALOCK_REGISTRY = "DatalockGrid";
+		public const string UOM_REGISTRY = "UOMGrid";
+		public const string FIRMWARE_REGISTRY = "FirmwareGrid";
+		public const string CONFIGURATION_GRID_COLUMN = "Column";
+		public const string DEFAULT_CONFIGURATION_GRID_COLUMN = "-1";
+		public const string DATALOCK_TABLE_VIEW = "tblDataLock";
+		public const string MODEM_TABLE_VIEW = "ModemGroup";
+		public const string ENCRYPTION_KEY_SIZE = Constants.COLUMN_KEYSIZE;
+		public const string ENCRYPTION_KEY_TEXT = NAME;
+
+		// Resource ids of the lock and unlock messages (the texts are missing: each gives its id).
+		public const string RESOURCE_DB_FILE_PATH_SUFFIX_DB = "RESOURCE_DB_FILE_PATH_SUFFIX_DB";
+		public const string RESOURCE_DB_CAPTION_RAMV = "RESOURCE_DB_CAPTION_RAMV";
+		public const string RESOURCE_DB_FUNCTION_NAME_UNKNOWN = "RESOURCE_DB_FUNCTION_NAME_UNKNOWN";
+		public const string RESOURCE_DB_FUNCTION_NAME_UNLOCK_PANEL = "RESOURCE_DB_FUNCTION_NAME_UNLOCK_PANEL";
+		public const string RESOURCE_DB_STRING_A_CONFIG_MSG_0013 = "RESOURCE_DB_STRING_A_CONFIG_MSG_0013";
+		public const string RESOURCE_DB_STRING_ERROR = "RESOURCE_DB_STRING_ERROR";
+		public const string RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE = "RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE";
+		public const string RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE3 = "RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE3";
+		public const string RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE4 = "RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE4";
+		public const string RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE5 = "RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE5";
+		public const string RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE5_2 = "RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE5_2";
+		public const string RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE6 = "RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE6";
+		public const string RESOURCE_DB_STRING_TIMEOUT_MESSAGE = "RESOURCE_DB_STRING_TIMEOUT_MESSAGE";
+		public const string RESOURCE_DB_STRING_UNLOCK_MESSAGE = "RESOURCE_DB_STRING_UNLOCK_MESSAGE";
+		public const string RESOURCE_DB_STRING_UNLOCK_MESSAGE2 = "RESOURCE_DB_STRING_UNLOCK_MESSAGE2";
+		public const string RESOURCE_DB_STRING_UNLOCK_MESSAGE3 = "RESOURCE_DB_STRING_UNLOCK_MESSAGE3";
+		public const string RESRC_DB_CAPTION_ERROR = "RESRC_DB_CAPTION_ERROR";
+		public const string RESRC_DB_STRING_PROGRESS_MESSAGE = "RESRC_DB_STRING_PROGRESS_MESSAGE";
+		public const string RESRC_DB_STRING_UNLOCK_MESSAGE = "RESRC_DB_STRING_UNLOCK_MESSAGE";
 	}
 }

@@ -28,6 +28,9 @@ namespace RAMV.GlobalSettings
 		public const string SQL_PWD_CONNECT_STRING_SUFFIX = ";";
 		public const string SQL_WINNT_CONNECT_STRING_SUFFIX = ";Integrated Security=SSPI;";
 
+		/// <summary>The default of a numeric user setting.</summary>
+		public const string TYPE_ZERO = "0";
+
 		/// <summary>The authentication mode that logs in with a user name and password.</summary>
 		public const string SQL_AUTHENTICATION_MODE = "1";
 

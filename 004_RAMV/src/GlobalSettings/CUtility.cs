@@ -114,5 +114,39 @@ namespace RAMV.GlobalSettings
 				SetUniCodeFont(oControl.Controls);
 			}
 		}
+
+		/// <summary>
+		/// The text with each of the given characters bracketed ("[*]"), so a DataTable LIKE pattern
+		/// matches it as itself.
+		/// </summary>
+		public static string ReplaceCharacters(char[] acSpecial, string sText)
+		{
+			System.Text.StringBuilder oResult = new System.Text.StringBuilder();
+			foreach (char c in sText)
+			{
+				if (Array.IndexOf(acSpecial, c) >= 0)
+					oResult.Append('[').Append(c).Append(']');
+				else
+					oResult.Append(c);
+			}
+			return oResult.ToString();
+		}
+
+		/// <summary>
+		/// True when the text is a whole number from iMin to iMax.
+		/// </summary>
+		public static bool IsNumberWithinRange(string sNumber, int iMin, int iMax)
+		{
+			int iNumber;
+			return int.TryParse(sNumber, out iNumber) && iNumber >= iMin && iNumber <= iMax;
+		}
+
+		/// <summary>
+		/// True when the text is an IPv4 or IPv6 address or a valid host name.
+		/// </summary>
+		public static bool IsValidHost(string sHost)
+		{
+			return !string.IsNullOrEmpty(sHost) && Uri.CheckHostName(sHost.Trim()) != UriHostNameType.Unknown;
+		}
 	}
 }
