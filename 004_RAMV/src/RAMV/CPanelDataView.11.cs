@@ -839,5 +839,229 @@ namespace RAMV {
                 }
             }
         }
+
+        private void UpdateUnattendedInfo()
+        {
+            bool bIsPaired = GetOSTPairedStatus();
+            // When editing is not allowed, every control enabled below stays disabled.
+            bool bReadOnly = !(AllowDataEdit);
+            String sValue = CDataSettings.cWIZARD;
+            long lValue;
+            int iIndex = 0;
+            int iMode = 0;
+            int iHistoryRetrieval = 0;
+            int iQueryPointer = 0;
+            int iDateTimeSync = 0;
+            int iMode2 = 0;
+
+            this.cmbUnattendedMode.Items.Clear();
+            this.cmbUnattendedMode.Items.Add(m_oResourceManger.GetResourceString(CResourceConstant.DIALOG_TIME_WINDOW_NON_PARTICIPANT));
+            this.cmbUnattendedMode.Items.Add(m_oResourceManger.GetResourceString(CResourceConstant.DIALOG_TIME_WINDOW_DIRECT_IP_CONNECTION));
+            this.cmbUnattendedMode.Items.Add(m_oResourceManger.GetResourceString(CResourceConstant.DIALOG_TIME_WINDOW_GSM));
+            this.cmbUnattendedMode.Items.Add(m_oResourceManger.GetResourceString(CResourceConstant.DIALOG_TIME_WINDOW_CLOUD));
+            this.cmbUnattendedMode.Items.Add(m_oResourceManger.GetResourceString(CResourceConstant.DIALOG_TIME_WINDOW_XML));
+            
+            // This sixth entry, index 5, exists only for paired panels of types 77 to 82.
+            if ((bIsPaired) && (m_oPanelData.PanelType >= 77 && m_oPanelData.PanelType <= 82))
+            {
+                this.cmbUnattendedMode.Items.Add("Cloud DNA");
+            }
+            cmbVPN.Items.Clear();
+
+            // Each VPN item is a Tuple of id and display name. Entry 0 carries cWIZARD as its id
+            // and stands for no VPN.
+            var defaultSet = new Tuple<string, string>(CDataSettings.cWIZARD, m_oResourceManger.GetResourceString(CResourceConstant.DIALOG_TIME_WINDOW_NON_PARTICIPANT));
+            cmbVPN.Items.Add(defaultSet);
+
+            CVPNSettings vpnData = CVPNSettings.GetInstance();
+            // Index 0 is selected before the loop, so a VPNID with no match keeps the default. If
+            // several entries share the id, the last one wins.
+            cmbVPN.SelectedIndex = 0;
+            for (short iCount = 0; iCount < vpnData.Count; iCount++)
+            {
+                CVPNData data = vpnData.Items(iCount);
+                var VPNData = new Tuple<string, string>(data.VPNID, data.VPNConnectionName);
+                cmbVPN.Items.Add(VPNData);
+
+                if(data.VPNID == m_oPanelData.VPNID)
+                {
+                    cmbVPN.SelectedItem = VPNData;
+                }
+            }
+
+            this.cmbVPN.ValueMember = CDataSettings.cZERO;
+            this.cmbVPN.DisplayMember = CDataSettings.cONE;
+
+            sValue = m_oPanelData.TimeWindowAssignment;           
+            lValue = m_oPanelData.PanelSyncOption;
+
+            // With the group disabled, the mode, time window and sync controls keep whatever they
+            // held; only the connection fields below are filled.
+            if (this.grpUnattendedMode.Enabled == true)
+            {
+                DataTable oList = CDatabaseManager.GetInstance().GetDataTable(TableType.TIME_WINDOW_TABLE);
+
+                // m_oWindowList is rebuilt in step with cmbTimeWindow. Entry 0 is the placeholder
+                // cWIZARD, and entry i holds the GUID of combo item i. If the stored assignment is
+                // not in the table, iIndex stays 0 and the placeholder is selected.
+                m_oWindowList.Clear();
+
+                this.cmbTimeWindow.Items.Clear();
+                this.cmbTimeWindow.Items.Add(m_oResourceManger.GetResourceString(CResourceConstant.TXT_NULL, CTextConstant.TIMEWINDOW));
+                m_oWindowList.Add(CDataSettings.cWIZARD);
+                foreach (DataRow oData in oList.Rows)
+                {
+                    this.cmbTimeWindow.Items.Add(oData[CTagConstant.NAME]);
+                    m_oWindowList.Add(oData[CTagConstant.GUID].ToString());
+
+                    if (sValue == oData[CTagConstant.GUID].ToString())
+                    {
+                        iIndex = m_oWindowList.Count - 1;
+                    }
+                }
+                      
+                // Logic to set panel sync option and history retrieval option from database value 
+                if ((lValue & 16) == 16)
+                {
+                    iHistoryRetrieval = 1; 
+                }
+                else if ((lValue & 32) == 32)
+                {
+                    iHistoryRetrieval = 2;
+                }
+                else if ((lValue & 1024) == 1024 || (lValue & 4096) == 4096)
+                {
+                    iHistoryRetrieval = 3;
+                }
+                else
+                {
+                    iHistoryRetrieval = 0;
+                }
+                // Only bits 16, 32, 1024, 4096, 2 and 1 are read. Bit 4, which WriteUnattendedInfo
+                // sets together with 2, is ignored. Bit 16 is tested before 32, so a value with
+                // both set shows sync option 1. Example: 39 gives sync option 2, history retrieval
+                // option 1 and date/time sync on.
+                if ((lValue & 2) == 2)
+                {
+                    iQueryPointer = 1;
+                    iMode2 = 1;
+                }
+                else
+                {
+                    iQueryPointer = 0;
+                    iMode2 = 0;
+                }
+                if ((lValue & 1) == 1)
+                {
+                    iDateTimeSync = 1;
+                }
+                else
+                {
+                    iDateTimeSync = 0;
+                }
+                iMode = m_oPanelData.UnattendedStatus;
+                // Combo index follows UnattendedStatus: 1 shows index 1, 3 shows 2, 4 and 6 both
+                // show 3, and 5 shows 4. Any other status, including 2, shows index 0.
+                this.cmbUnattendedMode.SelectedIndex = 0;
+                if (iMode == 1)
+                {
+                    this.cmbUnattendedMode.SelectedIndex = 1;
+                }
+                else if (iMode == 3)
+                {
+                    this.cmbUnattendedMode.SelectedIndex = 2;
+                }
+                else if (iMode == 4)
+                {
+                    this.cmbUnattendedMode.SelectedIndex = 3;
+                }
+                else if (iMode == 5)
+                {
+                    this.cmbUnattendedMode.SelectedIndex = 4;
+                }                
+                else if (iMode == 6)
+                {
+                    this.cmbUnattendedMode.SelectedIndex = 3;
+                }
+
+                if (iMode2 == 1)
+                {
+                    this.SetPointer.Checked = true;
+                }
+                else
+                {
+                    this.SetPointer.Checked = false;
+                }
+
+                if (iDateTimeSync == 1)
+                {
+                    this.chkDateTime.Checked = true;
+                }
+                else
+                {
+                    this.chkDateTime.Checked = false;
+                }
+                this.udPanelTimeAdjustment.Value = m_oPanelData.ZoneOffset;
+
+                this.cmbTimeWindow.SelectedIndex = iIndex;
+                // For PanelType 74 and above, a stored 1024 or 4096 is shown at index 2.
+                // WriteUnattendedInfo maps index 2 to 32, so saving without a change stores 32.
+                this.cmbPanelSyncOption.SelectedIndex = (m_oPanelData.PanelType >= 74) && iHistoryRetrieval == 3 ? 2 : iHistoryRetrieval;
+                this.cmbHistoryRetrievalOption.SelectedIndex = iQueryPointer;
+                this.cmbUnattendedMode.Enabled = !(bReadOnly);
+
+                // VPN applies only to modes from index 2 up, so it stays off for index 0 and 1.
+                if ((!bReadOnly) && (cmbUnattendedMode.SelectedIndex != 0) && (cmbUnattendedMode.SelectedIndex != 1))
+                    this.cmbVPN.Enabled = true;
+                else
+                    this.cmbVPN.Enabled = false;
+
+                if ((!bReadOnly) && (cmbUnattendedMode.SelectedIndex != 0))
+                    this.SetPointer.Enabled = true;
+                else
+                    this.SetPointer.Enabled = false;
+
+                if ((!bReadOnly) && (cmbUnattendedMode.SelectedIndex != 0))
+                    this.chkDateTime.Enabled = true;
+                else
+                    this.chkDateTime.Enabled = false;
+
+                if ((!bReadOnly) && (cmbUnattendedMode.SelectedIndex != 0))
+                    this.udPanelTimeAdjustment.Enabled = true;
+                else
+                    this.udPanelTimeAdjustment.Enabled = false;
+
+                if ((!bReadOnly) && (cmbUnattendedMode.SelectedIndex != 0))
+                    this.cmbTimeWindow.Enabled = true;
+                else
+                    this.cmbTimeWindow.Enabled = false;
+
+                if ((!bReadOnly) && (cmbUnattendedMode.SelectedIndex != 0))
+                    this.cmbPanelSyncOption.Enabled = true;
+                else
+                    this.cmbPanelSyncOption.Enabled = false;
+
+                if ((!bReadOnly) && (cmbUnattendedMode.SelectedIndex != 0))
+                    this.cmbHistoryRetrievalOption.Enabled = true;
+                else
+                    this.cmbHistoryRetrievalOption.Enabled = false;
+
+                // This must follow the enable block above. With history retrieval option 0,
+                // SetPointer is cleared and disabled even though the mode allowed it, matching
+                // cmbHistoryRetrievalOption_SelectedIndexChanged.
+                if ((!bReadOnly) && (cmbUnattendedMode.SelectedIndex != 0) && (this.cmbHistoryRetrievalOption.SelectedIndex == 0))
+                {
+                    this.SetPointer.Checked = false;
+                    this.SetPointer.Enabled = false;
+                }
+            }
+            this.txtIpAddress.Text = m_oPanelData.IPAddress;
+            this.txtPanelPort.Text = m_oPanelData.PanelPort;
+            this.txtTimeOut.Text = m_oPanelData.TimeOut;
+            // EncryptionType is used directly as a combo index, so it must lie within the combo's
+            // item range.
+            this.cmbEncryption.SelectedIndex = m_oPanelData.EncryptionType;
+            this.udPanelTimeAdjustment.Value = m_oPanelData.ZoneOffset;
+        }
     }
 }

@@ -37,24 +37,6 @@ namespace RAMV
 {
     public partial class CPanelDataView : CBaseDataViewDialog
     {
-        private void InitializeRAMVTextBox()
-        {
-            RAMV.RAMVControls.RAMVTextBox ramvTextBox1 = new RAMV.RAMVControls.RAMVTextBox();
-            txtPanelName = ramvTextBox1;
-            this.tpPanelInfo.Controls.Add(txtPanelName);
-            txtPanelName.AcceptsReturn = true;
-
-            // txtPanelName
-            this.txtPanelName.Font = new System.Drawing.Font(RAMV.UTIL.ResourceProvider.GetValue("Fetch_dp.MAX_SQL_LENGTH"), 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)(0));
-            this.txtPanelName.Location = new System.Drawing.Point(144, 9);
-            // Names are capped at 32 characters. btnOk trims the text before storing it.
-            this.txtPanelName.MaxLength = 32;
-            this.txtPanelName.Name = RAMV.UTIL.ResourceProvider.GetValue("Fetch_dp.empty");
-            this.txtPanelName.Size = new System.Drawing.Size(184, 20);
-            this.txtPanelName.TabIndex = 1;
-            this.txtPanelName.Text = RAMV.UTIL.ResourceProvider.GetValue("Fetch_dp.empty");
-
-        }
 
 
         private void btnCancel_Click(object sender, System.EventArgs e)
@@ -626,43 +608,6 @@ namespace RAMV
             DialogResult = DialogResult.OK;
         }
 
-        bool CheckRPSDeveloperSupport()
-        {
-            bool _developerFlag = false;
-            try
-            {
-                // Any read error is treated as no developer support.
-                if (File.Exists(RAMV.UTIL.ResourceProvider.GetValue("RP_Developer_Path")))
-                {
-                    List<string> lines = new List<string>();
-
-                    using (StreamReader rdr = new StreamReader(new FileStream(RAMV.UTIL.ResourceProvider.GetValue("RP_Developer_Path"), FileMode.Open, FileAccess.Read)))
-                    {
-                        string line = string.Empty;
-                        while ((line = rdr.ReadLine()) != null)
-                        {
-                            lines.Add(line);
-                        }
-                    }
-                    if (lines != null && lines.Count > 0)
-                    {
-                        // The marker must match a whole line exactly, with no trimming and with
-                        // case counted.
-                        if (lines.Contains(RAMV.UTIL.ResourceProvider.GetValue("RPS_Developer")))
-                        {
-                            _developerFlag = true;
-                        }
-                    }
-
-                }
-                return _developerFlag;
-            }
-            catch (Exception)
-            {
-                return _developerFlag;
-            }
-        }
-
         private void UpdateUOMInfo()
         {
             if (CUOMSettings.bShowUOM)
@@ -704,5 +649,64 @@ namespace RAMV
             return paired;
         }
 
+
+        private void InitializeRAMVTextBox()
+        {
+            txtPanelName = new RAMVControls.RAMVTextBox();
+
+            tpPanelInfo.Controls.Add(txtPanelName);
+            txtPanelName.AcceptsReturn = true;
+            txtPanelName.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            txtPanelName.Location = new System.Drawing.Point(144, 9);
+            txtPanelName.MaxLength = 32;
+            txtPanelName.Name = "txtPanelName";
+            txtPanelName.Size = new System.Drawing.Size(184, 20);
+            txtPanelName.TabIndex = 1;
+            txtPanelName.Text = "";
+        }
+
+        private bool CheckRPSDeveloperSupport()
+        {
+            bool isDeveloper = false;
+            try
+            {
+                if (File.Exists(GlobalSettings.RAMVConstants.AppDataDMConstantINISettings))
+                {
+                    List<string> developerList = new List<string>();
+                    using (StreamReader objStreamReader = new StreamReader(
+                               new FileStream(GlobalSettings.RAMVConstants.AppDataDMConstantINISettings, FileMode.Open,
+                                   FileAccess.Read)))
+                    {
+                        string strLine;
+
+                        while ((strLine = objStreamReader.ReadLine()) != null)
+                        {
+                            developerList.Add(strLine);
+                        }
+                    }
+
+                    // check the developer profile is listed
+                    if (developerList != null && developerList.Count > 0 &&
+                        developerList.Contains("EXAMPLEDOMAINdeveloper"))
+                    {
+                        isDeveloper = true;
+                    }
+
+                }
+                return isDeveloper;
+            }
+            catch (Exception)
+            {
+
+                return isDeveloper;
+            }
+
+
+        }
+
+        public async void UpdatePanelDetailstoCBS()
+        {
+            await CRPSCloudSyncHelper.GetInstance().PushPanelDatatoCloud();
+        }
     }
 }

@@ -277,104 +277,6 @@ namespace RAMV
             }
         }
 
-        private void LoadFirmwareVersionsForPanel()
-        {
-            try
-            {
-                if (m_oPanelData == null)
-                    return;
-                ArrayList filterconditions = new ArrayList();
-
-                // For the listed panel families, a category selector comes first in the filter.
-                // Every panel type then adds its ROM revision. Other types are filtered by ROM
-                // revision alone.
-                if (m_oPanelData.PanelType == (ushort)PanelType.B8512GIP || m_oPanelData.PanelType == (ushort)PanelType.B8512GIP_EU)
-                {
-                    filterconditions.Add((short)RamVTypeLib.Bold_Dealer_Values.PanelTypeCategory.PanelType);
-                }
-                else if (m_oPanelData.PanelType == (ushort)PanelType.B9512_EU || m_oPanelData.PanelType == (ushort)PanelType.B9512G || m_oPanelData.PanelType == (ushort)PanelType.B9512G_EU || m_oPanelData.PanelType == (ushort)PanelType.B9512G_CS)
-                {
-                    filterconditions.Add((short)RamVTypeLib.Bold_Dealer_Values.PanelTypeCategory.Category);
-                }
-
-                filterconditions.Add(m_oPanelData.RomRevision);
-                DataTable dataTable = new DataTable();
-                DataTable dt = (DataTable)CDatabaseManager.GetInstance().GetDataTable(TableType.OstFirmwareVersion, ConditionType.RomReversion, filterconditions);
-                // The default-selection row is inserted at index 0 so it becomes the first combo
-                // entry. Only its display column is filled.
-                System.Data.DataRow dr = dt.NewRow();
-                dr[RS_Global.glClComboBoxDisplayMember] = m_oResourceManger.GetResourceString(RS_ConstString.RAMVMAIN, RS_ConstString.ACCOUNT_DEFAULT_FIRMWARE_SELECTION);
-                dt.Rows.InsertAt(dr, 0);
-                cmbSelectFirmwareOption.Items.Clear();
-
-                var values = dt.AsEnumerable()
-                          .Select(row => row[RS_Global.glClComboBoxDisplayMember].ToString())
-                          .ToList();
-
-                // The combo is bound to plain strings, so SelectedItem is a display text, not a
-                // DataRow.
-                cmbSelectFirmwareOption.DataSource = values;
-
-            }
-            catch (Exception ex)
-            {
-                logInfo.WriteExceptionLog(ex, RS_Global.glLogFilterKeys, RS_ConstString.FirmwareVersionfetchenFailed); ;
-            }
-        }
-
-        /// <summary>
-        /// Saving Panel firmware data such as PanelType
-        /// </summary>
-        private void SavePanelFirmwareData()
-        {
-            try
-            {
-                if (m_oPanelData == null)
-                    return;
-
-                // Nothing is saved for a panel without a GUID. Save failures are logged, not
-                // rethrown.
-                if (!string.IsNullOrEmpty(m_oPanelData.GUID))
-                {
-                    CDatabaseManager.GetInstance().SetRecord(DataType.AccountFirmwareData, m_oPanelData);
-                }
-
-            }
-            catch (Exception ex)
-            {
-                logInfo.WriteExceptionLog(ex, RS_Global.glLogFilterKeys, RS_ConstString.SavingPanelFirmwareDataFailed);
-            }
-        }
-
-        private void cmbPanelSyncOption_SelectedIndexChanged(object sender, EventArgs e)
-        {
-
-            object selectedItem = cmbPanelSyncOption.SelectedItem;
-
-            // With no sync option selected, the firmware combo follows the edit permission.
-            if (selectedItem == null)
-            {
-                cmbSelectFirmwareOption.Enabled = m_bAllowDataEdit;
-                return;
-            }
-            string selectedText = selectedItem.ToString();
-            string onlineTextValue = m_oResourceManger.GetResourceString(RS_ConstString.RAMVMAIN, RS_ConstString.ACCOUNT_AUTOMATIC_FIRMWARE_SELECTION);
-            // The automatic option is recognised by its localized text, compared
-            // case-insensitively. With it selected, manual firmware selection is always disabled.
-            if (string.Equals(selectedText, onlineTextValue, StringComparison.OrdinalIgnoreCase))
-            {
-                cmbSelectFirmwareOption.Enabled = false;
-                return;
-            }
-            cmbSelectFirmwareOption.Enabled = m_bAllowDataEdit;
-        }
-
-        private void ShowFirmwareSelectionControl(bool bShow)
-        {
-            this.cmbSelectFirmwareOption.Visible = bShow;
-            this.lblSelectFirmwareOption.Visible = bShow;
-        }
-
         /// <summary>
         /// Returns autoRenew of the first service state. It returns false when the product ID is
         /// blank, when the cloud is not connected, when there are no service states, or on any
@@ -689,6 +591,15 @@ namespace RAMV
                 }
             }
             return CBSLegacyway;
+        }
+
+        /// <summary>
+        /// Because this is async void, callers cannot await it. An exception after the await is
+        /// raised on the synchronization context, not to the caller.
+        /// </summary>
+        private async void ToggleRegisterButtonText()
+        {
+            await SubscribeToBCECsAsync();
         }
     }
 }

@@ -49,21 +49,21 @@ namespace RAMV
 					}
 					this.CellularConnectorValue = -1;
 					this.cmbCellularConnector.Items.Clear();
-					this.cmbCellularConnector.Items.Add(this.f.dp.gov());
-					this.cmbCellularConnector.Items.Add(this.f.dp.gow());
+					this.cmbCellularConnector.Items.Add(f.dp.gov());
+					this.cmbCellularConnector.Items.Add(f.dp.gow());
 					this.cmbCellularConnector.SelectedIndex = 0;
 					this.m_oPanelData.CellularCount = this.m_CellularCount;
-					if (!this.cmbUnattendedMode.Items.Contains(this.f.dp.bqq()))
+					if (!this.cmbUnattendedMode.Items.Contains(f.dp.bqq()))
 					{
-						this.cmbUnattendedMode.Items.Add(this.f.dp.bqq());
+						this.cmbUnattendedMode.Items.Add(f.dp.bqq());
 					}
-					if (this.cmbUnattendedMode.Items.Contains(this.f.dp.gov()))
+					if (this.cmbUnattendedMode.Items.Contains(f.dp.gov()))
 					{
-						this.cmbUnattendedMode.Items.Remove(this.f.dp.gov());
+						this.cmbUnattendedMode.Items.Remove(f.dp.gov());
 					}
-					if (this.cmbUnattendedMode.Items.Contains(this.f.dp.gow()))
+					if (this.cmbUnattendedMode.Items.Contains(f.dp.gow()))
 					{
-						this.cmbUnattendedMode.Items.Remove(this.f.dp.gow());
+						this.cmbUnattendedMode.Items.Remove(f.dp.gow());
 					}
 					this.UpdatePanelCellularInfo();
 				}
@@ -73,17 +73,17 @@ namespace RAMV
 					{
 						this.tbPanelData.TabPages.Remove(this.tpCellular);
 					}
-					if (this.cmbUnattendedMode.Items.Contains(this.f.dp.bqq()))
+					if (this.cmbUnattendedMode.Items.Contains(f.dp.bqq()))
 					{
-						this.cmbUnattendedMode.Items.Remove(this.f.dp.bqq());
+						this.cmbUnattendedMode.Items.Remove(f.dp.bqq());
 					}
-					if (this.cmbUnattendedMode.Items.Contains(this.f.dp.gov()))
+					if (this.cmbUnattendedMode.Items.Contains(f.dp.gov()))
 					{
-						this.cmbUnattendedMode.Items.Remove(this.f.dp.gov());
+						this.cmbUnattendedMode.Items.Remove(f.dp.gov());
 					}
-					if (this.cmbUnattendedMode.Items.Contains(this.f.dp.gow()))
+					if (this.cmbUnattendedMode.Items.Contains(f.dp.gow()))
 					{
-						this.cmbUnattendedMode.Items.Remove(this.f.dp.gow());
+						this.cmbUnattendedMode.Items.Remove(f.dp.gow());
 					}
 					this.m_oPanelData.IsCellularSupport = false;
 				}
@@ -98,11 +98,11 @@ namespace RAMV
 						this.m_bLoadFirstTime = true;
 						string[] oldLangIdx = new string[]
 						{
-							this.f.dp.dvg(),
-							this.f.dp.cxx(),
-							this.f.dp.gej(),
-							this.f.dp.cxu(),
-							this.f.dp.gqb()
+							f.dp.dvg(),
+							f.dp.cxx(),
+							f.dp.gej(),
+							f.dp.cxu(),
+							f.dp.gqb()
 						};
 						if (oldLangIdx.Contains(this.cboFirstLanguage.SelectedItem.ToString()))
 						{
@@ -115,22 +115,22 @@ namespace RAMV
 							this.m_previousSecondLangIndex = 1;
 						}
 						this.m_bLoadFirstTime = loadFirstTime;
-						this.cboFirstLanguage.Items.Remove(this.f.dp.dvg());
-						this.cboFirstLanguage.Items.Remove(this.f.dp.cxx());
-						this.cboFirstLanguage.Items.Remove(this.f.dp.gej());
-						this.cboFirstLanguage.Items.Remove(this.f.dp.cxu());
-						this.cboFirstLanguage.Items.Remove(this.f.dp.gqb());
-						this.cboFirstLanguage.Items.Remove(this.f.dp.gei());
-						this.cboFirstLanguage.Items.Remove(this.f.dp.gqc());
-						this.cboFirstLanguage.Items.Remove(this.f.dp.gdb());
-						this.cboSecondLanguage.Items.Remove(this.f.dp.dvg());
-						this.cboSecondLanguage.Items.Remove(this.f.dp.cxx());
-						this.cboSecondLanguage.Items.Remove(this.f.dp.gej());
-						this.cboSecondLanguage.Items.Remove(this.f.dp.cxu());
-						this.cboSecondLanguage.Items.Remove(this.f.dp.gqb());
-						this.cboSecondLanguage.Items.Remove(this.f.dp.gei());
-						this.cboSecondLanguage.Items.Remove(this.f.dp.gqc());
-						this.cboSecondLanguage.Items.Remove(this.f.dp.gdb());
+						this.cboFirstLanguage.Items.Remove(f.dp.dvg());
+						this.cboFirstLanguage.Items.Remove(f.dp.cxx());
+						this.cboFirstLanguage.Items.Remove(f.dp.gej());
+						this.cboFirstLanguage.Items.Remove(f.dp.cxu());
+						this.cboFirstLanguage.Items.Remove(f.dp.gqb());
+						this.cboFirstLanguage.Items.Remove(f.dp.gei());
+						this.cboFirstLanguage.Items.Remove(f.dp.gqc());
+						this.cboFirstLanguage.Items.Remove(f.dp.gdb());
+						this.cboSecondLanguage.Items.Remove(f.dp.dvg());
+						this.cboSecondLanguage.Items.Remove(f.dp.cxx());
+						this.cboSecondLanguage.Items.Remove(f.dp.gej());
+						this.cboSecondLanguage.Items.Remove(f.dp.cxu());
+						this.cboSecondLanguage.Items.Remove(f.dp.gqb());
+						this.cboSecondLanguage.Items.Remove(f.dp.gei());
+						this.cboSecondLanguage.Items.Remove(f.dp.gqc());
+						this.cboSecondLanguage.Items.Remove(f.dp.gdb());
 					}
 				}
 				if (this.m_oPanelData.GUID == string.Empty)
@@ -152,11 +152,11 @@ namespace RAMV
 						if (this.m_oPanelData.PanelType == 74 || this.m_oPanelData.PanelType == 75 || this.m_oPanelData.PanelType == 76)
 						{
 							Dictionary<string, int> dic = new Dictionary<string, int>();
-							dic.Add(this.f.dp.fkv(), 0);
-							dic.Add(this.f.dp.goa(), 1);
+							dic.Add(f.dp.fkv(), 0);
+							dic.Add(f.dp.goa(), 1);
 							this.cbodaylightsaving.DataSource = new BindingSource(dic, null);
-							this.cbodaylightsaving.DisplayMember = this.f.dp.cth();
-							this.cbodaylightsaving.ValueMember = this.f.dp.akl();
+							this.cbodaylightsaving.DisplayMember = f.dp.cth();
+							this.cbodaylightsaving.ValueMember = f.dp.akl();
 							if (global::RAMV.TimeZoneInformation.GetCurrentdaylightFromTZ == 0U)
 							{
 								this.cbodaylightsaving.SelectedIndex = 0;
@@ -184,17 +184,17 @@ namespace RAMV
 						if (this.m_oPanelData.PanelType == 79 || this.m_oPanelData.PanelType == 80 || this.m_oPanelData.PanelType == 81)
 						{
 							Dictionary<string, int> dic2 = new Dictionary<string, int>();
-							dic2.Add(this.f.dp.gob(), 0);
-							dic2.Add(this.f.dp.goc(), 1);
-							dic2.Add(this.f.dp.god(), 2);
-							dic2.Add(this.f.dp.goe(), 3);
-							dic2.Add(this.f.dp.gof(), 4);
-							dic2.Add(this.f.dp.gog(), 6);
-							dic2.Add(this.f.dp.goh(), 7);
-							dic2.Add(this.f.dp.goi(), 8);
+							dic2.Add(f.dp.gob(), 0);
+							dic2.Add(f.dp.goc(), 1);
+							dic2.Add(f.dp.god(), 2);
+							dic2.Add(f.dp.goe(), 3);
+							dic2.Add(f.dp.gof(), 4);
+							dic2.Add(f.dp.gog(), 6);
+							dic2.Add(f.dp.goh(), 7);
+							dic2.Add(f.dp.goi(), 8);
 							this.cbodaylightsaving.DataSource = new BindingSource(dic2, null);
-							this.cbodaylightsaving.DisplayMember = this.f.dp.cth();
-							this.cbodaylightsaving.ValueMember = this.f.dp.akl();
+							this.cbodaylightsaving.DisplayMember = f.dp.cth();
+							this.cbodaylightsaving.ValueMember = f.dp.akl();
 							if (global::RAMV.TimeZoneInformation.GetCurrentdaylightFromTZ == 0U)
 							{
 								this.cbodaylightsaving.SelectedIndex = 0;
@@ -203,83 +203,83 @@ namespace RAMV
 							{
 								this.cbodaylightsaving.SelectedIndex = 1;
 							}
-							if (!this.cboFirstLanguage.Items.Contains(this.f.dp.dvg()))
+							if (!this.cboFirstLanguage.Items.Contains(f.dp.dvg()))
 							{
-								this.cboFirstLanguage.Items.Add(this.f.dp.dvg());
+								this.cboFirstLanguage.Items.Add(f.dp.dvg());
 							}
-							if (!this.cboFirstLanguage.Items.Contains(this.f.dp.cxx()))
+							if (!this.cboFirstLanguage.Items.Contains(f.dp.cxx()))
 							{
-								this.cboFirstLanguage.Items.Add(this.f.dp.cxx());
+								this.cboFirstLanguage.Items.Add(f.dp.cxx());
 							}
-							if (!this.cboFirstLanguage.Items.Contains(this.f.dp.gej()))
+							if (!this.cboFirstLanguage.Items.Contains(f.dp.gej()))
 							{
-								this.cboFirstLanguage.Items.Add(this.f.dp.gej());
+								this.cboFirstLanguage.Items.Add(f.dp.gej());
 							}
-							if (!this.cboFirstLanguage.Items.Contains(this.f.dp.gej()))
+							if (!this.cboFirstLanguage.Items.Contains(f.dp.gej()))
 							{
-								this.cboFirstLanguage.Items.Add(this.f.dp.gej());
+								this.cboFirstLanguage.Items.Add(f.dp.gej());
 							}
-							if (!this.cboFirstLanguage.Items.Contains(this.f.dp.cxu()))
+							if (!this.cboFirstLanguage.Items.Contains(f.dp.cxu()))
 							{
-								this.cboFirstLanguage.Items.Add(this.f.dp.cxu());
+								this.cboFirstLanguage.Items.Add(f.dp.cxu());
 							}
-							if (!this.cboFirstLanguage.Items.Contains(this.f.dp.gqb()))
+							if (!this.cboFirstLanguage.Items.Contains(f.dp.gqb()))
 							{
-								this.cboFirstLanguage.Items.Add(this.f.dp.gqb());
+								this.cboFirstLanguage.Items.Add(f.dp.gqb());
 							}
-							if (!this.cboFirstLanguage.Items.Contains(this.f.dp.gei()))
+							if (!this.cboFirstLanguage.Items.Contains(f.dp.gei()))
 							{
-								this.cboFirstLanguage.Items.Add(this.f.dp.gei());
+								this.cboFirstLanguage.Items.Add(f.dp.gei());
 							}
-							if (!this.cboFirstLanguage.Items.Contains(this.f.dp.gqc()))
+							if (!this.cboFirstLanguage.Items.Contains(f.dp.gqc()))
 							{
-								this.cboFirstLanguage.Items.Add(this.f.dp.gqc());
+								this.cboFirstLanguage.Items.Add(f.dp.gqc());
 							}
-							if (!this.cboFirstLanguage.Items.Contains(this.f.dp.gdb()))
+							if (!this.cboFirstLanguage.Items.Contains(f.dp.gdb()))
 							{
-								this.cboFirstLanguage.Items.Add(this.f.dp.gdb());
+								this.cboFirstLanguage.Items.Add(f.dp.gdb());
 							}
-							if (!this.cboSecondLanguage.Items.Contains(this.f.dp.dvg()))
+							if (!this.cboSecondLanguage.Items.Contains(f.dp.dvg()))
 							{
-								this.cboSecondLanguage.Items.Add(this.f.dp.dvg());
+								this.cboSecondLanguage.Items.Add(f.dp.dvg());
 							}
-							if (!this.cboSecondLanguage.Items.Contains(this.f.dp.cxx()))
+							if (!this.cboSecondLanguage.Items.Contains(f.dp.cxx()))
 							{
-								this.cboSecondLanguage.Items.Add(this.f.dp.cxx());
+								this.cboSecondLanguage.Items.Add(f.dp.cxx());
 							}
-							if (!this.cboSecondLanguage.Items.Contains(this.f.dp.gej()))
+							if (!this.cboSecondLanguage.Items.Contains(f.dp.gej()))
 							{
-								this.cboSecondLanguage.Items.Add(this.f.dp.gej());
+								this.cboSecondLanguage.Items.Add(f.dp.gej());
 							}
-							if (!this.cboSecondLanguage.Items.Contains(this.f.dp.gej()))
+							if (!this.cboSecondLanguage.Items.Contains(f.dp.gej()))
 							{
-								this.cboSecondLanguage.Items.Add(this.f.dp.gej());
+								this.cboSecondLanguage.Items.Add(f.dp.gej());
 							}
-							if (!this.cboSecondLanguage.Items.Contains(this.f.dp.cxu()))
+							if (!this.cboSecondLanguage.Items.Contains(f.dp.cxu()))
 							{
-								this.cboSecondLanguage.Items.Add(this.f.dp.cxu());
+								this.cboSecondLanguage.Items.Add(f.dp.cxu());
 							}
-							if (!this.cboSecondLanguage.Items.Contains(this.f.dp.gqb()))
+							if (!this.cboSecondLanguage.Items.Contains(f.dp.gqb()))
 							{
-								this.cboSecondLanguage.Items.Add(this.f.dp.gqb());
+								this.cboSecondLanguage.Items.Add(f.dp.gqb());
 							}
-							if (!this.cboSecondLanguage.Items.Contains(this.f.dp.gei()))
+							if (!this.cboSecondLanguage.Items.Contains(f.dp.gei()))
 							{
-								this.cboSecondLanguage.Items.Add(this.f.dp.gei());
+								this.cboSecondLanguage.Items.Add(f.dp.gei());
 							}
-							if (!this.cboSecondLanguage.Items.Contains(this.f.dp.gqc()))
+							if (!this.cboSecondLanguage.Items.Contains(f.dp.gqc()))
 							{
-								this.cboSecondLanguage.Items.Add(this.f.dp.gqc());
+								this.cboSecondLanguage.Items.Add(f.dp.gqc());
 							}
-							if (!this.cboSecondLanguage.Items.Contains(this.f.dp.gdb()))
+							if (!this.cboSecondLanguage.Items.Contains(f.dp.gdb()))
 							{
-								this.cboSecondLanguage.Items.Add(this.f.dp.gdb());
+								this.cboSecondLanguage.Items.Add(f.dp.gdb());
 							}
 						}
 					}
 					this.UpdateScreenAccess();
 				}
-				else if (this.m_oPanelData.GUID != this.f.dp.aak())
+				else if (this.m_oPanelData.GUID != f.dp.aak())
 				{
 					if (this.m_oPanelData.PanelType == 75 || this.m_oPanelData.PanelType == 76 || this.m_oPanelData.PanelType == 74)
 					{
@@ -356,9 +356,9 @@ namespace RAMV
 					}
 					this.m_oPanelData.IsCellularSupport = true;
 					this.m_bCellularSupported = true;
-					if (!this.cmbUnattendedMode.Items.Contains(this.f.dp.bqq()))
+					if (!this.cmbUnattendedMode.Items.Contains(f.dp.bqq()))
 					{
-						this.cmbUnattendedMode.Items.Add(this.f.dp.bqq());
+						this.cmbUnattendedMode.Items.Add(f.dp.bqq());
 					}
 					this.UpdatePanelCellularInfo();
 				}
@@ -426,56 +426,56 @@ namespace RAMV
 		{
 			this.dgvDataPlan.Columns.Clear();
 			DataGridViewTextBoxColumn column = new DataGridViewTextBoxColumn();
-			column.HeaderText = this.f.dp.yi();
-			column.DataPropertyName = this.f.dp.xo();
+			column.HeaderText = f.dp.yi();
+			column.DataPropertyName = f.dp.xo();
 			column.ReadOnly = true;
 			column.Visible = false;
 			this.dgvDataPlan.Columns.Add(column);
 			DataGridViewTextBoxColumn panelserialcolumn = new DataGridViewTextBoxColumn();
-			panelserialcolumn.HeaderText = this.f.dp.yj();
-			panelserialcolumn.DataPropertyName = this.f.dp.yk();
+			panelserialcolumn.HeaderText = f.dp.yj();
+			panelserialcolumn.DataPropertyName = f.dp.yk();
 			panelserialcolumn.ReadOnly = true;
 			panelserialcolumn.Visible = false;
 			this.dgvDataPlan.Columns.Add(panelserialcolumn);
 			DataGridViewTextBoxColumn column2 = new DataGridViewTextBoxColumn();
-			column2.HeaderText = this.f.dp.yl();
-			column2.DataPropertyName = this.f.dp.ym();
+			column2.HeaderText = f.dp.yl();
+			column2.DataPropertyName = f.dp.ym();
 			column2.ReadOnly = true;
 			column2.Visible = false;
 			this.dgvDataPlan.Columns.Add(column2);
 			DataGridViewTextBoxColumn col = new DataGridViewTextBoxColumn();
-			col.HeaderText = this.m_oResourceManger.GetResourceString(this.f.dp.yn(), this.f.dp.yo());
-			col.DataPropertyName = this.f.dp.yp();
+			col.HeaderText = this.m_oResourceManger.GetResourceString(f.dp.yn(), f.dp.yo());
+			col.DataPropertyName = f.dp.yp();
 			col.Width = 175;
 			col.ReadOnly = true;
 			this.dgvDataPlan.Columns.Add(col);
 			DataGridViewTextBoxColumn col2 = new DataGridViewTextBoxColumn();
-			col2.HeaderText = this.m_oResourceManger.GetResourceString(this.f.dp.yq(), this.f.dp.yr());
-			col2.DataPropertyName = this.f.dp.ys();
+			col2.HeaderText = this.m_oResourceManger.GetResourceString(f.dp.yq(), f.dp.yr());
+			col2.DataPropertyName = f.dp.ys();
 			col2.Width = 110;
 			col2.ReadOnly = true;
 			this.dgvDataPlan.Columns.Add(col2);
 			DataGridViewTextBoxColumn col3 = new DataGridViewTextBoxColumn();
-			col3.HeaderText = this.m_oResourceManger.GetResourceString(this.f.dp.yt(), this.f.dp.yu());
-			col3.DataPropertyName = this.f.dp.yv();
+			col3.HeaderText = this.m_oResourceManger.GetResourceString(f.dp.yt(), f.dp.yu());
+			col3.DataPropertyName = f.dp.yv();
 			col3.Width = 110;
 			col3.ReadOnly = true;
 			this.dgvDataPlan.Columns.Add(col3);
 			DataGridViewTextBoxColumn col4 = new DataGridViewTextBoxColumn();
-			col4.HeaderText = this.m_oResourceManger.GetResourceString(this.f.dp.yw(), this.f.dp.yx());
-			col4.DataPropertyName = this.f.dp.yy();
+			col4.HeaderText = this.m_oResourceManger.GetResourceString(f.dp.yw(), f.dp.yx());
+			col4.DataPropertyName = f.dp.yy();
 			col4.Width = 95;
 			col4.ReadOnly = true;
 			this.dgvDataPlan.Columns.Add(col4);
 			DataGridViewTextBoxColumn col5 = new DataGridViewTextBoxColumn();
-			col5.HeaderText = this.m_oResourceManger.GetResourceString(this.f.dp.yz(), this.f.dp.za());
-			col5.DataPropertyName = this.f.dp.zb();
+			col5.HeaderText = this.m_oResourceManger.GetResourceString(f.dp.yz(), f.dp.za());
+			col5.DataPropertyName = f.dp.zb();
 			col5.Width = 95;
 			col5.ReadOnly = true;
 			this.dgvDataPlan.Columns.Add(col5);
 			DataGridViewTextBoxColumn col6 = new DataGridViewTextBoxColumn();
-			col6.HeaderText = this.m_oResourceManger.GetResourceString(this.f.dp.zc(), this.f.dp.zd());
-			col6.DataPropertyName = this.f.dp.ze();
+			col6.HeaderText = this.m_oResourceManger.GetResourceString(f.dp.zc(), f.dp.zd());
+			col6.DataPropertyName = f.dp.ze();
 			col6.ReadOnly = true;
 			col6.Width = 90;
 			this.dgvDataPlan.Columns.Add(col6);
@@ -511,31 +511,31 @@ namespace RAMV
 
 		private string GetCellularConnectionError(RPSCellular.Cellular.WSConnectionStatus cellConnection)
 		{
-			string strErrorMessage = this.m_oResourceManger.GetResourceString(this.f.dp.cmf(), this.f.dp.cmg());
+			string strErrorMessage = this.m_oResourceManger.GetResourceString(f.dp.cmf(), f.dp.cmg());
 			switch (cellConnection)
 			{
 			case RPSCellular.Cellular.WSConnectionStatus.Connected:
-				strErrorMessage = this.m_oResourceManger.GetResourceString(this.f.dp.gyz(), this.f.dp.gza());
+				strErrorMessage = this.m_oResourceManger.GetResourceString(f.dp.gyz(), f.dp.gza());
 				break;
 			case RPSCellular.Cellular.WSConnectionStatus.InvalidCredentials:
-				strErrorMessage = this.m_oResourceManger.GetResourceString(this.f.dp.cmh(), this.f.dp.cmi());
+				strErrorMessage = this.m_oResourceManger.GetResourceString(f.dp.cmh(), f.dp.cmi());
 				break;
 			case RPSCellular.Cellular.WSConnectionStatus.Failed:
-				strErrorMessage = this.m_oResourceManger.GetResourceString(this.f.dp.cmj(), this.f.dp.cmk());
+				strErrorMessage = this.m_oResourceManger.GetResourceString(f.dp.cmj(), f.dp.cmk());
 				break;
 			case RPSCellular.Cellular.WSConnectionStatus.InvalidUrl:
-				strErrorMessage = this.m_oResourceManger.GetResourceString(this.f.dp.cml(), this.f.dp.cmm());
+				strErrorMessage = this.m_oResourceManger.GetResourceString(f.dp.cml(), f.dp.cmm());
 				break;
 			case RPSCellular.Cellular.WSConnectionStatus.InvalidPartner:
-				strErrorMessage = this.m_oResourceManger.GetResourceString(this.f.dp.cmn(), this.f.dp.cmo());
+				strErrorMessage = this.m_oResourceManger.GetResourceString(f.dp.cmn(), f.dp.cmo());
 				break;
 			case RPSCellular.Cellular.WSConnectionStatus.Timeout:
-				strErrorMessage = this.m_oResourceManger.GetResourceString(this.f.dp.cmp(), this.f.dp.cmq());
+				strErrorMessage = this.m_oResourceManger.GetResourceString(f.dp.cmp(), f.dp.cmq());
 				break;
 			}
 			if (cellConnection != RPSCellular.Cellular.WSConnectionStatus.Connected)
 			{
-				strErrorMessage += this.m_oResourceManger.GetResourceString(this.f.dp.gzb(), this.f.dp.gzc());
+				strErrorMessage += this.m_oResourceManger.GetResourceString(f.dp.gzb(), f.dp.gzc());
 			}
 			return strErrorMessage;
 		}
@@ -559,35 +559,35 @@ namespace RAMV
 			{
 				this.m_oHelp.HelpNamespace = global::RAMV.GlobalSettings.CGlobalSettings.HelpNamespace;
 				this.m_oHelp.SetHelpNavigator(this, HelpNavigator.Topic);
-				this.m_oHelp.SetHelpKeyword(this, this.m_oResourceManger.GetResourceString(this.f.dp.gia(), this.f.dp.gzd()));
+				this.m_oHelp.SetHelpKeyword(this, this.m_oResourceManger.GetResourceString(f.dp.gia(), f.dp.gzd()));
 				return;
 			}
 			if (this.tbPanelData.SelectedTab.Name == this.tpNetwork.Name)
 			{
 				this.m_oHelp.HelpNamespace = global::RAMV.GlobalSettings.CGlobalSettings.HelpNamespace;
 				this.m_oHelp.SetHelpNavigator(this, HelpNavigator.Topic);
-				this.m_oHelp.SetHelpKeyword(this, this.m_oResourceManger.GetResourceString(this.f.dp.gze(), this.f.dp.gzf()));
+				this.m_oHelp.SetHelpKeyword(this, this.m_oResourceManger.GetResourceString(f.dp.gze(), f.dp.gzf()));
 				return;
 			}
 			if (this.tbPanelData.SelectedTab.Name == this.tpModem.Name)
 			{
 				this.m_oHelp.HelpNamespace = global::RAMV.GlobalSettings.CGlobalSettings.HelpNamespace;
 				this.m_oHelp.SetHelpNavigator(this, HelpNavigator.Topic);
-				this.m_oHelp.SetHelpKeyword(this, this.m_oResourceManger.GetResourceString(this.f.dp.gzg(), this.f.dp.gzh()));
+				this.m_oHelp.SetHelpKeyword(this, this.m_oResourceManger.GetResourceString(f.dp.gzg(), f.dp.gzh()));
 				return;
 			}
 			if (this.tbPanelData.SelectedTab.Name == this.tpCellular.Name)
 			{
 				this.m_oHelp.HelpNamespace = global::RAMV.GlobalSettings.CGlobalSettings.HelpNamespace;
 				this.m_oHelp.SetHelpNavigator(this, HelpNavigator.Topic);
-				this.m_oHelp.SetHelpKeyword(this, this.m_oResourceManger.GetResourceString(this.f.dp.gzi(), this.f.dp.gzj()));
+				this.m_oHelp.SetHelpKeyword(this, this.m_oResourceManger.GetResourceString(f.dp.gzi(), f.dp.gzj()));
 				return;
 			}
 			if (this.tbPanelData.SelectedTab.Name == this.tpCloud.Name)
 			{
 				this.m_oHelp.HelpNamespace = global::RAMV.GlobalSettings.CGlobalSettings.HelpNamespace;
 				this.m_oHelp.SetHelpNavigator(this, HelpNavigator.Topic);
-				this.m_oHelp.SetHelpKeyword(this, this.m_oResourceManger.GetResourceString(this.f.dp.drd(), this.f.dp.gzk()));
+				this.m_oHelp.SetHelpKeyword(this, this.m_oResourceManger.GetResourceString(f.dp.drd(), f.dp.gzk()));
 			}
 		}
 
@@ -605,10 +605,10 @@ namespace RAMV
 					try
 					{
 						RalsaRa.WebBridgeServiceHandler bridge = new RalsaRa.WebBridgeServiceHandler();
-						Microsoft.Win32.RegistryKey myHKLMKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(this.f.dp.aph(), true);
+						Microsoft.Win32.RegistryKey myHKLMKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(f.dp.aph(), true);
 						if (myHKLMKey != null)
 						{
-							this.IsOSTPaired = Convert.ToBoolean(myHKLMKey.GetValue(this.f.dp.cru(), false));
+							this.IsOSTPaired = Convert.ToBoolean(myHKLMKey.GetValue(f.dp.cru(), false));
 						}
 					}
 					catch (System.Exception)
@@ -646,13 +646,13 @@ namespace RAMV
 					}
 					if (this.registered)
 					{
-						this.lblLicenseStatusValue.Text = this.f.dp.gzl();
+						this.lblLicenseStatusValue.Text = f.dp.gzl();
 					}
 					else
 					{
 						RPSCloud.CloudRestfulService service = new RPSCloud.CloudRestfulService();
-						service.ProtocolVersion = this.f.dp.air();
-						service.ClientID = this.f.dp.crt();
+						service.ProtocolVersion = f.dp.air();
+						service.ClientID = f.dp.crt();
 						RPSCloud.WebProxyTest proxy = new RPSCloud.WebProxyTest();
 						RPSCloud.WSStateInfo currentState = this.GetCBSInformation();
 						RPSCloud.WebProxyTest.ProxyConnectionStatus proxyConnection = proxy.TestProxyConnection(false, currentState.UseProxy, currentState.ProxyURL, currentState.ProxyPort, currentState.UseDefaultCredentials, currentState.ProxyUser, currentState.ProxyPassword, currentState.ProxyDomain);
@@ -672,24 +672,24 @@ namespace RAMV
 						}
 						else
 						{
-							this.lblLicenseStatusValue.Text = this.f.dp.gzm();
-							this.lblConnectStatusValue.Text = this.f.dp.cuq();
+							this.lblLicenseStatusValue.Text = f.dp.gzm();
+							this.lblConnectStatusValue.Text = f.dp.cuq();
 							return;
 						}
 						if (status == RPSCloud.CloudRestfulService.CloudConnectionStatus.NotLicensed)
 						{
-							this.lblLicenseStatusValue.Text = this.f.dp.gzn();
+							this.lblLicenseStatusValue.Text = f.dp.gzn();
 							return;
 						}
 						if (innerPanelDetail != null && this.m_oPanelData.AccountPanelMappingData.LicenseExpire == null && !this.m_oPanelData.AccountPanelMappingData.IsRegistered)
 						{
-							this.lblLicenseStatusValue.Text = this.f.dp.gzn();
+							this.lblLicenseStatusValue.Text = f.dp.gzn();
 							return;
 						}
 						if (innerPanelDetail == null)
 						{
-							this.lblLicenseStatusValue.Text = this.f.dp.aak();
-							this.lblConnectStatusValue.Text = this.f.dp.cuq();
+							this.lblLicenseStatusValue.Text = f.dp.aak();
+							this.lblConnectStatusValue.Text = f.dp.cuq();
 							return;
 						}
 						if (this.m_oPanelData.AccountPanelMappingData.LicenseExpire != null)
@@ -700,26 +700,26 @@ namespace RAMV
 								double totalDays = (time - DateTime.Now.Date).TotalDays;
 								if (totalDays > 0.0)
 								{
-									this.lblLicenseStatusValue.Text = this.f.dp.gzo() + totalDays.ToString() + this.f.dp.cuv();
+									this.lblLicenseStatusValue.Text = f.dp.gzo() + totalDays.ToString() + f.dp.cuv();
 								}
 								else
 								{
-									this.lblLicenseStatusValue.Text = this.f.dp.gzp();
+									this.lblLicenseStatusValue.Text = f.dp.gzp();
 								}
 							}
 							else
 							{
-								this.lblLicenseStatusValue.Text = this.f.dp.gzq();
+								this.lblLicenseStatusValue.Text = f.dp.gzq();
 							}
 						}
 					}
 					if (this.m_oPanelData.AccountPanelMappingData.IsRegistered && this.m_oPanelData.AccountPanelMappingData.IsConnected)
 					{
-						this.lblConnectStatusValue.Text = this.f.dp.cud();
+						this.lblConnectStatusValue.Text = f.dp.cud();
 					}
 					else
 					{
-						this.lblConnectStatusValue.Text = this.f.dp.cuq();
+						this.lblConnectStatusValue.Text = f.dp.cuq();
 					}
 				}
 			}

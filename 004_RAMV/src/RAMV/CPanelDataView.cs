@@ -162,15 +162,6 @@ namespace RAMV
 
         }
 
-        /// <summary>
-        /// Because this is async void, callers cannot await it. An exception after the await is
-        /// raised on the synchronization context, not to the caller.
-        /// </summary>
-        private async void ToggleRegisterButtonText()
-        {
-            await SubscribeToBCECsAsync();
-        }
-
 
         /// <summary>
         /// Using the current data on file to re-build the cellular form when switching
