@@ -28,27 +28,27 @@ namespace RAMV {
             bool fRetValue = true;
             if (m_bUnattendedNotSupported) {
                 // unattended mode is not supported for this panel
-                m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.eNotSupported;
+                m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.usNotApplicable;
             }
             else {
                 // The combo index is compared against eUnattended values, so the order of items in
                 // cmbUnattendedMode must match that enum.
                 if (this.cmbUnattendedMode.SelectedIndex == ((int)eUnattended.NONE)) {
                     // This panel is disabled
-                    m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.eDisabled;
+                    m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.usDisabled;
                 }
                 else if (this.cmbUnattendedMode.SelectedIndex == ((int)eUnattended.NETWORK)) {
                     // Unatended mode using network
-                    m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.eEnableNetwork;
+                    m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.usEnabled;
                 }
                 else if (this.cmbUnattendedMode.SelectedIndex == ((int)eUnattended.CELLULAR)) {
                     // Unatended mode using cellular
-                    m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.eEnableCellular;
+                    m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.usCellular;
                 }
                 else if (this.cmbUnattendedMode.SelectedIndex == ((int)eUnattended.CELLULAR_INTERACTIVE_ENABLED)) {
                     // Unatended mode using cellular and RPS will allow Diagnostics to be performed.
                     // It is the same as cellular with Interactive mode disabled.
-                    m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.eCellularInteractiveDisabled;
+                    m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.usCellular1;
                 }
             }
             DateTime processDate = System.DateTime.Now;
@@ -97,11 +97,11 @@ namespace RAMV {
             // A mask of 0 means no sync work is selected. An enabled unattended mode would have
             // nothing to do, so it is turned off here before the window lookup below.
             if (nPanelSynOption == 0) {
-                if (m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.eEnableNetwork
-                    || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.eEnableCellular
-                    || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.eCellularInteractiveDisabled) {
+                if (m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usEnabled
+                    || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usCellular
+                    || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usCellular1) {
                     // if both unattended sync option and Attended Sync option is unchecked then we ask user to select one
-                    m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.eDisabled;
+                    m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.usDisabled;
                     CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_DISABLED_UNATTENDED_MODE_REQUIRES_SYNC_SELECTION", "UNATTENDED_MODE_REQUIRES_SYNC_SELECTION"), m_oResourceManger.GetResourceString("IDS_UNATTENDED_MODE", "UNATTENDED_MODE_CAPT"), MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, (MessageBoxOptions)(MessageBoxOptions.DefaultDesktopOnly));
                     fRetValue = false;
                     // Resetting the combo keeps the screen in step with the disabled status just
@@ -155,9 +155,9 @@ namespace RAMV {
 
             // The status is tested again here because the sync check above may already have
             // disabled it.
-            if ((m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.eEnableNetwork
-                || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.eEnableCellular
-                || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.eCellularInteractiveDisabled)) {
+            if ((m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usEnabled
+                || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usCellular
+                || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usCellular1)) {
 
                 nStatus = m_oPanelData.UnattendedStatus;
 
@@ -194,7 +194,7 @@ namespace RAMV {
                     nStatus = cDISABLED;
                     processDate = DateTime.Now;
                     this.cmbVPN.SelectedIndex = 0;
-                    m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.eDisabled;
+                    m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.usDisabled;
 
                     // The automatic callback window gets its own message, because the user did not
                     // pick it by hand.
@@ -522,7 +522,7 @@ namespace RAMV {
                 return bShowPanelNewDialogReturn;
             }
 
-            if (oDlg.SelectedTabList == RAMV.CPanelTypeList.TabList.New) {
+            if (oDlg.SelectedTabList == TabList.New) {
                 this.tabType = TabList.New;
                 // A blank account has no template.
                 m_oPanelData.Template = Constants.cstrEMPTYSTRING;

@@ -216,11 +216,11 @@ namespace RAMV
             RequestInfo(m_oPanelData.PanelType, ref arrControlsInfo);
             // RequestInfo fills arrControlsInfo with per-attribute flags for the panel type. Each
             // flag is indexed by PanelAttribute and cast to bool.
-            bool bAttributeValue = (bool)arrControlsInfo.GetValue((int)PanelAttribute.DataLock);
+            bool bAttributeValue = (bool)arrControlsInfo.GetValue((int)eInfo.eDataLockSupported);
 
             cmbDataLock.Visible = bAttributeValue;
             lblDataLock.Visible = bAttributeValue;
-            bAttributeValue = (bool)arrControlsInfo.GetValue((int)PanelAttribute.Encryption);
+            bAttributeValue = (bool)arrControlsInfo.GetValue((int)eInfo.eWLSSEncryptionSupported);
 
             cmbEncryption.Visible = bAttributeValue;
             lblEncryption.Visible = bAttributeValue;

@@ -481,7 +481,7 @@ namespace RAMV
                             Data.Columns.Add("LicenseExpire");
                             Data.Columns.Add("LastStatusDateTime");
                             DataRow dr = Data.NewRow();
-                            var AccountPanelMapping = new AccountPanelMapping();
+                            var AccountPanelMapping = new RAMV.DataStorage.AccountPanelMapping();
                             dr["AccountGUID"] = m_oPanelData.GUID;
                             dr["PanelID"] = AccountPanelMapping.PanelID;
                             dr["RSCToken"] = AccountPanelMapping.RSCToken;

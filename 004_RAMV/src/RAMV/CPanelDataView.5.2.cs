@@ -202,317 +202,9 @@ namespace RAMV
 
         #region Public methods
 
-        /// <summary>
-        /// Fetches the cloud status through the web bridge and copies the result into the account
-        /// mapping data. It returns false only when the reply is empty or has no ProToken, and in
-        /// those cases the mapping data is left untouched. A null serial number skips the request
-        /// entirely and still returns true.
-        /// </summary>
-        public async System.Threading.Tasks.Task<bool> GetCloudStatusUsingWebbridge(bool Refreshclick)
-        {
-            if (m_oPanelData.SerialNumber != null)
-            {
-                var cloudOption = new CloudOption();
-                cloudOption.WSDealerID = constWSDealerID;
-                cloudOption.PanelServiceType = PanelServiceType.CBS;
-                cloudOption.WSPassword = constWSPassword;
-                // A null product ID is sent as an empty string so the serialized options never
-                // carry a null name.
-                cloudOption.EncodedPanelProName = GetPanelProductID(PanelServiceType.CBS) == null ? string.Empty : GetPanelProductID(PanelServiceType.CBS);
-                cloudOption.WebServiceURL = cBSWebServiceUrl;
-                cloudOption.UseProxy = rSPProxySettingsData.UseProxy;
-                cloudOption.ProxyURL = rSPProxySettingsData.URL;
-                // The port is sent as text, so a numeric port such as 8080 becomes "8080".
-                cloudOption.ProxyPort = rSPProxySettingsData.Port.ToString();
-                cloudOption.ProxyUser = rSPProxyCredentialsData.User;
-                cloudOption.ProxyPassword = rSPProxyCredentialsData.Password;
-                cloudOption.ProxyDomain = rSPProxyCredentialsData.Domain;
-                // UseDefault is converted to a bool here, so the value stored with the credentials
-                // must be convertible by Convert.ToBoolean.
-                cloudOption.UseDefaultCredentials = Convert.ToBoolean(rSPProxyCredentialsData.UseDefault);
-                CloudRestfulService cloudRestful = new CloudRestfulService();
-                // The options are serialized before the call because the downloader takes only a
-                // JSON string.
-                var encryptedJsonString = RAMV.DataStorage.CWebserviceCredentialsData.ConvertToJson(cloudOption);
-
-                string resultJsonString = await STAFAccountSetupAssistant.RAMVSTAFAADownloader.GetCloudStatusUsingWeb(encryptedJsonString);
-
-                // An empty reply means nothing could be read, so no field is overwritten.
-                if (string.IsNullOrEmpty(resultJsonString))
-                {
-                    return false;
-                }
-
-                RAMV.DataStorage.CWebserviceCredentialsData webserviceOutput = RAMV.DataStorage.CWebserviceCredentialsData.ConvertFromJson(resultJsonString);
-
-                // A missing ProToken is treated as a failed lookup. This keeps a partial reply
-                // from clearing the stored token and license data.
-                if (webserviceOutput.ProToken == null)
-                {
-                    return false;
-                }
-
-                // All six fields are copied together so the token, license and cloud data always
-                // come from the same reply.
-                m_oPanelData.AccountPanelMappingData.ProToken = webserviceOutput.ProToken;
-                m_oPanelData.AccountPanelMappingData.LicenseStatus = webserviceOutput.CloudLicenseStatus;
-                m_oPanelData.AccountPanelMappingData.LicenseExpiryDate = webserviceOutput.CloudLicenseExpirationDate;
-                m_oPanelData.AccountPanelMappingData.CloudData = webserviceOutput.CloudData;
-                m_oPanelData.AccountPanelMappingData.Data = webserviceOutput.WSMessage;
-                m_oPanelData.AccountPanelMappingData.CBSSummaryData = webserviceOutput.CBSSummaryData;
-                // The download status is recomputed only when the service sends none. The current
-                // stored status is passed in, so an earlier value can take part in the result.
-                if (string.IsNullOrWhiteSpace(webserviceOutput.WSDownloadStatus))
-                {
-                    m_oPanelData.AccountPanelMappingData.WSDownloadStatus = (string)display_license_status_value("Invalid", m_oPanelData.LicenseStatus, true, txtPanelProductID.Text,m_oPanelData.AccountPanelMappingData.WSDownloadStatus);
-                }
-            }
-                return true;
-        }
-
         #endregion Public methods
 
         #region Event handler
-
-        /// <summary>
-        /// Refresh acts only when the register button reads "unregister", which is the only state
-        /// in which a registration exists to test. In any other state it logs that no panel data is
-        /// present and disables the controls.
-        /// </summary>
-        private async void btnRefresh_Click(object sender, EventArgs e)
-        {
-            if (btnRegister.Text == m_oResourceManger.GetResourceString("PANELDATA_UNREGISTER"))
-            {
-                // The license label is refreshed before the cloud test so it reflects the stored
-                // state even if the test then reports an error.
-                lblLicenseStatusValue.Text = (string)display_license_status_value(btnRegister.Text, m_oPanelData.LicenseStatus, false, txtPanelProductID.Text,m_oPanelData.AccountPanelMappingData.WSDownloadStatus);
-
-                // The typed cell number is kept before the cloud call so it can be restored after
-                // the dialog content changes.
-                BkupCellNumber = txtCellNumber.Text;
-
-                CloudConnectionStatus oResult;
-                string strHtmlCode = "";
-
-                if (ProStarConstant.Debug.Trace_Time)
-                    Trace.WriteLine("[TIME] Before TestCloudConnection (in ref btnRefresh_Click) " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString());
-
-                // This call is synchronous and runs on the UI thread even though the handler is
-                // async, so the dialog does not respond until it returns.
-                oResult = m_CloudRestfulService.TestCloudConnection(ref strHtmlCode);
-
-                if (ProStarConstant.Debug.Trace_Time)
-                    Trace.WriteLine("[TIME] After TestCloudConnection (in ref btnRefresh_Click) " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString());
-
-                // The hinted branch shows each message followed by the key-generate hint, and the
-                // branch below shows it without. Both switches must be kept in step when a status
-                // is added.
-                if (isOSKMapped && !IsOSTPaired)
-                {
-                    switch (oResult)
-                    {
-                        case CloudRestfulService.CloudConnectionStatus.OSKeyValidationFailed:
-
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_OSKEYINVALID") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            // A failed OS key validation is the only status that wipes the
-                            // mapping. The panel ID and all token and data fields are set to the
-                            // invalid markers, so the stale token is not reused and later saves
-                            // that check PanelID are skipped.
-                            m_oPanelData.AccountPanelMappingData.PanelID = ProStarConstant.InvalidState;
-                            m_oPanelData.AccountPanelMappingData.ProToken = ProStarConstant.InvalidStateStr;
-                            m_oPanelData.AccountPanelMappingData.Data = ProStarConstant.InvalidStateStr;
-                            m_oPanelData.AccountPanelMappingData.CloudData = ProStarConstant.InvalidStateStr;
-                            m_oPanelData.AccountPanelMappingData.CBSSummaryData = ProStarConstant.InvalidStateStr;
-                            break;
-
-                        case CloudRestfulService.CloudConnectionStatus.AccountDisabled:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_OSKEYDISABLED") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.AccountDeleted:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_OSKEYDELETED") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.InvalidInstalledAccountPanelQueryID:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_INVALIDQUERYID") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.InvalidInstalledAccountPanelQueryKey:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_INVALIDQUERYKEY") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.InvalidInstalledAccountPanelQueryVersion:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_INVALIDQUERYVERSION") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.ProtocolNotSupported:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_INVALIDPROTOCOL") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        // A missing account attribute and an invalid key are reported with the
-                        // same query-ID message.
-                        case CloudRestfulService.CloudConnectionStatus.AccountAttributeMissing:
-                        case CloudRestfulService.CloudConnectionStatus.InvalidKey:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_INVALIDQUERYID") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        // Only the installed-model-not-found case also resets the register button
-                        // text. The invalid-panel-ID case shows the same message and leaves the
-                        // button alone.
-                        case CloudRestfulService.CloudConnectionStatus.PanelModelInstalledNotFound:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_REGISTERMODELNOTFOUND") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            btnRegister.Text = m_oResourceManger.GetResourceString("PANELDATA_UNREGISTER");
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.PanelModelInvalidPanelID:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_REGISTERMODELNOTFOUND") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.ModelNotSelected:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_REGISTERMODELNOTSELECTED") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.Unknown:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_REGISTERMODELINVALIDMSG") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        // A bad query hash and an unauthorized reply are both reported as an
-                        // invalid query ID.
-                        case CloudRestfulService.CloudConnectionStatus.InvalidAccountPanelQueryHash:
-                        case CloudRestfulService.CloudConnectionStatus.Unauthorized:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_INVALIDQUERYID") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.OSKeyAlreadyMapped:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_OSKEYALREADYMAPPED") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-
-                        case CloudRestfulService.CloudConnectionStatus.OSKeyNotMapped:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("OSKEY_NOT_MAPPED") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        // Expired accounts, exceptions and empty licenses all fall back to the
-                        // generic invalid-model text.
-                        case CloudRestfulService.CloudConnectionStatus.AccountExpired:
-                        case CloudRestfulService.CloudConnectionStatus.ExceptionOccurred:
-                        case CloudRestfulService.CloudConnectionStatus.LinceseEmpty:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_REGISTERMODELINVALIDMSG") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.OSKeyAlreadyApproved:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("OSKEY_APPROVED") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-
-                        case CloudRestfulService.CloudConnectionStatus.OSKeyPendingForApproval:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("OSKEY_OS_KEY_PENDING_FOR_APPROVAL") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.OSKeyProcessingInProgress:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("OSKEY_PROCESSING_IN_PORGRESS") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-
-                        case CloudRestfulService.CloudConnectionStatus.DeviceInstalled:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("REGISTER_DEVICE_INSTALLED") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), OCXMessage.AutoHealingErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-
-                        default:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_REGISTERMODELINVALIDMSG") + Environment.NewLine + Environment.NewLine + m_oResourceManger.GetResourceString("PANELDATA_OSKEY_GENERATE"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);                 
-                            break;
-                    }
-                }
-                else
-                {
-                    switch (oResult)
-                    {
-                        case CloudRestfulService.CloudConnectionStatus.OSKeyValidationFailed:
-
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_OSKEYINVALID"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            // Same wipe as in the hinted branch. The mapping is marked invalid so
-                            // it is neither reused nor saved.
-                            m_oPanelData.AccountPanelMappingData.PanelID = ProStarConstant.InvalidState;
-                            m_oPanelData.AccountPanelMappingData.ProToken = ProStarConstant.InvalidStateStr;
-                            m_oPanelData.AccountPanelMappingData.Data = ProStarConstant.InvalidStateStr;
-                            m_oPanelData.AccountPanelMappingData.CloudData = ProStarConstant.InvalidStateStr;
-                            m_oPanelData.AccountPanelMappingData.CBSSummaryData = ProStarConstant.InvalidStateStr;
-                            break;
-
-                        case CloudRestfulService.CloudConnectionStatus.AccountDisabled:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_OSKEYDISABLED"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.AccountDeleted:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_OSKEYDELETED"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.InvalidInstalledAccountPanelQueryID:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_INVALIDQUERYID"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.InvalidInstalledAccountPanelQueryKey:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_INVALIDQUERYKEY"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.InvalidInstalledAccountPanelQueryVersion:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_INVALIDQUERYVERSION"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.ProtocolNotSupported:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_INVALIDPROTOCOL"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.AccountAttributeMissing:
-                        case CloudRestfulService.CloudConnectionStatus.InvalidKey:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_INVALIDQUERYID"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.PanelModelInstalledNotFound:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_REGISTERMODELNOTFOUND"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            btnRegister.Text = m_oResourceManger.GetResourceString("PANELDATA_UNREGISTER");
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.PanelModelInvalidPanelID:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_REGISTERMODELNOTFOUND"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.ModelNotSelected:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_REGISTERMODELNOTSELECTED"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.Unknown:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_REGISTERMODELINVALIDMSG"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.InvalidAccountPanelQueryHash:
-                        case CloudRestfulService.CloudConnectionStatus.Unauthorized:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_INVALIDQUERYID"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.OSKeyAlreadyMapped:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_OSKEYALREADYMAPPED"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-
-                        case CloudRestfulService.CloudConnectionStatus.OSKeyNotMapped:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("OSKEY_NOT_MAPPED"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.AccountExpired:
-                        case CloudRestfulService.CloudConnectionStatus.ExceptionOccurred:
-                        case CloudRestfulService.CloudConnectionStatus.LinceseEmpty:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_REGISTERMODELINVALIDMSG"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.OSKeyAlreadyApproved:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("OSKEY_APPROVED"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-
-                        case CloudRestfulService.CloudConnectionStatus.OSKeyPendingForApproval:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("OSKEY_OS_KEY_PENDING_FOR_APPROVAL"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-                        case CloudRestfulService.CloudConnectionStatus.OSKeyProcessingInProgress:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("OSKEY_PROCESSING_IN_PORGRESS"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-
-                        case CloudRestfulService.CloudConnectionStatus.DeviceInstalled:
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("REGISTER_DEVICE_INSTALLED"), OCXMessage.AutoHealingErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            break;
-
-                        default:
-                            // when the device was removed from the cloud after unregistering, a refresh shows the generic reason message
-                            CMessageBox.Show(m_oResourceManger.GetResourceString("PANELDATA_REGISTERMODELINVALIDMSG"), m_oResourceManger.GetResourceString("RAMV"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            // The button is kept in the unregister state so the user can still
-                            // unregister a panel the cloud no longer knows.
-                            btnRegister.Text = m_oResourceManger.GetResourceString("PANELDATA_UNREGISTER");
-                            break;
-                    }
-                }
-                return;
-            }
-            else
-            {
-                // The missing-panel case is logged through the error handler with no message box.
-                // The user only sees the controls become disabled.
-                ErrorHandling oErrorHandling = ErrorHandling.GetErrorHandlerInstance();
-                ErrorMessageForm oErrorMessageFrm = new ErrorMessageForm();
-                Exception oException = new Exception();
-                oException.Source = Assembly.GetExecutingAssembly().FullName;
-                oException.Data.Add(ErrorMessagePopUpFrom.Ramv.ToString(), m_oResourceManger.GetResourceString("PANELDATA_NOT_PRESENT"));
-                oErrorHandling.LogTheError(oException, LogTheError.No, ErrorSource.Exception, ShowMessageBox.No, oErrorMessageFrm, PanelServiceType.None);
-
-                DisableControls(false);
-                return;
-            }
-        }
 
         /// <summary>
         /// The register, refresh, mobile and manage-service controls are enabled only when the
@@ -962,5 +654,342 @@ namespace RAMV
         }
 
         #endregion Event handler
+
+        async public Task<bool> GetCloudStatusUsingWebbridge(bool Refreshclick)
+        {
+            // ret is never set to true in this method, so every path returns false. The outcome
+            // shows only in the button label and the stored mapping record.
+            bool ret = false;
+            RPSCloud.CloudRestfulService.CloudConnectionStatus result = RPSCloud.CloudRestfulService.CloudConnectionStatus.CloudConnectionProblem;
+
+            string GetPanelResponse = string.Empty;
+
+            try
+            {
+                // Paired panels take the credential-service path first. A successful token fetch
+                // or delete returns before the cloud server is contacted.
+                if (IsOSTPaired)
+                {
+                    // This branch runs whenever the label is anything other than Register, so a
+                    // panel whose button already reads Unregister gets its token fetched again.
+                    // The else branch below runs when the label reads Register and deletes the
+                    // token, so the cloud side ends up matching the label.
+                    if (btnMobileRegister.Text != m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.REGISTERWITHCLOUD))
+                    {
+                        try
+                        {
+                            RalsaRa.CredentialServiceHandler objChandler = new RalsaRa.CredentialServiceHandler();
+                            // The service is pinged first, so an unreachable service is logged as
+                            // such instead of failing inside GetRscToken.
+                            if (objChandler.PingCredentialSVC())
+                            {
+                                string brtoken = objChandler.GetRscToken(txtPanelProductID.Text.Trim(), RalsaRa.CredentialServiceHandler.dynamic_client_id, RalsaRa.CredentialServiceHandler.dynamic_client_secret);
+                                if (!string.IsNullOrEmpty(brtoken))
+                                {
+                                    // Parse sits outside the inner try. Malformed JSON is caught
+                                    // by the outer handler, which logs it and then goes on to the
+                                    // AllowCBSAuthCloudPanelConnections check and the cloud server
+                                    // path.
+                                    var tokenData = Newtonsoft.Json.Linq.JObject.Parse(brtoken);
+                                    try
+                                    {
+                                        if (tokenData.ContainsKey("BRToken"))
+                                        {
+                                            // A JSON null under BRToken yields a null RSCToken
+                                            // here, yet the label still switches to Unregister.
+                                            m_oPanelData.AccountPanelMappingData.RSCToken = (string)tokenData["BRToken"];
+                                            btnMobileRegister.Text = m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.UNREGISTER);
+
+                                            if (m_oPanelData.AccountPanelMappingData.PanelID != LWDataBaseConstants.INVALIDID)
+                                                DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+
+                                            return ret;
+                                        }
+                                        else
+                                        {
+                                            RalsaRa.CLogFileManager.GetInstance().WriteLog("CPanelDataView", "GetCloudStatusUsingWebbridge", "Failed to Get brtoken from Cloud");
+                                        }
+                                    }
+                                    catch (Exception f)
+                                    {
+                                        RalsaRa.CLogFileManager.GetInstance().WriteExceptionLog(f, "CPanelDataView", "GetCloudStatusUsingWebbridge");
+                                    }
+                                }
+                                else
+                                {
+                                    RalsaRa.CLogFileManager.GetInstance().WriteLog("CPanelDataView", "GetCloudStatusUsingWebbridge", "Failed to Get brtoken From CredentialSVc");
+                                }
+                            }
+                            else
+                            {
+                                RalsaRa.CLogFileManager.GetInstance().WriteLog("CPanelDataView", "GetCloudStatusUsingWebbridge", "Credential Service  not reachable");
+                            }
+                        }
+                        catch (Exception e)
+                        {
+                            RalsaRa.CLogFileManager.GetInstance().WriteExceptionLog(e, "CPanelDataView", "GetCloudStatusUsingWebbridge");
+                        }
+                        // This is reached after any credential-service failure, including an
+                        // unreachable service or a response without BRToken. With CBS
+                        // authentication disallowed the method stops here. Otherwise it falls
+                        // through to the cloud server path below.
+                        if (AllowCBSAuthCloudPanelConnections == false)
+                        {
+                            CMessageBox.Show(m_oResourceManger.GetResourceString(LWDataBaseConstants.CLOUD_LOGIN_ERR1), m_oResourceManger.GetResourceString(LWDataBaseConstants.INFORMATIONTITLE), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            return ret;
+                        }
+                    }
+
+                    else if (btnMobileRegister.Text != m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.UNREGISTER))
+                    {
+                        if (MessageBox.Show(m_oResourceManger.GetResourceString(LWDataBaseConstants.MSG_CLOUDUNREGPERLOCAL), LWDataBaseConstants.INFORMATIONTITLE, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+                        {
+                            try
+                            {
+                                RalsaRa.CredentialServiceHandler objChandler = new RalsaRa.CredentialServiceHandler();
+                                if (objChandler.PingCredentialSVC())
+                                {
+                                    // A false result leaves both the token and the label unchanged
+                                    // and logs nothing. Execution then falls through to the
+                                    // AllowCBSAuthCloudPanelConnections check.
+                                    if (objChandler.DeleteRscToken(txtPanelProductID.Text.Trim(), RalsaRa.CredentialServiceHandler.dynamic_client_id, RalsaRa.CredentialServiceHandler.dynamic_client_secret))
+                                    {
+                                        m_oPanelData.AccountPanelMappingData.RSCToken = null;
+                                        btnMobileRegister.Text = m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.REGISTERWITHCLOUD);
+
+                                        // RSCToken was set to null two lines above, so the null
+                                        // test always passes here and only the PanelID check
+                                        // decides.
+                                        if (m_oPanelData.AccountPanelMappingData.PanelID != LWDataBaseConstants.INVALIDID && m_oPanelData.AccountPanelMappingData.RSCToken == null)
+                                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+
+                                        return ret;
+                                    }
+                                }
+                                else
+                                {
+                                    RalsaRa.CLogFileManager.GetInstance().WriteLog("CPanelDataView", "GetCloudStatusUsingWebbridge", "Credential Service  not reachable");
+                                }
+                            }
+                            catch (Exception e)
+                            {
+                                // An unreachable credential service ends the method with false at
+                                // once. This skips both the logout error message and the cloud
+                                // server path. Any other exception is logged and execution
+                                // continues to the check below.
+                                if (e.Message.Contains("Cannot reach Credential Service"))
+                                {
+                                    RalsaRa.CLogFileManager.GetInstance().WriteLog("CPanelDataView", "GetCloudStatusUsingWebbridge", e.Message);
+                                    return false;
+                                }
+                                RalsaRa.CLogFileManager.GetInstance().WriteExceptionLog(e, "CPanelDataView", "GetCloudStatusUsingWebbridge");
+                            }
+                            if (AllowCBSAuthCloudPanelConnections == false)
+                            {
+                                CMessageBox.Show(m_oResourceManger.GetResourceString(LWDataBaseConstants.CLOUD_LOGOUT_ERR1), m_oResourceManger.GetResourceString(LWDataBaseConstants.INFORMATIONTITLE), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            }
+
+                            // Once the user confirms, the method always returns here, so a failed
+                            // credential-service unregister does not go on to the cloud server
+                            // path. If the user cancels, execution continues to the cloud server
+                            // check below.
+                            return ret;
+                        }
+                    }
+
+                }
+                else if (isOSKMapped == true && AllowCBSAuthCloudPanelConnections == false)
+                {
+                    // An OSK-mapped panel that is not paired would otherwise go straight to the
+                    // cloud server path. With CBS disallowed, the method stops after this error.
+                    CMessageBox.Show(m_oResourceManger.GetResourceString(LWDataBaseConstants.MSG_PINTOKENCONFIG_CBSNOTCONFIG), m_oResourceManger.GetResourceString(LWDataBaseConstants.INFORMATIONTITLE), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return ret;
+                }
+            }
+            catch (Exception e)
+            {
+                RalsaRa.CLogFileManager.GetInstance().WriteExceptionLog(e, "CPanelDataView", "GetCloudStatusUsingWebbridge");
+            }
+            RPSCloud.CloudRestfulService objService;
+            objService = new RPSCloud.CloudRestfulService();
+            // The service object is fully configured before TestCloudConnection. The same object
+            // is then reused for the token call, so both calls carry the same settings.
+            objService.ProtocolVersion = LWDataBaseConstants.CLOUD_API_PROTOCOL_VERSION;
+            objService.ClientID = LWDataBaseConstants.CLIENT_ID_0;
+            objService.GetOnlyCBSDetails(GetCBSInformation());
+
+            GetPanelResponse = string.Empty;
+            result = RPSCloud.CloudRestfulService.CloudConnectionStatus.CloudConnectionProblem; //Initializion value of status
+            // TestCloudConnection reports only through the ref arguments. If it leaves result
+            // unchanged, CloudConnectionProblem goes to DisplayPanelCloudStatus, which has no case
+            // for it and shows the generic unable-to-connect message.
+            objService.TestCloudConnection(ref GetPanelResponse, ref result);
+            if (result == RPSCloud.CloudRestfulService.CloudConnectionStatus.CloudPanelMappingSuccess)
+            {
+                if (btnMobileRegister.Text != m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.REGISTERWITHCLOUD))
+                {
+                    try
+                    {
+                        // Failures arrive as exceptions whose message is read as a status name in
+                        // the catch below. The label changes only when the call returns normally.
+                        GetTokenFromCBS(objService);
+                        btnMobileRegister.Text = m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.UNREGISTER);
+                    }
+                    catch (Exception e)
+                    {
+                        RPSCloud.CloudRestfulService.CloudConnectionStatus panelStatus = RPSCloud.CloudRestfulService.CloudConnectionStatus.CloudConnectionProblem;
+                        // ignoreCase is true, so an exception message such as "cloudpaneldisabled"
+                        // maps to CloudPanelDisabled and shows that status's own dialog. When the
+                        // message names no member, TryParse returns false and sets panelStatus to
+                        // the enum's zero value, replacing the CloudConnectionProblem assigned
+                        // just above.
+                        Enum.TryParse<RPSCloud.CloudRestfulService.CloudConnectionStatus>(e.Message.ToString(), true, out panelStatus);
+                        DisplayPanelCloudStatus(panelStatus);
+                    }
+
+                    // The record is written even when GetTokenFromCBS threw, saving whatever
+                    // RSCToken the panel data holds at that point. Only a mapping whose PanelID
+                    // differs from INVALIDID is written; otherwise the token stays in m_oPanelData
+                    // only.
+                    if (m_oPanelData.AccountPanelMappingData.PanelID != LWDataBaseConstants.INVALIDID)
+                        DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+                }
+                else if (btnMobileRegister.Text != m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.UNREGISTER))
+                {
+                    DialogResult Dr = DialogResult.Cancel;
+                    // For a paired panel the question was already asked in the credential-service
+                    // step, so it is not asked a second time here.
+                    if (IsOSTPaired == true)
+                    {
+                        Dr = DialogResult.OK; ;
+                    }
+                    else
+                    {
+                        Dr = MessageBox.Show(m_oResourceManger.GetResourceString(LWDataBaseConstants.MSG_CLOUDUNREGPERLOCAL), LWDataBaseConstants.INFORMATIONTITLE, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                    }
+                    if (Dr == DialogResult.OK)
+                    {
+                        try
+                        {
+                            DeleteTokenFromCBS(objService);
+                            btnMobileRegister.Text = m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.REGISTERWITHCLOUD);
+                        }
+                        catch (Exception e)
+                        {
+                            RPSCloud.CloudRestfulService.CloudConnectionStatus panelStatus = RPSCloud.CloudRestfulService.CloudConnectionStatus.CloudConnectionProblem;
+                            Enum.TryParse<RPSCloud.CloudRestfulService.CloudConnectionStatus>(e.Message.ToString(), true, out panelStatus);
+                            DisplayPanelCloudStatus(panelStatus);
+                        }
+
+                        // Unlike the register branch, the record is written only when RSCToken is
+                        // null at this point. A delete that leaves a token in place does not reach
+                        // the database.
+                        if (m_oPanelData.AccountPanelMappingData.PanelID != LWDataBaseConstants.INVALIDID && m_oPanelData.AccountPanelMappingData.RSCToken == null)
+                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+                    }
+                }
+            }
+            else
+            {
+                DisplayPanelCloudStatus(result);
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// This is async void with no awaits, so the handler runs start to finish on the UI thread.
+        /// The three buttons are disabled and the wait cursor set before any network call. The
+        /// finally block restores them on every exit, including the silent return from the catch.
+        /// </summary>
+        private async void btnRefresh_Click(object sender, EventArgs e)
+        {
+            btnMobileRegister.Enabled = false;
+            btnRefresh.Enabled = false;
+            btnRegister.Enabled = false;
+            this.Cursor = Cursors.WaitCursor;
+            try
+            {
+                RPSCloud.CloudRestfulService objService;
+                string pnpResponse = string.Empty;
+                RPSCloud.CloudRestfulService.CloudConnectionStatus pnpResult = RPSCloud.CloudRestfulService.CloudConnectionStatus.CloudConnectionProblem;
+                objService = new RPSCloud.CloudRestfulService();
+                objService.ProtocolVersion = LWDataBaseConstants.CLOUD_API_PROTOCOL_VERSION;
+                objService.ClientID = LWDataBaseConstants.CLIENT_ID_0;
+                objService.GetOnlyCBSDetails(GetCBSInformation());
+                pnpResponse = string.Empty;
+                pnpResult = RPSCloud.CloudRestfulService.CloudConnectionStatus.CloudConnectionProblem; //Initializion value of status
+                objService.TestCloudConnection(ref pnpResponse, ref pnpResult);
+                if (pnpResult == RPSCloud.CloudRestfulService.CloudConnectionStatus.CloudPanelMappingSuccess)
+                {
+                    // Same label rule as GetCloudStatusUsingWebbridge: a label other than Register
+                    // fetches the token again, and a Register label deletes it.
+                    if (btnMobileRegister.Text != m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.REGISTERWITHCLOUD))
+                    {
+                        try
+                        {
+                            GetTokenFromCBS(objService);
+                            btnMobileRegister.Text = m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.UNREGISTER);
+                        }
+                        catch (Exception ed)
+                        {
+                            RPSCloud.CloudRestfulService.CloudConnectionStatus panelStatus = RPSCloud.CloudRestfulService.CloudConnectionStatus.CloudConnectionProblem;
+                            Enum.TryParse<RPSCloud.CloudRestfulService.CloudConnectionStatus>(ed.Message.ToString(), true, out panelStatus);
+                            DisplayPanelCloudStatus(panelStatus);
+                        }
+
+                        if (m_oPanelData.AccountPanelMappingData.PanelID != LWDataBaseConstants.INVALIDID)
+                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+                    }
+                    else if (btnMobileRegister.Text != m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.UNREGISTER))
+                    {
+                        DialogResult Dr = DialogResult.Cancel;
+                        // A paired panel is not asked for confirmation here and the delete goes
+                        // ahead directly.
+                        if (IsOSTPaired == true)
+                        {
+                            Dr = DialogResult.OK;
+                        }
+                        else
+                        {
+                            Dr = MessageBox.Show(m_oResourceManger.GetResourceString(LWDataBaseConstants.MSG_CLOUDUNREGPERLOCAL), LWDataBaseConstants.INFORMATIONTITLE, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                        }
+                        if (Dr == DialogResult.OK)
+                        {
+                            try
+                            {
+                                DeleteTokenFromCBS(objService);
+                                btnMobileRegister.Text = m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.REGISTERWITHCLOUD);
+                            }
+                            catch (Exception ee)
+                            {
+                                RPSCloud.CloudRestfulService.CloudConnectionStatus panelStatus = RPSCloud.CloudRestfulService.CloudConnectionStatus.CloudConnectionProblem;
+                                Enum.TryParse<RPSCloud.CloudRestfulService.CloudConnectionStatus>(ee.Message.ToString(), true, out panelStatus);
+                                DisplayPanelCloudStatus(panelStatus);
+                            }
+
+                            if (m_oPanelData.AccountPanelMappingData.PanelID != LWDataBaseConstants.INVALIDID && m_oPanelData.AccountPanelMappingData.RSCToken == null)
+                                DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+                        }
+                    }
+                }
+                else
+                {
+                    DisplayPanelCloudStatus(pnpResult);
+                }
+            }
+            catch (Exception)
+            {
+                // Any exception ends the refresh without a message. The finally block still
+                // re-enables the buttons and resets the cursor.
+                return;
+            }
+            finally
+            {
+                btnMobileRegister.Enabled = true;
+                btnRefresh.Enabled = true;
+                btnRegister.Enabled = true;
+                this.Cursor = Cursors.Default;
+            }
+        }
     }
 }

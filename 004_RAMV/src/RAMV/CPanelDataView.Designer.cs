@@ -617,7 +617,7 @@ namespace RAMV
 				}
 				if (!this.m_bIsNew)
 				{
-					this.GetCBSStatusOnCloudTabLoad();
+					this.ToggleStatusLamp();
 				}
 			}
 		}
