@@ -34,6 +34,8 @@ namespace RAMV
         #region Common module
         private static CTemplateList sm_oTemplateList = null;
         private const int SERACH_FIELDS_COUNT = 4;
+        // Indexes of the list's columns (entries of m_oListDetails) that SortField names.
+        private enum TemplateFields { GUID, TEMPLATE_NAME, DESCRIPTION }
 
         /// <summary>
         /// The list details must be built here before anything reads columns, since the grid, key
@@ -373,7 +375,7 @@ namespace RAMV
             m_oListOperationSecurity[ToolBarItems.SaveTemplate] = (oItemsSelected == ItemsSelected.OneItemSelected);
             m_oListOperationSecurity[ToolBarItems.PanelNoteReport] = objSecuritySettings.OperationAllowed(SecuredOperations.AccountTemplateReport);
             m_oListOperationSecurity[ToolBarItems.View] = (oItemsSelected == ItemsSelected.OneItemSelected) && (objSecuritySettings.OperationAllowed(SecuredOperations.TemplateView));
-            m_oListOperationSecurity[ToolBarItems.ExportSelection] = (oItemsSelected != ItemsSelected.NoItemSelected) && (objSecuritySettings.OperationAllowed(SecuredOperations.AccountExport));
+            m_oListOperationSecurity[ToolBarItems.ExportSelection] = (oItemsSelected != ItemsSelected.NoItemsSelected) && (objSecuritySettings.OperationAllowed(SecuredOperations.AccountExport));
             m_oListOperationSecurity[ToolBarItems.Edit] = objSecuritySettings.OperationAllowed(SecuredOperations.TemplateEdit); 
             m_oListOperationSecurity[ToolBarItems.RAPBuilder] = false;
             m_oListOperationSecurity[ToolBarItems.SaveTemplate] = (oItemsSelected == ItemsSelected.OneItemSelected);
