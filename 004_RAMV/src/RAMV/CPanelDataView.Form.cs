@@ -947,10 +947,7 @@ namespace RAMV
             this.unsuspendPlanToolStripMenuItem.Name = "unsuspendPlanToolStripMenuItem";
             this.unsuspendPlanToolStripMenuItem.Text = "unsuspendPlanToolStripMenuItem";
             this.unsuspendPlanToolStripMenuItem.Click += new System.Windows.Forms.EventHandler(this.unsuspendPlanToolStripMenuItem_Click);
-            this.imageList1.Name = "imageList1";
             this.imageList1.Images.Add(new System.Drawing.Bitmap(16, 16));
-            this.m_oToolTip.Name = "m_oToolTip";
-            this.m_oHelp.Name = "m_oHelp";
             // 
             // CPanelDataView
             // 

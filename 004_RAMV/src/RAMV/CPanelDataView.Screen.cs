@@ -105,6 +105,8 @@ namespace RAMV
         private CAccountData m_oPanelData = null;
         private object m_oTempPanelData = null;
         private CResourceManger m_oResourceManger = CResourceManger.GetInstance();
+        private CResourceManger gTranslator = CResourceManger.GetInstance();
+        private string oCredentialServiceHandlerLogFilename = "CredentialServiceHandler";
         private RalsaRa.CLogFileManager logInfo = RalsaRa.CLogFileManager.GetInstance();
         private bool m_bAllowDataEdit = false;
         private bool m_bIsNew = false;

@@ -33,6 +33,14 @@ namespace RAMV
 		{
 			return string.IsNullOrEmpty(sDefaultText) ? sResourceID : sDefaultText;
 		}
+
+		/// <summary>
+		/// The panel view's translator reads its texts under this name.
+		/// </summary>
+		public string GetString(string sResourceID)
+		{
+			return GetResourceString(sResourceID);
+		}
 	}
 
 	/// <summary>
