@@ -232,105 +232,6 @@ namespace RAMV
         }
 
         #region method GetCBSInformation
-        /// <summary>
-        /// Builds the CBS connection info from three sources: the operator's web service
-        /// credentials, the proxy settings with the operator's proxy credentials, and the cloud
-        /// service URL from the config table. Any source that is absent or empty leaves its fields
-        /// at their defaults, so the result is never null.
-        /// </summary>
-        private WSStateInfo GetCBSInformation()
-        {
-            Encryption.CCrypt oCrypt = new Encryption.CCrypt();
-            WSStateInfo wsStateInfo = new WSStateInfo();
-
-            // Credentials are per operator. Without a logged-in operator GUID, the dealer ID and
-            // password stay unset.
-            if (m_oLoggedInOperatorData != null && m_oLoggedInOperatorData.GUID != null)
-            {
-                ConfigurationSettings.COperatorWSCredentialsSetting oCWebServiceCredentialsSetting = ConfigurationSettings.COperatorWSCredentialsSetting.GetInstance(m_oLoggedInOperatorData.GUID);
-
-                if (oCWebServiceCredentialsSetting.Count > 0)
-                {
-                    COperatorWSCredentialsData csData = oCWebServiceCredentialsSetting.GetServiceTypeData(WebserviceType.CBS);
-                    if (csData != null)
-                    {
-                        wsStateInfo.WSDealerID = csData.WSDealerID;
-                        wsStateInfo.WSPassword = csData.WSPassword;
-                        // Decryption is tried on the stored password. If it throws, the stored
-                        // value is used as it is, so passwords saved without encryption still
-                        // work.
-                        try
-                        {
-                            wsStateInfo.WSPassword = oCrypt.DecryptString(csData.WSPassword);
-                        }
-                        catch
-                        {
-                            wsStateInfo.WSPassword = csData.WSPassword;
-                        }
-                    }
-                }
-            }
-
-            ConfigurationSettings.CProxySetting oCProxySetting = ConfigurationSettings.CProxySetting.GetInstance();
-            // The proxy settings are global, not per operator, so they are read whether or not an
-            // operator is logged in.
-            if (oCProxySetting.Count > 0)
-            {
-                CProxyData cpData = oCProxySetting.GetData();
-                if (cpData != null)
-                {
-                    wsStateInfo.ProxyURL = cpData.URL;
-                    wsStateInfo.ProxyPort = cpData.Port.ToString();
-                    wsStateInfo.UseProxy = Convert.ToBoolean(cpData.UseProxy);
-                }
-            }
-
-            if (m_oLoggedInOperatorData != null && m_oLoggedInOperatorData.GUID != null)
-            {
-                ConfigurationSettings.COperatorProxyCredentialsSetting oProxyCredentialsSetting = ConfigurationSettings.COperatorProxyCredentialsSetting.GetInstance(m_oLoggedInOperatorData.GUID);
-                if (oProxyCredentialsSetting.Count > 0)
-                {
-                    COperatorProxyCredentialsData copCData = oProxyCredentialsSetting.GetDetails();
-                    if (copCData != null)
-                    {
-                        wsStateInfo.ProxyUser = copCData.User;
-                        // The same decrypt-or-use-as-is fallback applies to the proxy password.
-                        try
-                        {
-                            wsStateInfo.ProxyPassword = oCrypt.DecryptString(copCData.Password);
-                        }
-                        catch
-                        {
-                            wsStateInfo.ProxyPassword = copCData.Password;
-                        }
-                        wsStateInfo.ProxyDomain = copCData.Domain;
-                        wsStateInfo.UseDefaultCredentials = Convert.ToBoolean(copCData.UseDefault);
-                    }
-                }
-            }
-
-            DataTable dtable = CDatabaseManager.GetInstance().GetDataTable(TableType.RSPConfigTable);
-
-            if (dtable != null && dtable.Rows.Count > 0)
-            {
-                System.Data.DataRow[] foundRows;
-                // Rows are selected by the integer value of the cloud-service config key. Only the
-                // first match is used.
-                foundRows = dtable.Select("Configkey=" + (int)RSPConfigTableKey.RSPCloudSvcSetting);
-
-                if (foundRows != null && foundRows.Length > 0)
-                {
-                    // A DBNull value leaves WebServiceURL unset rather than turning it into an
-                    // empty string.
-                    if (foundRows[0][ProStarConstant.ConfigValue] != DBNull.Value)
-                    {
-                        wsStateInfo.WebServiceURL = foundRows[0][ProStarConstant.ConfigValue].ToString();
-                    }
-                }
-            }
-
-            return wsStateInfo;
-        }
         #endregion method GetCBSInformation
 
         /// <summary>
@@ -990,6 +891,97 @@ namespace RAMV
                 btnRegister.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
+        }
+
+        /// <summary>
+        /// Builds the state object for the cloud calls from the logged-in operator's CBS
+        /// credentials, the proxy settings and the CBS web service URL. Each part is optional: a
+        /// missing operator, setting, record or row leaves the matching fields at their defaults.
+        /// </summary>
+        private RPSCloud.WSStateInfo GetCBSInformation()
+        {
+            RAMV.Encryption.CCrypt oCrypt = new RAMV.Encryption.CCrypt();
+            RPSCloud.WSStateInfo objCBSState = new RPSCloud.WSStateInfo();
+
+            if ((m_oLoggedInOperatorData != null) && (m_oLoggedInOperatorData.GUID != null))
+            {
+                ConfigurationSettings.COperatorWSCredentialsSetting CredentialSetting = ConfigurationSettings.COperatorWSCredentialsSetting.GetInstance(m_oLoggedInOperatorData.GUID);
+                if (CredentialSetting.Count != 0)
+                {
+                    DataStorage.COperatorWSCredentialsData Credential = CredentialSetting.GetServiceTypeData(DataBaseManager.WebserviceType.CBS);
+                    if (Credential != null)
+                    {
+                        objCBSState.WSDealerID = Credential.WSDealerID;
+                        objCBSState.WSPassword = Credential.WSPassword;
+                        try
+                        {
+                            // Stored passwords may be encrypted or plain. If decryption throws,
+                            // the stored value is used as is; the assignment above already holds
+                            // that value.
+                            objCBSState.WSPassword = oCrypt.DecryptString(Credential.WSPassword);
+                        }
+                        catch
+                        {
+                            objCBSState.WSPassword = Credential.WSPassword;
+                        }
+                    }
+                }
+            }
+
+            RAMV.ConfigurationSettings.CProxySetting ProxySetting = RAMV.ConfigurationSettings.CProxySetting.GetInstance();
+            if (ProxySetting.Count != 0)
+            {
+                RAMV.DataStorage.CProxyData ProxyData = ProxySetting.GetData();
+                if (ProxyData != null)
+                {
+                    objCBSState.ProxyURL = ProxyData.URL;
+                    objCBSState.ProxyPort = ProxyData.Port.ToString();
+                    // Convert.ToBoolean turns a numeric value of 0 into false and any other number
+                    // into true. A string value must read "True" or "False", or the conversion
+                    // throws.
+                    objCBSState.UseProxy = System.Convert.ToBoolean(ProxyData.UseProxy);
+                }
+            }
+
+            if ((m_oLoggedInOperatorData != null) && (m_oLoggedInOperatorData.GUID != null))
+            {
+                ConfigurationSettings.COperatorProxyCredentialsSetting CredentialSetting = ConfigurationSettings.COperatorProxyCredentialsSetting.GetInstance(m_oLoggedInOperatorData.GUID);
+                if (CredentialSetting.Count != 0)
+                {
+                    DataStorage.COperatorProxyCredentialsData Credential = CredentialSetting.GetDetails();
+                    if (Credential != null)
+                    {
+                        objCBSState.ProxyUser = Credential.User;
+                        try
+                        {
+                            // Same fallback as the CBS password: a value that fails to decrypt is
+                            // passed on unchanged.
+                            objCBSState.ProxyPassword = oCrypt.DecryptString(Credential.Password);
+                        }
+                        catch
+                        {
+                            objCBSState.ProxyPassword = Credential.Password;
+                        }
+                        objCBSState.ProxyDomain = Credential.Domain;
+                        objCBSState.UseDefaultCredentials = System.Convert.ToBoolean(Credential.UseDefault);
+                    }
+                }
+            }
+
+            DataTable ServiceTable = DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.WebServices);
+            if ((ServiceTable != null) && (ServiceTable.Rows.Count > 0))
+            {
+                // The filter expression is the two constants joined as text and passed to
+                // DataTable.Select. Only the first matching row is used.
+                DataRow[] ServiceRowArray = ServiceTable.Select((LWDataBaseConstants.DATABASE_WEBSERVICES_SERVICETYPE_INDEX + LWDataBaseConstants.DATABASE_WEBSERVICES_CBSSERVICETYPE).ToString());
+                // The DBNull check leaves WebServiceURL unset instead of the empty string that
+                // DBNull.ToString would give.
+                if ((ServiceRowArray != null) && (ServiceRowArray.Length != 0) && (ServiceRowArray[0][LWDataBaseConstants.EVS_WEBSERVICES_URL] != System.DBNull.Value))
+                {
+                    objCBSState.WebServiceURL = ServiceRowArray[0][LWDataBaseConstants.EVS_WEBSERVICES_URL].ToString();
+                }
+            }
+            return objCBSState;
         }
     }
 }

@@ -109,6 +109,19 @@ namespace RAMV
             public const string MSG_PINTOKENCONFIG_CBSNOTCONFIG = "MSG_PINTOKENCONFIG_CBSNOTCONFIG";
             public const string CLOUD_LOGIN_ERR1 = "CLOUD_LOGIN_ERR1";
             public const string CLOUD_LOGOUT_ERR1 = "CLOUD_LOGOUT_ERR1";
+            // The cloud's row of the WebServices table and its address column.
+            public const string DATABASE_WEBSERVICES_SERVICETYPE_INDEX = "ID = ";
+            public const int DATABASE_WEBSERVICES_CBSSERVICETYPE = (int)DataBaseManager.WebserviceType.CBS;
+            public const string EVS_WEBSERVICES_URL = "URL";
+        }
+
+        private static class GlobalConstants
+        {
+            public const string Null_String = "";
+            public const string MessageBoxCaptionError = "MessageBoxCaptionError";
+            public const string MessageBoxCaptionInformation = "MessageBoxCaptionInformation";
+            public const string CBSProtocalVersion = CloudSetting.sProtocolVersionRAMV;
+            public const string ServiceClientID = CloudSetting.sClientIdRAMV;
         }
 
         private static class OCXMessage
@@ -163,5 +176,13 @@ namespace RAMV
             ALARMSGOODBYE = 1024,
             ALARMSTOP = 2048
         }
+    }
+
+    /// <summary>
+    /// The date format the cloud service writes a licence's expiry date in.
+    /// </summary>
+    internal static class TimeAndDateSettings
+    {
+        public const string DateFomat = "yyyy-MM-dd";
     }
 }

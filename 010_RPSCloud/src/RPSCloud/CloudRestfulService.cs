@@ -229,7 +229,52 @@ namespace RPSCloud
             USER_NOT_ACTIVATED = 12,
             TOKEN_ALREADY_ASSIGNED = 13,
             SUSPENDED_ACCOUNT = 14,
-            ONLINESERVICETOKEN_NOTAVAILABLE = 15
+            ONLINESERVICETOKEN_NOTAVAILABLE = 15,
+
+            // Names the panel view reads these statuses under.
+            ConnectOk = OK,
+            Statusok = OK,
+            CloudPanelMappingSuccess = OK,
+            Unauthorized = INVALID_CREDENTIALS,
+            NotFound = PANEL_NOT_FOUND,
+            NotLicensed = NO_LICENSE,
+            PanelNotSubscribed = NO_LICENSE,
+            ConfigureProxyCredentials = NO_PROXY_CREDENTIALS,
+            NotConnectedToProxyServer = WRONG_URL,
+            ProxyAuthenticationRequired = BAD_PROXY_CREDENTIALS,
+            Failed = ERROR,
+            CloudError = ERROR,
+            CloudConnectionProblem = ERROR,
+            UnhandledException = ERROR,
+            Unknown = UN_KNOWN,
+            UnknownError = UN_KNOWN,
+            AlreadyRegistered = PANEL_ASSIGNED_TO_OTHERCOMPANY,
+            MaximumRegistrationExceeded = NO_FREE_LICENSE_AVAILABLE,
+            Forbidden = RPSUSER_NOT_AUTHORIZED,
+
+            // Statuses the panel view tells apart that this service does not report.
+            OSKeyValidationFailed = 100,
+            OSKeyAlreadyMapped = 101,
+            OSKeyNotMapped = 102,
+            OSKeyAlreadyApproved = 103,
+            OSKeyPendingForApproval = 104,
+            OSKeyProcessingInProgress = 105,
+            AccountDisabled = 106,
+            AccountDeleted = 107,
+            InvalidInstalledAccountPanelQueryID = 108,
+            InvalidInstalledAccountPanelQueryKey = 109,
+            InvalidInstalledAccountPanelQueryVersion = 110,
+            ProtocolNotSupported = 111,
+            PanelModelInstalledNotFound = 112,
+            PanelModelInvalidPanelID = 113,
+            ModelNotSelected = 114,
+            DeviceInstalled = 115,
+            CertificateNameMisMatch = 116,
+            InvalidPanelInformation = 117,
+            BadGateway = 118,
+            Unavailable = 119,
+            GatewayTimeout = 120,
+            EmpytId = 121
         }
 
 

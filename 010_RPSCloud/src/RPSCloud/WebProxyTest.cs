@@ -16,7 +16,15 @@ namespace RPSCloud
             WRONG_URL = 2,
             BAD_PROXY_PORT = 3,
             BAD_PROXY_CREDENTIALS = 4,
-            ERROR = 5
+            ERROR = 5,
+
+            // Names the panel view reads these statuses under.
+            NoProxyError = OK,
+            Statusok = OK,
+            NotConnected = NO_PROXY_CREDENTIALS,
+            NoProxyServer = WRONG_URL,
+            ProxyAuthenticationRequired = BAD_PROXY_CREDENTIALS,
+            UnknownError = ERROR
         }
 
         public ProxyConnectionStatus TestProxyConnection(bool throwExceptions, 

@@ -27,7 +27,20 @@ namespace RPSCloud.Enums
             UserIsNotActivated,
             TokenAlreadyAssigned,
             SuspendedAccount,
-            PanelNotConnected
+            PanelNotConnected,
+
+            // Names the panel view reads these statuses under, and the ones it tells apart that
+            // the service does not report.
+            AlreadyRegistered = PanelAssigendToOtherCompany,
+            MaximumRegistrationExceeded = NoFreeLicenseAvailable,
+            Forbidden = RPSUserNotAuthorized,
+            InvalidPanelInformation = 100,
+            BadGateway,
+            Unavailable,
+            GatewayTimeout,
+            NotFound,
+            EmpytId,
+            CBSNotReachable
         }
     }
 }
