@@ -89,5 +89,28 @@ namespace RAMV
 		public const string COLUMN_ISCONNECTED = "IsConnected";
 		public const string COLUMN_LICENSEEXPIRATION = "LicenseExpiration";
 		public const string COLUMN_VPNLASTCONNECTEDON = "LastStatusDateTime";
+
+		// The panel view's defaults, filters and separators.
+		public const string cstrEMPTYSTRING = "";
+		// Characters a panel name may not hold (standard panels may hold the comma).
+		public const string EXCLUSIONSTRING = "\"'\\/:*?<>|,";
+		public const string DEFAULT_PANEL_PORT = "7700";
+		public const string DEFAULT_PANEL_TIMEOUT = "15";
+		public const string vbs_MINUS = " - ";
+		public const string cstrTimeOnlyFormater = "HH:mm:ss";
+		// The time window list's placeholder entry, which names no window.
+		public const string AUTOMATIC_WINDOW_LOGICAL_NAME = cstrEMPTYSTRING;
+		// The panel view's language combos, by name.
+		public const string FIRST_LANGUAGE = "cboFirstLanguage";
+		public const string SECOND_LANGUAGE = "cboSecondLanguage";
+		// PanelTypes (PanelTypeID, Name as PanelTypeName, PIFDataFile, IsCellularSupported, IsCloudSupported, ...)
+		public const string _Id_ = CConstants.PANELTYPEID + " = ";
+		public const string _PanelTypeId_ = CConstants.PANELTYPEID;
+		public const string _PifDataFile_ = CConstants.PIFDATAFILE;
+		public const string _Name_ = "PanelTypeName";
+		public const string IS_CELLULAR_SUPPORT_COL = "IsCellularSupported";
+		// A type that keeps a cloud mapping row (AccountPanelMapping).
+		public const string HAS_CELLULAR_RADIO_COL = "IsCloudSupported";
+		public const string _Col_IsRemoteUserSupport_ = CConstants.ISREMOTEUSERSUPPORTED;
 	}
 }

@@ -36,8 +36,34 @@ namespace RAMV.GlobalSettings
 		private const string HELP_FILE = "RAMV.chm";
 		private const string ICON_FILE = "RAMV.ico";
 
+		/// <summary>What the views show, and the cloud mapping holds, in place of a value that is not there.</summary>
+		public const string sNAREPLACE = "N/A";
+
+		/// <summary>
+		/// The time zone regions the panel view offers, by number: this machine's time zones, each
+		/// named by its display name without the "(UTC...)" offset in front.
+		/// </summary>
+		public static readonly System.Collections.Generic.Dictionary<int, string> _tzRegions = LoadTimeZoneRegions();
+
+		/// <summary>PanelTypes.PanelSource of a standard panel type.</summary>
+		public static class PanelSource
+		{
+			public const short Standard = 1;
+		}
+
 		private CGlobalSettings()
 		{
+		}
+
+		private static System.Collections.Generic.Dictionary<int, string> LoadTimeZoneRegions()
+		{
+			System.Collections.Generic.Dictionary<int, string> oRegions = new System.Collections.Generic.Dictionary<int, string>();
+			foreach (TimeZoneInfo oZone in TimeZoneInfo.GetSystemTimeZones())
+			{
+				string sName = oZone.DisplayName;
+				oRegions.Add(oRegions.Count, sName.Substring(sName.IndexOf(')') + 1).Trim());
+			}
+			return oRegions;
 		}
 
 		/// <summary>

@@ -114,5 +114,31 @@ namespace RAMV.GlobalSettings
 				SetUniCodeFont(oControl.Controls);
 			}
 		}
+
+		/// <summary>
+		/// True for an IP address or a host name; an empty text names no host and passes.
+		/// </summary>
+		public static bool IsValidHost(string sHost)
+		{
+			return string.IsNullOrEmpty(sHost) || Uri.CheckHostName(sHost.Trim()) != UriHostNameType.Unknown;
+		}
+
+		/// <summary>
+		/// True when the text is a whole number from nMin to nMax.
+		/// </summary>
+		public static bool IsNumberWithinRange(string sNumber, int nMin, int nMax)
+		{
+			int nValue;
+			return int.TryParse(sNumber, out nValue) && nValue >= nMin && nValue <= nMax;
+		}
+
+		/// <summary>
+		/// Typographic quotes and dashes (as pasted from other programs) become their plain forms.
+		/// </summary>
+		public static string ConvertSpecialChars(string sText)
+		{
+			return sText.Replace('\u2018', '\'').Replace('\u2019', '\'').Replace('\u201C', '"').Replace('\u201D', '"')
+				.Replace('\u2013', '-').Replace('\u2014', '-');
+		}
 	}
 }

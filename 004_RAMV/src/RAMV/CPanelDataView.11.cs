@@ -1,6 +1,5 @@
 namespace RAMV {
     using RAMV;
-    using RAMV.Account;
     using System;
     using System.Collections;
     using System.Data;
@@ -8,13 +7,11 @@ namespace RAMV {
     using System.Windows.Forms;
     using RAMV.GlobalSettings;
     using RAMV.DataStorage;
-    using RAMV.RpsTLB;
     using RAMV.ExceptionHandler;
     using RAMV.DataBaseManager;
     using RAMV.ConfigurationSettings;
     using RAMV.UTIL;
     using System.IO;
-    using Bosch.RpsConfigurationServices;
     using System.Collections.Generic;
 
     public partial class CPanelDataView : RAMV.CBaseDataViewDialog {

@@ -13,8 +13,6 @@ using RAMV.DatFileIntegration;
 using Convert;
 using System.IO;
 using RAMV.GlobalSettings;
-using CommonPanel;
-using RPSConfigurationServices;
 using RAMVMain;
 
 namespace RAMV

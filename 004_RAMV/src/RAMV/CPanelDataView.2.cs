@@ -14,23 +14,16 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Microsoft.Win32;
 using __Primary.Constants;
-using RPS.Properties;
 using RAMV.RAMVControls;
 using RAMV.GlobalSettings;
 using RAMV.ExceptionHandler;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
 using RAMV.UTIL;
-using RAMV.SerialPortManager;
-using RAMV.DAL.CBS;
 using RAMV.ConfigurationSettings;
-using Ixdalin.RPSCloud.SystemData;
 using Newtonsoft.Json.Linq;
-using RAMV.BAL;
 using Color = System.Drawing.Color;
-using static RAMV.BAL.BALCloud;
 using RalsaRa;
-using BAL.CommonServices;
 using RAMVMain;
 
 namespace RAMV
@@ -135,7 +128,7 @@ namespace RAMV
                     // The four address fields are joined with commas in the order street, city,
                     // state, zip.
                     m_oPanelData.Address = txtStreet.Text + ',' + txtCity.Text + ',' + txtState.Text + ',' + txtZipCode.Text;
-                    m_oPanelData.Category = 0;
+                    m_oPanelData.Category = "U";
                     m_oPanelData.Contact = txtContact.Text;
                     m_oPanelData.DataPhone = txtPanelPhone.Text;
                     m_oPanelData.Description = txtDescription.Text;
@@ -576,13 +569,13 @@ namespace RAMV
 
 
             // A selected item that is not a string compares as null, which stores OFF.
-            if (cmbUnattendedMode.SelectedItem as string == Resources.CPanelDataView_UnattenteModeOverCloud)
+            if (cmbUnattendedMode.SelectedItem as string == Properties.Resources.CPanelDataView_UnattenteModeOverCloud)
             {
-                m_oPanelData.UnattendedOverCloudStatus = Resources.CPanelDataView_Status_ON;
+                m_oPanelData.UnattendedOverCloudStatus = Properties.Resources.CPanelDataView_Status_ON;
             }
             else
             {
-                m_oPanelData.UnattendedOverCloudStatus = Resources.CPanelDataView_Status_OFF;
+                m_oPanelData.UnattendedOverCloudStatus = Properties.Resources.CPanelDataView_Status_OFF;
             }
 
             // Legacy CBS updates are skipped on machines whose developer file holds the marker

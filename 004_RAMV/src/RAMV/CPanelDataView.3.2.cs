@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using RAMV.DataStorage;
 using RAMV.ExceptionHandler;
 using RAMV.GlobalSettings;
-using RAMV.RPSCloud;
-using RAMV.Security;
 using RAMV.UTIL;
 
 namespace RAMV {

@@ -2,6 +2,7 @@
 
 using System;
 using System.Data;
+using System.Linq;
 using System.Management;
 using System.Windows.Forms;
 using RAMV.UTIL;
@@ -10,7 +11,6 @@ using RAMV.RAMVControls;
 using RAMV.DataStorage;
 using RAMV.ExceptionHandler;
 using RAMV.GlobalSettings;
-using RAMV.ActivityLog;
 using System.ComponentModel;
 using RalsaRa;
 using RPSCloud;

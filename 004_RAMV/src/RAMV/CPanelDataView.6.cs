@@ -20,7 +20,6 @@ using RPSCloud.JSONObjects;
 using RalsaRa;
 using RAMV.CPanelRegistration;
 using RAMV.DataBaseManager;
-using RAMV.ExceptionHandling;
 
 namespace RAMV
 {
@@ -926,7 +925,7 @@ namespace RAMV
                     WebProxyTest _objWebProxytest = new WebProxyTest();
 
                     // The proxy test uses the same CBS settings that the REST client loads below.
-                    WSStateInfo _objCBSCurrentSetting = GetCBSInformation();
+                    RPSCloud.WSStateInfo _objCBSCurrentSetting = GetCBSInformation();
                     WebProxyTest.ProxyConnectionStatus _objConnectionStatus = new WebProxyTest.ProxyConnectionStatus();
                     _objConnectionStatus = _objWebProxytest.TestProxyConnection(false, _objCBSCurrentSetting.UseProxy, _objCBSCurrentSetting.ProxyURL, _objCBSCurrentSetting.ProxyPort, _objCBSCurrentSetting.UseDefaultCredentials, _objCBSCurrentSetting.ProxyUser, _objCBSCurrentSetting.ProxyPassword, _objCBSCurrentSetting.ProxyDomain);
                     if (_objConnectionStatus != WebProxyTest.ProxyConnectionStatus.Statusok)

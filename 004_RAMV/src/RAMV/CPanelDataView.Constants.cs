@@ -186,3 +186,16 @@ namespace RAMV
         public const string DateFomat = "yyyy-MM-dd";
     }
 }
+
+namespace __Primary.Constants
+{
+    /// <summary>
+    /// The registry key and value that tell whether this machine is paired with the online service
+    /// tool; the panel view's cloud tab reads the same key through f.dp.aph() and f.dp.cru().
+    /// </summary>
+    internal static class CRegistryPath
+    {
+        public static readonly string ENTERPRISE_SYNC_SETTING_PATH = f.dp.aph();
+        public static readonly string ENTERPRISE_SYNC_SETTING_PANEL_CONN_ALLOWED_KEY = f.dp.cru();
+    }
+}

@@ -1,17 +1,6 @@
-using JigsawReporting;
 using RAMV.Archive;
-using RAMV.BLL;
-using RAMV.BLL.Implementation;
-using RAMV.CIL.CloudAccount;
-using RAMV.CIL.MasterTableWSEntities;
-using RAMV.Common;
-using RAMV.Common.Interface;
-using RAMV.Common.Services;
-using RAMV.Connection;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
-using RAMV.Enum;
-using RAMV.RpsStateTransition;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -19,7 +8,6 @@ using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using static RAMV.CPhoneData;
 
 namespace RAMV
 {

@@ -20,6 +20,9 @@ namespace RPSCloud
         private string _errorString = string.Empty;
         private string _protocolVersion = String.Empty;
 
+        /// <summary>The 5.3.0 release's resource path version, as Version takes it.</summary>
+        public const string Rel5_3_0 = "v5.3.0";
+
         private string _webServiceUrl;
         private const string RESTFULEXTENSION = "/rest/intrusion";
         private RestClient _restClient;
