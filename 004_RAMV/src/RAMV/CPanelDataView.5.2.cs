@@ -6,6 +6,7 @@ using RPSCloud;
 using RalsaRa;
 using System;
 using System.Data;
+using System.Threading.Tasks;
 using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;

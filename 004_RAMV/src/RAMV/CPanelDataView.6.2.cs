@@ -1,6 +1,7 @@
 #pragma warning disable 0219
 
 using System;
+using System.Collections;
 using System.Data;
 using System.Linq;
 using System.Management;

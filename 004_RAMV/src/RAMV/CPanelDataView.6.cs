@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -572,7 +573,7 @@ namespace RAMV
                 {
                     // Construct panel names with only non-empty panel names
                     string names = string.Join(", ",
-                        duplicatePanels.Select(r => r.Field<string>("SPANELNAME"))
+                        duplicatePanels.Select(r => r.Field<string>("Name"))
                                        .Where(name => !string.IsNullOrEmpty(name)));
 
                     string title = m_oResourceManger.GetResourceString("IDS_DUPLICATE_PANEL_ENTRY");

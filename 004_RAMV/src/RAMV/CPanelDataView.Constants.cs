@@ -152,6 +152,39 @@ namespace RAMV
             public const string SavingPanelFirmwareDataFailed = "SavingPanelFirmwareDataFailed";
         }
 
+        /// <summary>
+        /// Columns of the cloud-ID list (every account's AccountPanelMapping row with its name).
+        /// </summary>
+        private static class TableField
+        {
+            public static readonly string PANELIDFIELD = "PanelID";
+            public static readonly string PANELGUIDFIELD = "AccountGUID";
+        }
+
+        private static class DatabaseConstant
+        {
+            public const string PRODUCT_ID = "PanelID";
+        }
+
+        private static class ApplicationConstants
+        {
+            // The CIAM access token of a sign-in that holds none.
+            public const string ZeroStr = "0";
+        }
+
+        private static class PanelConstants
+        {
+            /// <summary>
+            /// The panel types that take a firmware update over unattended mode (btnOk posts it for
+            /// the same range).
+            /// </summary>
+            public enum PanelTypeEnum
+            {
+                Amax1000 = 77,
+                Amax4000Pro = 82
+            }
+        }
+
         private static class RAMVApplicationConstants
         {
             public const string RAMV_SOURCE_NAME = "CPanelDataView";
