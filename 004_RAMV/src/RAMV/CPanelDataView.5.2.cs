@@ -329,7 +329,7 @@ namespace RAMV
                                                 // stays unsaved.
                                                 if (m_oPanelData.AccountPanelMappingData.PanelID != ProStarConstant.InvalidState)
                                                 {
-                                                    bool bResult = CDatabaseManager.GetInstance().SetRecord(DataType.CBSMapping, m_oPanelData.AccountPanelMappingData);
+                                                    int bResult = CDatabaseManager.GetInstance().SetRecord(DataType.CBSMapping, m_oPanelData.AccountPanelMappingData);
                                                 }
                                                 return;
                                             }
@@ -393,7 +393,7 @@ namespace RAMV
                                             btnMobileRegister.Text = m_oResourceManger.GetResourceString("PANELDATA_REGISTER_MOBILE_PIN"); //UI String
                                             if (m_oPanelData.AccountPanelMappingData.PanelID != ProStarConstant.InvalidState && m_oPanelData.AccountPanelMappingData.RSCToken == null)
                                             {
-                                                bool bResult = CDatabaseManager.GetInstance().SetRecord(DataType.CBSMapping, m_oPanelData.AccountPanelMappingData);
+                                                int bResult = CDatabaseManager.GetInstance().SetRecord(DataType.CBSMapping, m_oPanelData.AccountPanelMappingData);
                                             }
                                             return;
                                         }
@@ -485,7 +485,7 @@ namespace RAMV
                         // panel ID is valid.
                         if (m_oPanelData.AccountPanelMappingData.PanelID != ProStarConstant.InvalidState)
                         {
-                            bool bResult = CDatabaseManager.GetInstance().SetRecord(DataType.CBSMapping, m_oPanelData.AccountPanelMappingData);
+                            int bResult = CDatabaseManager.GetInstance().SetRecord(DataType.CBSMapping, m_oPanelData.AccountPanelMappingData);
                         }
                     }
                     else if (btnMobileRegister.Text == m_oResourceManger.GetResourceString("PANELDATA_UNREGISTER_MOBILE_PIN"))
@@ -521,7 +521,7 @@ namespace RAMV
                             // token is already null.
                             if (m_oPanelData.AccountPanelMappingData.PanelID != ProStarConstant.InvalidState && m_oPanelData.AccountPanelMappingData.RSCToken == null)
                             {
-                                bool bResult = CDatabaseManager.GetInstance().SetRecord(DataType.CBSMapping, m_oPanelData.AccountPanelMappingData);
+                                int bResult = CDatabaseManager.GetInstance().SetRecord(DataType.CBSMapping, m_oPanelData.AccountPanelMappingData);
                             }
                         }
                     }
