@@ -11,6 +11,14 @@ namespace RAMV.DataStorage
     /// </summary>
     public class CAuditLogData : IData
     {
+        /// <summary>
+        /// The severity CErrorLog writes for the errors it shows.
+        /// </summary>
+        public enum SEVERITY_TYPE
+        {
+            SEV_ERROR = 1
+        }
+
         private int m_iSeverity;
         private string m_sEventCode;
         private string m_sDescription;

@@ -1111,10 +1111,6 @@ namespace RAMV.DataBaseManager {
             return iResult;
         }
 
-        private static string EscapeSqlText(string value) {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         private static string ToSqlIntegerList(object value) {
             string[] parts = Convert.ToString(value).Split(',');
             for (int i = 0; i < parts.Length; i++) {

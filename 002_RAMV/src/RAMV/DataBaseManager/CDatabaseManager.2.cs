@@ -347,7 +347,7 @@ namespace RAMV.DataBaseManager
                 case TableType.UOM_PanelSettings:
                     oStr = "SELECT * FROM UOM_PnlSettings ";
                     break;
-                case RAMV.DataStorage.TableType.PanelFilter_PanelName:
+                case TableType.PanelFilter_PanelName:
                     // Access runs a plain DISTINCT query. SQL Server fills oDataSet here from a
                     // stored procedure and leaves oStr empty.
                     if (!CGlobalSettings.DBTypeSQL)
@@ -365,7 +365,7 @@ namespace RAMV.DataBaseManager
                     }
                     break;
 
-                case RAMV.DataStorage.TableType.PanelFilter_AcctNo:
+                case TableType.PanelFilter_AcctNo:
                     if (!CGlobalSettings.DBTypeSQL)
                         oStr = "SELECT DISTINCT AccountID, Panel.PanelType FROM Panel WHERE Panel.Category = 'U'";
                     else
@@ -596,7 +596,7 @@ namespace RAMV.DataBaseManager
                     m_oOleDbServerDataAdapter.SelectCommand = m_oOleDbServerCommand;
                     m_oOleDbServerDataAdapter.Fill(oDataSet);
                 }
-                else if (eTableType != RAMV.DataStorage.TableType.PanelFilter_PanelName && eTableType != RAMV.DataStorage.TableType.PanelFilter_AcctNo && eTableType != TableType.Proxy && eTableType != TableType.WebServiceType)
+                else if (eTableType != TableType.PanelFilter_PanelName && eTableType != TableType.PanelFilter_AcctNo && eTableType != TableType.Proxy && eTableType != TableType.WebServiceType)
                 {
                     // The PanelFilter types are kept out of this branch because their case already
                     // filled oDataSet from a stored procedure and left oStr empty. CommandType is
@@ -638,7 +638,7 @@ namespace RAMV.DataBaseManager
                     m_oOleDbServerDataAdapter.SelectCommand = m_oOleDbServerCommand;
                     m_oOleDbServerDataAdapter.Fill(oDataSet);
                 }
-                else if (eTableType != RAMV.DataStorage.TableType.PanelFilter_PanelName && eTableType != RAMV.DataStorage.TableType.PanelFilter_AcctNo && eTableType != TableType.Proxy && eTableType != TableType.WebServiceType)
+                else if (eTableType != TableType.PanelFilter_PanelName && eTableType != TableType.PanelFilter_AcctNo && eTableType != TableType.Proxy && eTableType != TableType.WebServiceType)
                 {
                     m_oSQLServerCommand.CommandType = CommandType.Text;
                     m_oSQLServerCommand.CommandText = query;
