@@ -51,7 +51,7 @@ namespace FirmwareUpdate
         string GetUniquePanelName(string pnlName, int count)
         {
             DataTable dAccount = null;
-            dAccount = CDatabaseManager.GetInstance().GetDataTable(TableType.ACCOUNT);
+            dAccount = CDatabaseManager.GetInstance().GetDataTable(TableType.AllAccounts);
             string resultStr = string.Empty;
             if (pnlName.Contains("_back"))
             {
@@ -122,7 +122,7 @@ namespace FirmwareUpdate
                     arrKey = new ArrayList();
                     arrKey.Add(oAccountData.GUID.ToString());
                     arrKey.Add(oPanelNotesData.NoteTypeID);
-                    CDatabaseManager.GetInstance().GetRecord(DataType.SYSTEMNOTE, arrKey);
+                    CDatabaseManager.GetInstance().GetRecord(DataType.SystemNotes, arrKey);
                 }
                 catch (Exception oEX)
                 {
@@ -134,18 +134,18 @@ namespace FirmwareUpdate
             // delete branch, even when bInsertRecord is true.
             if (bInsertRecord && oAccountData.PanelNotes != "")
             {
-                CDatabaseManager.GetInstance().InsertRecord(DataType.SYSTEMNOTE, oPanelNotesData);
+                CDatabaseManager.GetInstance().InsertRecord(DataType.SystemNotes, oPanelNotesData);
             }
             else if (!bInsertRecord && oAccountData.PanelNotes != "")
             {
-                CDatabaseManager.GetInstance().SetRecord(DataType.SYSTEMNOTE, oPanelNotesData);
+                CDatabaseManager.GetInstance().SetRecord(DataType.SystemNotes, oPanelNotesData);
             }
             else
             {
                 arrKey = new ArrayList();
                 arrKey.Add(oAccountData.GUID);
                 arrKey.Add(oPanelNotesData.NoteTypeID);
-                CDatabaseManager.GetInstance().DeleteRecord(DataType.SYSTEMNOTE, arrKey);
+                CDatabaseManager.GetInstance().DeleteRecord(DataType.SystemNotes, arrKey);
             }
         }
         /// <summary>
@@ -158,7 +158,7 @@ namespace FirmwareUpdate
             string strAppPath = CGlobalSettings.GetDataBaseFolder();
             // The file counter is read from the first row of the lottery table, so that table must
             // hold at least one row.
-            DataRow drowLottery = CDatabaseManager.GetInstance().GetDataTable(TableType.LOTTERY).Rows[0];
+            DataRow drowLottery = CDatabaseManager.GetInstance().GetDataTable(TableType.Lottery).Rows[0];
             CLottery oLottery = CLottery.Create();
             oLottery.LoadData(drowLottery);
             string strAccountFileID = oLottery.FileID.ToString();
@@ -183,11 +183,11 @@ namespace FirmwareUpdate
                 {
                     // The panel type must exist in the panel type table, or indexing the empty
                     // Select result throws and the catch below reports it.
-                    string sDATFile = CDatabaseManager.GetInstance().GetDataTable(TableType.PANELTYPE).Select("PanelTypeID = " + oAccountData.PanelType.ToString())[0]["PIFDataFile"].ToString();
+                    string sDATFile = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType).Select("PanelTypeID = " + oAccountData.PanelType.ToString())[0]["PIFDataFile"].ToString();
                     CDefaultDat oDefaultDat = CDefaultDat.Create();
                     oDefaultDat.PanelTypeID = (int)oAccountData.PanelType;
                     oDefaultDat.PIFDataFile = sDATFile;
-                    CDefaultDat oDAT = (CDefaultDat)CDatabaseManager.GetInstance().GetRecord(DataType.DEFAULT_DAT, oDefaultDat);
+                    CDefaultDat oDAT = (CDefaultDat)CDatabaseManager.GetInstance().GetRecord(DataType.DefaultDat, oDefaultDat);
                     // A new GUID is assigned before the data is written, so the copied rows belong
                     // to the new account and not to the template.
                     oAccountData.GUID = CUtility.GetGUID();
@@ -201,17 +201,17 @@ namespace FirmwareUpdate
                     }
                     int baseFileID = int.Parse(strAccountFileID);
                     oLottery.FileID = oLottery.FileID + 1;
-                    CDatabaseManager.GetInstance().SetRecord(DataType.LOTTERY, oLottery);
+                    CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLottery);
                 }
                 else
                 {
                     DataRow[] drows;
                     // The template is looked up by GUID, and its panel type overrides whatever
                     // type the account data carried.
-                    drows = CDatabaseManager.GetInstance().GetDataTable(TableType.ACCOUNT_LIST, ConditionType.NONE, null).Select("GUID = '" + oAccountData.Template.ToString() + "'");
+                    drows = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelAccount, ConditionType.Key, null).Select("GUID = '" + oAccountData.Template.ToString() + "'");
                     oAccountData.PanelType = short.Parse(drows[0]["PanelTypeID"].ToString());
                     string accountGuid = drows[0]["GUID"].ToString();
-                    DataTable dt = CDatabaseManager.GetInstance().GetDataTable(TableType.PIFDATA, ConditionType.NONE, accountGuid);
+                    DataTable dt = CDatabaseManager.GetInstance().GetDataTable(TableType.DAT, ConditionType.Key, accountGuid);
                     oAccountData.GUID = CUtility.GetGUID();
                     string PanelGUID = string.Empty;
                     string Data = string.Empty;
@@ -226,7 +226,7 @@ namespace FirmwareUpdate
                         }
                     }
                     oLottery.FileID = oLottery.FileID + 1;
-                    CDatabaseManager.GetInstance().SetRecord(DataType.LOTTERY, oLottery);
+                    CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLottery);
                 }
             }
             catch (Exception oEx)
@@ -253,7 +253,7 @@ namespace FirmwareUpdate
                 {
                     // The lookup uses the GUID just generated, so it normally finds nothing. The
                     // catch branch is the usual path and builds default panel account data.
-                    lAcctData = (CPnlAcctsData)CDatabaseManager.GetInstance().GetRecord(DataType.PANELACCT, oGUID);
+                    lAcctData = (CPnlAcctsData)CDatabaseManager.GetInstance().GetRecord(DataType.PnlActs, oGUID);
                 }
                 catch (Exception oEx)
                 {
@@ -313,7 +313,7 @@ namespace FirmwareUpdate
                     lAcctData.AreaNumber = 1;
                 }
                 lAcctData.PanelGUID = ((CAccountData)oObjectData).GUID;
-                CDatabaseManager.GetInstance().InsertRecord(DataType.ACCOUNT, oObjectData);
+                CDatabaseManager.GetInstance().InsertRecord(DataType.Account, oObjectData);
 
                 // A cellular row is inserted per entry only when support is flagged and the list
                 // is non-empty.
@@ -323,14 +323,14 @@ namespace FirmwareUpdate
                     foreach (CCellularData cellData in ((CAccountData)oObjectData).CellularData)
                     {
                         DataRow drCellular = cellData.GetPanelCellularData(((CAccountData)oObjectData).GUID);
-                        CDatabaseManager.GetInstance().InsertRecord(DataType.PANEL_CELLULAR, drCellular);
+                        CDatabaseManager.GetInstance().InsertRecord(DataType.PanelCellularData, drCellular);
                     }
                 }
 
                 if (((CAccountData)oObjectData).IsCloudBasedSupport)
                 {
                     DataRow drowPanelCloud = GetPanelCloudData((CAccountData)oObjectData);
-                    CDatabaseManager.GetInstance().InsertRecord(DataType.PANEL_CLOUD, drowPanelCloud);
+                    CDatabaseManager.GetInstance().InsertRecord(DataType.AccountPanelMapping, drowPanelCloud);
                 }
 
                 // The UOM row is written only when the UOM display setting is on and the panel
@@ -362,7 +362,7 @@ namespace FirmwareUpdate
                         objUomData.GUID = objAcctData.GUID;
                         objUomData.PanelID = (int)objAcctData.PanelType;
                         objUomData.UOMZoneOffset = objAcctData.lUOMZoneOffset;
-                        CDatabaseManager.GetInstance().InsertRecord(DataType.N_UOM_DATA, objUomData);
+                        CDatabaseManager.GetInstance().InsertRecord(DataType.UOM_PanelSettings, objUomData);
                     }
                 }
 
@@ -382,7 +382,7 @@ namespace FirmwareUpdate
                 {
 
                 }
-                CDatabaseManager.GetInstance().InsertRecord(DataType.PANELACCT, lAcctData);
+                CDatabaseManager.GetInstance().InsertRecord(DataType.PnlActs, lAcctData);
 
                 if (((CAccountData)oObjectData).PanelType == (int)PanelID.EZSeries)
                 {
@@ -400,7 +400,7 @@ namespace FirmwareUpdate
                     || ((CAccountData)oObjectData).PanelType == (int)PanelID.US1B_Fusion
                     || ((CAccountData)oObjectData).PanelType == (int)PanelID.US1B_Hybrid)
                 {
-                    DataTable dtUS1BPanels = CDatabaseManager.GetInstance().GetDataTable(TableType.US1B_PANEL_BY_TYPE, ConditionType.NONE, ((CAccountData)oObjectData).PanelType);
+                    DataTable dtUS1BPanels = CDatabaseManager.GetInstance().GetDataTable(TableType.Account, ConditionType.Key, ((CAccountData)oObjectData).PanelType.ToString());
                     ((CAccountData)oObjectData).UpdateUS1BInfo(((CAccountData)oObjectData).GUID, ref dtUS1BPanels);
                 }
                 else if (((CAccountData)oObjectData).PanelType == (int)PanelID.US1B_V2_Base
@@ -408,13 +408,13 @@ namespace FirmwareUpdate
                     || ((CAccountData)oObjectData).PanelType == (int)PanelID.US1B_V2_Stx_Base
                     || ((CAccountData)oObjectData).PanelType == (int)PanelID.US1B_V2_Stx_Wireless)
                 {
-                    DataTable dtUS1BPanels = CDatabaseManager.GetInstance().GetDataTable(TableType.US1B_PANEL_BY_TYPE, ConditionType.NONE, ((CAccountData)oObjectData).PanelType);
+                    DataTable dtUS1BPanels = CDatabaseManager.GetInstance().GetDataTable(TableType.Account, ConditionType.Key, ((CAccountData)oObjectData).PanelType.ToString());
                     ((CAccountData)oObjectData).UpdateUS1B_V2Info(((CAccountData)oObjectData).GUID, ref dtUS1BPanels);
                 }
                 else if (((CAccountData)oObjectData).PanelType == (int)PanelID.US1B_Wireless
                     || ((CAccountData)oObjectData).PanelType == (int)PanelID.US1B_Wireless_Type_A)
                 {
-                    DataTable dtUS1BPanels = CDatabaseManager.GetInstance().GetDataTable(TableType.US1B_PANEL_BY_TYPE, ConditionType.NONE, ((CAccountData)oObjectData).PanelType);
+                    DataTable dtUS1BPanels = CDatabaseManager.GetInstance().GetDataTable(TableType.Account, ConditionType.Key, ((CAccountData)oObjectData).PanelType.ToString());
                     ((CAccountData)oObjectData).UpdateUS1AInfo(((CAccountData)oObjectData).GUID, ref dtUS1BPanels);
                 }
 
@@ -422,7 +422,7 @@ namespace FirmwareUpdate
                 // The work list row is written only when a work list GUID is set.
                 if (((CAccountData)oObjectData).WorkListGUID != "")
                 {
-                    CDatabaseManager.GetInstance().InsertRecord(DataType.WORKLIST, oObjectData);
+                    CDatabaseManager.GetInstance().InsertRecord(DataType.AccountWorkList, oObjectData);
                 }
                 // Passes true, so an empty note leads to a delete and never to an insert.
                 WritePanelNotes((CAccountData)oObjectData, true);
@@ -477,7 +477,7 @@ namespace FirmwareUpdate
                 CDAT oPanelDAT = CDAT.Create();
                 oPanelDAT.PanelGUID = GUID;
                 oPanelDAT.Data = data;
-                CDatabaseManager.GetInstance().InsertRecord(DataType.PIFDATA, oPanelDAT);
+                CDatabaseManager.GetInstance().InsertRecord(DataType.DAT, oPanelDAT);
             }
             catch (Exception oEx)
             {
@@ -495,7 +495,7 @@ namespace FirmwareUpdate
             object oResult = null;
             try
             {
-                oResult = CDatabaseManager.GetInstance().GetRecord(DataType.ACCOUNT, oKey);
+                oResult = CDatabaseManager.GetInstance().GetRecord(DataType.Account, oKey);
                 if (((CAccountData)oResult).PanelType == (int)PanelID.EZSeries)
                 {
                     ((CAccountData)oResult).GetEzInfo(oKey.ToString());
@@ -504,13 +504,13 @@ namespace FirmwareUpdate
                 {
                     ((CAccountData)oResult).GetEzInfo_Net(oKey.ToString());
                 }
-                DataTable paneltypeinfo = CDatabaseManager.GetInstance().GetDataTable(TableType.PANELTYPE, ConditionType.BY_ID, ((CAccountData)oResult).PanelType);
+                DataTable paneltypeinfo = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType, ConditionType.Key, ((CAccountData)oResult).PanelType);
                 if (paneltypeinfo != null && paneltypeinfo.Rows != null && paneltypeinfo.Rows.Count > 0)
                 {
                     // A DBNull flag counts as not supported.
                     if (paneltypeinfo.Rows[0]["IsCellularSupported"] != DBNull.Value && Convert.ToBoolean(paneltypeinfo.Rows[0]["IsCellularSupported"]))
                     {
-                        DataTable dtCellular = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.PANEL_CELLULAR, oKey);
+                        DataTable dtCellular = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.PanelCellularData, oKey);
                         if (dtCellular != null && dtCellular.Rows != null && dtCellular.Rows.Count > 0)
                         {
                             foreach (DataRow drCellular in dtCellular.Rows)
@@ -524,7 +524,7 @@ namespace FirmwareUpdate
 
                     if (paneltypeinfo.Rows[0]["IsCloudSupported"] != DBNull.Value && Convert.ToBoolean(paneltypeinfo.Rows[0]["IsCloudSupported"]))
                     {
-                        DataRow drPanelCloudData = (DataRow)CDatabaseManager.GetInstance().GetRecord(DataType.PANEL_CLOUD_ID, oKey);
+                        DataRow drPanelCloudData = (DataRow)CDatabaseManager.GetInstance().GetRecord(DataType.PanelCloudData, oKey);
                         if (drPanelCloudData != null)
                         {
                             if (drPanelCloudData["PanelCloudID"] != DBNull.Value)
@@ -582,7 +582,7 @@ namespace FirmwareUpdate
             dr["RSCToken"] = string.Empty;
             dr["IsRegistered"] = false;
             dr["IsConnected"] = false;
-            CDatabaseManager.GetInstance().InsertRecord(DataType.PANEL_CLOUD, dr);
+            CDatabaseManager.GetInstance().InsertRecord(DataType.AccountPanelMapping, dr);
         }
         /// <summary>
         /// Returns false on any failure, including a failure to connect. The numeric values are
@@ -680,7 +680,7 @@ namespace FirmwareUpdate
                     CAccountData oAccountData = (CAccountData)oResults;
                     // The support flags are set from the panel type table so that New copies the
                     // cellular and cloud rows.
-                    DataTable paneltypeinfo = CDatabaseManager.GetInstance().GetDataTable(TableType.PANELTYPE, ConditionType.BY_ID, ((CAccountData)oAccountData).PanelType);
+                    DataTable paneltypeinfo = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType, ConditionType.Key, ((CAccountData)oAccountData).PanelType);
                     if (paneltypeinfo != null && paneltypeinfo.Rows != null && paneltypeinfo.Rows.Count > 0)
                     {
                         if (paneltypeinfo.Rows[0]["IsCellularSupported"] != DBNull.Value && Convert.ToBoolean(paneltypeinfo.Rows[0]["IsCellularSupported"]))
@@ -703,7 +703,7 @@ namespace FirmwareUpdate
                     // when the UOM key exists. The mask stays 0 for types not listed below.
                     try
                     {
-                        objUOmData = (CUOMData)objDBManager.GetRecord(DataType.N_UOM_DATA, objUOmData.GUID.ToString());
+                        objUOmData = (CUOMData)objDBManager.GetRecord(DataType.UOM_PanelSettings, objUOmData.GUID.ToString());
                         objUomMask = (int)objUOmData.ActionMask;
                     }
                     catch (Exception oEx)

@@ -380,7 +380,7 @@ namespace RalsaRa
             // When NetworkTest reports a TLS mismatch, the service is treated as disabled without
             // reading the database.
             if (NetworkTest.OnlineServiceTLSDiffers) return false;
-            var tblRPSManager = CDatabaseManager.GetInstance().GetDataTable(TableType.RPS_MANAGER_PARAMETER);
+            var tblRPSManager = CDatabaseManager.GetInstance().GetDataTable(TableType.RPSManager);
             var objRPSManager = RPSManager.GetInstance();
             // This assumes RPS_MANAGER_PARAMETER has at least one row. An empty table throws here.
             objRPSManager.LoadData(tblRPSManager.Rows[0]);
@@ -401,7 +401,7 @@ namespace RalsaRa
             {
                 sErrorText = string.Empty;
                 m_oResourceManger = RAMV.CResourceManger.GetInstance();
-                var tblRPSManager = CDatabaseManager.GetInstance().GetDataTable(TableType.RPS_MANAGER_PARAMETER);
+                var tblRPSManager = CDatabaseManager.GetInstance().GetDataTable(TableType.RPSManager);
                 var objRPSManager = RPSManager.GetInstance();
                 objRPSManager.LoadData(tblRPSManager.Rows[0]);
 
@@ -669,7 +669,7 @@ namespace RalsaRa
                 if (PingConnectionService())
                 {
                     // Get Dealer ID.
-                    var tblRPSManager = CDatabaseManager.GetInstance().GetDataTable(TableType.RPS_MANAGER_PARAMETER);
+                    var tblRPSManager = CDatabaseManager.GetInstance().GetDataTable(TableType.RPSManager);
                     var objRPSManager = RPSManager.GetInstance();
                     objRPSManager.LoadData(tblRPSManager.Rows[0]);
                     // Get the panel data
@@ -1097,7 +1097,7 @@ namespace RalsaRa
                     // it is not DBNull, so fields keep their previous or empty values otherwise.
                     // The port and VPN server fields are not loaded here and stay empty until a
                     // service search fills them.
-                    System.Data.DataTable oTable = (System.Data.DataTable)oDatabaseManager.GetRecord(DataType.COMM_PATH_DATA_DEVICE, m_sPnlGUID);
+                    System.Data.DataTable oTable = (System.Data.DataTable)oDatabaseManager.GetRecord(DataType.PanelCellularData, m_sPnlGUID);
                     if (oTable != null)
                     {
                         if (oTable.Rows.Count > 0)

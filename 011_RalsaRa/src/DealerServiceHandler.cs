@@ -505,7 +505,7 @@ namespace RalsaRa
                                 // SetRecord receives the caller's object after the server values
                                 // have been copied into it. The stored record therefore reflects
                                 // the server's reply rather than what was sent.
-                                CDatabaseManager.GetInstance().SetRecord(DataType.ClosedChannelDealerInfo,objDealer);
+                                CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer,objDealer);
                                 bResponse = true;
                             }
 
@@ -736,7 +736,7 @@ namespace RalsaRa
                                 }
                                 // The local record is overwritten with the server's reply only
                                 // when "data" is present.
-                                CDatabaseManager.GetInstance().SetRecord(DataType.ClosedChannelDealerInfo, objDealer);
+                                CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, objDealer);
                                 bResponse = true;
                             }
 

@@ -314,7 +314,7 @@ namespace RalsaRa
             {
                 // If the read fails, the empty record created above is returned, so the dialog
                 // still opens.
-                AccountData = (RAMV.DataStorage.CAccountData)RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetRecord(RAMV.DataBaseManager.DataType.PANEL_ACCOUNT_DATA, panelGUID.ToString());
+                AccountData = (RAMV.DataStorage.CAccountData)RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetRecord(RAMV.DataBaseManager.DataType.Account, panelGUID.ToString());
             }
             catch (Exception Ex)
             {
@@ -620,7 +620,7 @@ namespace RalsaRa
             string ProductId = string.Empty;
             try
             {
-                System.Data.DataRow PanelRow = (System.Data.DataRow)oDatabase.GetRecord(RAMV.DataBaseManager.DataType.PANEL_PRODUCT_INFO, panelGUID);
+                System.Data.DataRow PanelRow = (System.Data.DataRow)oDatabase.GetRecord(RAMV.DataBaseManager.DataType.GetPanelNameByGuid, panelGUID);
                 // A missing record or column is logged and gives an empty ID, which the caller
                 // treats as "nothing stored".
                 ProductId = PanelRow[CRpsOnlserviceVariableConstant.PANEL_PRODUCT_ID_COLUMN].ToString();
@@ -837,7 +837,7 @@ namespace RalsaRa
                             RAMV.DataStorage.CPanelDeviceData PanelDeviceData = new RAMV.DataStorage.CPanelDeviceData();
                             PanelDeviceData.DeviceID = m_DeviceID;
                             PanelDeviceData.GUID = PanelGuid;
-                            oDatabase.SetRecord(RAMV.DataBaseManager.DataType.PANEL_DEVICE_DATA, PanelDeviceData);
+                            oDatabase.SetRecord(RAMV.DataBaseManager.DataType.PanelProductID, PanelDeviceData);
                         }
                     }
                     catch (RPSOnlineServiceException serviceEx)

@@ -179,7 +179,7 @@ namespace RalsaRa
                 // GetDataTable can return null when no dealer row is stored; a non-null table is
                 // assumed to hold at least one row, and an empty one throws here and is only
                 // logged by the catch below.
-                DataTable oDataSet = oDatabase.GetDataTable(TableType.GET_RAS_DEALERS);
+                DataTable oDataSet = oDatabase.GetDataTable(TableType.RSCDealerInfo);
                 if (oDataSet != null)
                     oRASDealerInfo.LoadData(oDataSet.Rows[0]);
 
@@ -224,7 +224,7 @@ namespace RalsaRa
                                 oRASDealerInfo.Phone = DealerInfo.Phone;
                             }
 
-                            oDatabase.SetRecord(DataType.RAS_DEALER_INFO, oRASDealerInfo);
+                            oDatabase.SetRecord(DataType.RSCDealer, oRASDealerInfo);
                             logInfo.WriteLog(RDLC_Constants.QuickLogo(), RDLC_Constants.aan(), RDLC_Constants.aau());
                         }
                     }
@@ -268,7 +268,7 @@ namespace RalsaRa
                     return null;
 
                 RPSManager cRPSManager = RPSManager.GetInstance();
-                DataTable dtRPSManager = (DataTable)oDatabase.GetDataTable(TableType.RPS_MANAGER);
+                DataTable dtRPSManager = (DataTable)oDatabase.GetDataTable(TableType.RPSManager);
                 // Assumes the manager table holds at least one row; a missing or empty table
                 // surfaces as the wrapped exception in the general catch.
                 cRPSManager.LoadData(dtRPSManager.Rows[0]);
@@ -370,7 +370,7 @@ namespace RalsaRa
                     return booRtnVal;
 
                 RPSManager cRPSManager = RPSManager.GetInstance();
-                DataTable dtRPSManager = (DataTable)oDatabase.GetDataTable(TableType.RPS_MANAGER);
+                DataTable dtRPSManager = (DataTable)oDatabase.GetDataTable(TableType.RPSManager);
                 cRPSManager.LoadData(dtRPSManager.Rows[0]);
 
                 m_DealerInfo = GetDealerInfo(cRPSManager.DealerID);

@@ -24,7 +24,7 @@ namespace RalsaRa
             // no customer ID; callers have to handle that value.
             string sCustomerID = string.Empty;
 
-            DataTable oTable = oDatabase.GetDataTable(TableType.SYSTEMINFO);
+            DataTable oTable = oDatabase.GetDataTable(TableType.RSCDealerInfo);
             // Only row 0 is read. An empty table makes Rows[0] throw here, and that happens before
             // the try block, so the exception is not wrapped.
             if (oTable != null && oTable.Rows[0][CommonConstants.C_COLUMN_CUSTOMERID] != DBNull.Value)
@@ -51,7 +51,7 @@ namespace RalsaRa
                     }
                     // Get the value of the RPS_REF_DEALER field in order to determine the DealerId
                     RAMV.DataStorage.RPSManager rpsManager = RAMV.DataStorage.RPSManager.GetInstance();
-                    DataTable oRefTable = oDatabase.GetDataTable(TableType.REF);
+                    DataTable oRefTable = oDatabase.GetDataTable(TableType.RPSManager);
                     // The dealer ID comes from the first REF row. It has to be loaded before the
                     // dealer lookup below.
                     rpsManager.LoadData(oRefTable.Rows[0]);
@@ -68,7 +68,7 @@ namespace RalsaRa
                             // oTable is null this throws, and the catch below reports it as a
                             // customer-ID retrieval error.
                             dbCustomerData.ID = Convert.ToInt32(oTable.Rows[0][CommonConstants.C_COLUMN_ID]);
-                            oDatabase.SetRecord(DataType.SYSTEMINFO, dbCustomerData);
+                            oDatabase.SetRecord(DataType.RSCDealer, dbCustomerData);
                         
                     }
                 }

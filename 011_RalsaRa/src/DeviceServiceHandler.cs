@@ -192,7 +192,7 @@ namespace RalsaRa
                     PanelInfo.panelType = PanelTypeIDName(SelectedPanelInfo.panelType);
 
                     //Include SAP Customer ID information
-                    DataTable odtCustomerId = oDatabase.GetDataTable(TableType.CountryTable);
+                    DataTable odtCustomerId = oDatabase.GetDataTable(TableType.RSCDealerInfo);
                     PanelInfo.customer = new Customer();
                     if (odtCustomerId != null && odtCustomerId.Rows[0][Constants.ID_COUNTRYTABLE] != DBNull.Value)
                     {
@@ -206,7 +206,7 @@ namespace RalsaRa
                     // Code snippet to retrieve the connectionDetail by using panelGuid.
                     try
                     {
-                        DataTable panelGuidResult = (DataTable)oDatabase.GetRecord(DataType.GetConnectionDetails, this.PanelGuid);
+                        DataTable panelGuidResult = (DataTable)oDatabase.GetRecord(DataType.AccountPanelMapping, this.PanelGuid);
                         if (panelGuidResult != null && panelGuidResult.Rows.Count > 0)
                         {
                             string getConnId = Convert.ToString(panelGuidResult.Rows[0][Constants.CONNECTION_ID]);
@@ -239,7 +239,7 @@ namespace RalsaRa
 
                     //Adding SAP Customer Id and SAP Dealer Id information.
                     RAMV.DataStorage.RPSManager objRPSManager = RAMV.DataStorage.RPSManager.GetInstance();
-                    DataTable objDataTable = oDatabase.GetDataTable(TableType.MyRPSTable);
+                    DataTable objDataTable = oDatabase.GetDataTable(TableType.RPSManager);
                     objRPSManager.LoadData(objDataTable.Rows[0]);
                     PanelInfo.sapCustomerId = m_SapCustomerId = objRPSManager.CustomerID;
                     PanelInfo.sapDealerId = m_SapDealerId = objRPSManager.DealerID;

@@ -488,7 +488,7 @@ namespace RalsaRa
                         // present are kept.
                         if (string.IsNullOrEmpty(RPSManagerData.ServicePortalURL) || string.IsNullOrEmpty(RPSManagerData.SSOMyProfilePageURL))
                         {
-                            DataTable onboardTable = cDatabaseManager.GetDataTable(TableType.OnboardURL);
+                            DataTable onboardTable = cDatabaseManager.GetDataTable(TableType.RPSManager);
 
                             if (onboardTable != null && onboardTable.Rows.Count > 0)
                             {
@@ -504,7 +504,7 @@ namespace RalsaRa
                         }
                         // The record is written only after a success status. When the request
                         // fails, the cached settings stay unchanged.
-                        cDatabaseManager.SetRecord(DataType.DealerData, RPSManagerData);
+                        cDatabaseManager.SetRecord(DataType.RPSManager, RPSManagerData);
                     }
                 }
             }
@@ -592,7 +592,7 @@ namespace RalsaRa
                         try
                         {
                             RAMV.DataBaseManager.CDatabaseManager databaseManager = RAMV.DataBaseManager.CDatabaseManager.GetInstance();
-                            databaseManager.SetRecord(DataType.DealerData, RPSManagerData);
+                            databaseManager.SetRecord(DataType.RPSManager, RPSManagerData);
                         }
                         catch (Exception exception)
                         {

@@ -50,7 +50,7 @@ namespace RalsaRa
         {
             try
             {
-                DataTable dtRPSManager = CDatabaseManager.GetInstance().GetDataTable(TableType.TB_RPSMANAGER);
+                DataTable dtRPSManager = CDatabaseManager.GetInstance().GetDataTable(TableType.RPSManager);
                 RAMV.DataStorage.RPSManager rpsManagerData = RAMV.DataStorage.RPSManager.GetInstance();
                 // Rows[0] throws on an empty table; the catch then logs and reports uploading as
                 // not allowed.

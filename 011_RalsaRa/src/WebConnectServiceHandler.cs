@@ -393,7 +393,7 @@ namespace RalsaRa
         {
             try
             {
-                string sOST = Convert.ToString(CDatabaseManager.GetInstance().GetDataTable(RAMV.DataBaseManager.TableType.ONLINE_SERVICE_SETTINGS).Rows[0]["OST"]);
+                string sOST = Convert.ToString(CDatabaseManager.GetInstance().GetDataTable(RAMV.DataBaseManager.TableType.RPSManager).Rows[0]["OST"]);
                 if (!string.IsNullOrEmpty(sOST) && sOST.Length > 256)
                 {
                     return true;
@@ -957,7 +957,7 @@ namespace RalsaRa
                     
                     // Only the first row is used. Columns holding DBNull keep whatever value the
                     // field already had, so an earlier setter call or the defaults survive.
-                    DataTable loDataTable = (DataTable)oDatabaseManager.GetRecord(RAMV.DataBaseManager.DataType.PANEL_CELLULAR_INFORMATION, m_sPnlGUID);
+                    DataTable loDataTable = (DataTable)oDatabaseManager.GetRecord(RAMV.DataBaseManager.DataType.PanelCellularData, m_sPnlGUID);
                     if (loDataTable != null && loDataTable.Rows.Count > 0)
                     {
                         DataRow loDr = null;

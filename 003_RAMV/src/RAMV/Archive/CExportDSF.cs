@@ -50,11 +50,11 @@ namespace RAMV.Archive
             {
                 DataTable panelTable = null;
                 if (BackUp)
-                    panelTable = CDatabaseManager.GetInstance().GetDataTable(TableType.BackupPanel);
+                    panelTable = CDatabaseManager.GetInstance().GetDataTable(TableType.AllAccounts);
                 else
-                    panelTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelTable);
-                DataTable panelNotesTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelNoteList);
-                DataTable panelAccountTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelModuleAcctInfo);
+                    panelTable = CDatabaseManager.GetInstance().GetDataTable(TableType.AllAccounts);
+                DataTable panelNotesTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelNotes);
+                DataTable panelAccountTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelAccountsDSF);
 
                 string combine = " or ";
                 string criteria = "";

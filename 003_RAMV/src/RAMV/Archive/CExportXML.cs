@@ -131,7 +131,7 @@ namespace RAMV.Archive
                 // The database's stored version drives the feature gates below and in
                 // StartPanelExport. A VersionNo that Version cannot parse throws, which lands in
                 // the catch and marks the backup as not created.
-                CVersionData softwareVersionBackupDB = (CVersionData)CDatabaseManager.GetInstance().GetRecord(DataType.VersionData, "");
+                CVersionData softwareVersionBackupDB = (CVersionData)CDatabaseManager.GetInstance().GetRecord(DataType.tblVersion, "");
                 ver = new Version(softwareVersionBackupDB.VersionNo.Trim());
 
                 // Encoding.Unicode writes UTF-16 with a byte order mark, so readers of the file
@@ -258,7 +258,7 @@ namespace RAMV.Archive
             {
                 string fileName = e.Argument as string;
                 string logMessage = null;
-                CVersionData softwareVersionBackupDB = (CVersionData)CDatabaseManager.GetInstance().GetRecord(DataType.VersionData, "");
+                CVersionData softwareVersionBackupDB = (CVersionData)CDatabaseManager.GetInstance().GetRecord(DataType.tblVersion, "");
                 Version exportVersion = new Version(softwareVersionBackupDB.VersionNo.Trim());
 
                 XmlTextWriter myXmlWriter = new XmlTextWriter(fileName, Encoding.Unicode);
@@ -485,7 +485,7 @@ namespace RAMV.Archive
 
             // CloudID is written only when a cloud record with rows exists. Otherwise the element
             // is absent.
-            DataTable dt = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.Cloud, Convert.ToString(sortedRows.Rows[0]["KeyValue"]));
+            DataTable dt = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.AccountPanelMapping, Convert.ToString(sortedRows.Rows[0]["KeyValue"]));
 
             if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
             {
@@ -507,7 +507,7 @@ namespace RAMV.Archive
 
 
             }
-            DataTable Cellulardt = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.Cellular, Convert.ToString(sortedRows.Rows[0]["KeyValue"]));
+            DataTable Cellulardt = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.PanelCellularData, Convert.ToString(sortedRows.Rows[0]["KeyValue"]));
 
 
             if (Cellulardt != null && Cellulardt.Rows != null && Cellulardt.Rows.Count > 0)
@@ -616,7 +616,7 @@ namespace RAMV.Archive
 
             // CustomerID and DealerID come from the first UOMWebServices row, so they are
             // identical for every panel in the file.
-            DataTable uomWebServices = CDatabaseManager.GetInstance().GetDataTable(TableType.UOMWebServices);
+            DataTable uomWebServices = CDatabaseManager.GetInstance().GetDataTable(TableType.RPSManager);
             if (uomWebServices != null && uomWebServices.Rows != null && uomWebServices.Rows.Count > 0)
             {
                 DataRow row = uomWebServices.Rows[0];
@@ -680,7 +680,7 @@ namespace RAMV.Archive
         {
             try
             {
-                DataTable dtOSKDetails = CDatabaseManager.GetInstance().GetDataTable(TableType.UOMWebServices);
+                DataTable dtOSKDetails = CDatabaseManager.GetInstance().GetDataTable(TableType.RPSManager);
                 DataRow dr = (dtOSKDetails != null && dtOSKDetails.Rows.Count > 0) ? dtOSKDetails.Rows[0] : null;
                 int counter = 0;
                 // Only the first row's key is checked. When it is null, no OnlineServiceKey
@@ -728,7 +728,7 @@ namespace RAMV.Archive
             string logMessage = "";
             try
             {
-                DataTable tblUMMChangeLog = CDatabaseManager.GetInstance().GetDataTable(TableType.UMMChangeLog);
+                DataTable tblUMMChangeLog = CDatabaseManager.GetInstance().GetDataTable(TableType.BackUpUMMChangeLog);
                 int rowCount = tblUMMChangeLog.Rows.Count;
                 // An empty table still writes one UMMChangeLogData element with empty children.
                 // The early return also keeps the percentage below from dividing by zero.
@@ -789,7 +789,7 @@ namespace RAMV.Archive
             string logMessage = "";
             try
             {
-                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.UMMOptions);
+                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.BackUpUMMOptions);
                 int rowCount = tbl.Rows.Count;
                 // An empty table writes one placeholder UMMOptionsData, and the return keeps the
                 // division below off a zero count.
@@ -847,13 +847,13 @@ namespace RAMV.Archive
                 DataTable tbl;
                 try
                 {
-                    tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.UMMUserAttributes);
+                    tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.BackUpUMMUserAttributes);
                 }
                 catch (Exception)
                 {
                     // The fallback is a plain query for when the typed load throws. Its columns
                     // arrive in the table's own order, which FillXMLData maps by position.
-                    tbl = CDatabaseManager.GetInstance().GetDataTable("SELECT * FROM UMMUserAttributes", TableType.UMMUserAttributes);
+                    tbl = CDatabaseManager.GetInstance().GetDataTable("SELECT * FROM UMMUserAttributes", TableType.BackUpUMMUserAttributes);
                 }
                 int rowCount = tbl.Rows.Count;
                 // An empty table writes one placeholder UMMUserAttributesData and returns before
@@ -910,7 +910,7 @@ namespace RAMV.Archive
             string logMessage = "";
             try
             {
-                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.UMMUserArealevelmapping);
+                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.BackUpUMMUserArealevelmapping);
                 int rowCount = tbl.Rows.Count;
                 // An empty table writes one placeholder UMMUserArealevelmappingData and returns
                 // before any division by rowCount.
@@ -966,7 +966,7 @@ namespace RAMV.Archive
             string logMessage = "";
             try
             {
-                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.UMMUsers);
+                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.BackUpUMMUsers);
                 int rowCount = tbl.Rows.Count;
                 // An empty table writes one placeholder UMMUsersData and returns before any
                 // division by rowCount.
@@ -1023,7 +1023,7 @@ namespace RAMV.Archive
             string logMessage = "";
             try
             {
-                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.UMMUserMapping);
+                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.BackUpUserMapping);
                 int rowCount = tbl.Rows.Count;
                 // An empty table writes one placeholder UserMappingData and returns before any
                 // division by rowCount.
@@ -1261,7 +1261,7 @@ namespace RAMV.Archive
 
                 m_MyXmlWriter.WriteStartElement("Panels");
 
-                m_oDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.Panel);
+                m_oDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.AllAccounts);
                 m_oPanelNotes = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelNotes);
                 m_oPnlActs = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelAccounts);
 
@@ -1563,7 +1563,7 @@ namespace RAMV.Archive
             try
             {
                 // The PanelID element carries the row's PanelType value, not the panel's GUID.
-                CUOMData objUOMDetails = (CUOMData)CDatabaseManager.GetInstance().GetRecord(DataType.UOMPanelSettings, oDataRow["GUID"].ToString());
+                CUOMData objUOMDetails = (CUOMData)CDatabaseManager.GetInstance().GetRecord(DataType.UOM_PanelSettings, oDataRow["GUID"].ToString());
 
                 m_MyXmlWriter.WriteStartElement("UOMPanelSettings");
                 m_MyXmlWriter.WriteElementString(UOMPanelSettings.ActionMask.ToString(), m_oEncrypt.EncryptString(objUOMDetails.ActionMask.ToString()));
@@ -1600,7 +1600,7 @@ namespace RAMV.Archive
                 if (Convert.ToInt32(oDataRow["PanelType"]) >= 77)
                 {
                     string strGUID = oDataRow["GUID"].ToString();
-                    DataTable oDs = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.PIFLog, strGUID);
+                    DataTable oDs = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.PIFUpgradeFailedAccounts, strGUID);
                     if (oDs != null && oDs.Rows.Count > 0)
                     {
                         string Exdesc = oDataRow["Description"].ToString().Trim();
@@ -1839,7 +1839,7 @@ namespace RAMV.Archive
 
             try
             {
-                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.DataLock);
+                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.DatalockSettings);
 
                 int rowCount = tbl.Rows.Count;
                 if (rowCount == 0)
@@ -1999,7 +1999,7 @@ namespace RAMV.Archive
 
             try
             {
-                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.Window);
+                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.TimeWindow);
                 int rowCount = tbl.Rows.Count;
                 // An empty table writes one placeholder TimeWindowData and returns before any
                 // division by rowCount.
@@ -2059,7 +2059,7 @@ namespace RAMV.Archive
 
             try
             {
-                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.Security);
+                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.SecuritySettings);
                 int rowCount = tbl.Rows.Count;
                 // No rows means no Security element at all.
                 if (rowCount == 0)
@@ -2100,7 +2100,7 @@ namespace RAMV.Archive
         {
             try
             {
-                DataTable dt = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.Cloud, oDataRow["GUID"].ToString());
+                DataTable dt = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.AccountPanelMapping, oDataRow["GUID"].ToString());
 
                 if (dt != null && dt.Rows.Count > 0)
                 {
@@ -2185,7 +2185,7 @@ namespace RAMV.Archive
         {
             try
             {
-                DataTable dt = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.Cellular, oDataRow["GUID"].ToString());
+                DataTable dt = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.PanelCellularData, oDataRow["GUID"].ToString());
 
                 if (dt != null && dt.Rows.Count > 0)
                 {
@@ -2324,7 +2324,7 @@ namespace RAMV.Archive
 
             try
             {
-                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.EncryptionKeyValues);
+                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.EncryptionSettings);
                 int rowCount = tbl.Rows.Count;
                 // The Encryption section is written only when key rows exist. There is no
                 // placeholder.
@@ -2364,7 +2364,7 @@ namespace RAMV.Archive
         {
             try
             {
-                DataTable dt = CDatabaseManager.GetInstance().GetDataTable(TableType.AppProxy);
+                DataTable dt = CDatabaseManager.GetInstance().GetDataTable(TableType.Proxy);
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     foreach (DataRow row in dt.Rows)
@@ -2440,7 +2440,7 @@ namespace RAMV.Archive
         {
             try
             {
-                DataTable dt = CDatabaseManager.GetInstance().GetDataTable(TableType.AppProxyCredentials);
+                DataTable dt = CDatabaseManager.GetInstance().GetDataTable(TableType.OperatorProxyCredentials);
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     foreach (DataRow row in dt.Rows)
@@ -2517,7 +2517,7 @@ namespace RAMV.Archive
         {
             try
             {
-                DataTable dt = CDatabaseManager.GetInstance().GetDataTable(TableType.WSUsernamePassword);
+                DataTable dt = CDatabaseManager.GetInstance().GetDataTable(TableType.OperatorWSCredentials);
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     foreach (DataRow row in dt.Rows)
@@ -2593,7 +2593,7 @@ namespace RAMV.Archive
         {
             try
             {
-                DataTable dt = CDatabaseManager.GetInstance().GetDataTable(TableType.WebServiceURL);
+                DataTable dt = CDatabaseManager.GetInstance().GetDataTable(TableType.WebServices);
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     foreach (DataRow row in dt.Rows)
@@ -2880,19 +2880,19 @@ namespace RAMV.Archive
                 {
                     // If the typed view load throws, the table is built from GetPanelDataQuery
                     // instead.
-                    panelTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelViewTable);
+                    panelTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelAccount);
                 }
                 catch (Exception)
                 {
                     string query = GetPanelDataQuery();
-                    panelTable = CDatabaseManager.GetInstance().GetDataTable(query, TableType.PanelViewTable);
+                    panelTable = CDatabaseManager.GetInstance().GetDataTable(query, TableType.PanelAccount);
                 }
                 foreach (DataRow panelDataRow in panelTable.Rows)
                 {
                     panelDAList.Add(panelDataRow["KeyValue"]);
                 }
 
-                DataTable templateTable = CDatabaseManager.GetInstance().GetDataTable(TableType.TemplateView);
+                DataTable templateTable = CDatabaseManager.GetInstance().GetDataTable(TableType.TemplateAccount);
                 foreach (DataRow templateDataRow in templateTable.Rows)
                 {
                     panelDAList.Add(templateDataRow["KeyValue"]);

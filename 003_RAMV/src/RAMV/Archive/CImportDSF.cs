@@ -186,7 +186,7 @@ namespace RAMV.Archive
                             if (sPanelMode == "U")
                             {
                                 bPanel = true;
-                                unique = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.Pnl, sPanelName);
+                                unique = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.PanelAccount, sPanelName);
                                 if ((unique) && (bChangePanelName))
                                 {
                                     sNewPanelName = sPanelName;//Shows the New Panel Name after change 
@@ -197,7 +197,7 @@ namespace RAMV.Archive
                                 bPanel = false;
                                 if (Restore)
                                 {
-                                    unique = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.Template, sPanelName);
+                                    unique = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.TemplateAccount, sPanelName);
                                     if ((unique)&&(bChangePanelName))
                                     {
                                         sNewPanelName = sPanelName;//Shows the New Panel Name after change
@@ -294,7 +294,7 @@ namespace RAMV.Archive
                         else //Process RAM2.5 panel data
                         {
                             string sAcctData = "";
-                            string sDefinition = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType, ConditionType.NONE, oDSFDocument.PanelType).Rows[0]["PifDefinition"].ToString();
+                            string sDefinition = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType, ConditionType.Key, oDSFDocument.PanelType).Rows[0]["PifDefinition"].ToString();
                             string Desc = oDSFDocument.Description;
                             m_oViperLegacy.ImportRAMII(ref sFileName, (int)oDSFDocument.PanelType, ref szPifFile, ref sDefinition, ref Desc, ref sAcctData);
                             oDSFDocument.Description = Desc;
@@ -467,13 +467,13 @@ namespace RAMV.Archive
         private void FillAccountData(string[] sPanelData, ref string sPanelGUID, ref string sPifFileName)
         {
             string strLocalSettingsDB = CGlobalSettings.GetDataBaseFolder();
-            DataRow oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.LotteryTable).Rows[0];
+            DataRow oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.Lottery).Rows[0];
 
             CLottery oLotteryData = CLottery.Create();
             oLotteryData.LoadData(oDataRow);
             int iFileID = oLotteryData.FileID + 1;
             oLotteryData.FileID = iFileID;
-            CDatabaseManager.GetInstance().SetRecord(DataType.LotteryData, oLotteryData);
+            CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLotteryData);
 
             sPanelGUID = CUtility.GetGUID();
             if (short.Parse(sPanelData[1]) == (short)GlobalSettings.PanelType.RP1250)
@@ -536,7 +536,7 @@ namespace RAMV.Archive
                 objPanelData.Datalock = int.Parse(sPanelData[32]);
             }
             catch { }
-            CDatabaseManager.GetInstance().InsertRecord(DataType.PnlData, objPanelData);
+            CDatabaseManager.GetInstance().InsertRecord(DataType.Account, objPanelData);
         }
 
         /// <summary>
@@ -555,7 +555,7 @@ namespace RAMV.Archive
             objSystemNotesData.NoteTypeID = int.Parse(sPanelNotesData[0]);
             objSystemNotesData.NoteHeader = sPanelNotesData[1];
             objSystemNotesData.Memo = sPanelNotesData[2];
-            CDatabaseManager.GetInstance().InsertRecord(DataType.PnlSystemNotes, objSystemNotesData);
+            CDatabaseManager.GetInstance().InsertRecord(DataType.SystemNotes, objSystemNotesData);
         }
 
         /// <summary>
@@ -574,7 +574,7 @@ namespace RAMV.Archive
             oPnlAcctsData.PanelGUID = sPanelId;
             oPnlAcctsData.AccountID = sPnlAcctsData[1];
             oPnlAcctsData.AreaNumber = int.Parse(sPnlAcctsData[2]);
-            CDatabaseManager.GetInstance().InsertRecord(DataType.PnlAcctsData, oPnlAcctsData);
+            CDatabaseManager.GetInstance().InsertRecord(DataType.PnlActs, oPnlAcctsData);
         }
 
         /// <summary>

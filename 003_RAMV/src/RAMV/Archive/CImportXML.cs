@@ -144,7 +144,7 @@ namespace RAMV.Archive
             if (m_oPanelType == null)
             {
                 m_oPanelType = new DataTable();
-                m_oPanelType = CDatabaseManager.GetInstance().GetDataTable(TableType.PANELTYPE);
+                m_oPanelType = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
             }
         }
         #endregion
@@ -694,8 +694,8 @@ namespace RAMV.Archive
                         // checked.
                         if (Restore)
                         {
-                            isEmpty = CDatabaseManager.GetInstance().GetRowCount(TableType.ALLPANELSET) == 0;
-                            isTemplatesEmpty = CDatabaseManager.GetInstance().GetRowCount(TableType.ALLTEMPLATESET) == 0;
+                            isEmpty = CDatabaseManager.GetInstance().GetRowCount(TableType.Panel_RowCount) == 0;
+                            isTemplatesEmpty = CDatabaseManager.GetInstance().GetRowCount(TableType.Template_RowCount) == 0;
                         }
                         #region To Import Panel Data
                         // One pass per PanelData record. The loop goes on while the reader, after
@@ -743,7 +743,7 @@ namespace RAMV.Archive
                             #region  Skip a panel if iot is not allowed for current product
                             // Panels whose type is not in the allowed list are left out and logged
                             // as licence-restricted.
-                            if ((CDatabaseManager.GetInstance().GetDataTable(TableType.ALLOWEDPANELTYPE)).Select("PanelTypeId = '" + s_PanelType + "'").Length == 0)
+                            if ((CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType)).Select("PanelTypeId = '" + s_PanelType + "'").Length == 0)
                             {
                                 if (s_PanelType != "0")
                                 {
@@ -793,9 +793,9 @@ namespace RAMV.Archive
                                             // non-numeric field 1, and the outer catch reports
                                             // that as an invalid file.
                                             if (Int16.Parse(saPanelData[1]) == 48)
-                                                ok = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.BADBACCOUNTNAME, saPanelData[2].Trim());
+                                                ok = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.AllAccounts, saPanelData[2].Trim());
                                             else
-                                                ok = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.PANELACCOUNTNAME, saPanelData[2].Trim());
+                                                ok = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.PanelAccount, saPanelData[2].Trim());
                                         }
                                         if (ok && isNameChanged)
                                         {
@@ -810,9 +810,9 @@ namespace RAMV.Archive
                                         if (!isEmpty)
                                         {
                                             if (Int16.Parse(saPanelData[1]) == 48)
-                                                ok = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.BADBACCOUNTNAME, saPanelData[2].Trim());
+                                                ok = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.AllAccounts, saPanelData[2].Trim());
                                             else
-                                                ok = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.TEMPLATEACCOUNTNAME, saPanelData[2].Trim());
+                                                ok = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.TemplateAccount, saPanelData[2].Trim());
                                         }
                                         if (ok && isNameChanged)
                                         {
@@ -835,9 +835,9 @@ namespace RAMV.Archive
                                             if (!isTemplatesEmpty)
                                             {
                                                 if (Int16.Parse(saPanelData[1]) == 48)
-                                                    ok = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.BADBACCOUNTNAME, saPanelData[2].Trim());
+                                                    ok = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.AllAccounts, saPanelData[2].Trim());
                                                 else
-                                                    ok = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.TEMPLATEACCOUNTNAME, saPanelData[2].Trim());
+                                                    ok = CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.TemplateAccount, saPanelData[2].Trim());
                                                 if (ok && isNameChanged)
                                                 {
                                                     sChangedName = saPanelData[2];
@@ -1107,12 +1107,12 @@ namespace RAMV.Archive
                                                             // the reader past the element, so the next search
                                                             // starts at the following device.
                                                             dRow = ReadCellularSettings(oXR.ReadOuterXml(), dRow, IS_ENCRYPTED);
-                                                            CDatabaseManager.GetInstance().InsertRecord(DataType.INSTALLERCELLULARDETAILS, dRow);
+                                                            CDatabaseManager.GetInstance().InsertRecord(DataType.PanelCellularData, dRow);
                                                         }
                                                         else
                                                         {
                                                             dRow = GetCellularDataRow(ref sAccountGUID);
-                                                            CDatabaseManager.GetInstance().InsertRecord(DataType.INSTALLERCELLULARDETAILS, dRow);
+                                                            CDatabaseManager.GetInstance().InsertRecord(DataType.PanelCellularData, dRow);
                                                         }
                                                     }
                                                 }
@@ -1124,7 +1124,7 @@ namespace RAMV.Archive
                                                 if (oXR.Depth > 0)
                                                 {
                                                     dRow = ReadCellularSettings(oXR.ReadOuterXml(), dRow, IS_ENCRYPTED);
-                                                    CDatabaseManager.GetInstance().InsertRecord(DataType.INSTALLERCELLULARDETAILS, dRow);
+                                                    CDatabaseManager.GetInstance().InsertRecord(DataType.PanelCellularData, dRow);
                                                 }
                                             }
                                         }
@@ -1132,7 +1132,7 @@ namespace RAMV.Archive
                                         {
                                             // When the archive has no cellular settings, the
                                             // default row is stored.
-                                            CDatabaseManager.GetInstance().InsertRecord(DataType.INSTALLERCELLULARDETAILS, dRow);
+                                            CDatabaseManager.GetInstance().InsertRecord(DataType.PanelCellularData, dRow);
                                             //Add extra row to handle old data
                                             //110 PanelTypeID in the new ST PanelTypEId for SD75 Description is UD / EVO HD
                                             // adding oarrayrow != Null && oarrayrow.length != since it was throwing object reference error
@@ -1143,7 +1143,7 @@ namespace RAMV.Archive
                                                 // default row is stored.
                                                 if (oArrayRow[0].ItemArray[1].ToString() == "B9512G" || oArrayRow[0].ItemArray[1].ToString() == "B8512G")
                                                 {
-                                                    CDatabaseManager.GetInstance().InsertRecord(DataType.INSTALLERCELLULARDETAILS, dRow);
+                                                    CDatabaseManager.GetInstance().InsertRecord(DataType.PanelCellularData, dRow);
                                                 }
                                             }
                                         }
@@ -1166,12 +1166,12 @@ namespace RAMV.Archive
                                                 // token and registration state, but always resets
                                                 // the connection state and the licence expiry.
                                                 dRow = ReadCloudSettings(oXR.ReadOuterXml(), dRow, IS_ENCRYPTED);
-                                                CDatabaseManager.GetInstance().InsertRecord(DataType.CLOUDCONFIGURATION, dRow);
+                                                CDatabaseManager.GetInstance().InsertRecord(DataType.AccountPanelMapping, dRow);
                                             }
                                         }
                                         else
                                         {
-                                            CDatabaseManager.GetInstance().InsertRecord(DataType.CLOUDCONFIGURATION, dRow);
+                                            CDatabaseManager.GetInstance().InsertRecord(DataType.AccountPanelMapping, dRow);
                                         }
                                     }
                                     #endregion
@@ -1900,7 +1900,7 @@ namespace RAMV.Archive
 
         private void FillEntData(String[] sEntData, ref int nEntId)
         {
-            DataRow dRow = (CDatabaseManager.GetInstance().GetDataTable(TableType.LOTTERY)).Rows[0];
+            DataRow dRow = (CDatabaseManager.GetInstance().GetDataTable(TableType.Lottery)).Rows[0];
 
             CLottery oLotteryData;
             oLotteryData = CLottery.Create();
@@ -1909,7 +1909,7 @@ namespace RAMV.Archive
             nEntId = oLotteryData.EntID + 1;
             oLotteryData.EntID = nEntId;
 
-            CDatabaseManager.GetInstance().SetRecord(DataType.LOTTERY, oLotteryData);
+            CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLotteryData);
 
             short nEntType = Int16.Parse(sEntData[0]);
 
@@ -1919,14 +1919,14 @@ namespace RAMV.Archive
             oEntData.Name = sEntData[1];
             oEntData.Description = sEntData[2];
 
-            CDatabaseManager.GetInstance().InsertRecord(DataType.ENTERPRISE, oEntData);
+            CDatabaseManager.GetInstance().InsertRecord(DataType.Enterprise, oEntData);
         }
 
         private void FillUserData(String[] sUserData, ref int nNewId, int nEntId)
         {
             int nId;
 
-            DataRow dRow = (CDatabaseManager.GetInstance().GetDataTable(TableType.LOTTERY)).Rows[0];
+            DataRow dRow = (CDatabaseManager.GetInstance().GetDataTable(TableType.Lottery)).Rows[0];
 
             CLottery oLotteryData;
             oLotteryData = CLottery.Create();
@@ -1935,7 +1935,7 @@ namespace RAMV.Archive
             nNewId = oLotteryData.UserID + 1;
             oLotteryData.UserID = nNewId;
 
-            CDatabaseManager.GetInstance().SetRecord(DataType.LOTTERY, oLotteryData);
+            CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLotteryData);
 
             CUserData oUserData;
             oUserData = CUserData.Create();
@@ -1950,14 +1950,14 @@ namespace RAMV.Archive
             oUserData.EntID = nEntId;
             oUserData.CheckSum = sUserData[5].Trim();
 
-            CDatabaseManager.GetInstance().InsertRecord(DataType.USER, oUserData);
+            CDatabaseManager.GetInstance().InsertRecord(DataType.User, oUserData);
         }
 
         private void FillHolidayData(String[] sHolidayData, ref int nNewId, int nEntId)
         {
             int nId;
 
-            DataRow dRow = (CDatabaseManager.GetInstance().GetDataTable(TableType.LOTTERY)).Rows[0];
+            DataRow dRow = (CDatabaseManager.GetInstance().GetDataTable(TableType.Lottery)).Rows[0];
 
             CLottery oLotteryData;
             oLotteryData = CLottery.Create();
@@ -1966,7 +1966,7 @@ namespace RAMV.Archive
             nNewId = oLotteryData.HolidayID + 1;
             oLotteryData.HolidayID = nNewId;
 
-            CDatabaseManager.GetInstance().SetRecord(DataType.LOTTERY, oLotteryData);
+            CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLotteryData);
 
             CHolidayData oHolidayData;
             oHolidayData = CHolidayData.Create();
@@ -1981,14 +1981,14 @@ namespace RAMV.Archive
             oHolidayData.YearlyRecursion = bool.Parse(sHolidayData[4]);
             oHolidayData.EntID = nEntId;
 
-            CDatabaseManager.GetInstance().InsertRecord(DataType.HOLIDAYCALENDAR, oHolidayData);
+            CDatabaseManager.GetInstance().InsertRecord(DataType.Holiday, oHolidayData);
         }
 
         private void FillScheduleData(String[] sScheduleData, ref int nNewId, int nEntId)
         {
             int nId;
 
-            DataRow dRow = (CDatabaseManager.GetInstance().GetDataTable(TableType.LOTTERY)).Rows[0];
+            DataRow dRow = (CDatabaseManager.GetInstance().GetDataTable(TableType.Lottery)).Rows[0];
 
             CLottery oLotteryData;
             oLotteryData = CLottery.Create();
@@ -1997,7 +1997,7 @@ namespace RAMV.Archive
             nNewId = oLotteryData.ScheduleID + 1;
             oLotteryData.ScheduleID = nNewId;
 
-            CDatabaseManager.GetInstance().SetRecord(DataType.LOTTERY, oLotteryData);
+            CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLotteryData);
 
             CScheduleData oScheduleData;
             oScheduleData = CScheduleData.Create();
@@ -2026,14 +2026,14 @@ namespace RAMV.Archive
             oScheduleData.SingleSlot = bool.Parse(sScheduleData[18]);
             oScheduleData.EntID = nEntId;
 
-            CDatabaseManager.GetInstance().InsertRecord(DataType.SCHEDULE, oScheduleData);
+            CDatabaseManager.GetInstance().InsertRecord(DataType.Schedule, oScheduleData);
         }
 
         private void FillUserGrpData(String[] sUserGrpData, ref int nNewId, int nEntId)
         {
             int nId;
 
-            DataRow dRow = (CDatabaseManager.GetInstance().GetDataTable(TableType.LOTTERY)).Rows[0];
+            DataRow dRow = (CDatabaseManager.GetInstance().GetDataTable(TableType.Lottery)).Rows[0];
 
             CLottery oLotteryData;
             oLotteryData = CLottery.Create();
@@ -2042,7 +2042,7 @@ namespace RAMV.Archive
             nNewId = oLotteryData.UserGroupID + 1;
             oLotteryData.UserGroupID = nNewId;
 
-            CDatabaseManager.GetInstance().SetRecord(DataType.LOTTERY, oLotteryData);
+            CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLotteryData);
 
             nId = Int16.Parse(sUserGrpData[0]);
             m_oUserGrpChanges.Add(nId, nNewId);
@@ -2058,7 +2058,7 @@ namespace RAMV.Archive
             oUserGrpData.Description = sUserGrpData[2];
             oUserGrpData.Authority = Int16.Parse(sUserGrpData[3]);
 
-            CDatabaseManager.GetInstance().InsertRecord(DataType.USERGROUP, oUserGrpData);
+            CDatabaseManager.GetInstance().InsertRecord(DataType.UserGroup, oUserGrpData);
         }
 
         /// <summary>
@@ -2292,7 +2292,7 @@ namespace RAMV.Archive
         {
             string sPnlAcntOldId;
 
-            DataRow dRow = (CDatabaseManager.GetInstance().GetDataTable(TableType.LOTTERY)).Rows[0];
+            DataRow dRow = (CDatabaseManager.GetInstance().GetDataTable(TableType.Lottery)).Rows[0];
 
             CLottery oLotteryData;
             oLotteryData = CLottery.Create();
@@ -2303,7 +2303,7 @@ namespace RAMV.Archive
             s_PanelGUID = CUtility.GetGUID();
             oLotteryData.FileID = nFileId;
 
-            CDatabaseManager.GetInstance().SetRecord(DataType.LOTTERY, oLotteryData);
+            CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLotteryData);
 
             sPnlAcntOldId = sPanelData[30];
             // Hashtable.Add throws for an old ID that is already present; the check in DoWork
@@ -2446,7 +2446,7 @@ namespace RAMV.Archive
             {
                 //error reading the fields
             }
-            CDatabaseManager.GetInstance().InsertRecord(DataType.PANELDATA, oAccountData);
+            CDatabaseManager.GetInstance().InsertRecord(DataType.Account, oAccountData);
             // Add to the updated table if the worklist guid is not null.
             try
             {
@@ -2455,16 +2455,16 @@ namespace RAMV.Archive
                 // existing assignment is deleted first.
                 if ((oAccountData.WorkListGUID != "") && (oAccountData.WorkListGUID != null))
                 {
-                    if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.TIMEWINDOWPANELASSIGNMENT, oAccountData.WorkListGUID))
+                    if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.WorkList, oAccountData.WorkListGUID))
                     {
-                        CDatabaseManager.GetInstance().InsertRecord(DataType.TIMEWINDOWUPDATED, oAccountData);
+                        CDatabaseManager.GetInstance().InsertRecord(DataType.AccountWorkList, oAccountData);
                     }
                     else
                     {
                         ArrayList arlst = new ArrayList();
                         arlst.Add(oAccountData.WorkListGUID);
-                        CDatabaseManager.GetInstance().DeleteRecord(DataType.TIMEWINDOWPANELASSIGNMENT, arlst);
-                        CDatabaseManager.GetInstance().InsertRecord(DataType.TIMEWINDOWUPDATED, oAccountData);
+                        CDatabaseManager.GetInstance().DeleteRecord(DataType.RestoreWorkList, arlst);
+                        CDatabaseManager.GetInstance().InsertRecord(DataType.AccountWorkList, oAccountData);
                     }
                 }
             }
@@ -2511,7 +2511,7 @@ namespace RAMV.Archive
             oSystemData.NoteHeader = sPanelNotesData[1];
             oSystemData.Memo = sPanelNotesData[2];
 
-            CDatabaseManager.GetInstance().InsertRecord(DataType.SYSTEMNOTESDATA, oSystemData);
+            CDatabaseManager.GetInstance().InsertRecord(DataType.SystemNotes, oSystemData);
         }
 
         /// <summary>
@@ -2546,7 +2546,7 @@ namespace RAMV.Archive
             // An empty area with a non-empty account ID makes Int32.Parse throw.
             oPnlAcctsData.AreaNumber = Int32.Parse(sPnlAcctsData[1]);
 
-            CDatabaseManager.GetInstance().InsertRecord(DataType.PNLACCOUNTDATA, oPnlAcctsData);
+            CDatabaseManager.GetInstance().InsertRecord(DataType.PnlActs, oPnlAcctsData);
         }
 
         /// <summary>
@@ -2648,14 +2648,14 @@ namespace RAMV.Archive
                         FillOperatorDataObject(oArrayOperatorList, oOperatorData);
                         // True means the operator does not exist yet; otherwise the stored
                         // operator is deleted and replaced.
-                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.OPERATORDATA, oOperatorData))
+                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.RestoreOperatorData, oOperatorData))
                         {
-                            CDatabaseManager.GetInstance().InsertRecord(DataType.OPERATOR, oOperatorData);
+                            CDatabaseManager.GetInstance().InsertRecord(DataType.Operator, oOperatorData);
                         }
                         else
                         {
-                            CDatabaseManager.GetInstance().DeleteRecord(DataType.DELETEOPERATOR, oArrayOperatorList);
-                            CDatabaseManager.GetInstance().InsertRecord(DataType.OPERATOR, oOperatorData);
+                            CDatabaseManager.GetInstance().DeleteRecord(DataType.RestoreOperatorData, oArrayOperatorList);
+                            CDatabaseManager.GetInstance().InsertRecord(DataType.Operator, oOperatorData);
                         }
                     }
 
@@ -2722,8 +2722,8 @@ namespace RAMV.Archive
                     if (((string)oArrayDataLockList[0]) != "")
                     {
                         // just delete the existing records in the databse which is having the same GUID.
-                        CDatabaseManager.GetInstance().DeleteRecord(DataType.DATALOCKLIST, oArrayDataLockList);
-                        CDatabaseManager.GetInstance().InsertRecord(DataType.DATALOCKLIST, oDataLock);
+                        CDatabaseManager.GetInstance().DeleteRecord(DataType.Datalock, oArrayDataLockList);
+                        CDatabaseManager.GetInstance().InsertRecord(DataType.Datalock, oDataLock);
                         // for calculating the no. of imported DataLock string
                         nRestoredDataLocksProgressValue += 1;
                     }
@@ -2796,8 +2796,8 @@ namespace RAMV.Archive
                     FillSecurityObject(oArraySecurityList, oSecurity);
                     if (((string)oArraySecurityList[0]) != "")
                     {
-                        CDatabaseManager.GetInstance().DeleteRecord(DataType.SECURITY, oArraySecurityList);
-                        CDatabaseManager.GetInstance().InsertRecord(DataType.SECURITY, oSecurity);
+                        CDatabaseManager.GetInstance().DeleteRecord(DataType.Security, oArraySecurityList);
+                        CDatabaseManager.GetInstance().InsertRecord(DataType.Security, oSecurity);
 
                         // for calculating the no. of imported Security string
                         nRestoredSecuritiesProgressValue += 1;
@@ -2868,14 +2868,14 @@ namespace RAMV.Archive
                         FillActivityDataObject(oArrayActivityList, oActivityData);
                         // True means no activity with this GUID exists yet; otherwise it is
                         // deleted and replaced.
-                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.ACTIVITYDATA, (string)oArrayActivityList[0]))
+                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.Activity, (string)oArrayActivityList[0]))
                         {
-                            CDatabaseManager.GetInstance().InsertRecord(DataType.ACTIVITYDATA, oActivityData);
+                            CDatabaseManager.GetInstance().InsertRecord(DataType.Activity, oActivityData);
                         }
                         else
                         {
-                            CDatabaseManager.GetInstance().DeleteRecord(DataType.DELETEACTIVITYDATA, oArrayActivityList);
-                            CDatabaseManager.GetInstance().InsertRecord(DataType.ACTIVITYDATA, oActivityData);
+                            CDatabaseManager.GetInstance().DeleteRecord(DataType.RestoreActivityData, oArrayActivityList);
+                            CDatabaseManager.GetInstance().InsertRecord(DataType.Activity, oActivityData);
                         }
                     }
 
@@ -2941,15 +2941,15 @@ namespace RAMV.Archive
                         CHistoryData oHistoryData = CHistoryData.Create();
                         FillHistoryDataObject(oArrayHistoryList, oHistoryData);
                         // Same replace-or-insert rule as for activities.
-                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.HISTORYDATA, (string)oArrayHistoryList[0]))
+                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.History, (string)oArrayHistoryList[0]))
                         {
-                            CDatabaseManager.GetInstance().InsertRecord(DataType.HISTORYDATA, oHistoryData);
+                            CDatabaseManager.GetInstance().InsertRecord(DataType.History, oHistoryData);
                         }
                         else
                         {
                             // fix to the issue for removal of records.
-                            CDatabaseManager.GetInstance().DeleteRecord(DataType.DELETEHISTORYDATA, oArrayHistoryList);
-                            CDatabaseManager.GetInstance().InsertRecord(DataType.HISTORYDATA, oHistoryData);
+                            CDatabaseManager.GetInstance().DeleteRecord(DataType.RestoreHistoryData, oArrayHistoryList);
+                            CDatabaseManager.GetInstance().InsertRecord(DataType.History, oHistoryData);
                         }
                     }
 
@@ -3011,14 +3011,14 @@ namespace RAMV.Archive
                         nRestoredTimeWindowProgressValue += 1;
                         CTimeWindowData oTimeWindow = CTimeWindowData.Create();
                         FillTimeWindowDataObject(oArraySecurityList, oTimeWindow);
-                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.TIMEWINDOW, oTimeWindow))
+                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.RestoreTimeWindow, oTimeWindow))
                         {
-                            CDatabaseManager.GetInstance().InsertRecord(DataType.TIMEWINDOW, oTimeWindow);
+                            CDatabaseManager.GetInstance().InsertRecord(DataType.TimeWindow, oTimeWindow);
                         }
                         else
                         {
-                            CDatabaseManager.GetInstance().DeleteRecord(DataType.DELETEINSERTEDMOD, oArraySecurityList);
-                            CDatabaseManager.GetInstance().InsertRecord(DataType.TIMEWINDOW, oTimeWindow);
+                            CDatabaseManager.GetInstance().DeleteRecord(DataType.RestoreTimeWindowData, oArraySecurityList);
+                            CDatabaseManager.GetInstance().InsertRecord(DataType.TimeWindow, oTimeWindow);
                         }
 
                         //3 Fields
@@ -3092,13 +3092,13 @@ namespace RAMV.Archive
                         // A record whose ID could not be used keeps -1 and is not saved.
                         if (ProxyData.ID != -1)
                         {
-                            if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.PROXYDATALIST, (string)oArrayDataLockList[0]))
+                            if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.Proxy, (string)oArrayDataLockList[0]))
                             {
-                                CDatabaseManager.GetInstance().SetRecord(DataType.WEBPROXY, ProxyData);
+                                CDatabaseManager.GetInstance().SetRecord(DataType.Proxy, ProxyData);
                             }
                             else
                             {
-                                CDatabaseManager.GetInstance().SetRecord(DataType.WEBPROXY, ProxyData);
+                                CDatabaseManager.GetInstance().SetRecord(DataType.Proxy, ProxyData);
                             }
                         }
                     }
@@ -3155,7 +3155,7 @@ namespace RAMV.Archive
                         nRestoredOperatorProxyCredentialsProgressValue += 1;
                         COperatorProxyCredentialsData OperatorProxyCredentialsData = COperatorProxyCredentialsData.Create();
                         FillOperatorProxyCredentialsData(oOperatorProxyCredentialsList, OperatorProxyCredentialsData);
-                        CDatabaseManager.GetInstance().SetRecord(DataType.OPERATORPROXYCREDENTIALS, OperatorProxyCredentialsData);
+                        CDatabaseManager.GetInstance().SetRecord(DataType.ProxyCredentials, OperatorProxyCredentialsData);
                     }
 
                     //5 Fields  
@@ -3209,7 +3209,7 @@ namespace RAMV.Archive
                         nRestoredOperatorWSCredentialsProgressValue += 1;
                         COperatorWSCredentialsData OperatorWSCredentialsData = COperatorWSCredentialsData.Create();
                         FillOperatorWSCredentialsData(oOperatorWSCredentialsList, OperatorWSCredentialsData);
-                        CDatabaseManager.GetInstance().SetRecord(DataType.OPERATORWSCREDENTIALS, OperatorWSCredentialsData);
+                        CDatabaseManager.GetInstance().SetRecord(DataType.WSCredentials, OperatorWSCredentialsData);
                     }
 
                     //5 Fields  
@@ -3266,7 +3266,7 @@ namespace RAMV.Archive
                         // An ID of -1 means no usable ID; such a record is not saved.
                         if (Int16.Parse(WebServicesURLData.ID.ToString()) != -1)
                         {
-                            CDatabaseManager.GetInstance().SetRecord(DataType.WEBSERVICE, WebServicesURLData);
+                            CDatabaseManager.GetInstance().SetRecord(DataType.Webservice, WebServicesURLData);
                         }
                     }
 
@@ -3493,7 +3493,7 @@ namespace RAMV.Archive
                         // database row before the key is set.
                         if (!isExistingFlow)//only for restore flow need to load data into ram
                         {
-                            DataTable dtRPSData = CDatabaseManager.GetInstance().GetDataTable(TableType.RPSDATA);
+                            DataTable dtRPSData = CDatabaseManager.GetInstance().GetDataTable(TableType.RPSManager);
                             oRPSManager.LoadData(dtRPSData.Rows[0]);
                         }
                         oRPSManager.OnlineServiceKey = sInstallerServiceKey;
@@ -3503,8 +3503,8 @@ namespace RAMV.Archive
                         if (!String.IsNullOrEmpty(oRPSManager.RPSIdentifier))
                         {
                             // Here t should overwrite , dont check for duplicate.
-                            CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.RPSDATA, oRPSManager);
-                            CDatabaseManager.GetInstance().SetRecord(DataType.RPSDATA, oRPSManager);
+                            CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.RPSManager, oRPSManager);
+                            CDatabaseManager.GetInstance().SetRecord(DataType.RPSManager, oRPSManager);
                         }
                     }
 
@@ -3563,15 +3563,15 @@ namespace RAMV.Archive
                         CUMMUserAttributesData oUMMUserAttributesData = CUMMUserAttributesData.Create();
                         FillUMMUserAttributesObject(oUMMUserAttributesList, oUMMUserAttributesData);
                         // True means the user ID is not stored yet.
-                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.UMMUSERATTRIBUTES, sUMMUserId))
+                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.BackUpUMMUserAttributes, sUMMUserId))
                         {
                             //If the user ID does not exist already
-                            CDatabaseManager.GetInstance().InsertRecord(DataType.UMMUSERATTRIBUTES, oUMMUserAttributesData);
+                            CDatabaseManager.GetInstance().InsertRecord(DataType.UMMUserAttributes, oUMMUserAttributesData);
                         }
                         else
                         {
                             //If the user ID is already existing in the table
-                            CDatabaseManager.GetInstance().SetRecord(DataType.UMMUSERATTRIBUTES, oUMMUserAttributesData);
+                            CDatabaseManager.GetInstance().SetRecord(DataType.UMMUserAttributes, oUMMUserAttributesData);
                         }
 
                         // for calculating the no. of imported UMMUserAttributes string
@@ -3620,7 +3620,7 @@ namespace RAMV.Archive
                 //before this function and make the list of user IDs
 
                 //If 130 table in the RPS has atleast 1 record we need to do the following
-                DataTable installerusersTableData = CDatabaseManager.GetInstance().GetDataTable(TableType.UMMUSERAREALEVELMAPPING);
+                DataTable installerusersTableData = CDatabaseManager.GetInstance().GetDataTable(TableType.BackUpUMMUserArealevelmapping);
                 // When the table already has rows, the list is narrowed to IDs found both in the
                 // archive and in the table. When the table is empty, every restored ID is kept.
                 // Example: restored IDs 1, 2 and 3 against table IDs 2 and 4 leave only 2.
@@ -3682,8 +3682,8 @@ namespace RAMV.Archive
                             if (oUMMUALMappingData.UserArealevelMappingID > 0)
                             {
                                 //if this ID is already present, we need to clear the existing records
-                                CDatabaseManager.GetInstance().DeleteRecord(DataType.DELETEUSERAREALEVELMAPPING, oUMMUALM);
-                                CDatabaseManager.GetInstance().InsertRecord(DataType.DELETEUSERAREALEVELMAPPING, oUMMUALMappingData);
+                                CDatabaseManager.GetInstance().DeleteRecord(DataType.UMMUserArealevelmapping, oUMMUALM);
+                                CDatabaseManager.GetInstance().InsertRecord(DataType.UMMUserArealevelmapping, oUMMUALMappingData);
 
                                 // for calculating the no. of imported UMMUserArealevelmapping string
                                 nRestoredUMMUserArealevelmappingProgressValue += 1;
@@ -3754,15 +3754,15 @@ namespace RAMV.Archive
                     {
                         CUMMUsersData oUMMUsersData = CUMMUsersData.Create();
                         FillUMMUsersObject(oUMMUsers, oUMMUsersData);
-                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.INSTALLERUSERS, sInstallerUser))
+                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.BackUpUMMUsers, sInstallerUser))
                         {
                             //If the user ID does not exist already
-                            CDatabaseManager.GetInstance().InsertRecord(DataType.INSTALLERUSERS, oUMMUsersData);
+                            CDatabaseManager.GetInstance().InsertRecord(DataType.UMMUsers, oUMMUsersData);
                         }
                         else
                         {
                             //If the user ID is already existing in the table
-                            CDatabaseManager.GetInstance().SetRecord(DataType.INSTALLERUSERS, oUMMUsersData);
+                            CDatabaseManager.GetInstance().SetRecord(DataType.UMMUsers, oUMMUsersData);
                         }
 
                         // for calculating the no. of imported UMMUsers string
@@ -3814,7 +3814,7 @@ namespace RAMV.Archive
                 //before this function and make the list of user IDs
 
                 //If 130 table in the RPS has atleast 1 record we need to do the following
-                DataTable umm130Data = CDatabaseManager.GetInstance().GetDataTable(TableType.USERMAPPING);
+                DataTable umm130Data = CDatabaseManager.GetInstance().GetDataTable(TableType.BackUpUserMapping);
                 if (umm130Data != null && umm130Data.Rows.Count > 0)
                 {
                     List<string> usersListToOperate = new List<string>();
@@ -3869,9 +3869,9 @@ namespace RAMV.Archive
                             if (oUserMappingData.UserNumber > 0)
                             {
                                 //if the same user is already present, we need to clear the existing records
-                                CDatabaseManager.GetInstance().DeleteRecord(DataType.DELETEUSERMAPPING, alUserMapping);
+                                CDatabaseManager.GetInstance().DeleteRecord(DataType.UserMapping, alUserMapping);
                                 // then insert the new records
-                                CDatabaseManager.GetInstance().InsertRecord(DataType.DELETEUSERMAPPING, oUserMappingData);
+                                CDatabaseManager.GetInstance().InsertRecord(DataType.UserMapping, oUserMappingData);
 
                                 // for calculating the no. of imported UserMapping string
                                 nRestoredUserMappingsProgressValue += 1;
@@ -3940,15 +3940,15 @@ namespace RAMV.Archive
                     {
                         CUMMOptionsData oUMMOptionsData = CUMMOptionsData.Create();
                         FillUMMOptionsObject(oUMMOptions, oUMMOptionsData);
-                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.UMMOPTIONS, oUMMOptionsData.OptionName))
+                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.BackUpUMMOptions, oUMMOptionsData.OptionName))
                         {
                             //If the option does not exist already
-                            CDatabaseManager.GetInstance().InsertRecord(DataType.UMMOPTIONS, oUMMOptionsData);
+                            CDatabaseManager.GetInstance().InsertRecord(DataType.UMMOptions, oUMMOptionsData);
                         }
                         else
                         {
                             //If the option name is already existing in the table
-                            CDatabaseManager.GetInstance().SetRecord(DataType.UMMOPTIONS, oUMMOptionsData);
+                            CDatabaseManager.GetInstance().SetRecord(DataType.UMMOptions, oUMMOptionsData);
                         }
 
                         // for calculating the no. of imported UMMOptions string
@@ -4016,15 +4016,15 @@ namespace RAMV.Archive
                         FillUMMChangeLogObject(oUMMChangeLogList, oUMMChangeLogData);
                         // An empty field 0 gives ID -1 and an unparsable one gives 0. Those values
                         // take part in the duplicate check like any other ID.
-                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.UMMCHANGELOG, oUMMChangeLogData.ID))
+                        if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.BackUpUMMChangeLog, oUMMChangeLogData.ID))
                         {
                             //If the data change log does not exist already
-                            CDatabaseManager.GetInstance().InsertRecord(DataType.UMMCHANGELOG, oUMMChangeLogData);
+                            CDatabaseManager.GetInstance().InsertRecord(DataType.UMMChangeLog, oUMMChangeLogData);
                         }
                         else
                         {
                             //If the change log ID is already existing in the table
-                            CDatabaseManager.GetInstance().SetRecord(DataType.UMMCHANGELOG, oUMMChangeLogData);
+                            CDatabaseManager.GetInstance().SetRecord(DataType.UMMChangeLog, oUMMChangeLogData);
                         }
                     }
 
@@ -4322,39 +4322,39 @@ namespace RAMV.Archive
 
             // Looked up by name and category. The GUID it returns keys every delete below, except
             // the one row that is keyed by WorkListGUID.
-            CPanelSelectedFieldsData oAccountData = (CPanelSelectedFieldsData)CDatabaseManager.GetInstance().GetRecord(DataType.PIF, oArraySelectedRow1);
+            CPanelSelectedFieldsData oAccountData = (CPanelSelectedFieldsData)CDatabaseManager.GetInstance().GetRecord(DataType.PanelByName, oArraySelectedRow1);
 
             oArraySelectedRow1.Clear();
             oArraySelectedRow1.Add(oAccountData.GUID);
             // Delete selected rows from the account notes
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.PNLACCOUNTDATA, oArraySelectedRow1);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.PnlActs, oArraySelectedRow1);
             // Delete selected  rows from AreaNameData
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.AREADATA, oArraySelectedRow1);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.UserGrp_PnlActs_Delete_For_Panel, oArraySelectedRow1);
             // OpenByPanel
             ArrayList oArraySelectedRow3 = new ArrayList();
             oArraySelectedRow3.Add(oAccountData.GUID);
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.OPENBYPNL, oArraySelectedRow3);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.WorkList, oArraySelectedRow3);
 
             // DoNotCloseActIfOpents
             oArraySelectedRow1.Clear();
             oArraySelectedRow1.Add(oAccountData.WorkListGUID);
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.DNCS_OPENINGTOSKIPACTCLOSE, oArraySelectedRow1);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.WorkActions, oArraySelectedRow1);
 
             // RelayData
             oArraySelectedRow1.Clear();
             oArraySelectedRow1.Add(oAccountData.GUID);
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.RELAYDATA, oArraySelectedRow1);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.UOM_PanelSettings, oArraySelectedRow1);
 
             // Cellular details
             oArraySelectedRow1.Clear();
             oArraySelectedRow1.Add(oAccountData.GUID);
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.INSTALLERCELLULARDETAILS, oArraySelectedRow1);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.PanelCellularData, oArraySelectedRow1);
 
             // Panel account data
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.PANELDATA, oArraySelectedRow1);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.Account, oArraySelectedRow1);
 
             // Delete selected GUID row from CLOUDCONFIGURATION     
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.CLOUDCONFIGURATION, oArraySelectedRow1);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.AccountPanelMapping, oArraySelectedRow1);
         }
 
 
@@ -4375,7 +4375,7 @@ namespace RAMV.Archive
                     oUMData.PanelID = int.Parse(sPanelTypeID);
                     oUMData.UOMZoneOffset = int.Parse(sZoneOffset);
 
-                    CDatabaseManager.GetInstance().InsertRecord(DataType.TROUBLEITEMS, oUMData);
+                    CDatabaseManager.GetInstance().InsertRecord(DataType.UOM_PanelSettings, oUMData);
                 }
             }
             catch
@@ -4741,7 +4741,7 @@ namespace RAMV.Archive
                 // ready for the next section.
                 if ((null != oXmlTextReader) && (oXmlTextReader.Name.Equals("Encryption")))
                 {
-                    row = CDatabaseManager.GetInstance().SetRecord(DataType.ENCRYPTION, System.Convert.ToString(oXmlTextReader.ReadOuterXml()));
+                    row = CDatabaseManager.GetInstance().SetRecord(DataType.EncryptionKeys, System.Convert.ToString(oXmlTextReader.ReadOuterXml()));
                     // Reloads the cached encryption settings.
                     RAMV.ConfigurationSettings.CEncryptionSettings.ReloadData();
                     String sRestoreMsg = m_oResourceManger.GetResourceString("", "No.of Encryption Keys restored:") + " " + row.ToString();
