@@ -86,7 +86,7 @@ namespace RAMV
             DataTable objFetchDetailTable = new DataTable();
             try
             {
-                objFetchDetailTable = objDataBaseManager.GetDataTable(TableType.ST_FETCH_FW_DETAILS, ConditionType.NORMAL, sSerchCondition);
+                objFetchDetailTable = objDataBaseManager.GetDataTable(TableType.FirmwarePanelFilter, ConditionType.Key, sSerchCondition);
                 return objFetchDetailTable;
             }
             catch (Exception ex)
@@ -107,7 +107,7 @@ namespace RAMV
                 FetchFWDetailAL.Add(string.Format(ResourceID.FetchDetailCondition, (short)PanelStatus.FWSTATUS_INITIATED, (short)PanelStatus.FWSTATUS_INPROGRESS,
                     (short)PanelStatus.FWSTATUS_SUCCESS, (short)PanelStatus.FWSTATUS_FAILED,(short)PanelStatus.FWSTATUS_ABORTINPROGRESS,(short)PanelStatus.FWSTATUS_ABORTED));
                 FetchFWDetailAL.Add(string.Format(ResourceID.FetchDetailCondition1,(short)PanelSelectionType.UnattendedUpdate));
-                objFetchDetailTable = objDataBaseManager.GetDataTable(TableType.ST_FETCH_FW_STATUS, ConditionType.NORMAL, FetchFWDetailAL);
+                objFetchDetailTable = objDataBaseManager.GetDataTable(TableType.FirmwareUpdateStatusData, ConditionType.List, FetchFWDetailAL);
                 if(objFetchDetailTable != null && objFetchDetailTable.Rows.Count > 0)
                 {
                     // This method never clears the flag, so after one hit it keeps returning true
@@ -140,7 +140,7 @@ namespace RAMV
                     oColumnName.Add(string.Format(ResourceID.StandardIdsDetailCondition, (short)PanelStatus.FWSTATUS_SUCCESS,
                          (short)PanelStatus.FWSTATUS_FAILED, (short)PanelStatus.FWSTATUS_ABORTINPROGRESS, (short)PanelStatus.FWSTATUS_ABORTED));
                 }
-                DataTable PanelInfoDataTable = objDataBaseManager.GetDataTable(TableType.ST_FETCH_PANEL_FW_DETAILS, ConditionType.NORMAL, oColumnName);
+                DataTable PanelInfoDataTable = objDataBaseManager.GetDataTable(TableType.BulkPanelFWUpdate, ConditionType.List, oColumnName);
                 if (PanelInfoDataTable != null && PanelInfoDataTable.Rows.Count > 0)
                 {
                     // Counts calls that returned rows, not the rows themselves.
@@ -193,7 +193,7 @@ namespace RAMV
             try
             {
                 // Returns the SetRecord result, or -1 when it throws.
-                return objDataBaseManager.SetRecord(DataType.PANELFWUPDATE,objPanelMapping);
+                return objDataBaseManager.SetRecord(DataType.BulkPanelFWUpdate,objPanelMapping);
             }
             catch (Exception ex)
             {

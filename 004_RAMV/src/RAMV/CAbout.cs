@@ -361,7 +361,7 @@ namespace RAMV
                 txtRef.Text = CGlobalSettings.GetFolderValue(FolderType.ProductRelease) + LogConstants.BACKSLASH;
             }
             
-            DataTable dtPanelCategory = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelCategory);
+            DataTable dtPanelCategory = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
           
             string szSearch = "Ischecked = 1";
 			// Every checked category is listed first; the supported panel types found in the loop
@@ -377,7 +377,7 @@ namespace RAMV
 			szSearch = "Type = 'Panel'";
 			DataRow[] dRows = dtPanelCategory.Select(szSearch);
             DataTable dtPanelType = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
-            DataTable dtSupportedPanelCategory = CDatabaseManager.GetInstance().GetDataTable(TableType.SupportedPanelType);
+            DataTable dtSupportedPanelCategory = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
             TreeNode objPanelSupportTree = new TreeNode(oResMgr.GetResourceString(ResourceConstants.PANEL_SUPPORT_TEXT,ResourceConstants.PANEL_SUPPORT_TEXT_TEXT).Replace(ResourceConstants.PANEL_SUPPORT_VERSION, string.Empty));
             treeView1.Nodes.Add(objPanelSupportTree);
             foreach (DataRow dr in dtSupportedPanelCategory.Rows)

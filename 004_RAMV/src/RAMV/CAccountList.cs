@@ -55,7 +55,7 @@ namespace RAMV
                 {
                     // An existing PnlAccountData row is reused; the defaults below are built only
                     // when none exists.
-                    oPnlAccountData = (CPnlAcctsData)CDatabaseManager.GetInstance().GetRecord(DataType.PnlAccountData, strPanelGUID);
+                    oPnlAccountData = (CPnlAcctsData)CDatabaseManager.GetInstance().GetRecord(DataType.PnlActs, strPanelGUID);
                 }
 
                 catch (NoRecordException)
@@ -128,7 +128,7 @@ namespace RAMV
                 oPnlAccountData.PanelGUID = ((CAccountData)oObjectData).GUID;
                 // The account row is inserted before the cellular, cloud, UOM and other rows keyed
                 // on its GUID.
-                CDatabaseManager.GetInstance().InsertRecord(DataType.PanelAccountData, oObjectData);
+                CDatabaseManager.GetInstance().InsertRecord(DataType.Account, oObjectData);
 
                 if (((CAccountData)oObjectData).IsCellularSupport == true && ((CAccountData)oObjectData).CellularData != null && ((CAccountData)oObjectData).CellularData.Count > 0)
                 {
@@ -137,7 +137,7 @@ namespace RAMV
                     {
                         oCellularData = item;
                         System.Data.DataRow oCellularRow = oCellularData.GetPanelCellularData(((CAccountData)oObjectData).GUID);
-                        CDatabaseManager.GetInstance().InsertRecord(DataType.PanelCellularTable, oCellularRow);
+                        CDatabaseManager.GetInstance().InsertRecord(DataType.PanelCellularData, oCellularRow);
                     }
                 }
 
@@ -146,7 +146,7 @@ namespace RAMV
                 if (((CAccountData)oObjectData).IsCloudBasedSupport == true)
                 {
                     DataRow oCloudRow = ((CAccountData)oObjectData).AccountPanelMappingData.GetPanelCloudData(((CAccountData)oObjectData).GUID);
-                    CDatabaseManager.GetInstance().InsertRecord(DataType.PanelCloudData, oCloudRow);
+                    CDatabaseManager.GetInstance().InsertRecord(DataType.AccountPanelMapping, oCloudRow);
                 }
 
                 if (CUOMSettings.bShowUOM)
@@ -177,7 +177,7 @@ namespace RAMV
                         oUOMData.GUID = oPanelAccountData.GUID;
                         oUOMData.PanelID = (int)oPanelAccountData.PanelType;
                         oUOMData.UOMZoneOffset = oPanelAccountData.lUOMZoneOffset;
-                        CDatabaseManager.GetInstance().InsertRecord(DataType.UOMData, oUOMData);
+                        CDatabaseManager.GetInstance().InsertRecord(DataType.UOM_PanelSettings, oUOMData);
                     }
                 }
                 try
@@ -194,7 +194,7 @@ namespace RAMV
                 {
                 }
 
-                CDatabaseManager.GetInstance().InsertRecord(DataType.PnlAccountData, oPnlAccountData);
+                CDatabaseManager.GetInstance().InsertRecord(DataType.PnlActs, oPnlAccountData);
                 if (((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelIQ8_Alarm)
                 {
                     ((CAccountData)oObjectData).UpdateEzInfo(oPanelAccountData.GUID);
@@ -230,7 +230,7 @@ namespace RAMV
                          ((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelIQ8_SLC_NA ||
                          ((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelIQ2_SLC)
                 {
-                    DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelDefaultPIF, ConditionType.eNone, ((CAccountData)oObjectData).PanelType);
+                    DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.Account, ConditionType.Key, ((CAccountData)oObjectData).PanelType.ToString());
                     ((CAccountData)oObjectData).UpdateUS1BInfo(((CAccountData)oObjectData).GUID, ref oDataRow);
                 }
                 else if (((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelBG4020 ||
@@ -238,19 +238,19 @@ namespace RAMV
                     ((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelBG9020 ||
                     ((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelBG9020_NA)
                 {
-                    DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelDefaultPIF, ConditionType.eNone, ((CAccountData)oObjectData).PanelType);
+                    DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.Account, ConditionType.Key, ((CAccountData)oObjectData).PanelType.ToString());
                     ((CAccountData)oObjectData).UpdateUS1B_V2Info(((CAccountData)oObjectData).GUID, ref oDataRow);
                 }
                 else if (((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelIQ4_SLC ||
                          ((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelIQ4_SLC_NA)
                 {
-                    DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelDefaultPIF, ConditionType.eNone, ((CAccountData)oObjectData).PanelType);
+                    DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.Account, ConditionType.Key, ((CAccountData)oObjectData).PanelType.ToString());
                     ((CAccountData)oObjectData).UpdateUS1AInfo(((CAccountData)oObjectData).GUID, ref oDataRow);
                 }
                 // Only accounts assigned to a work list get a work-list row.
                 if (((CAccountData)oObjectData).WorkListGUID != d.dk.ys())
                 {
-                    CDatabaseManager.GetInstance().InsertRecord(DataType.WorkListPanelData, oObjectData);
+                    CDatabaseManager.GetInstance().InsertRecord(DataType.AccountWorkList, oObjectData);
                 }
                 this.WritePanelNotes((CAccountData)oObjectData, true);
                 return ((CAccountData)oObjectData).GUID;
@@ -276,7 +276,7 @@ namespace RAMV
         {
             string strDatabaseFolder = CGlobalSettings.GetDataBaseFolder();
 
-            DataRow oRow = CDatabaseManager.GetInstance().GetDataTable(TableType.SystemConfig).Rows[0];
+            DataRow oRow = CDatabaseManager.GetInstance().GetDataTable(TableType.Lottery).Rows[0];
             CLottery oLottery = CLottery.Create();
             oLottery.LoadData(oRow);
             // FileID is a running counter; the new file name uses FileID+1, for example 41 gives
@@ -303,14 +303,14 @@ namespace RAMV
             {
                 if (oAccountData.Template == d.dk.ys())//Panel
                 {
-                    DataTable oPanelTypesTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelTypesTable);
+                    DataTable oPanelTypesTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
                     // The row for this panel type must exist; Select returning no rows throws
                     // IndexOutOfRangeException, which the catch below only reports.
                     string strDATFileName = oPanelTypesTable.Select(d.dk.akl() + oAccountData.PanelType + "")[0][d.dk.cbg()].ToString();
                     CDefaultDat oDefaultDatWhere = CDefaultDat.Create();
                     oDefaultDatWhere.PanelTypeID = (int)oAccountData.PanelType;
                     oDefaultDatWhere.PIFDataFile = strDATFileName;
-                    CDefaultDat oDefaultDat = (CDefaultDat)CDatabaseManager.GetInstance().GetRecord(DataType.DefaultDATTable, oDefaultDatWhere);
+                    CDefaultDat oDefaultDat = (CDefaultDat)CDatabaseManager.GetInstance().GetRecord(DataType.DefaultDat, oDefaultDatWhere);
                     oAccountData.GUID = CUtility.GetGUID();
                     string strGUID = String.Empty;
                     string strData = String.Empty;
@@ -326,16 +326,16 @@ namespace RAMV
 
                     // The counter is saved after the DAT row is written, so a failure before this
                     // point leaves it unchanged and the number is reused.
-                    CDatabaseManager.GetInstance().SetRecord(DataType.SystemConfig, oLottery);
+                    CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLottery);
                 }
                 else//Default Template
                 {
-                    DataRow[] oPIFDatatFileNames = CDatabaseManager.GetInstance().GetDataTable(TableType.TemplateTable, ConditionType.eNone, null).Select(d.dk.fhd() + oAccountData.Template + "'");
+                    DataRow[] oPIFDatatFileNames = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelAccount, ConditionType.Key, null).Select(d.dk.fhd() + oAccountData.Template + "'");
                     // The panel type is taken from the template, overwriting any value the caller
                     // set.
                     oAccountData.PanelType = short.Parse(oPIFDatatFileNames[0][d.dk.akm()].ToString());
                     string strTemplateName = oPIFDatatFileNames[0][d.dk.bvk()].ToString();
-                    DataTable oTemplateData = CDatabaseManager.GetInstance().GetDataTable(TableType.DefaultDATTable, ConditionType.eNone, strTemplateName);
+                    DataTable oTemplateData = CDatabaseManager.GetInstance().GetDataTable(TableType.DAT, ConditionType.Key, strTemplateName);
                     oAccountData.GUID = CUtility.GetGUID();
                     string strGUID = String.Empty;
                     string strData = String.Empty;
@@ -350,7 +350,7 @@ namespace RAMV
                         }
                     }
                     oLottery.FileID += 1;
-                    CDatabaseManager.GetInstance().SetRecord(DataType.SystemConfig, oLottery);
+                    CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLottery);
                 }
             }
             catch (Exception exc)
@@ -365,7 +365,7 @@ namespace RAMV
                 CDAT oDAT = CDAT.Create();
                 oDAT.PanelGUID = GUID;
                 oDAT.Data = data;
-                CDatabaseManager.GetInstance().InsertRecord(DataType.PanelDAT, oDAT);
+                CDatabaseManager.GetInstance().InsertRecord(DataType.DAT, oDAT);
             }
             catch (Exception exc)
             {
@@ -378,7 +378,7 @@ namespace RAMV
             try
             {
                 // The cast below assumes GetRecord returns CAccountData for this data type.
-                object oPanelData = CDatabaseManager.GetInstance().GetRecord(DataType.PanelAccountData, (string)oKey);
+                object oPanelData = CDatabaseManager.GetInstance().GetRecord(DataType.Account, (string)oKey);
                 if (((CAccountData)oPanelData).PanelType == (short)PanelTypes.ePanelIQ8_Alarm)
                 {
                     ((CAccountData)oPanelData).GetEzInfo(oKey.ToString());
@@ -388,13 +388,13 @@ namespace RAMV
                     ((CAccountData)oPanelData).GetEzInfo_Net(oKey.ToString());
                 }
 
-                DataTable oProductFeatures = CDatabaseManager.GetInstance().GetDataTable(TableType.ProductFeaturesTable, ConditionType.ePanelGUID, (string)oKey);
+                DataTable oProductFeatures = CDatabaseManager.GetInstance().GetDataTable(TableType.RemoteAccessSupport, ConditionType.Key, (string)oKey);
                 if (oProductFeatures != null && oProductFeatures.Rows.Count > 0)
                 {
                     ((CAccountData)oPanelData).IsRemoteUserSupport = Convert.ToBoolean(oProductFeatures.Rows[0][d.dk.fhf()]);
                 }
 
-                DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelTypesTable, ConditionType.ePanelGUID, ((CAccountData)oPanelData).PanelType);
+                DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType, ConditionType.Key, ((CAccountData)oPanelData).PanelType);
 
                 if (oDataRow != null && oDataRow.Rows != null && oDataRow.Rows.Count > 0)
                 {
@@ -402,7 +402,7 @@ namespace RAMV
                     // CellularData must already be a list, since items are added to it.
                     if (oDataRow.Rows[0][d.dk.fhg()] != DBNull.Value && Convert.ToBoolean(oDataRow.Rows[0][d.dk.fhg()]) == true)
                     {
-                        DataTable oCellularData = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.PanelCellularTable, (string)oKey);
+                        DataTable oCellularData = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.PanelCellularData, (string)oKey);
                         if (oCellularData != null && oCellularData.Rows != null && oCellularData.Rows.Count > 0)
                         {
                             CCellularData oCellularPanelData = null;
@@ -417,7 +417,7 @@ namespace RAMV
 
                     if (oDataRow.Rows[0][d.dk.clp()] != DBNull.Value && Convert.ToBoolean(oDataRow.Rows[0][d.dk.clp()]) == true)
                     {
-                        DataTable oCloudData = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.PanelCloudData, (string)oKey);
+                        DataTable oCloudData = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.AccountPanelMapping, (string)oKey);
                         if (oCloudData != null && oCloudData.Rows != null && oCloudData.Rows.Count > 0)
                         {
                             DataRow oCloudRow = oCloudData.Rows[0];
@@ -483,7 +483,7 @@ namespace RAMV
             {
                 ((CAccountData)oObjectData).PifDataFile = ((CAccountData)oObjectData).Name + d.dk.fhc();
             }
-            CDatabaseManager.GetInstance().SetRecord(DataType.PanelAccountData, oObjectData);
+            CDatabaseManager.GetInstance().SetRecord(DataType.Account, oObjectData);
 
             if (((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelIQ8_Alarm)
             {
@@ -501,14 +501,14 @@ namespace RAMV
                 {
                     oCellularData = item;
                     DataRow oCellularRow = oCellularData.GetPanelCellularData(((CAccountData)oObjectData).GUID);
-                    CDatabaseManager.GetInstance().SetRecord(DataType.PanelCellularTable, oCellularRow);
+                    CDatabaseManager.GetInstance().SetRecord(DataType.PanelCellularData, oCellularRow);
                 }
             }
 
             if (((CAccountData)oObjectData).IsCloudBasedSupport == true && ((CAccountData)oObjectData).AccountPanelMappingData != null)
             {
                 DataRow oCloudRow = ((CAccountData)oObjectData).AccountPanelMappingData.GetPanelCloudData(((CAccountData)oObjectData).GUID);
-                CDatabaseManager.GetInstance().SetRecord(DataType.PanelCloudData, oCloudRow);
+                CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, oCloudRow);
             }
 
             if (((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelIQ8_CP ||
@@ -520,7 +520,7 @@ namespace RAMV
                      ((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelIQ8_SLC_NA ||
                      ((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelIQ2_SLC)
             {
-                DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelDefaultPIF, ConditionType.eNone, ((CAccountData)oObjectData).PanelType);
+                DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.Account, ConditionType.Key, ((CAccountData)oObjectData).PanelType.ToString());
                 ((CAccountData)oObjectData).UpdateUS1BInfo(((CAccountData)oObjectData).GUID, ref oDataRow);
             }
             else if (((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelBG4020_NA ||
@@ -528,21 +528,21 @@ namespace RAMV
                     ((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelBG9020 ||
                     ((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelBG9020_NA)
             {
-                DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelDefaultPIF, ConditionType.eNone, ((CAccountData)oObjectData).PanelType);
+                DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.Account, ConditionType.Key, ((CAccountData)oObjectData).PanelType.ToString());
                 ((CAccountData)oObjectData).UpdateUS1B_V2Info(((CAccountData)oObjectData).GUID, ref oDataRow);
             }
             else if (((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelIQ4_SLC ||
                      ((CAccountData)oObjectData).PanelType == (short)PanelTypes.ePanelIQ4_SLC_NA)
             {
-                DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelDefaultPIF, ConditionType.eNone, ((CAccountData)oObjectData).PanelType);
+                DataTable oDataRow = CDatabaseManager.GetInstance().GetDataTable(TableType.Account, ConditionType.Key, ((CAccountData)oObjectData).PanelType.ToString());
                 ((CAccountData)oObjectData).UpdateUS1AInfo(((CAccountData)oObjectData).GUID, ref oDataRow);
             }
             // SetRecord returning 0 means no work-list row was updated; a row is inserted only
             // when the account belongs to a work list.
-            if (CDatabaseManager.GetInstance().SetRecord(DataType.WorkListPanelData, oObjectData) == 0 &&
+            if (CDatabaseManager.GetInstance().SetRecord(DataType.AccountWorkList, oObjectData) == 0 &&
                 ((CAccountData)oObjectData).WorkListGUID != d.dk.ys())
             {
-                CDatabaseManager.GetInstance().InsertRecord(DataType.WorkListPanelData, oObjectData);
+                CDatabaseManager.GetInstance().InsertRecord(DataType.AccountWorkList, oObjectData);
             }
             // false means update or, if no note row exists, insert; an empty note deletes the row.
             this.WritePanelNotes((CAccountData)oObjectData, false);
@@ -565,10 +565,10 @@ namespace RAMV
                     {
                         ArrayList alLocationValues = new ArrayList();
                         alLocationValues.Add(((CAccountData)oObjectData).OrigName);
-                        CLinksData oLinksData = (CLinksData)CDatabaseManager.GetInstance().GetRecord(DataType.LinksDataForPanels, alLocationValues);
+                        CLinksData oLinksData = (CLinksData)CDatabaseManager.GetInstance().GetRecord(DataType.Links, alLocationValues);
                         oLinksData.Caption = ((CAccountData)oObjectData).Name;
                         oLinksData.Key = d.dk.zb() + ((CAccountData)oObjectData).Name + d.dk.zb();
-                        CDatabaseManager.GetInstance().SetRecord(DataType.LinksDataForPanels, oLinksData);
+                        CDatabaseManager.GetInstance().SetRecord(DataType.Links, oLinksData);
 
                     }
                 }
@@ -632,7 +632,7 @@ namespace RAMV
                     alNotePanelKey.Add(oAccountData.GUID.ToString());
                     alNotePanelKey.Add(oSystemNotesData.NoteTypeID);
 
-                    CDatabaseManager.GetInstance().GetRecord(DataType.SystemNotesTable, alNotePanelKey);
+                    CDatabaseManager.GetInstance().GetRecord(DataType.SystemNotes, alNotePanelKey);
 
                 }
                 catch (NoRecordException)
@@ -646,20 +646,20 @@ namespace RAMV
             // runs, which removes nothing if no row exists.
             if (bInsertRecord && oAccountData.PanelNotes != d.dk.ys())
             {
-                CDatabaseManager.GetInstance().InsertRecord(DataType.SystemNotesTable, oSystemNotesData);
+                CDatabaseManager.GetInstance().InsertRecord(DataType.SystemNotes, oSystemNotesData);
             }
             else
             {
                 if (!bInsertRecord && oAccountData.PanelNotes != d.dk.ys())
                 {
-                    CDatabaseManager.GetInstance().SetRecord(DataType.SystemNotesTable, oSystemNotesData);
+                    CDatabaseManager.GetInstance().SetRecord(DataType.SystemNotes, oSystemNotesData);
                 }
                 else
                 {
                     ArrayList alNotePanelKeys = new ArrayList();
                     alNotePanelKeys.Add(oAccountData.GUID);
                     alNotePanelKeys.Add(oSystemNotesData.NoteTypeID);
-                    CDatabaseManager.GetInstance().DeleteRecord(DataType.SystemNotesTable, alNotePanelKeys);
+                    CDatabaseManager.GetInstance().DeleteRecord(DataType.SystemNotes, alNotePanelKeys);
                 }
             }
         }
@@ -676,7 +676,7 @@ namespace RAMV
                 oPnlAccountData.AccountID = d.dk.fgx() + oPnlAccountData.AccountID;
                 oPnlAccountData.AreaNumber = 1;
                 oPnlAccountData.PanelGUID = oAccountData.GUID;
-                CDatabaseManager.GetInstance().SetRecord(DataType.PnlAccountsTable, oPnlAccountData);
+                CDatabaseManager.GetInstance().SetRecord(DataType.PnlActsUpdate, oPnlAccountData);
             }
         }
 
@@ -693,9 +693,9 @@ namespace RAMV
 
             m_oResourceManger = CResourceManger.GetInstance();
 
-            DataTable oPanelColorDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelColors);
-            DataTable prodInfoDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.ProductInformation);
-            DataTable hardwareDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.HardwareVersions);
+            DataTable oPanelColorDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
+            DataTable prodInfoDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
+            DataTable hardwareDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelVersion);
 
             // Row 0 of the grid is the header, so grid row N binds to data row N-1; column 0 is
             // skipped for the same reason.

@@ -204,11 +204,11 @@ namespace RAMV
 						// The condition becomes the only element of the caller's list, so the
 						// caller's ArrayList is changed by this call.
 						oKeys.Add(sSql);
-						CDatabaseManager.GetInstance().DeleteRecord(DataType.ActivityListDelete,oKeys);
+						CDatabaseManager.GetInstance().DeleteRecord(DataType.ActivityView,oKeys);
 					}
 					else
 					{
-						CDatabaseManager.GetInstance().DeleteRecord(DataType.ActivityListSpecificDelete,oKeys);
+						CDatabaseManager.GetInstance().DeleteRecord(DataType.Activity,oKeys);
 					}
 				}
 				catch(Exception oEX)
@@ -231,7 +231,7 @@ namespace RAMV
 		{
 			try
 			{
-				return CDatabaseManager.GetInstance().GetRecord(DataType.ActivityListSpecificDelete,(string)oKey);
+				return CDatabaseManager.GetInstance().GetRecord(DataType.Activity,(string)oKey);
 			}
 			catch(NoRecordException oNoRecEx)
 			{
@@ -241,7 +241,7 @@ namespace RAMV
 
 		public override void Update(object oObjectData)
 		{
-			CDatabaseManager.GetInstance().SetRecord(DataType.ActivityListSpecificDelete,oObjectData);
+			CDatabaseManager.GetInstance().SetRecord(DataType.Activity,oObjectData);
 		}
 
 		/// <summary>
@@ -467,7 +467,7 @@ namespace RAMV
 				string sCondition = AppResources.DefaultString;
 				if(m_sFilterSQL != AppResources.DefaultString && !m_bGetAllData)
 					sCondition = AppResources.Filter + m_sFilterSQL;
-				DataTable oTable = oDBManager.GetDataTable(TableType.ActivityList,ConditionType.NoOperation,sCondition); 
+				DataTable oTable = oDBManager.GetDataTable(TableType.Activity,ConditionType.Key,sCondition); 
 				oTable.TableName = sTableName;
 				oDataTable.Rows.Clear();
 				foreach(DataRow oTableRow in oTable.Rows)

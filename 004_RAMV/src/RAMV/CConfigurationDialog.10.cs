@@ -538,7 +538,7 @@ namespace RAMV
                     ArrayList sqlParams = new ArrayList();
                     // Lists the accounts scheduled for EZ automated call-in.
                     sqlParams.Add(((int)EPanelType.E_EZ_AUTOMATED_CALLIN_MODE_EN).ToString());
-                    DataTable dtSchCallin = CDatabaseManager.GetInstance().GetDataTable(TableType.SQL_GET_SCHECDULEDCALLIN_ACCOUNTLIST, ConditionType.GET_DATA_BY_ACTION, sqlParams);
+                    DataTable dtSchCallin = CDatabaseManager.GetInstance().GetDataTable(TableType.BulkPanelFWUpdate, ConditionType.List, sqlParams);
 
                     int iday = ezDialog.DayOfTheWeek;
                     int iSpotmin = ezDialog.MinuteSpacing;

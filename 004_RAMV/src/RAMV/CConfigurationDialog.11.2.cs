@@ -283,7 +283,7 @@ namespace RAMV
             objCloud.CBSDetails.ProxyDomain = txtCBSDomainName.Text.Trim();
             // WebServiceURL is taken from the HTTP request types row with RequestID 2. When the
             // table, the row or the value is missing, the URL already in the object is kept.
-            dtCustomHeaders = CDatabaseManager.GetInstance().GetDataTable(TableType.HTTP_REQUEST_TYPES);
+            dtCustomHeaders = CDatabaseManager.GetInstance().GetDataTable(TableType.WebServiceType);
             if ((dtCustomHeaders != null) && (dtCustomHeaders.Rows.Count > 0))
             {
                 DataRow[] result = dtCustomHeaders.Select("RequestID=" + 2);

@@ -411,7 +411,7 @@ namespace RAMV
 			objCloud.CBSDetails.ProxyPassword = txtCBSProxyPassword.Text;
 			objCloud.CBSDetails.ProxyDomain = txtCBSDomainName.Text.Trim();
 
-			System.Data.DataTable dtSettingsNVList = CDatabaseManager.GetInstance().GetDataTable(TableType.PRODUCT_PARMS_DATA);
+			System.Data.DataTable dtSettingsNVList = CDatabaseManager.GetInstance().GetDataTable(TableType.WebServices);
 			if (dtSettingsNVList != null && dtSettingsNVList.Rows.Count > 0)
 			{
 				// The web service URL is overwritten only when a product parameter row matches

@@ -149,7 +149,7 @@ namespace RAMV
 
                                     this.Cursor = Cursors.Arrow;
 
-                                    DataTable dtDealerInfo = CDatabaseManager.GetInstance().GetDataTable(TableType.RASDealerInfo);
+                                    DataTable dtDealerInfo = CDatabaseManager.GetInstance().GetDataTable(TableType.RSCDealerInfo);
                                     CRASDealerInfoData objDealerInfo = CRASDealerInfoData.Create();
                                     if (dtDealerInfo != null)
                                     {
@@ -159,7 +159,7 @@ namespace RAMV
                                         // customer ID is cleared after pairing.
                                         objDealerInfo.LoadData(dtDealerInfo.Rows[0]);
                                         objDealerInfo.CustomerID = string.Empty;
-                                        CDatabaseManager.GetInstance().SetRecord(DataType.RASDealerInfo, objDealerInfo);
+                                        CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, objDealerInfo);
                                     }
 
                                     // A short key does not use the dynamic credential values, so

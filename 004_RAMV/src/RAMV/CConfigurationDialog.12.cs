@@ -804,7 +804,7 @@ namespace RAMV
                 logInfo.WriteLog(MethodInfo.GetCurrentMethod().Name, RpsConstants.IDS_METHOD_ENTRY, ResourceStrings.IDS_INITIALIZE_PASSWORD_POLICY_START);
 
                 CPasswordPolicy oPasswordPolicy = CPasswordPolicy.Create();
-                System.Data.DataTable dataTable = RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(RAMV.DataBaseManager.TableType.tableOperatorsPasswordPolicy);
+                System.Data.DataTable dataTable = RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(RAMV.DataBaseManager.TableType.PasswordPolicy);
                 if (dataTable != null)
                 {
                     // Only the first row is used. With a null table the defaults from Create stay.
@@ -886,7 +886,7 @@ namespace RAMV
                     oPasswordPolicy.ApplyUniquePassword = chkUniqueLastPassword.Checked;
 
 
-                    RAMV.DataBaseManager.CDatabaseManager.GetInstance().SetRecord(RAMV.DataBaseManager.DataType.dtOperatorsPasswordPolicy, oPasswordPolicy);
+                    RAMV.DataBaseManager.CDatabaseManager.GetInstance().SetRecord(RAMV.DataBaseManager.DataType.PasswordPolicy, oPasswordPolicy);
                     m_bDirtyPasswordPolicy = false;
                 }
 

@@ -590,7 +590,7 @@ namespace RAMV
         {
             try
             {                
-                if (CDatabaseManager.GetInstance().GetRowCount(TableType.Table_panel_firmware_mapping) > 0)
+                if (CDatabaseManager.GetInstance().GetRowCount(TableType.Panel_RowCount) > 0)
                 {
                     // The count comes from the last firmware grid click, so a row must be clicked
                     // before this button can show the bulk dialog.

@@ -482,13 +482,13 @@ namespace RAMV
                                         Cursor = Cursors.Arrow;
                                         // After each successful pairing, the customer ID in the
                                         // dealer record is cleared.
-                                        DataTable dtDealerInfo = DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.RASDealerInfo);
+                                        DataTable dtDealerInfo = DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.RSCDealerInfo);
                                         CRASDealerInfoData objDealerInfo = CRASDealerInfoData.Create();
                                         if (dtDealerInfo != null)
                                         {
                                             objDealerInfo.LoadData(dtDealerInfo.Rows[0]);
                                             objDealerInfo.CustomerID = string.Empty;
-                                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RASDealerInfo, objDealerInfo);
+                                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RSCDealer, objDealerInfo);
                                         }
                                         // The dynamic service URL, client ID and secret are
                                         // cleared for keys of up to 256 characters.

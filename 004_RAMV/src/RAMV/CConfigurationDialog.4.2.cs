@@ -625,7 +625,7 @@ namespace RAMV
 
             try
             {
-                DataTable OnlineServicesTable = CDatabaseManager.GetInstance().GetDataTable(TableType.GP_ONLINE_SERVICES_CONFIG);
+                DataTable OnlineServicesTable = CDatabaseManager.GetInstance().GetDataTable(TableType.RPSManager);
                 if (OnlineServicesTable.Rows[0][1] != DBNull.Value)
                 {
                     txt_customer_id.Text = OnlineServicesTable.Rows[0][1].ToString();

@@ -759,7 +759,7 @@ namespace RAMV
             {
                 DataTable oTable =
                               CDatabaseManager.GetInstance().GetDataTable(
-                                  TableType.TabCIAMOnlineServicesRPS);
+                                  TableType.RPSManager);
                 // This reads the first row only. With an empty table the exception is caught
                 // silently below, so the key fields stay as they were and m_bDirtyOnlineServices
                 // is not reset.

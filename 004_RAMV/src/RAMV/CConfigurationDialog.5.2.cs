@@ -505,7 +505,7 @@ public partial class CConfigurationDialog : Form{
             {
                 // Each Select looks for an installed licence key of one security type in the
                 // security table. An empty result means the key is not installed.
-                DataTable dtSecurityDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.TBL_SECURITY);
+                DataTable dtSecurityDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.SecuritySettings);
                 DataRow[] oCheckRow2 = dtSecurityDataTable.Select(RAMVMainKernel.NOBR + (short)eSecurityType.PRConfigLEKey);
                 DataRow[] oCheckRow07200FRA = dtSecurityDataTable.Select(RAMVMainKernel.NOBR + (short)eSecurityType.E7200FRAKey);
                 DataRow[] oCheckRow0Impactfornetworking = dtSecurityDataTable.Select(RAMVMainKernel.NOBR + (short)eSecurityType.ImpactNetwork);

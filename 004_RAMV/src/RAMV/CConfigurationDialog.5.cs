@@ -648,7 +648,7 @@ namespace RAMV
                     DLFM.WriteLog(ID.LOGIN_DCSUPDATES_FORM, ID.LOGIN_DCSUPDATES_SECTION, ID.LOGIN_DCSUPDATES_INPROGRESS);
                     lblDealerNote.Text = "";
 
-                    DataTable oDealerInfo = oDatabaseManager.GetDataTable(TableType.eDEALERINFO);
+                    DataTable oDealerInfo = oDatabaseManager.GetDataTable(TableType.RSCDealerInfo);
                     CRASDealerInfoData dealerInfoDB = CRASDealerInfoData.Create();
                     
                     if (oDealerInfo != null)
@@ -727,7 +727,7 @@ namespace RAMV
                         if (dealerInfoDB.ID == -1)
                             dealerInfoDB.ID = 1;
 
-                        CDatabaseManager.GetInstance().SetRecord(DataType.eRAS_DealerInfoData, dealerInfoDB);
+                        CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, dealerInfoDB);
                     }
 
                     CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.eRASDealerInfoChanges, LoggedUser,
@@ -808,7 +808,7 @@ namespace RAMV
                 *  data is saved to the RAS database and will be pushed to the server when the application
                 *  runs at a later point of time.  */
 
-                DataTable dtRPSManager = oDatabaseManager.GetDataTable(TableType.eRPsManager);
+                DataTable dtRPSManager = oDatabaseManager.GetDataTable(TableType.RPSManager);
                 RPSManager objRpsManager = RPSManager.GetInstance();
                 // Rows[0] needs an RPSManager row. An empty table throws and is only logged by the
                 // final catch.
@@ -826,7 +826,7 @@ namespace RAMV
                     }
                     var objDealerHandler = new DealerServiceHandler();
 
-                    DataTable oDealerInfo = oDatabaseManager.GetDataTable(TableType.eDEALERINFO);
+                    DataTable oDealerInfo = oDatabaseManager.GetDataTable(TableType.RSCDealerInfo);
 
                     if (oDealerInfo != null)
                     {
@@ -872,7 +872,7 @@ namespace RAMV
                                     else
                                         dealerInfoFromServer.ID = dealerInfoDB.ID;
 
-                                    CDatabaseManager.GetInstance().SetRecord(DataType.eRAS_DealerInfoData, dealerInfoFromServer);
+                                    CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, dealerInfoFromServer);
                                     DLFM.WriteLog(ID.UPDATE_DEALER_DATA_FORM, ID.UPDATE_DEALERINFO_FROMSERVER, ID.UPDATED_RAS_DEALER_DATA);
                                     rbFromInstaller.Enabled = true;
                                     lblDealerNote.Text = m_oResourceManger.GetResourceString(ID.MSG_DEALERINFO_SAVED_SUCCESS,
@@ -909,7 +909,7 @@ namespace RAMV
                                         if (dealerInfoDB.ID == -1)
                                             dealerInfoDB.ID = 1;
 
-                                        CDatabaseManager.GetInstance().SetRecord(DataType.eRAS_DealerInfoData, dealerInfoDB);
+                                        CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, dealerInfoDB);
                                     }
 
                                     // An existing server record is updated. When the server has

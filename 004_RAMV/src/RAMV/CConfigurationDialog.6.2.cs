@@ -122,7 +122,7 @@ namespace RAMV
                         foreach (DataRow selectedRow in ((DataView)dgModem.DataSource).Table.Rows)
                         {
 
-                            DataTable moduleTypes = CDatabaseManager.GetInstance().GetDataTable(TableType.PANEL_TYPE, ConditionType.WHERE_ID, selectedRow[CStringResources.TABLE_ID_STR]);
+                            DataTable moduleTypes = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType, ConditionType.Key, selectedRow[CStringResources.TABLE_ID_STR]);
 
                             if (moduleTypes.Rows.Count > 0)
                             {
@@ -377,7 +377,7 @@ namespace RAMV
         private void FillDealerInfoData()
         {
             //Get DB Data
-            DataTable dealerInfoDB = CDatabaseManager.GetInstance().GetDataTable(TableType.CRAS_DEALER_INFO);
+            DataTable dealerInfoDB = CDatabaseManager.GetInstance().GetDataTable(TableType.RSCDealerInfo);
             CRASDealerInfoData objDealerInfoData = CRASDealerInfoData.Create();
 
             // Rows[0] is read without a row count check, so an empty dealer table throws here;
@@ -405,7 +405,7 @@ namespace RAMV
             try
             {
                 //Get DB Data
-                DataTable dealerInfoDB = CDatabaseManager.GetInstance().GetDataTable(TableType.CRAS_DEALER_INFO);
+                DataTable dealerInfoDB = CDatabaseManager.GetInstance().GetDataTable(TableType.RSCDealerInfo);
                 CRASDealerInfoData objDealerInfoData = CRASDealerInfoData.Create();
 
                 if (dealerInfoDB != null)
@@ -490,7 +490,7 @@ namespace RAMV
                 // Both flags start false and are set only by the Parallel.Invoke below; whatever
                 // that call leaves in them decides which note the user sees.
                 bool boolCheckInternetavailability = false, boolPingCustomerManagerSVC = false;// Check internet and PingCustomerManagerSVC for timeout proxy issue.
-                DataTable dealerInfoDB = CDatabaseManager.GetInstance().GetDataTable(TableType.CRAS_DEALER_INFO);
+                DataTable dealerInfoDB = CDatabaseManager.GetInstance().GetDataTable(TableType.RSCDealerInfo);
                 CRASDealerInfoData dealerInfoDB_obj = CRASDealerInfoData.Create();
                 if (dealerInfoDB != null)
                 {
@@ -529,7 +529,7 @@ namespace RAMV
                                 {
                                     dealerInfoDB_obj.ID = 1;
                                 }
-                                CDatabaseManager.GetInstance().SetRecord(DataType.CRAS_DEALER_INFO, dealerInfoDB_obj);
+                                CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, dealerInfoDB_obj);
                                 logFileObj.WriteLog(CDefine.CF_LOG_LEVEL_FLAGS_TAG, CDefine.CF_LOG_LEVEL_FLAG_ALL_LOGGING, CStringResources.CONFIG_STR_INSTALLERUPDATED);
                                 lblDealerNote.Text = m_oResourceManger.GetResourceString(CStringResources.LABEL_UPDATED_RESOURCE, CStringResources.LABEL_UPDATED_STR);
                                 lblDealerNote.ForeColor = Color.Green;
@@ -691,7 +691,7 @@ namespace RAMV
             COperatorWSCredentialsSetting oCellularCredentialSetting = COperatorWSCredentialsSetting.GetInstance(LoggedOperatorGUID);
             if (oCellularCredentialSetting.Count != 0)
             {
-                oCellulardata = oCellularCredentialSetting.GetServiceTypeData(WebserviceType.CELLULAR);
+                oCellulardata = oCellularCredentialSetting.GetServiceTypeData(WebserviceType.Wyless);
                 if (oCellulardata != null)
                 {
                     txtWSUserName.Text = oCellulardata.WSUserName;

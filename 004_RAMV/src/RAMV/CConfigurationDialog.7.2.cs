@@ -159,7 +159,7 @@ namespace RAMV
             // Copies each firmware record into the local grid table. The display-name column is
             // filled from a different source field than its own name.
             System.Data.DataTable rStationSpecific = RAMV.DataBaseManager.CDatabaseManager.GetInstance().
-                GetDataTable(RAMV.DataBaseManager.TableType.TMS_FIRMWARE);
+                GetDataTable(RAMV.DataBaseManager.TableType.LocalFirmwares);
             System.Data.DataRow oNewDataRow;
             // rStationSpecific is used here before the null check further down, so that check only
             // guards the row selection.

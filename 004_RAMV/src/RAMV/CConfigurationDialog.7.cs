@@ -232,7 +232,7 @@ namespace RAMV
 						foreach ( DataRow dataRow in ((DataView)dgModem.DataSource).Table.Rows )
 						{
 							// see if the modem option matches the selected modem
-							DataTable availableModems = CDatabaseManager.GetInstance().GetDataTable( TableType.ModemOptions, ConditionType.PanelTypeID, dataRow[CStringTable.AccessPanelID] );
+							DataTable availableModems = CDatabaseManager.GetInstance().GetDataTable( TableType.ModemStrings, ConditionType.Key, dataRow[CStringTable.AccessPanelID] );
 
 							if ( (availableModems.Rows.Count > 0) )
 							{
@@ -727,7 +727,7 @@ namespace RAMV
 
 								// The record saved is the local data with the SAP IDs applied
 								// above, not the server data.
-								CDatabaseManager.GetInstance().SetRecord(DataType.DealerInfo, objClsParallelOperation.dealerInfoDB);
+								CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, objClsParallelOperation.dealerInfoDB);
 
 								objLog.WriteLog(CStringTable.CategoryConfigurationUI, CStringTable.IDFillDealerInfoDataFromService, CStringTable.MsgUpdateLocalDB);
 
@@ -927,7 +927,7 @@ namespace RAMV
 			if (oWSCredentialSettings.Count != 0)
 			{
 				// Get the credentaisl for cellualr talbe alone 
-				oCellulardata = oWSCredentialSettings.GetServiceTypeData(WebserviceType.Cellular );
+				oCellulardata = oWSCredentialSettings.GetServiceTypeData(WebserviceType.Wyless );
 
 				if (oCellulardata != null)
 				{

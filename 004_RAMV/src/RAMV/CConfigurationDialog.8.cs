@@ -314,7 +314,7 @@ namespace RAMV
 		/// </summary>
 		private void FillFirmwareData()
 		{
-            DataTable oDT = CDatabaseManager.GetInstance().GetDataTable(TableType.SettingsTable_Firmware);
+            DataTable oDT = CDatabaseManager.GetInstance().GetDataTable(TableType.LocalFirmwares);
 			DataRow oNewFirmwareRow;
             foreach (DataRow oModemRow in oDT.Rows)
 			{

@@ -342,7 +342,7 @@ public partial class CConfigurationDialog : Form
                 arrQuery.Add("59");
                 DataTable accountListRecordsDataTable =
                     CDatabaseManager.GetInstance()
-                        .GetDataTable(DataTableConstants.CONST_EZM_ACCOUNT_INFO, ConditionType.SelectedRows,
+                        .GetDataTable(DataTableConstants.CONST_EZM_ACCOUNT_INFO, ConditionType.Key,
                             arrQuery);
 
                 int DayOfTheWeekCompare = EZCallInSettings.DayOfTheWeek;
@@ -765,7 +765,7 @@ public partial class CConfigurationDialog : Form
 
             ArrayList arrQuery = [];
             arrQuery.Add(dr[FirmwareConstants.ID]);
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.Firmware, arrQuery);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.LocalFirmwares, arrQuery);
             InitializeFirmwareTab();
         }
     }

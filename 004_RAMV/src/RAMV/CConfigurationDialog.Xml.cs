@@ -572,7 +572,7 @@ namespace RAMV
 
                     lblDealerNote.Text = strings.getIN1039();
 
-                    DataTable dt = dbManager.GetDataTable(TableType.RAS_DEALER_INFO);
+                    DataTable dt = dbManager.GetDataTable(TableType.RSCDealerInfo);
                     CRASDealerInfoData dealerInfoDB = CRASDealerInfoData.Create();
                     if (dt != null)
                     {
@@ -653,7 +653,7 @@ namespace RAMV
                         {
                             dealerInfoDB.ID = 1;
                         }
-                        CDatabaseManager.GetInstance().SetRecord(DataType.RAS_DEALER_INFO_DATA, dealerInfoDB);
+                        CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, dealerInfoDB);
                     }
                     CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.RAM_ID_DEALER_UPDATE, LoggedUser, m_oResourceManger.GetResourceString(strings.getIN12204(), strings.getIN12204()));
                     // Syncing runs even when the local save was skipped because the source is the
@@ -722,7 +722,7 @@ namespace RAMV
 
             try
             {
-                DataTable dtRPSDBManager = dbManager.GetDataTable(TableType.RAS_STATION_MANAGERDATA);
+                DataTable dtRPSDBManager = dbManager.GetDataTable(TableType.RPSManager);
                 RPSManager rpsManager = RPSManager.GetInstance();
                 // The station manager data is read from the first row. Syncing happens only when
                 // the OSK is mapped. Otherwise the method does nothing.
@@ -742,7 +742,7 @@ namespace RAMV
 
                     DealerServiceHandler objDealerHandler = new DealerServiceHandler();
 
-                    DataTable dtDealerInfo = dbManager.GetDataTable(TableType.RAS_DEALER_INFO);
+                    DataTable dtDealerInfo = dbManager.GetDataTable(TableType.RSCDealerInfo);
                     if (dtDealerInfo != null)
                     {
                         // The record is reloaded from the database, so the sync uses what was just
@@ -798,7 +798,7 @@ namespace RAMV
                                     }
 
                                     //Update server dealer information from RAS module DB
-                                    CDatabaseManager.GetInstance().SetRecord(DataType.RAS_DEALER_INFO_DATA, dealerInfoFromServer);
+                                    CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, dealerInfoFromServer);
 
                                     LogWriter.WriteLog(CLogFileManager.eLogLevel.RAMV_LL_INFO, (uint)eComponentCode.e_CODECOMPONENT_RAMV, strings.getIN12211() + this.Name);
                                     rbFromInstaller.Enabled = true;
@@ -839,7 +839,7 @@ namespace RAMV
                                         {
                                             dealerInfoDB.ID = 1;
                                         }
-                                        CDatabaseManager.GetInstance().SetRecord(DataType.RAS_DEALER_INFO_DATA, dealerInfoDB);
+                                        CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, dealerInfoDB);
                                     }
 
                                     if (objDealerHandler.UpdateServerDealerInfo(dealerInfoDB))

@@ -548,7 +548,7 @@ namespace RAMV
                         // A non-empty web service request queue shows a pending message. Any
                         // failure reading the queue is ignored so the rest of the refresh still
                         // runs.
-                        if (CDatabaseManager.GetInstance().GetDataTable(TableType.eWSRequestQueueTable).Rows.Count > 0)
+                        if (CDatabaseManager.GetInstance().GetDataTable(TableType.WorkListAlerts).Rows.Count > 0)
                         {
                             sbpProgress.Text = m_oResourceManger.GetResourceString(ResourceConstants.STRING2014, ResourceConstants.STRING2015);
                         }
@@ -593,7 +593,7 @@ namespace RAMV
                     {
                         // This checks the whole rPanel table's default view, not the filtered grid
                         // view.
-                        if (CDatabaseManager.GetInstance().GetDataTable(TableType.rPanel).DefaultView.Count == 0)
+                        if (CDatabaseManager.GetInstance().GetDataTable(TableType.PanelAccountAll).DefaultView.Count == 0)
                         {
                             pbShowtooltip.Visible = true;
                         }
@@ -964,7 +964,7 @@ namespace RAMV
                 success = true;
                 //OperatorSshKey
                 m_oUserProfileStatus = LoginAttempt(CIAMLogin.CaimGlobalGUID, CIAMLogin.CIAMUserEmailAddress, CIAMLogin.CIAMWebCenterCode, out m_sErrorMessage);
-                m_oLoginData = CDatabaseManager.GetInstance().GetDataTable(TableType.eOperatorInformationTable);
+                m_oLoginData = CDatabaseManager.GetInstance().GetDataTable(TableType.OperatorDetails);
                 if (m_oLoginData.Rows.Count > 0)
                 {
                     if (m_oLoginData.Rows[0][Operator.OPERATORSSHPUBLICKEY].ToString().Length <= 0)
@@ -987,7 +987,7 @@ namespace RAMV
                         do
                         {
                             CDatabaseManager.GetInstance().GetOperatorInformation(CIAMLogin.CaimGlobalGUID, CIAMLogin.CIAMUserEmailAddress);
-                            m_oLoginData = CDatabaseManager.GetInstance().GetDataTable(TableType.eOperatorInformationTable);
+                            m_oLoginData = CDatabaseManager.GetInstance().GetDataTable(TableType.OperatorDetails);
                             m_sUsersshPublicKey = m_oLoginData.Rows[0][ConfigurationSettings.CSecuritySettings.COLUMN_OPERATORSSHPUBLICKEY].ToString();
                             Thread.Sleep(1000);
                         } while (m_sUsersshPublicKey.Length <= 0);

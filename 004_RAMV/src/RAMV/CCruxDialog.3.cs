@@ -106,7 +106,7 @@ namespace RAMV
                 string IsLocalServer = RPSConstants.LOCALTYPESERVER;
                 // An empty configuration table logs both the server and the local/remote fields
                 // with empty values.
-                DataTable dtRPSManagerConfiguration = RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(RAMV.DataBaseManager.TableType.RPSMANAGERCONNECTIONSTRING);
+                DataTable dtRPSManagerConfiguration = RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(RAMV.DataBaseManager.TableType.ServerProperty);
                 if (dtRPSManagerConfiguration.Rows.Count != 0)
                 {
                     try
@@ -187,7 +187,7 @@ namespace RAMV
             {
                 this.Cursor = Cursors.WaitCursor;
                
-                DataTable dtRpsDealerInfo = CDatabaseManager.GetInstance().GetDataTable(TableType.RPSDEALERINFORMATION);
+                DataTable dtRpsDealerInfo = CDatabaseManager.GetInstance().GetDataTable(TableType.RSCDealerInfo);
                 CRASDealerInfoData objCRASDealerInfoData = CRASDealerInfoData.Create();
 
                 // A non-null table with no rows throws on Rows[0]. The general catch then logs it
@@ -263,7 +263,7 @@ namespace RAMV
                                     // A record still carrying ID -1 is saved with ID 1.
                                     objCRASDealerInfoData.ID = 1;
                                 }
-                                CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RPSDEALERINFO, objCRASDealerInfoData);
+                                CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RSCDealer, objCRASDealerInfoData);
                                 oLogFileManager.WriteLog(RAMVConstants.RPSONLINESERVICEXMLFILENAME,
                                         RPSConstants.RPS_MANAGER_SYNC_LOG_HEADER, RPSConstants.DEALER_CUSTOMERID_UPDATED);
                                 lstRPSManagerErrors.Add(m_oResourceManger.GetResourceString(ResourceConstants.CUSTOMERID_PUBLISHED,
@@ -564,7 +564,7 @@ namespace RAMV
                 {
                     // The status text depends only on whether a dealer information row exists. A
                     // query failure leaves the text unchanged.
-                    if (RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(RAMV.DataBaseManager.TableType.RPSDEALERINFORMATION).Rows.Count>0)
+                    if (RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(RAMV.DataBaseManager.TableType.RSCDealerInfo).Rows.Count>0)
                         sbpProgress.Text = m_oResourceManger.GetResourceString(ResourceConstants.DEALERNAME_REQUIRED, ResourceConstants.DEALERNAME_npacset_REQUIRED_TEXT);
                     else
                         sbpProgress.Text = string.Empty;
@@ -786,7 +786,7 @@ namespace RAMV
             {
 
                 int index = ((CAccountData)oCurrentList.Select(SelectedKey)).PanelType;
-                DataTable dt = RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(TableType.LOGIN);
+                DataTable dt = RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(TableType.OperatorDetails);
                 dt.TableName = RAMVConstants.TABLE_LOGIN_INFO;
 
                 // The operator must have exactly one matching login row, since [0] throws

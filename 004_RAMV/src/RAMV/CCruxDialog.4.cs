@@ -212,12 +212,12 @@ namespace RAMV
 				{
 					if (oRow[StringConstants.DATAGRID_SERVER_LADDERTYPE].ToString() == "S")
 					{
-						CPnlAcctsData oPanelData = (CPnlAcctsData)CDatabaseManager.GetInstance().GetRecord(DataType.SerialPanel, this.SelectedKey); 
+						CPnlAcctsData oPanelData = (CPnlAcctsData)CDatabaseManager.GetInstance().GetRecord(DataType.PnlActs, this.SelectedKey); 
 						oRow[StringConstants.DATAGRID_SERVER_PORT] = oPanelData.AccountID;
 					}
 					else
 					{
-						CPnlAcctsData oPanelData = (CPnlAcctsData)CDatabaseManager.GetInstance().GetRecord(DataType.CellPanel, this.SelectedKey);
+						CPnlAcctsData oPanelData = (CPnlAcctsData)CDatabaseManager.GetInstance().GetRecord(DataType.PnlActs, this.SelectedKey);
 						oRow[StringConstants.DATAGRID_SERVER_PORT] = oPanelData.AccountID;
 					}
 

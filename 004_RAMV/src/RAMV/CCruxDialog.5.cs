@@ -113,29 +113,29 @@ namespace RAMV
 
 						if ( oLocateDialog.FieldName == Constants.COL_ACCOUNT )
 						{
-							FindAccountOrPhone(TableType.TABLE_ACCOUNT_CRITERIA, oLocateResult, oViewedDataTable, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
+							FindAccountOrPhone(TableType.PnlActs, oLocateResult, oViewedDataTable, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
 						}
 						else if ( oLocateDialog.FieldName == Constants.COL_MODULE_ID)
 						{
-							FindAccountOrPhone(TableType.TABLE_MODULE_CRITERIA, oLocateResult, oViewedDataTable, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
+							FindAccountOrPhone(TableType.Locate, oLocateResult, oViewedDataTable, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
 						}
 						else if ( oLocateDialog.FieldName == Constants.COL_ANNUNCIATOR_MEID)
 						{
 							// The MEID searches always get the grid table, so only accounts
 							// already in the grid can be returned whatever SearchCriteria is.
-							FindCellularMEID(TableType.TABLE_ANNUNCIATOR_CRITERIA, oLocateResult, ((DataView)(dgList.DataSource)).Table , oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
+							FindCellularMEID(TableType.CellularMEID, oLocateResult, ((DataView)(dgList.DataSource)).Table , oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
 						}
 						else if ( oLocateDialog.FieldName == Constants.COL_ENDUSERWEB_MEID)
 						{
-							FindCellularMEID(TableType.TABLE_ENDUSER_CRITERIA, oLocateResult, ((DataView)(dgList.DataSource)).Table , oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
+							FindCellularMEID(TableType.CellularCellNumber, oLocateResult, ((DataView)(dgList.DataSource)).Table , oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
 						}
 						else if ( oLocateDialog.FieldName == Constants.COL_NEW_MEID)
 						{
-							FindCellularMEID(TableType.NEW_CELLULAR_CONFIG, oLocateResult, ((DataView)(dgList.DataSource)).Table , oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
+							FindCellularMEID(TableType.CellularIPAddress, oLocateResult, ((DataView)(dgList.DataSource)).Table , oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
 						}
 						else if ( oLocateDialog.FieldName == Constants.COL_ADVANCEDDCS_MEID)
 						{
-							FindCellularMEID(TableType.AdvanceDCS_CELLULAR_CONFIG, oLocateResult, ((DataView)(dgList.DataSource)).Table , oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
+							FindCellularMEID(TableType.CellularPort, oLocateResult, ((DataView)(dgList.DataSource)).Table , oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
 						}
 						else if ( oLocateDialog.FieldName == Constants.COL_REQUEST_USER)
 						{
@@ -432,7 +432,7 @@ namespace RAMV
 							oCurrentList.GetAllData							= true;
 							DataTable oFlatTable = oCurrentList.TableData;
 							string sTaskId = Constants.NULL_STRING;
-							DataTable oTaskTable = CDatabaseManager.GetInstance().GetDataTable(TableType.TABLE_TASK_DATA);
+							DataTable oTaskTable = CDatabaseManager.GetInstance().GetDataTable(TableType.TimeWindow);
 							if(oLocateDialog.LocateString != Constants.NULL_STRING && oTaskTable != null && oTaskTable.Rows.Count != 0)
 							{
 								// Single quotes are doubled so the name can sit inside a
@@ -460,7 +460,7 @@ namespace RAMV
 						}
 						else
 						{
-							FindAccountOrPhone(TableType.TABLE_PHONE_CRITERIA, oLocateResult, oViewedDataTable, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
+							FindAccountOrPhone(TableType.PhoneNumbers, oLocateResult, oViewedDataTable, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"),Constants.ContextPrefix+oLocateDialog.FieldName);
 						}
 					}
 					else
@@ -531,7 +531,7 @@ namespace RAMV
 										int paneltypegui;
 										paneltypegui = ((CAccountData)oCurrentList.Select(oSearchItemsDialog.GetSelectedKey(oCurrentList.KeyName))).PanelType;
 
-										DataTable oOperatorDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.TABLE_OPERATOR_DATA);
+										DataTable oOperatorDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.OperatorDetails);
 										oOperatorDataTable.TableName = Constants.OPERATOR_TABLE;
 										// The logged operator's row must exist in the operator
 										// data; indexing [0] throws otherwise.
@@ -690,21 +690,21 @@ namespace RAMV
 				}
 
 				DataTable locateCriteria;
-				if(oTableType == TableType.TABLE_ANNUNCIATOR_CRITERIA)
+				if(oTableType == TableType.CellularMEID)
 				{
-					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(TableType.TABLE_ANNUNCIATOR_CRITERIA, ConditionType.NONE, strTemp);
+					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(TableType.CellularMEID, ConditionType.Key, strTemp);
 				}
-				else if (oTableType == TableType.NEW_CELLULAR_CONFIG)
+				else if (oTableType == TableType.CellularIPAddress)
 				{
-					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(TableType.NEW_CELLULAR_CONFIG, ConditionType.NONE, strTemp);
+					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(TableType.CellularIPAddress, ConditionType.Key, strTemp);
 				}
-				else if(oTableType == TableType.AdvanceDCS_CELLULAR_CONFIG)
+				else if(oTableType == TableType.CellularPort)
 				{
-					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(TableType.AdvanceDCS_CELLULAR_CONFIG, ConditionType.NONE, strTemp);
+					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(TableType.CellularPort, ConditionType.Key, strTemp);
 				}
 				else
 				{
-					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(TableType.TABLE_ENDUSER_CRITERIA, ConditionType.NONE, strTemp);
+					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(TableType.CellularCellNumber, ConditionType.Key, strTemp);
 				}
 
 				ArrayList oAccounts = new ArrayList();
@@ -786,19 +786,19 @@ namespace RAMV
 				}
 
 				DataTable locateCriteria;
-				if(oTableType == TableType.TABLE_ACCOUNT_CRITERIA)
+				if(oTableType == TableType.PnlActs)
 				{
-					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(TableType.TABLE_ACCOUNT_CRITERIA, ConditionType.NONE, strTemp);
+					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(TableType.PnlActs, ConditionType.Key, strTemp);
 				}
-				else if(oTableType == TableType.TABLE_MODULE_CRITERIA)
+				else if(oTableType == TableType.Locate)
 				{
-					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(TableType.TABLE_MODULE_CRITERIA, ConditionType.NONE, strTemp);
+					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(TableType.Locate, ConditionType.Key, strTemp);
 				}
 				else
 				{
 					// For phone criteria the pattern is prefixed with the field name, built from
 					// ContextPrefix and the field, so the query knows which column to match.
-					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(oTableType, ConditionType.NONE, sFieldName + strTemp);
+					locateCriteria				= CDatabaseManager.GetInstance().GetDataTable(oTableType, ConditionType.Key, sFieldName + strTemp);
 				}
 
 				ArrayList oAccounts = new ArrayList();

@@ -820,7 +820,7 @@ namespace RAMV
 				{
 					// The lookup uses the caption and the operator GUID. If a link already exists
 					// nothing happens, so each operator gets at most one link per caption.
-					CDatabaseManager.GetInstance().GetRecord(DataType.Link, oKeys);
+					CDatabaseManager.GetInstance().GetRecord(DataType.Links, oKeys);
 				}
 				catch (NoRecordException)
 				{
@@ -832,7 +832,7 @@ namespace RAMV
 					oLink.Key = RAMV.Res.RStrings.RSRoundBracketOpen + sLinkCaption + RAMV.Res.RStrings.RSRoundBracketOpen;
 					oLink.Caption = sLinkCaption;
 
-					CDatabaseManager.GetInstance().InsertRecord(DataType.Link, oLink);
+					CDatabaseManager.GetInstance().InsertRecord(DataType.Links, oLink);
 					RefreshLinks();
 				}
 			}
@@ -887,7 +887,7 @@ namespace RAMV
 				SetBusyStatus();
                
 				//QC 691 - Report generation should not be allowed if System Notes is empty
-				if (CDatabaseManager.GetInstance().GetDataTable(TableType.SystemNotes, ConditionType.WhereClause, CAccountData.BKEY_WHERECLAUSE_ARRIVALCOD).Rows.Count == 0)
+				if (CDatabaseManager.GetInstance().GetDataTable(TableType.PanelNotes, ConditionType.Key, CAccountData.BKEY_WHERECLAUSE_ARRIVALCOD).Rows.Count == 0)
 				{
 					CMessageBox.Show(m_oResourceManger.GetResourceString(RAMV.Res.RMessageBoxes.RMBSystemNoteEmpty, RAMV.Res.RMessageBoxes.RMBSystemNoteEmptyDef), m_oResourceManger.GetResourceString(RAMV.Res.RMessageBoxes.RMBRPS1191, RAMV.Res.RMessageBoxes.RMBRPS1191Def), MessageBoxButtons.OK, MessageBoxIcon.Information);
 					return;
@@ -942,7 +942,7 @@ namespace RAMV
 						ArrayList oKeys = new ArrayList();
 						oKeys.Add(sPanelGUID);
 						oKeys.Add(2);
-						CDatabaseManager.GetInstance().GetRecord(DataType.AccountSections, oKeys);
+						CDatabaseManager.GetInstance().GetRecord(DataType.SystemNotes, oKeys);
 					}
 					catch (NoRecordException)
 					{
@@ -969,7 +969,7 @@ namespace RAMV
 						ArrayList oKeys = new ArrayList();
 						oKeys.Add(sPanelGUID);
 						oKeys.Add(2);
-						CDatabaseManager.GetInstance().GetRecord(DataType.AccountSections, oKeys);
+						CDatabaseManager.GetInstance().GetRecord(DataType.SystemNotes, oKeys);
 					}
 					catch (NoRecordException)
 					{

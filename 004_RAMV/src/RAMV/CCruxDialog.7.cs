@@ -530,7 +530,7 @@ namespace RAMV
 			// Only operators at Administrator level or above receive the alert.
 			if(m_oLoggedOperator.AuthorityLevel >= (byte)OperatorLevel.Administrator)
 			{
-				DataTable oDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.MyAlerts);
+				DataTable oDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.WorkListAlerts);
 				// The flag is read from the first column of the first row. An empty table means no
 				// alert, and the cast requires that cell to hold a bool.
 				if (oDataTable.Rows.Count > 0 && (bool)oDataTable.Rows[0][0] == true)
@@ -538,7 +538,7 @@ namespace RAMV
 					object m_oDataObject = new object(); 
                         // The record is written before the message box is shown, so it happens
                         // however the box is dismissed.
-                        CDatabaseManager.GetInstance().SetRecord(DataType.My_Alerts, m_oDataObject);
+                        CDatabaseManager.GetInstance().SetRecord(DataType.WorkListAlert, m_oDataObject);
 
 					CMessageBox.Show(m_oResourceManger.GetResourceString(GlobalHeaderManager.ONLINE_SERVICE,GlobalHeaderManager.ONLINE_SERVICE_ADMINISTRATOR ), 
 						m_oResourceManger.GetResourceString(GlobalHeaderManager.LOGIN_VALIDATION, GlobalHeaderManager.LOGIN_REMOTE_OPERATOR), 
@@ -656,7 +656,7 @@ namespace RAMV
 				if(m_oPanelType == null)
 				{
 					m_oPanelType = new DataTable();
-					m_oPanelType =  CDatabaseManager.GetInstance().GetDataTable(TableType.Panel);
+					m_oPanelType =  CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
 				}
 				// The panel type is appended unquoted, so the filter compares numbers. For a panel
 				// type of 12 the filter reads "PanelID = 12".
@@ -702,7 +702,7 @@ namespace RAMV
 				if (m_oPanelType == null)
 				{
 					m_oPanelType = new DataTable();
-					m_oPanelType = CDatabaseManager.GetInstance().GetDataTable(TableType.Panel);
+					m_oPanelType = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
 				}
 				DataRow[] rowPanel = m_oPanelType.Select("PanelID = " + sPanelType);
 				

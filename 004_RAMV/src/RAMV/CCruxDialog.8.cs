@@ -61,7 +61,7 @@ public partial class CCruxDialog : Form
     /// </summary>
     private void oMICloud_Click(object sender, EventArgs e)
     {
-        DataTable dataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.roles, ConditionType.Equals, m_oLoggedOperator.GUID);
+        DataTable dataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.WSCredential, ConditionType.Key, m_oLoggedOperator.GUID);
         if (IsOSTPaired)
         {
             PerformToolBarClick(ToolBarItems.ExportSelection);
@@ -352,7 +352,7 @@ public partial class CCruxDialog : Form
                 COperatorWSCredentialsSetting instance = COperatorWSCredentialsSetting.GetInstance(m_oLoggedOperator.GUID);
                 if (instance.Count != 0)
                 {
-                    COperatorWSCredentialsData serviceTypeData = instance.GetServiceTypeData(WebserviceType.Cloud);
+                    COperatorWSCredentialsData serviceTypeData = instance.GetServiceTypeData(WebserviceType.CBS);
                     if (serviceTypeData != null && !string.IsNullOrEmpty(serviceTypeData.WSDealerID) && !string.IsNullOrEmpty(serviceTypeData.WSPassword))
                     {
                         result = true;
@@ -407,7 +407,7 @@ public partial class CCruxDialog : Form
         COperatorWSCredentialsSetting instance = COperatorWSCredentialsSetting.GetInstance(m_oLoggedOperator.GUID);
         if (instance.Count != 0)
         {
-            COperatorWSCredentialsData serviceTypeData = instance.GetServiceTypeData(WebserviceType.Cloud);
+            COperatorWSCredentialsData serviceTypeData = instance.GetServiceTypeData(WebserviceType.CBS);
             if (serviceTypeData != null)
             {
                 result.WSDealerID = serviceTypeData.WSDealerID;
@@ -454,7 +454,7 @@ public partial class CCruxDialog : Form
                 result.UseDefaultCredentials = Convert.ToBoolean(details.UseDefault);
             }
         }
-        DataTable dataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.webservicedetails);
+        DataTable dataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.WebServices);
         if (dataTable != null && dataTable.Rows.Count > 0)
         {
             // Only the first WsType 2 row is used, and only when its ServiceURL is not null.
@@ -534,7 +534,7 @@ public partial class CCruxDialog : Form
                 // the list. Any other index returns without a message.
                 if (num >= 77)
                 {
-                    DataTable dataTable = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.RAPTemplate, SelectedKey);
+                    DataTable dataTable = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.AccountPanelMapping, SelectedKey);
                     if (dataTable != null && dataTable.Rows.Count > 0)
                     {
                         if (cmbLists.SelectedIndex == 0)

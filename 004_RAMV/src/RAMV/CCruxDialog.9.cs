@@ -235,9 +235,9 @@ namespace RAMV
                         COperatorData OperatorDataBeforeUpdation = COperatorData.Create();
                         // The record written back is the one read from the database, so its other
                         // stored fields are saved unchanged.
-                        OperatorDataBeforeUpdation = (COperatorData)CDatabaseManager.GetInstance().GetRecord(DataType.OperatorAccount, m_oLoggedOperator.GUID);
+                        OperatorDataBeforeUpdation = (COperatorData)CDatabaseManager.GetInstance().GetRecord(DataType.Operator, m_oLoggedOperator.GUID);
                         OperatorDataBeforeUpdation.HideIntroPagesInAssistant = result.HideIntroPages;
-                        CDatabaseManager.GetInstance().SetRecord(DataType.OperatorAccount, OperatorDataBeforeUpdation);
+                        CDatabaseManager.GetInstance().SetRecord(DataType.Operator, OperatorDataBeforeUpdation);
                     }
                     return result.ActionOnExit;
                 }
@@ -269,7 +269,7 @@ namespace RAMV
         public void RefreshSystemtab()
         {
             //for updating the changes in system configuration
-            bool hasProxyWSRecord = (DataRow)CDatabaseManager.GetInstance().GetRecord(DataType.ProxyWS, m_oLoggedOperator.GUID.ToString()) != null;
+            bool hasProxyWSRecord = (DataRow)CDatabaseManager.GetInstance().GetRecord(DataType.OperatorExists, m_oLoggedOperator.GUID.ToString()) != null;
 
             // The three lists are reloaded only when this operator has a ProxyWS record; otherwise
             // they keep their current contents.
@@ -281,7 +281,7 @@ namespace RAMV
                 oOperatorWSCredentialsSetting.m_oOperatorWSCredentialsSetting.Clear();
                 DataTable oDataTableOperatorWSCredentials;
                 m_oResourceManger = CResourceManger.GetInstance();
-                oDataTableOperatorWSCredentials = CDatabaseManager.GetInstance().GetDataTable(TableType.OperatorWSCredentials, ConditionType.OperatorGuid, m_oLoggedOperator.GUID);
+                oDataTableOperatorWSCredentials = CDatabaseManager.GetInstance().GetDataTable(TableType.WSCredential, ConditionType.Key, m_oLoggedOperator.GUID);
                 if (oDataTableOperatorWSCredentials != null)
                 {
                     foreach (DataRow dr in oDataTableOperatorWSCredentials.Rows)
@@ -314,7 +314,7 @@ namespace RAMV
                 oOperatorProxyCredentialsSetting.m_oOperatorProxyCredentialsSetting.Clear();
                 DataTable oDataTableOperatorProxyCredentials;
                 m_oResourceManger = CResourceManger.GetInstance();
-                oDataTableOperatorProxyCredentials = CDatabaseManager.GetInstance().GetDataTable(TableType.OperatorProxyCredentials, ConditionType.OperatorGuid, m_oLoggedOperator.GUID);
+                oDataTableOperatorProxyCredentials = CDatabaseManager.GetInstance().GetDataTable(TableType.ProxyCredential, ConditionType.Key, m_oLoggedOperator.GUID);
                 if (oDataTableOperatorProxyCredentials != null)
                 {
                     foreach (DataRow dr in oDataTableOperatorProxyCredentials.Rows)
@@ -380,7 +380,7 @@ namespace RAMV
 
             try
             {
-                CDatabaseManager.GetInstance().SetRecordEnableCloudRefresh(DataType.OperatorAccount, m_oLoggedOperator);
+                CDatabaseManager.GetInstance().SetRecordEnableCloudRefresh(DataType.Operator, m_oLoggedOperator);
             }
             catch (System.Exception ex)
             {
@@ -426,10 +426,10 @@ namespace RAMV
                                 // global ID first. The preferred ID is tried only when that finds
                                 // nothing. Exactly one match on the preferred ID re-links that
                                 // operator row to the current ID.
-                                iOperatorCount = oCDatabaseManager.GetRowCount(TableType.OPERATORUSERNAMECIAMGUID, CIAMLogin.CaimGlobalGUID);
+                                iOperatorCount = oCDatabaseManager.GetRowCount(TableType.CIAMSoftmappingstatus, CIAMLogin.CaimGlobalGUID);
                                 if (iOperatorCount == 0 && CIAMLogin.Preferred_CaimGlobalGUID != string.Empty)
                                 {
-                                    iOperatorCount = oCDatabaseManager.GetRowCount(TableType.OPERATORUSERNAMECIAMGUID, CIAMLogin.Preferred_CaimGlobalGUID);
+                                    iOperatorCount = oCDatabaseManager.GetRowCount(TableType.CIAMSoftmappingstatus, CIAMLogin.Preferred_CaimGlobalGUID);
                                     if (iOperatorCount == 1)
                                     {
                                         UpdateboschGlobalID(CIAMLogin.CaimGlobalGUID, CIAMLogin.Preferred_CaimGlobalGUID);
@@ -443,7 +443,7 @@ namespace RAMV
                                 }
                                 else
                                 {
-                                    DataTable currentOperatorInfo = (DataTable)oCDatabaseManager.GetRecord(DataType.OPERATORGLOBALGUID, CIAMLogin.CaimGlobalGUID);
+                                    DataTable currentOperatorInfo = (DataTable)oCDatabaseManager.GetRecord(DataType.CIAMOperator, CIAMLogin.CaimGlobalGUID);
                                     AutomateUserName = currentOperatorInfo.Rows[0][WELCOME_USERNAME].ToString();
                                     AutomatePWD = m_oEncryption.DecryptString(currentOperatorInfo.Rows[0][CFGPASSWORD].ToString());
 
@@ -797,7 +797,7 @@ namespace RAMV
 			try
 			{
 				string StrSOver = CDefinitions.cEMPTYSTR;
-				System.Data.DataTable obj = (System.Data.DataTable)CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.SYSTEM);
+				System.Data.DataTable obj = (System.Data.DataTable)CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.ServerProperty);
 				if (obj.Rows.Count != 0)
 				{
 					//Check for Canada Release
@@ -816,7 +816,7 @@ namespace RAMV
 			}
 
 			bool isDisableCiamlogin = false;
-			System.Data.DataTable objDataTable = (System.Data.DataTable)CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.RPSMANAGER);
+			System.Data.DataTable objDataTable = (System.Data.DataTable)CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.RPSManager);
 			DataStorage.RPSManager oRPSMananger = DataStorage.RPSManager.GetInstance();
 			oRPSMananger.LoadData(objDataTable.Rows[0]);
 
@@ -1039,7 +1039,7 @@ namespace RAMV
 							if (objRPSMSHandler.PairOSKwithRPSGuid(oRPSMananger.RPSIdentifier, oRPSMananger.OnlineServiceKey))
 							{
 								oRPSMananger.OSKMapped = true;
-								CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RPSMANAGER, oRPSMananger);
+								CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RPSManager, oRPSMananger);
 
 								// The wait cursor is restored only when pairing succeeds; a failed
 								// pairing leaves it set.
@@ -1059,7 +1059,7 @@ namespace RAMV
 								var newRpsManager = RPSManager.GetInstance();
 								newRpsManager.DealerID = this.m_SapCompanyID;
 								newRpsManager.CustomerID = this.m_SapCompanyID;
-								CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RPSMANAGER_DEALERINFO, newRpsManager);
+								CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RPSManager, newRpsManager);
 							}
 						}
 						catch (System.Exception E1)
@@ -1241,12 +1241,12 @@ namespace RAMV
 									strGlobalID = CIAMLogin.CaimGlobalGUID;
 
 									CDatabaseManager iDBManager = CDatabaseManager.GetInstance();
-									caimloginRowCount = iDBManager.GetRowCount(DataBaseManager.TableType.CIAMLOGIN, strGlobalID);
+									caimloginRowCount = iDBManager.GetRowCount(DataBaseManager.TableType.CIAMSoftmappingstatus, strGlobalID);
 
 									// Search for preferred id if user login id not found in db
 									if (caimloginRowCount == 0 && CIAMLogin.Preferred_CaimGlobalGUID != CDefinitions.cEMPTYSTR)
 									{
-										caimloginRowCount = iDBManager.GetRowCount(DataBaseManager.TableType.CIAMLOGIN, CIAMLogin.Preferred_CaimGlobalGUID);
+										caimloginRowCount = iDBManager.GetRowCount(DataBaseManager.TableType.CIAMSoftmappingstatus, CIAMLogin.Preferred_CaimGlobalGUID);
 
 										if (caimloginRowCount == 1)
 										{
@@ -1267,7 +1267,7 @@ namespace RAMV
 										AutomateRPSLogin = true;
 
 										// read back stored credentials and try online login!!
-										System.Data.DataTable dtCaimLogin = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataBaseManager.DataType.CIAMLOGIN,
+										System.Data.DataTable dtCaimLogin = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataBaseManager.DataType.CIAMOperator,
 																			strGlobalID);
 
 										// load stored login information to automate login

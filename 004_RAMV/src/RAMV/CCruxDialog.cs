@@ -675,7 +675,7 @@ namespace RAMV
             // count above zero into true and a count of zero into false. The name constant goes
             // into the filter without added quotes, so it must already be valid inside a
             // DataTable.Select expression.
-            DataTable dtAppParameter = CDatabaseManager.GetInstance().GetDataTable(TableType.AppParameter);
+            DataTable dtAppParameter = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
             bool bOSRequired = Convert.ToBoolean(dtAppParameter.Select(CDBFieldNames.APP_PARAM_COL_NAME + "=" + CCommonString.APPPARAM_UOMOSREQ + " And (" +
                                                                       CDBFieldNames.APP_PARAM_COL_VALUE + "=" + 19 + " Or " +
                                                                       CDBFieldNames.APP_PARAM_COL_VALUE + "=" + 59 + " Or " +

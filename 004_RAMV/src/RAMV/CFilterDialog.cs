@@ -54,7 +54,7 @@ namespace RAMV
         /// </summary>
         private System.ComponentModel.Container components = null;
 
-        private TableType eEventGroupsTableName = TableType.EVENTGROUPS;
+        private TableType eEventGroupsTableName = TableType.HistoryGroupsEvent;
 
         public CFilterDialog(Lists eListType)
         {
@@ -107,7 +107,7 @@ namespace RAMV
 			if(m_eListType == Lists.HistoryList)
 			{
                 this.Text           = RAMV.ApplicationMessages.RTITLE_EVENT_HISTORY;
-				eEventGroupsTableName = TableType.EVENTGROUPSHISTORY ;
+				eEventGroupsTableName = TableType.HistoryGroupsEvent ;
                 lblAreaNo.Text      = RAMV.ApplicationMessages.HISTORYCOLUMN_AREA_NO;
                 lblGroups.Text      = RAMV.ApplicationMessages.ALARM_TYPE;
 				fraCaption.Text     = RAMV.ApplicationMessages.FIELD_GROUP;
@@ -116,7 +116,7 @@ namespace RAMV
 			else if(m_eListType == Lists.ActivityList)
 			{
 				this.Text = RAMV.ApplicationMessages.RTITLE_EVENT_ACTIVITY;
-				eEventGroupsTableName = TableType.EVENTGROUPSACTIVITY;
+				eEventGroupsTableName = TableType.ActivityTypes;
 				lblAreaNo.Text = RAMV.ApplicationMessages.ACTIVITYCOLUMN_AREA_NO;
 				lblGroups.Text = RAMV.ApplicationMessages.EVENT_NAME;
 				fraCaption.Text = RAMV.ApplicationMessages.EVENT_NAME_PORP_TITLE;
@@ -627,7 +627,7 @@ namespace RAMV
                         // The activity table supplies the value to store from its "state" column.
                         // The history table supplies it from "detailid". The name is looked up as
                         // a resource key, and the raw group name is the fallback text.
-                        if(eEventGroupsTableName==TableType.EVENTGROUPSACTIVITY)
+                        if(eEventGroupsTableName==TableType.ActivityTypes)
                         {
                             lstEventGroups.Items.Add(m_oResourceManger.GetResourceString(dr["groups"].ToString(), dr["groups"].ToString()));
                             TempS = (int)dr["state"] ;
@@ -687,10 +687,10 @@ namespace RAMV
             switch (m_eListType)
             {
                 case Lists.HistoryList:
-                    dtbTemp = objDatabaseManager.GetDataTable(TableType.HISTORYPANELNAME);
+                    dtbTemp = objDatabaseManager.GetDataTable(TableType.HistoryFilter_PanelName);
                     break;
                 case Lists.ActivityList:
-                    dtbTemp = objDatabaseManager.GetDataTable(TableType.ACTIVITYPANELNAME);
+                    dtbTemp = objDatabaseManager.GetDataTable(TableType.ActivityFilter_PanelName);
                     break;
             }
             foreach (DataRow drow in dtbTemp.Rows)
@@ -715,10 +715,10 @@ namespace RAMV
             switch (m_eListType)
             {
                 case Lists.HistoryList:
-                    dtbTemp = objDatabaseManager.GetDataTable(TableType.HISTORYACCTNO);
+                    dtbTemp = objDatabaseManager.GetDataTable(TableType.HistoryFilter_AcctNo);
                     break;
                 case Lists.ActivityList:
-                    dtbTemp = objDatabaseManager.GetDataTable(TableType.ACTIVITYACCTNO);
+                    dtbTemp = objDatabaseManager.GetDataTable(TableType.ActivityFilter_AcctNo);
                     break;
             }
             foreach (DataRow drow in dtbTemp.Rows)

@@ -583,7 +583,7 @@ namespace RAMV
 				cmbPanelName.Items.Clear();
 				CDatabaseManager oDBManager = CDatabaseManager.GetInstance();
 				DataTable dtFiles = new DataTable();
-				dtFiles = oDBManager.GetDataTable(TableType.PANEL_NAME_LIST);
+				dtFiles = oDBManager.GetDataTable(TableType.PanelFilter_PanelName);
 				// The supported-panel filter is built once and shared by all three lists.
 				if(m_sFilterString==CResourceKeys.STRING_NULL)
 					m_sFilterString = this.GetSupportedPanelString();
@@ -610,7 +610,7 @@ namespace RAMV
 				cmbAcctNo.Items.Clear();
 				CDatabaseManager oDBManager = CDatabaseManager.GetInstance();
 				DataTable dtFiles = new DataTable();
-				dtFiles = oDBManager.GetDataTable(TableType.ACCOUNT_NUMBER_LIST);
+				dtFiles = oDBManager.GetDataTable(TableType.PanelFilter_AcctNo);
 				if(m_sFilterString==CResourceKeys.STRING_NULL)
 					m_sFilterString = this.GetSupportedPanelString();
 				foreach (DataRow row in dtFiles.Select(m_sFilterString))
@@ -629,7 +629,7 @@ namespace RAMV
 				cmbPanelType.Items.Clear();
 				DataTable dtFiles = new DataTable();
 
-				dtFiles = oDataBaseManager.GetDataTable(TableType.PANEL_TYPE_LIST, ConditionType.NOCONDITION, null);
+				dtFiles = oDataBaseManager.GetDataTable(TableType.PanelFilter_PanelType, ConditionType.Key, null);
 				if(m_sFilterString==CResourceKeys.STRING_NULL)
 					m_sFilterString = this.GetSupportedPanelString();
 				foreach (DataRow row in dtFiles.Select(m_sFilterString))
@@ -650,7 +650,7 @@ namespace RAMV
 		/// </summary>
 		private string GetSupportedPanelString()
 		{
-			DataTable dtPanelType = oDataBaseManager.GetDataTable(TableType.DRIVER);
+			DataTable dtPanelType = oDataBaseManager.GetDataTable(TableType.PanelType);
 			string strFilter = CResourceKeys.FILTERDIALOG_FILTERSTRING;
 			foreach(DataRow drRow in dtPanelType.Rows)
 			{

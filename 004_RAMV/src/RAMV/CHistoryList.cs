@@ -213,7 +213,7 @@ namespace RAMV
 			object oSelectedPanelRecord = null;
 			try
 			{
-				oSelectedPanelRecord = CDatabaseManager.GetInstance().GetRecord(DataType.HISTORYLISTDATA, (String)oKey);
+				oSelectedPanelRecord = CDatabaseManager.GetInstance().GetRecord(DataType.History, (String)oKey);
 			}
 			catch (NoRecordException oLoadException)
 			{
@@ -238,7 +238,7 @@ namespace RAMV
         /// <seealso cref="CHistoryRecord">CHistoryRecord</seealso>
         public override void Update(object oObjectData)
 		{
-			CDatabaseManager.GetInstance().SetRecord(DataType.EDITHISTORYDATA, oObjectData);
+			CDatabaseManager.GetInstance().SetRecord(DataType.History, oObjectData);
 		}//Update
 		#endregion
 
@@ -298,7 +298,7 @@ namespace RAMV
 						}
 						
 						oKeys.Add(sWhereClause);
-						CDatabaseManager.GetInstance().DeleteRecord(DataType.HISTORY_VIEWDATA, oKeys);
+						CDatabaseManager.GetInstance().DeleteRecord(DataType.HistoryView, oKeys);
 					}
 					else  // Delete selected records
 					{
@@ -306,7 +306,7 @@ namespace RAMV
 						{
 							oDeleteKeys.Clear();
 							oDeleteKeys.Add(oKey);
-							CDatabaseManager.GetInstance().DeleteRecord(DataType.HISTORYLISTDATA, oDeleteKeys);
+							CDatabaseManager.GetInstance().DeleteRecord(DataType.History, oDeleteKeys);
 						}
 					}
 				}
@@ -648,7 +648,7 @@ namespace RAMV
 				{
 					sTempFilterSql = d.dk.ftt() + m_sFilterSQL;
 				}
-				DataTable oHistoryViewData = oDatabaseManager.GetDataTable(TableType.HISTORY_DATA, ConditionType.SELECT,
+				DataTable oHistoryViewData = oDatabaseManager.GetDataTable(TableType.History, ConditionType.Key,
 					sTempFilterSql);
 				
 				dtDistinctHistoryList.Rows.Clear();

@@ -316,8 +316,8 @@ namespace RAMV
 					((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName==CDataBaseConstants.PROTOCOL_FLD_LINENAME)
 			{
 							
-	            DataTable oPanelGroupTable=CDatabaseManager.GetInstance().GetDataTable(TableType.GROUP_LIST_TABLE);     
-				DataTable oLDGropTable=CDatabaseManager.GetInstance().GetDataTable(TableType.LDGROUP_LIST_TABLE);
+	            DataTable oPanelGroupTable=CDatabaseManager.GetInstance().GetDataTable(TableType.Enterprise);     
+				DataTable oLDGropTable=CDatabaseManager.GetInstance().GetDataTable(TableType.UserGroup);
 				
 				if(oLDGropTable!=null)
 				{
@@ -381,7 +381,7 @@ namespace RAMV
 						}
 					}
 
-                    DataTable oRemoteAccount=CDatabaseManager.GetInstance().GetDataTable(TableType.REMOTE_ACCOUNT_TABLE);
+                    DataTable oRemoteAccount=CDatabaseManager.GetInstance().GetDataTable(TableType.PanelAccount);
 					if (oRemoteAccount != null && ((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName == CDataBaseConstants.REMOTEACCT_TABLE_FLD_PANELNAME)
 					{
 						foreach(System.Data.DataRow row in oRemoteAccount.Rows)
@@ -390,7 +390,7 @@ namespace RAMV
 						}
 					}
 
-                    DataTable oAccountInfo = CDatabaseManager.GetInstance().GetDataTable(TableType.ACCOUNT_INFO_TABLE);
+                    DataTable oAccountInfo = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelAccounts);
 					if (oAccountInfo != null && ((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName == CDataBaseConstants.ACCOUNTINFO_TABLE_FLD_PANELNAME)
 					{
 						foreach(System.Data.DataRow row in oAccountInfo.Rows)
@@ -399,7 +399,7 @@ namespace RAMV
 						}
 					}
 
-                    DataTable oClosingSchedule=CDatabaseManager.GetInstance().GetDataTable(TableType.CLOSING_SCHEDULE_TABLE);
+                    DataTable oClosingSchedule=CDatabaseManager.GetInstance().GetDataTable(TableType.Schedule);
 					if (oClosingSchedule != null)
 					{
 						if(((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName == CDataBaseConstants.VERIFICATION_TABLE_FLD_CAPACCTNAME)
@@ -448,7 +448,7 @@ namespace RAMV
 						}
 					}
 
-                    DataTable oCalendarSchedule=CDatabaseManager.GetInstance().GetDataTable(TableType.CALENDAR_SCHEDULE_TABLE);
+                    DataTable oCalendarSchedule=CDatabaseManager.GetInstance().GetDataTable(TableType.Holiday);
 					if (oCalendarSchedule != null)
 					{
 						if(((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName == CDataBaseConstants.HOLIDAYSCHEDULE_FLD_HOLIDAYNAME)
@@ -476,7 +476,7 @@ namespace RAMV
 						}
 					}
 
-                    DataTable oProtocolCommunicationTable=CDatabaseManager.GetInstance().GetDataTable(TableType.PROTOCOL_COMM_TABLE);
+                    DataTable oProtocolCommunicationTable=CDatabaseManager.GetInstance().GetDataTable(TableType.PanelPort);
 					if (oProtocolCommunicationTable != null && ((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName == CDataBaseConstants.COMMUNICATION_FLD_PANELNAME)
 					{
 						foreach(System.Data.DataRow row in oProtocolCommunicationTable.Rows)

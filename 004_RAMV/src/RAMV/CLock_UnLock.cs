@@ -125,7 +125,7 @@ namespace RAMV
 							// poll compares it with DialogResult.Yes.ToString(), so any other
 							// value, including "No", is treated as a refusal.
 							oUnlockPanel.Response = drAnswer.ToString();
-							CDatabaseManager.GetInstance().InsertRecord(DataType.UnLockPanel, oUnlockPanel);
+							CDatabaseManager.GetInstance().InsertRecord(DataType.UnlockPanel, oUnlockPanel);
 							
 							// ProgressMax bounds the wait loop below, so changing it changes how
 							// long the administrator waits for the holder.
@@ -178,10 +178,10 @@ namespace RAMV
 								//remove lock panel table
 								ArrayList alParams =new ArrayList();
 								alParams.Add(sPanelId);
-								CDatabaseManager.GetInstance().DeleteRecord(DataType.UnLockPanel, alParams);
+								CDatabaseManager.GetInstance().DeleteRecord(DataType.UnlockPanel, alParams);
 								ArrayList alParams1 =new ArrayList();
 								alParams1.Add(sPanelId);
-								CDatabaseManager.GetInstance().DeleteRecord(DataType.ReactivatePanel, alParams1);
+								CDatabaseManager.GetInstance().DeleteRecord(DataType.LockPanelInNetworkDown, alParams1);
 
 							}
 							//Check if unlock work
@@ -210,10 +210,10 @@ namespace RAMV
 								//remove lock and unlock table
 								ArrayList alParams =new ArrayList();
 								alParams.Add(sPanelId);
-								CDatabaseManager.GetInstance().DeleteRecord(DataType.UnLockPanel, alParams);
+								CDatabaseManager.GetInstance().DeleteRecord(DataType.UnlockPanel, alParams);
 								ArrayList alParams1 =new ArrayList();
 								alParams1.Add(sPanelId);
-								CDatabaseManager.GetInstance().DeleteRecord(DataType.ReactivatePanel, alParams1);
+								CDatabaseManager.GetInstance().DeleteRecord(DataType.LockPanelInNetworkDown, alParams1);
 								
 								
 								lReturn = LockTmpFile(sPanelId, oLoggedInOperatorData.GUID);
@@ -290,11 +290,11 @@ namespace RAMV
 				oUnlockPanel.PanelGUID = m_sPanelGUID;
 				// The request is read before it is deleted, so each request is acted on by one
 				// poll at most.
-				CUnlockPanel oTmpUnlockPanel = (CUnlockPanel)CDatabaseManager.GetInstance().GetRecord(DataType.UnLockPanel, oUnlockPanel);
+				CUnlockPanel oTmpUnlockPanel = (CUnlockPanel)CDatabaseManager.GetInstance().GetRecord(DataType.UnlockPanel, oUnlockPanel);
 				//remove it from unlock panel table
 				ArrayList alParams =new ArrayList();
 				alParams.Add(this.m_sPanelGUID);
-				CDatabaseManager.GetInstance().DeleteRecord(DataType.UnLockPanel, alParams);
+				CDatabaseManager.GetInstance().DeleteRecord(DataType.UnlockPanel, alParams);
 
 				string sCnlCreatorOperatorGUID = oTmpUnlockPanel.OperatorGUID;
 				String sResponse = oTmpUnlockPanel.Response;
@@ -426,12 +426,12 @@ namespace RAMV
 
 				// If any row already matches this panel and operator, pending unlock requests for
 				// the panel are cleared before a new lock row is inserted.
-				if(CDatabaseManager.GetInstance().GetRowCount(TableType.LockPanel,oNewLockPanel) > 0)
+				if(CDatabaseManager.GetInstance().GetRowCount(TableType.Lock,oNewLockPanel) > 0)
 				{
 					//remove all records with same panelGuid if any one is already using waiting for unlock
 					ArrayList alLockedParams = new ArrayList();
 					alLockedParams.Add(sPanelGuid);
-					CDatabaseManager.GetInstance().DeleteRecord(DataType.UnLockPanel,alLockedParams);
+					CDatabaseManager.GetInstance().DeleteRecord(DataType.UnlockPanel,alLockedParams);
 					
 				}
 

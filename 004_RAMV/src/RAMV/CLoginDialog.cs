@@ -380,7 +380,7 @@ namespace RAMV
                     {
                         m_oDatabase = CDatabaseManager.GetInstance();
                         CCruxDialog.AutomateRPSLogin = false;
-                        m_oOperator = (COperatorData)m_oDatabase.GetRecord(DataType.LoginTable, sUserName.ToString());
+                        m_oOperator = (COperatorData)m_oDatabase.GetRecord(DataType.OperatorName, sUserName.ToString());
                         if (m_oOperator.GUID == AppResources.UnattendedUser && string.Compare(AppResources.UnattendedKey, m_oOperator.Password, true) == 0 && string.Compare(sPassword, AppResources.DefaultPassword, true) == 0)
                         {
                             sPassword = AppResources.UnattendedKey;                        
@@ -699,9 +699,9 @@ namespace RAMV
             DataTable MainRegistration;
             DataTable MButtonTable;
             // Get the main registration and MButton Access tables
-			MainRegistration = m_oDatabase.GetDataTable(TableType.MainRegistration);
+			MainRegistration = m_oDatabase.GetDataTable(TableType.Operator);
             
-            MButtonTable = m_oDatabase.GetDataTable(TableType.MButtonPasswordAccess);
+            MButtonTable = m_oDatabase.GetDataTable(TableType.Activity);
    
     			if ((MainRegistration != null && MainRegistration.Rows.Count > 2) ||                   
                     (MButtonTable != null && MButtonTable.Rows.Count != 0))

@@ -736,12 +736,12 @@ namespace RAMV
                 {
                     // Only a throw matters here; a NoRecordException means the database exists but
                     // is empty.
-                    CDatabaseManager.GetInstance().GetRecord(DataType.GetSystemdata_System, RAMVMainConstants.GUID);
+                    CDatabaseManager.GetInstance().GetRecord(DataType.Operator, RAMVMainConstants.GUID);
                     try
                     {
                         // The stored version is trimmed before it is compared with the version
                         // from the global settings. A mismatch throws into the catch below.
-                        if (((RAMV.DataStorage.CVersionData)CDatabaseManager.GetInstance().GetRecord(DataType.GetApplicationVersion_Action, string.Empty)).VersionNo.Trim() == CGlobalSettings.GetFolderValue(FolderType.VERSION))
+                        if (((RAMV.DataStorage.CVersionData)CDatabaseManager.GetInstance().GetRecord(DataType.tblVersion, string.Empty)).VersionNo.Trim() == CGlobalSettings.GetFolderValue(FolderType.VERSION))
                         {
                             bExistORUpgraded = true;
                         }

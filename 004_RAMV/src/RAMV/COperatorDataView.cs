@@ -1012,7 +1012,7 @@ namespace RAMV
 
                 // Validating for Duplicate Entries (Check the User Name)
                 if ((txtUserName.Text.Trim() != m_oOperatorData.UserName) &&
-                    (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.OperatorProfile, txtUserName.Text.Trim()) == false))
+                    (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.Operator, txtUserName.Text.Trim()) == false))
                 {
                     throw new RAMVGeneralException(m_oResourceManger.GetResourceString(
 						CTSTextFileConstants.TST_CTS_USER_NAME_ALREADY_EXIST_ID, CTSTextFileConstants.TST_CTS_USER_NAME_ALREADY_EXIST));

@@ -305,11 +305,11 @@ namespace RAMV
           {
             // Attachments and group memberships are deleted before the operator row itself, and
             // the login log and block info after it.
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.ATTACHMENTS_BY_OPERATOR, oKeys);
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.OPERATORS_IN_GROUP, oKeys);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.DeletePanellockDataForOperator, oKeys);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.DeletePanelUnlockDataForOperator, oKeys);
             CDatabaseManager.GetInstance().DeleteRecord(DataType.Operator, oKeys);
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.OPERATOR_LOGIN_LOG, oKeys);
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.OPERATOR_BLOCK_INFO, oKeys);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.ProxyCredentials, oKeys);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.WSCredentials, oKeys);
 
             //Audit action
             string newDesc = m_oResourceManger.GetResourceString(STRING_ACTIVITY_LOG_DELETE_OPERATOR, STRING_ACTIVITY_LOG_DELETE_OPERATOR_DEFAULT) + STRING_RECORD_FOR_USER + oOperatorData.UserName + GSSINGLE_QUOTES;

@@ -421,7 +421,7 @@ namespace RAMV
                         + m_oOperatorData.Password
                         + m_oOperatorData.AuthorityLevel.ToString());
                     m_oOperatorData.ForceChangeAtNextLogin = false;
-                    DataType nOpData = DataType.OperatorData;
+                    DataType nOpData = DataType.Operator;
 
                     CDatabaseManager.GetInstance().SetRecord(nOpData,m_oOperatorData);
                     return 0;

@@ -86,7 +86,7 @@ namespace RAMV
             }
 
             // A stored cloud settings row takes precedence over the product ID on the template.
-            DataTable oPanelCBSDetails = CDatabaseManager.GetInstance().GetDataTable(TableType.itPanelCloudBasedSettings, ConditionType.ctByPanelID, m_oTemplateData.GUID);
+            DataTable oPanelCBSDetails = CDatabaseManager.GetInstance().GetDataTable(TableType.AccountPanelMapping, ConditionType.Key, m_oTemplateData.GUID);
 
             if (oPanelCBSDetails != null)
             {

@@ -505,7 +505,7 @@ namespace RAMV
             cmbVPN.SelectedIndex = 0;
             if (this.grpUnattendedMode.Enabled)
             {
-                DataTable oDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.TIMEWINDOW_TABLE);
+                DataTable oDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.TimeWindow);
 
                 this.m_oWindowList.Clear();
                 this.cmbTimeWindow.Items.Clear();
@@ -698,7 +698,7 @@ namespace RAMV
                 {
                     // A missing time window record, including the empty id for panel time, is
                     // handled as "no window" rather than as an error.
-                    oTimeWindows = (CTimeWindowData)oDBManger.GetRecord(DataType.TIMEWINDOW_DATA, sTimeWindowAssignment.ToString());
+                    oTimeWindows = (CTimeWindowData)oDBManger.GetRecord(DataType.TimeWindow, sTimeWindowAssignment.ToString());
                 }
                 catch (NoRecordException)
                 {
@@ -749,7 +749,7 @@ namespace RAMV
             oKeyFields.Add(this.m_oTemplateData.WorkListGUID);
             // The worklist record under WorkListGUID is deleted here. Its replacement values are
             // only placed on the template, so whatever saves the template must write them back.
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.WORKLIST_DATA, oKeyFields);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.RestoreWorkList, oKeyFields);
             this.m_oTemplateData.WorkListPriority = cNORMAL;
             this.m_oTemplateData.WorkListProcessDate = oProcessDate;
             this.m_oTemplateData.WorkListStatus = lUnattendedStatus;
@@ -848,11 +848,11 @@ namespace RAMV
                 {
                     iPanelPortMinRange = (int)CommonString.CommunicationPort.ETHERNET_ADDRESS_MIN;
                 }
-                TableType lTableType = TableType.PANEL_TABLE;
+                TableType lTableType = TableType.TemplateAccount;
 
                 if (this.m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_ITS)
                 {
-                    lTableType = TableType.ITS48PANEL_TABLE;
+                    lTableType = TableType.AllAccounts;
                 }
 
                 // The duplicate lookup only runs when the name has changed, ignoring case, so

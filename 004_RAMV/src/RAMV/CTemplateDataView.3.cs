@@ -469,7 +469,7 @@ namespace RAMV
             {
                 // A missing record raises NoRecordException before the assignment. oUOMData then
                 // stays the freshly created object, with mask 0 and the template's GUID.
-                oUOMData = (CUOMData)oDBMgrUOM.GetRecord(DataType.UOMData, oUOMData.GUID.ToString());
+                oUOMData = (CUOMData)oDBMgrUOM.GetRecord(DataType.UOM_PanelSettings, oUOMData.GUID.ToString());
                 lActionMask = oUOMData.ActionMask;
             }
             catch(NoRecordException odexcNoRecord)
@@ -729,16 +729,16 @@ namespace RAMV
             try
             {
                 // GetRecord is used only to test whether a record exists; its result is discarded.
-                oDBMgrUOM.GetRecord(DataType.UOMData, oUOMData.GUID.ToString());
+                oDBMgrUOM.GetRecord(DataType.UOM_PanelSettings, oUOMData.GUID.ToString());
 
             }
             catch (NoRecordException odexcNoRecord)
             {
                 // A new record is inserted here and then written again by SetRecord below.
                 // SetRecord therefore runs for new and existing rows alike.
-                oDBMgrUOM.InsertRecord(DataType.UOMData, oUOMData);
+                oDBMgrUOM.InsertRecord(DataType.UOM_PanelSettings, oUOMData);
             }
-            oDBMgrUOM.SetRecord(DataType.UOMData, oUOMData);
+            oDBMgrUOM.SetRecord(DataType.UOM_PanelSettings, oUOMData);
         }
         void Load_ComboboxArming()
         {

@@ -301,7 +301,7 @@ namespace RAMV
                     return false;
                 }
                     
-            var panelsDataTable =CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.ACCOUNT_PANEL_MAPPING_DATA);
+            var panelsDataTable =CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.AllAccountPanelMapping);
                     
             var panelRecords = panelsDataTable.AsEnumerable();
                 if(IsSaveAsTemplate==true|| tabType == TabList.Existing || tabType == TabList.Template)
@@ -364,7 +364,7 @@ namespace RAMV
                     // On Yes, the pair of cloud ID and template GUID is written as a
                     // MATCH_ACTIVATION_CODE record.
                     var updateValue = Tuple.Create(cloudId, m_oTemplateData.GUID);
-                    CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.MATCH_ACTIVATION_CODE, updateValue);
+                    CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.AccountPanelLink, updateValue);
                             
                     return true;
                 }

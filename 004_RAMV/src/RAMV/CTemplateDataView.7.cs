@@ -437,7 +437,7 @@ namespace RAMV
                 }
             }
             // The web service URL is read only when the configuration table exists and has rows.
-            DataTable configData = CDatabaseManager.GetInstance().GetDataTable(TableType.Configuration);
+            DataTable configData = CDatabaseManager.GetInstance().GetDataTable(TableType.WebServices);
             if (configData != null && configData.Rows.Count > 0)
             {
 

@@ -77,7 +77,7 @@ namespace RAMV
                                                 btnMobileRegister.Text = CTemplateDataView.BTNTEXT_DEREGISTER;
                                                 if (m_oTemplateData.AccountPanelMappingData.PanelID != CTemplateDataView.STRING_EMPTY)
                                                 {
-                                                    CDatabaseManager.GetInstance().SetRecord(DataType.PANELACCOUNTPANELMAPPING, m_oTemplateData.AccountPanelMappingData);
+                                                    CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, m_oTemplateData.AccountPanelMappingData);
 
                                                 }
                                                 // A stored token ends the handler here, so the cloud
@@ -142,7 +142,7 @@ namespace RAMV
                                             if (m_oTemplateData.AccountPanelMappingData.PanelID != CTemplateDataView.STRING_EMPTY
                                                 && this.m_oTemplateData.AccountPanelMappingData.RSCToken == null)
                                             {
-                                                CDatabaseManager.GetInstance().SetRecord(DataType.PANELACCOUNTPANELMAPPING, this.m_oTemplateData.AccountPanelMappingData);
+                                                CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, this.m_oTemplateData.AccountPanelMappingData);
                                             }
 
                                             return;
@@ -222,7 +222,7 @@ namespace RAMV
                             { }
 
                             if (m_oTemplateData.AccountPanelMappingData.PanelID != CTemplateDataView.STRING_EMPTY)
-                                CDatabaseManager.GetInstance().SetRecord(DataType.PANELACCOUNTPANELMAPPING, this.m_oTemplateData.AccountPanelMappingData);
+                                CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, this.m_oTemplateData.AccountPanelMappingData);
 
                         }
                         else if (btnMobileRegister.Text == CTemplateDataView.BTNTEXT_DEREGISTER)
@@ -254,7 +254,7 @@ namespace RAMV
                                 // DeleteTokenFromCBS threw.
                                 if (m_oTemplateData.AccountPanelMappingData.PanelID != CTemplateDataView.STRING_EMPTY
                                 && this.m_oTemplateData.AccountPanelMappingData.RSCToken == null)
-                                    CDatabaseManager.GetInstance().SetRecord(DataType.PANELACCOUNTPANELMAPPING, this.m_oTemplateData.AccountPanelMappingData);
+                                    CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, this.m_oTemplateData.AccountPanelMappingData);
 
                             }
 
@@ -587,7 +587,7 @@ namespace RAMV
             // Throws DuplicateCloudPanelIdException when a mapping for a different device GUID
             // already uses cloudId. Returns null when no mapping uses it. Otherwise it returns the
             // stored mapping loaded by the current DeviceID, not by the matching row.
-            var dtMappingData = CDatabaseManager.GetInstance().GetAllRecords(DataType.PANELACCOUNTPANELMAPPING);
+            var dtMappingData = CDatabaseManager.GetInstance().GetAllRecords(DataType.AccountPanelMapping);
 
             CAccountPanelMappingData dbMatchingMappingData = null;
 
@@ -615,7 +615,7 @@ namespace RAMV
                 else
                 {
                     dbMatchingMappingData = new CAccountPanelMappingData();
-                    dbMatchingMappingData.DeSerailizeData(CDatabaseManager.GetInstance().GetRecord(DataType.PANELACCOUNTPANELMAPPING,
+                    dbMatchingMappingData.DeSerailizeData(CDatabaseManager.GetInstance().GetRecord(DataType.AccountPanelMapping,
                         m_oTemplateData.AccountPanelMappingData.DeviceID), m_oTemplateData.AccountPanelMappingData.DeviceID);
                 }
             }

@@ -258,7 +258,7 @@ namespace RAMV
 								m_oTemplateData.AccountPanelMappingData.RSCToken = null;
 								if (m_oTemplateData.AccountPanelMappingData.PanelID != GetEmptyToken())
 								{
-									CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMappingData, m_oTemplateData.AccountPanelMappingData);
+									CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, m_oTemplateData.AccountPanelMappingData);
 								}
 								btnMobileRegister.Enabled = false;
 							}
@@ -303,7 +303,7 @@ namespace RAMV
 								m_oTemplateData.AccountPanelMappingData.RSCToken = null;
 								if (m_oTemplateData.AccountPanelMappingData.PanelID != GetEmptyToken())
 								{
-									CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMappingData, m_oTemplateData.AccountPanelMappingData);
+									CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, m_oTemplateData.AccountPanelMappingData);
 								}
 								btnMobileRegister.Enabled = false;
 							}

@@ -413,7 +413,7 @@ namespace RAMV
                     CAccountData oAccountData = CAccountData.Create();
                     // Only the first key is looked up and used for the name in the log. If the
                     // record is not found, nothing is deleted and nothing is logged.
-                    oAccountData = (CAccountData)CDatabaseManager.GetInstance().GetRecord(DataType.ACCOUNT_DATA, oKeys[0].ToString());
+                    oAccountData = (CAccountData)CDatabaseManager.GetInstance().GetRecord(DataType.Account, oKeys[0].ToString());
                     if (oAccountData != null)
                     {
                         ArrayList oAccountGUIDs = new ArrayList();
@@ -422,33 +422,33 @@ namespace RAMV
                         // Dependent rows (attachments, network, export, P2P and RAP builder) are
                         // removed before the account row itself. The GUID list is cleared and
                         // refilled between calls, so each call gets a one-element list.
-                        CDatabaseManager.GetInstance().DeleteRecord(DataType.ACCOUNT_ATTACHMENTINFO, oAccountGUIDs);
+                        CDatabaseManager.GetInstance().DeleteRecord(DataType.PanelNotes, oAccountGUIDs);
                         oAccountGUIDs.Clear();
                         oAccountGUIDs.Add(oAccountData.GUID);
                           
-                        CDatabaseManager.GetInstance().DeleteRecord(DataType.ACCOUNT_NETWORK, oAccountGUIDs);
+                        CDatabaseManager.GetInstance().DeleteRecord(DataType.PanelCellularData, oAccountGUIDs);
                         oAccountGUIDs.Clear();
                         oAccountGUIDs.Add(oAccountData.GUID);
                        
-                        CDatabaseManager.GetInstance().DeleteRecord(DataType.EXPORT_DELETE, oAccountGUIDs);
+                        CDatabaseManager.GetInstance().DeleteRecord(DataType.PnlActs, oAccountGUIDs);
                         // These calls pass the whole key list rather than the single looked-up
                         // GUID. If several keys arrive, they act on all of them.
-                        CDatabaseManager.GetInstance().DeleteRecord(DataType.P2PACCOUNT, oKeys);
+                        CDatabaseManager.GetInstance().DeleteRecord(DataType.AccountPanelMapping, oKeys);
                         // A failure removing the RAP builder row is swallowed, so the account and
                         // its data are still deleted.
                         try
                         {
-                            CDatabaseManager.GetInstance().DeleteRecord(DataType.RAP_Builder, oAccountGUIDs);
+                            CDatabaseManager.GetInstance().DeleteRecord(DataType.WorkList, oAccountGUIDs);
                         }
                         catch (Exception)
                         {
                         }
-                        CDatabaseManager.GetInstance().DeleteRecord(DataType.ACCOUNT, oKeys);
+                        CDatabaseManager.GetInstance().DeleteRecord(DataType.DAT, oKeys);
                         // The log entry is written before ACCOUNT_DATA is removed. If that last
                         // delete throws, the activity log still records the deletion.
                         string strActivity = m_oResourceManger.GetResourceString("IDPI_DM_DATA_DELETED_TEMPLATE", "Template  data deleted. Template ") + " \"" + oAccountData.Name + "\"";
                         CActivityTypeSettings.GetInstance().WriteToActivity(RAMV.ConfigurationSettings.eActivityTypesID.DeletedTemplate, m_oLoggedInOperatorData.UserName, strActivity, oKeys[0].ToString());
-                        CDatabaseManager.GetInstance().DeleteRecord(DataType.ACCOUNT_DATA, oKeys);
+                        CDatabaseManager.GetInstance().DeleteRecord(DataType.Account, oKeys);
 
                     }
                 }
@@ -559,12 +559,12 @@ namespace RAMV
                 dtTempTable = CreateDataTable();
 
                 // Get the database tables and information that we need.
-                tableTemplateList = oDatabaseManager.GetDataTable(TableType.ACCOUNT_LIST); 
+                tableTemplateList = oDatabaseManager.GetDataTable(TableType.AllAccounts); 
                 // Renamed so the table matches the grid style's mapping name "tblTemplate".
                 tableTemplateList.TableName = "tblTemplate";
 
                 // Get the account table
-                System.Data.DataTable tableAccounts = oDatabaseManager.GetDataTable(TableType.ACCOUNT);
+                System.Data.DataTable tableAccounts = oDatabaseManager.GetDataTable(TableType.PanelAccountAll);
 
                 // Get the settings for our active accounts
                 String szSelect = "(Category=1";
@@ -676,14 +676,14 @@ namespace RAMV
                     }
 
                     // Get the Connection Settings
-                    DataTable tableTemplateConnections = oDatabaseManager.GetDataTable(TableType.ACCOUNT_CONNECTIONS,
-                        ConditionType.EQUAL_CONDITION, drTable["GUID"].ToString());
+                    DataTable tableTemplateConnections = oDatabaseManager.GetDataTable(TableType.AccountPanelMapping,
+                        ConditionType.Key, drTable["GUID"].ToString());
 
                     // Network columns are filled only when the first connection row exists and has
                     // PanelConnection set to true. Otherwise those cells stay empty.
                     if (tableTemplateConnections != null && tableTemplateConnections.Rows != null && tableTemplateConnections.Rows.Count > 0 && tableTemplateConnections.Rows[0]["PanelConnection"] != System.DBNull.Value && Convert.ToBoolean(tableTemplateConnections.Rows[0]["PanelConnection"]))
                     {
-                        DataTable dtNetwork = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.ACCOUNT_NETWORK,
+                        DataTable dtNetwork = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.PanelCellularData,
                             drTable["GUID"].ToString());
 
                         if (dtNetwork != null && dtNetwork.Rows.Count > 0)
@@ -786,7 +786,7 @@ namespace RAMV
                                 ((Convert.ToInt16(drTable["AccountType"]) >= (short)AccountTypeEnum.NETWORK_SYNC) && (Convert.ToInt16(drTable["AccountType"]) <= (short)AccountTypeEnum.NETWORK_SYNC_NO_PORT)))
                             {
                                 CUOMData tmpUOMData = null;
-                                tmpUOMData = (CUOMData)oDatabaseManager.GetRecord(DataType.UNIVERSAL_OPTIONS, drTable["GUID"].ToString());
+                                tmpUOMData = (CUOMData)oDatabaseManager.GetRecord(DataType.UOM_PanelSettings, drTable["GUID"].ToString());
                                 // If there is no options record, the mask stays 0. Then DHCP shows
                                 // Disabled and each address field shows "Zero Suppressed - 2".
                                 int iSIAOptionValue = 0;

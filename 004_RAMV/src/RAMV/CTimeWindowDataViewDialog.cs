@@ -831,7 +831,7 @@ namespace RAMV
                     throw new RAMVGeneralException(m_oResourceManger.GetResourceString("LID_CTimeWindowDataViewDialog_ValidateData_Msg_510", "Name cannot be empty."));
                 }
                 //Validate Name does not exist
-                if ((txtName.Text.Trim().ToUpper() != m_oTimeWindowData.WindowName.ToUpper()) && (!(CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.TimeWindowType, txtName.Text.Trim()))))
+                if ((txtName.Text.Trim().ToUpper() != m_oTimeWindowData.WindowName.ToUpper()) && (!(CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.TimeWindow, txtName.Text.Trim()))))
                 {
                     throw new RAMVGeneralException(m_oResourceManger.GetResourceString("LID_CTimeWindowDataViewDialog_ValidateData_Msg_515", "Name already exists in database."));
                 }

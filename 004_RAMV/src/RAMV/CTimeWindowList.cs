@@ -220,7 +220,7 @@ namespace RAMV
 		public override void Update(object oObjectData)
 		{
 			CDatabaseManager.GetInstance().SetRecord(DataType.TimeWindow , oObjectData) ;
-			CDatabaseManager.GetInstance().SetRecord(DataType.PanelInfo , oObjectData);
+			CDatabaseManager.GetInstance().SetRecord(DataType.WorkListEdit , oObjectData);
 
 			CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.MODIFY_TIME_WINDOW, m_oLoggedInOperatorData.UserName, 
 				m_oResourceManger.GetResourceString(CResourceManger.MESSAGE_LABEL, CResourceManger.MODIFIED_TIME_WINDOW_MSG) 
@@ -256,7 +256,7 @@ namespace RAMV
                     // A Like match on the GUID finds the panels that still refer to this window.
                     // The row count is shown in the warning, for example "3" when three panels use
                     // it.
-                    oAssociatedPanel = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelInfo, ConditionType.Like, oData.GUID);
+                    oAssociatedPanel = CDatabaseManager.GetInstance().GetDataTable(TableType.WorkList, ConditionType.Key, oData.GUID);
 
 				if(oAssociatedPanel.Rows.Count > 0)
 				{
@@ -274,8 +274,8 @@ namespace RAMV
 				{
 					// Panel-related records are updated using the GUID before the window row
 					// itself is deleted.
-					CDatabaseManager.GetInstance().SetRecord(DataType.AlteredPanelInfo,oData.GUID);
-					CDatabaseManager.GetInstance().SetRecord(DataType.PanelTimeWindowInfo,oData.GUID);
+					CDatabaseManager.GetInstance().SetRecord(DataType.UnAttendedStatus,oData.GUID);
+					CDatabaseManager.GetInstance().SetRecord(DataType.WorkList,oData.GUID);
 
 					CDatabaseManager.GetInstance().DeleteRecord(DataType.TimeWindow,oKeys);
 

@@ -45,7 +45,7 @@ namespace RAMV
 
                 // The firmware record is deleted before the user-code step. A failure in the
                 // user-code step below is only logged and does not restore this record.
-                CDatabaseManager.GetInstance().DeleteRecord(DataType.DELETE_FIRMWARE_INFO, alTempList);
+                CDatabaseManager.GetInstance().DeleteRecord(DataType.LocalFirmwares, alTempList);
 
                 // Delete record from UserCode table if modelid is 26(CFRR) or 31 (7200_FRA)
                 try
@@ -67,7 +67,7 @@ namespace RAMV
                                     , (short)UserCodeDivID.eBranch, (short)UserCodeDivID.ePanelClass));
                         }
 
-                        CDatabaseManager.GetInstance().SetRecord(DataType.DELETE_USERCODE_WITH_IDS, alTempList);
+                        CDatabaseManager.GetInstance().SetRecord(DataType.FirmwareDeletion, alTempList);
                     }
                 }
                 catch (Exception oExp)
@@ -295,7 +295,7 @@ namespace RAMV
             objCellular.CellularDetails.ProxyPassword = txtCBSProxyPassword.Text;
             objCellular.CellularDetails.ProxyDomain = txtCBSDomainName.Text.Trim();
 
-            DataTable oTable = CDatabaseManager.GetInstance().GetDataTable(TableType.CONFIGSERVER_LIST);
+            DataTable oTable = CDatabaseManager.GetInstance().GetDataTable(TableType.WebServices);
             {
                 if (oTable != null && oTable.Rows.Count > 0)
                 {

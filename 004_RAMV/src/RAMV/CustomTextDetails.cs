@@ -46,11 +46,11 @@ namespace RAMV
                 // stay identical.
                 if (btnUpdate.Text.Equals(m_oResourceManger.GetResourceString("RAMV::10320", "&Submit")))
                 {
-                    DataManagementAgent.GetInstance().InsertRecord(DataType.ReportsCustomText, customText);
+                    DataManagementAgent.GetInstance().InsertRecord(DataType.CustomText, customText);
                 }
                 else
                 {
-                    DataManagementAgent.GetInstance().SetRecord(DataType.ReportsCustomText, customText);
+                    DataManagementAgent.GetInstance().SetRecord(DataType.CustomText, customText);
                 }
                 // The form closes only after a successful save. On an exception it stays open with
                 // the message shown.
@@ -70,7 +70,7 @@ namespace RAMV
             try
             {
                 //Fetch the Custom Text
-                ReportsCustomText customText = (ReportsCustomText)DataManagementAgent.GetInstance().GetRecord(DataType.ReportsCustomText, string.Empty);
+                ReportsCustomText customText = (ReportsCustomText)DataManagementAgent.GetInstance().GetRecord(DataType.CustomText, string.Empty);
                 // Only a non-empty list is checked, yet indexes 0 to 2 are read, so a stored
                 // record needs all three entries. A shorter list ends in the general handler
                 // below.

@@ -163,7 +163,7 @@ namespace RAMV
                     CDatabaseManager.GetInstance(m_sServerName, m_sDbName, m_sUserName, m_sPassword, Convert.ToString(m_sSqlModeIndex));
                     CDatabaseManager.createNewInstance = false;
                     CVersionData oVersionData;
-                    oVersionData = (CVersionData)CDatabaseManager.GetInstance().GetRecord(DataType.tbl_Version, RAMVConstants.ONE);
+                    oVersionData = (CVersionData)CDatabaseManager.GetInstance().GetRecord(DataType.tblVersion, RAMVConstants.ONE);
                     // Version throws on text that is not in dotted numeric form. A missing record
                     // fails here as well, and the catch below handles both.
                     Version oVersion = new Version(oVersionData.VersionNo.Trim());

@@ -197,7 +197,7 @@ namespace RAMV
                     CDatabaseManager.GetInstance(m_sServerName, m_sDbName, m_sUserName, m_sPassword, Convert.ToString(m_sSqlModeIndex));
                     CDatabaseManager.createNewInstance = false;
 
-                    CVersionData oVersionData = (CVersionData)CDatabaseManager.GetInstance().GetRecord(DataType.VERSIONINFO, RegistryKeyNameValue.InstanceNameDefaultValue);
+                    CVersionData oVersionData = (CVersionData)CDatabaseManager.GetInstance().GetRecord(DataType.tblVersion, RegistryKeyNameValue.InstanceNameDefaultValue);
 
                     // new Version throws on an empty or malformed string, and that lands in the
                     // catch below. Major must exceed 5: "6.0.2" starts migration, while "5.9"

@@ -253,7 +253,7 @@ namespace RAMV
             try
             {
                 logInfo.WriteLog(Properties.Settings.Default.PasswordPolicyHandler,Properties.Resources.GetOperatorDetails,Properties.Resources.GetOperatorDetailsBegin);
-                m_oOperator = (COperatorData)CDatabaseManager.GetInstance().GetRecord(DataType.OperatorData, sLoggedinUserName);
+                m_oOperator = (COperatorData)CDatabaseManager.GetInstance().GetRecord(DataType.OperatorName, sLoggedinUserName);
             }
             catch (Exception ex)
             {

@@ -158,7 +158,7 @@ namespace RAMVMain {
 			// only when the value differs. Leaving the default in place writes nothing.
 			if (strCloudDbVal != wumData.URL)
 			{
-				_dbMngr.SetRecord(DataType.WebService, wumData);
+				_dbMngr.SetRecord(DataType.Webservice, wumData);
 			}
 			
 			wumData = CWebServicesData.Create();
@@ -183,7 +183,7 @@ namespace RAMVMain {
 			// down leaves a partly saved state.
 			if (strCellDbVal != wumData.URL)
 			{
-				_dbMngr.SetRecord(DataType.WebService, wumData);
+				_dbMngr.SetRecord(DataType.Webservice, wumData);
 			}
 
 
@@ -194,7 +194,7 @@ namespace RAMVMain {
 			// it differs from the loaded value.
 			if (strRSCDbVal != advsettingsRSC.txtCloudUrl.Text.ToString())
 			{
-				_dbMngr.SetRecord(DataType.WebService, wumData);
+				_dbMngr.SetRecord(DataType.Webservice, wumData);
 			}
 			DialogResult = DialogResult.OK;
 		}

@@ -163,7 +163,7 @@ namespace RAMVMain
             // Writes only when the value differs from the one loaded, so an unchanged row is never
             // written.
             if (strCloudDbVal!=record.URL)
-            db.SetRecord(RAMV.DataBaseManager.DataType.CWebServices, record);
+            db.SetRecord(RAMV.DataBaseManager.DataType.Webservice, record);
             record = RAMV.DataStorage.CWebServicesData.Create();
             record.ID = 1;
             // By this point the cloud record may already have been written. Returning here leaves
@@ -182,14 +182,14 @@ namespace RAMVMain
             else
                 record.URL = advsettingcellular.txtCloudUrl.Text.ToString();
             if (strCellDbVal!=record.URL)
-            db.SetRecord(RAMV.DataBaseManager.DataType.CWebServices, record);
+            db.SetRecord(RAMV.DataBaseManager.DataType.Webservice, record);
             record = RAMV.DataStorage.CWebServicesData.Create();
             record.ID = 3;
             // The RSC URL has no empty check and no default-text mapping. It is saved exactly as
             // typed.
             record.URL = advsettingsRSC.txtCloudUrl.Text.ToString();
             if (strRSCDbVal != advsettingsRSC.txtCloudUrl.Text.ToString())
-            db.SetRecord(RAMV.DataBaseManager.DataType.CWebServices, record);
+            db.SetRecord(RAMV.DataBaseManager.DataType.Webservice, record);
             // Setting DialogResult closes the modal dialog.
             DialogResult = DialogResult.OK;
         }

@@ -42,7 +42,7 @@ namespace RAMVMain
                logInfo.WriteLog(dp.aer(), dp.aes(), dp.aet());
                 CReportingDestinationData reportingDestinationData;
                 reportingDestinationData = CReportingDestinationData.Create();
-                DataTable destinationDetails = CDatabaseManager.GetInstance().GetDataTable(TableType.DestinationDetailsTable);
+                DataTable destinationDetails = CDatabaseManager.GetInstance().GetDataTable(TableType.ReportingDestinationInstruction);
 
                 if (destinationDetails != null && destinationDetails.Rows.Count > 0)
                 {
@@ -67,7 +67,7 @@ namespace RAMVMain
                 logInfo.WriteLog(dp.aer(), dp.aeu(), dp.aev());
                 // The SetRecord result is returned unchanged. An exception propagates instead of
                 // returning 0.
-                iInstructionUpdateResult = CDatabaseManager.GetInstance().SetRecord(DataType.ReportingDestinationData, objreportingDestinationData);
+                iInstructionUpdateResult = CDatabaseManager.GetInstance().SetRecord(DataType.ReportingDestinationInstruction, objreportingDestinationData);
             }
             catch (Exception ex)
             {
@@ -90,7 +90,7 @@ namespace RAMVMain
             try
             {
                 logInfo.WriteLog(dp.aer(), dp.aew(), dp.aex());
-                iDesinationTableDeleteResult = CDatabaseManager.GetInstance().SetRecord(DataType.ReportingDestinationData, objreportingDestinationData);
+                iDesinationTableDeleteResult = CDatabaseManager.GetInstance().SetRecord(DataType.ReportingDestinationInstruction, objreportingDestinationData);
             }
             catch (Exception ex)
             {
@@ -153,7 +153,7 @@ namespace RAMVMain
             try
             {
                 logInfo.WriteLog(dp.aer(), dp.afd(), dp.afe());
-                iInstructionUpdateResult = CDatabaseManager.GetInstance().SetRecord(DataType.ReportingDestinationInstrActivation, objreportingDestinationData);
+                iInstructionUpdateResult = CDatabaseManager.GetInstance().SetRecord(DataType.ReportingDestinationActivationStatus, objreportingDestinationData);
             }
             catch (Exception ex)
             {

@@ -86,7 +86,7 @@ namespace RAMVMain
         {
             try
             {
-                DataTable dtbl = CDatabaseManager.GetInstance().GetDataTable(TableType.VersionInformation);
+                DataTable dtbl = CDatabaseManager.GetInstance().GetDataTable(TableType.ServerProperty);
 
                 if (dtbl != null && dtbl.Rows != null && dtbl.Rows.Count > 0 )
                 {
@@ -119,7 +119,7 @@ namespace RAMVMain
                 if (UserName.ToLower() == Strings.m_Sa)
                     return true;
 
-                DataTable dbroles = CDatabaseManager.GetInstance().GetDataTable(TableType.DBRoles);
+                DataTable dbroles = CDatabaseManager.GetInstance().GetDataTable(TableType.CreateDatabasePermission);
                 if (dbroles !=null && dbroles.Rows != null && dbroles.Rows.Count >0)
                 {
                     DataRow dr = dbroles.Rows[0];
@@ -148,7 +148,7 @@ namespace RAMVMain
         {
             try
             {
-                DataTable dbroles = CDatabaseManager.GetInstance().GetDataTable(TableType.isControlServerAvailable, ConditionType.None, UserName);
+                DataTable dbroles = CDatabaseManager.GetInstance().GetDataTable(TableType.ControlServerPermission, ConditionType.Key, UserName);
 
                 // Any returned row counts as having the permission.
                 if (dbroles != null && dbroles.Rows != null && dbroles.Rows.Count > 0)
@@ -165,7 +165,7 @@ namespace RAMVMain
         {
             try
             {
-                DataTable dbroles = CDatabaseManager.GetInstance().GetDataTable(TableType.DbOwner, ConditionType.None, UserName);
+                DataTable dbroles = CDatabaseManager.GetInstance().GetDataTable(TableType.UpgradeDatabasePermission, ConditionType.Key, UserName);
                 if (dbroles != null && dbroles.Rows != null && dbroles.Rows.Count > 0)
                 {
                     DataRow dr = dbroles.Rows[0];
@@ -189,7 +189,7 @@ namespace RAMVMain
         {
             try
             {
-                DataTable dbroles = CDatabaseManager.GetInstance().GetDataTable(TableType.DBCollation);
+                DataTable dbroles = CDatabaseManager.GetInstance().GetDataTable(TableType.ServerCollation);
 
                 if (dbroles != null && dbroles.Rows != null && dbroles.Rows.Count > 0)
                     return dbroles.Rows[0][0].ToString() == DatabaseCollation;
@@ -306,7 +306,7 @@ namespace RAMVMain
             DataTable dt = null;
             try
             {
-                dt =  CDatabaseManager.GetInstance().GetDataTable(TableType.GetDataBaseSpace);
+                dt =  CDatabaseManager.GetInstance().GetDataTable(TableType.DatabaseSpace);
 
                 if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
                     return dt;
@@ -404,7 +404,7 @@ namespace RAMVMain
             string backupPath = string.Empty;
             try
             {
-                DataTable dbroles = CDatabaseManager.GetInstance().GetDataTable(TableType.BackupFilePath);
+                DataTable dbroles = CDatabaseManager.GetInstance().GetDataTable(TableType.DefaultBackupPath);
 
                 if (dbroles != null && dbroles.Rows != null && dbroles.Columns.Count > 0)
                 {
@@ -431,7 +431,7 @@ namespace RAMVMain
             double _dbSizeRounded = 0.0;
             try
             {
-                DataTable dbroles = CDatabaseManager.GetInstance().GetDataTable(TableType.DatabaseSize);
+                DataTable dbroles = CDatabaseManager.GetInstance().GetDataTable(TableType.DatabaseSpace);
 
                 if (dbroles != null && dbroles.Rows != null && dbroles.Columns.Count > 0)
                 {

@@ -726,7 +726,8 @@ namespace RAMV.DataBaseManager {
                         m_oSQLServerCommand.Parameters.Add("@PanelCellularID", SqlDbType.Int).Value = Convert.ToInt32(dr["PanelCellularID"]);
                     break;
                 case DataType.AccountPanelMapping:
-                    DataRow dr2 = (DataRow)oRecord;
+                    // The views hand over the account's mapping object; its row form carries the same columns.
+                    DataRow dr2 = oRecord as DataRow ?? ((AccountPanelMapping)oRecord).GetPanelCloudData(((AccountPanelMapping)oRecord).AccountGUID);
                     m_oSQLServerCommand = new SqlClient.SqlCommand("NET_InsertUpdateAccountPanelMapping", m_oSQLServerConnection);
                     m_oSQLServerCommand.CommandTimeout = DBCommandTimeout;
                     m_oSQLServerCommand.CommandType = CommandType.StoredProcedure;

@@ -290,6 +290,13 @@ namespace RAMV.DataBaseManager
                 case DataType.GetPanelNameByGuid:
                     sCommand = "Select Name, ProductID from Panel Where GUID = '" + EscapeSqlLiteral(oKey) + "'";
                     break;
+                case DataType.PanelCloudData:
+                    m_oSQLServerCommand = new SqlCommand("SELECT PanelCloudData.CloudID AS PanelCloudID, APM.PanelID AS PanelProductID FROM (Panel LEFT JOIN PanelCloudData ON Panel.GUID = PanelCloudData.PanelGUID) LEFT JOIN AccountPanelMapping APM ON Panel.GUID = APM.AccountGUID WHERE Panel.GUID = @guid", m_oSQLServerConnection);
+                    m_oSQLServerCommand.CommandTimeout = this.DBCommandTimeout;
+                    m_oSQLServerCommand.Parameters.Add("@guid", SqlDbType.NVarChar, 38).Value = Convert.ToString(oKey);
+                    m_oSQLServerDataAdapter = new SqlDataAdapter(m_oSQLServerCommand);
+                    m_iUserCount = m_oSQLServerDataAdapter.Fill(m_oDataSet);
+                    return m_iUserCount > 0 ? m_oDataSet.Tables[0].Rows[0] : null;
                 case DataType.PIFUpgradeFailedAccounts:
                     sCommand = "SELECT * FROM PIFUpgrade_Failed_Panel_Records WHERE GUID = '" + EscapeSqlLiteral(oKey) + "'";
                     break;

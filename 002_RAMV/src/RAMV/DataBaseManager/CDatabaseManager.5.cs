@@ -420,6 +420,7 @@ namespace RAMV.DataBaseManager
 						break;
 					}
 
+					case DataType.PanelWorkList:
 					case DataType.RestoreWorkList:
 					{
 						sCommandText = "DELETE FROM WorkList WHERE GUID = '" + oCondition[0].ToString() + "';";

@@ -384,7 +384,18 @@ namespace RAMV.DataBaseManager
         /// integer, not the name. Values run from 1 to 147 with no gaps, so Enum.IsDefined is true
         /// for every int in that range and false for every int outside it.
         /// </summary>
-        FirmwareUpdateStatusData = 147
+        FirmwareUpdateStatusData = 147,
+
+        // Other names the panel view uses for the members above.
+        Panel = PanelAccount,
+        FireAccount = AllAccounts,
+        eACCOUNTS = AllAccounts,
+        ePANEL_TYPE = PanelType,
+        OstFirmwareVersion = LocalFirmwares,
+        PanelTable = AllAccountPanelMapping,
+        tblPanel = AccountPanelMapping,
+        TBL_FIRE_EZM_Main_Config = RemoteAccessSupport,
+        TIME_WINDOW_TABLE = TimeWindow
 
     }
 

@@ -138,6 +138,21 @@ namespace RAMV.DataBaseManager
         FirmwareDeletion=116,
         AccountPanelLink = 117,
         BulkPanelFWUpdate = 118,
+
+        // Other names the panel view uses for the members above.
+        ACCOUNTPANELMAPPING = AccountPanelMapping,
+        CBSMapping = AccountPanelMapping,
+        DTAccountPanelMapping = AccountPanelMapping,
+        PANEL_MAPPING_TABLE = AccountPanelMapping,
+        AccountCellularData = PanelCellularData,
+        AccountCellularOption = PanelCellularData,
+        DTCellularData = PanelCellularData,
+        AccountFirmwareData = FirmwareUpdateOverUnattended,
+        AcctTimeWindowA = TimeWindow,
+        DeleteRAMVDuplicatedPanel = AccountPanelLink,
+        Panel = Account,
+        SYSTEM_TABLE = GetPanelNameByGuid,
+        eUOMDATA = UOM_PanelSettings,
     }
 
     /// <summary>
@@ -147,12 +162,21 @@ namespace RAMV.DataBaseManager
     {
         Key = 0,
         List = 1,
+
+        // Other names the panel view uses for Key.
+        ConditionByPanelID = Key,
+        PanelGUID = Key,
+        RomReversion = Key,
     }
 
     public partial class CDatabaseManager
     {
         #region Structures
-
+        // Columns of the time-window list (GetDataTable(TableType.TimeWindow)) and the key a panel
+        // holds when no time window is assigned.
+        public const string WINDOW_NAME = "Name";
+        public const string TIMEWINDOW_APPID = "KeyValue";
+        public const string NOTSCHEDULE_UID = "";
         #endregion
 
         #region Public Methods
@@ -550,6 +574,86 @@ namespace RAMV.DataBaseManager
             catch (Exception)
             {
                 return -1;
+            }
+        }
+
+
+        /// <summary>
+        /// True while the server connection this instance opened is open.
+        /// </summary>
+        public bool CheckDatabaseConnectivity()
+        {
+            if (CGlobalSettings.DBTypeSQL)
+                return m_oSQLServerConnection != null && m_oSQLServerConnection.State == ConnectionState.Open;
+            return m_oOleDbServerConnection != null && m_oOleDbServerConnection.State == ConnectionState.Open;
+        }
+
+        /// <summary>
+        /// Every record of the data type's table: the cloud mappings of all accounts.
+        /// </summary>
+        public DataTable GetAllRecords(DataType eDataType)
+        {
+            switch (eDataType)
+            {
+                case DataType.AccountPanelMapping:
+                    return GetDataTable(TableType.AllAccountPanelMapping);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The operator rows linked to the signed-in identity, by its global ID or its e-mail address.
+        /// </summary>
+        public DataTable GetOperatorInformation(string sCIAMGlobalGUID, string sCIAMEmailAddress)
+        {
+            DataSet oDataSet = new DataSet("DataSet");
+            m_oSQLServerCommand.CommandType = CommandType.Text;
+            m_oSQLServerCommand.CommandText = "SELECT * FROM Operator WHERE CIAMGlobalGUID = @CIAMGlobalGUID OR CIAMUserEmailAddress = @CIAMUserEmailAddress";
+            m_oSQLServerCommand.Parameters.Clear();
+            m_oSQLServerCommand.Parameters.AddWithValue("@CIAMGlobalGUID", sCIAMGlobalGUID ?? string.Empty);
+            m_oSQLServerCommand.Parameters.AddWithValue("@CIAMUserEmailAddress", sCIAMEmailAddress ?? string.Empty);
+            m_oSQLServerDataAdapter.SelectCommand = m_oSQLServerCommand;
+            try
+            {
+                m_oSQLServerDataAdapter.Fill(oDataSet);
+            }
+            finally
+            {
+                m_oSQLServerCommand.Parameters.Clear();
+            }
+            return oDataSet.Tables[0];
+        }
+
+        /// <summary>
+        /// Adds the operator for a signed-in identity that no operator holds yet: its e-mail address is the
+        /// user name, its given and family names the name; the web center code and the entitlement period
+        /// go into the description and notes. The local user GUID is the operator's GUID when there is one.
+        /// Returns the number of rows added.
+        /// </summary>
+        public int AddRemoteProgrammerUser(string sEmailAddress, string sGUID, string sWebCenterCode, string sEntitlementStartDate, string sEntitlementEndDate,
+            string sFamilyName, string sFirstName, string sCIAMGlobalGUID, string sLocalUserGUID)
+        {
+            if (GetOperatorInformation(sCIAMGlobalGUID, sEmailAddress).Rows.Count > 0)
+                return 0;
+            m_oSQLServerCommand.CommandType = CommandType.Text;
+            m_oSQLServerCommand.CommandText = "INSERT INTO Operator (GUID, Name, Description, UserName, CreateDate, LastModified, Notes, CIAMGlobalGUID, CIAMUserEmailAddress) " +
+                "VALUES (@GUID, @Name, @Description, @UserName, @CreateDate, @CreateDate, @Notes, @CIAMGlobalGUID, @CIAMUserEmailAddress)";
+            m_oSQLServerCommand.Parameters.Clear();
+            m_oSQLServerCommand.Parameters.AddWithValue("@GUID", string.IsNullOrEmpty(sLocalUserGUID) ? sGUID : sLocalUserGUID);
+            m_oSQLServerCommand.Parameters.AddWithValue("@Name", ((sFirstName ?? string.Empty) + " " + (sFamilyName ?? string.Empty)).Trim());
+            m_oSQLServerCommand.Parameters.AddWithValue("@Description", sWebCenterCode ?? string.Empty);
+            m_oSQLServerCommand.Parameters.AddWithValue("@UserName", sEmailAddress);
+            m_oSQLServerCommand.Parameters.AddWithValue("@CreateDate", DateTime.Now);
+            m_oSQLServerCommand.Parameters.AddWithValue("@Notes", (sEntitlementStartDate ?? string.Empty) + " - " + (sEntitlementEndDate ?? string.Empty));
+            m_oSQLServerCommand.Parameters.AddWithValue("@CIAMGlobalGUID", sCIAMGlobalGUID ?? string.Empty);
+            m_oSQLServerCommand.Parameters.AddWithValue("@CIAMUserEmailAddress", sEmailAddress ?? string.Empty);
+            try
+            {
+                return m_oSQLServerCommand.ExecuteNonQuery();
+            }
+            finally
+            {
+                m_oSQLServerCommand.Parameters.Clear();
             }
         }
 
