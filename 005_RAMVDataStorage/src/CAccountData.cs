@@ -191,7 +191,7 @@ namespace RAMV.DataStorage
 			if (oColumns.Contains(CConstants.TEMPLATE) && oDataRow[CConstants.TEMPLATE] != DBNull.Value)
 				m_sTemplate = oDataRow[CConstants.TEMPLATE].ToString();
 			if (oColumns.Contains(CConstants.LOCKED) && oDataRow[CConstants.LOCKED] != DBNull.Value)
-				m_iLocked = Int32.Parse(oDataRow[CConstants.LOCKED].ToString());
+				m_iLocked = Convert.ToInt32(oDataRow[CConstants.LOCKED]);
 			if (oColumns.Contains(CConstants.CONNECTIONTYPE) && oDataRow[CConstants.CONNECTIONTYPE] != DBNull.Value)
 				m_iConnectionType = Int32.Parse(oDataRow[CConstants.CONNECTIONTYPE].ToString());
 		}

@@ -1,0 +1,129 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
+using Microsoft.Win32;
+using RAMV.DataBaseManager;
+using RAMV.DataStorage;
+using RAMV.Encryption;
+using RAMV.ExceptionHandler;
+using RAMV.GlobalSettings;
+using Xunit;
+
+namespace RAMV.Tests
+{
+    // The settings under HKLM point the program at this test's server and database folder, so these run alone.
+    [CollectionDefinition("Part002", DisableParallelization = true)]
+    public class Part002Collection { }
+
+    // CDatabaseManager opened the way the program opens it: the SQL Server stand-in found through CGlobalSettings'
+    // connection string, the local and audit-log databases through the OleDb stand-in in the database folder.
+    [Collection("Part002")]
+    public class Part002Tests : IDisposable
+    {
+        static readonly string[] Settings = { "SQLServerName", "DatabaseName", "UserName", "Password", "AuthenticationMode", "DatabaseType", "Database" };
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "p002-" + Guid.NewGuid().ToString("N"));
+        readonly SqlServerStandIn.Server m_server;
+        readonly object[] m_saved;
+        readonly CDatabaseManager m_db;
+
+        public Part002Tests()
+        {
+            m_server = new SqlServerStandIn.Server(Path.Combine(m_dir, "sql"), "sa", "secret");
+            int port = m_server.Start(0);
+            string master = "Data Source=127.0.0.1," + port + ";User ID=sa;Password=secret;Pooling=false";
+            using (var c = new SqlConnection(master))
+            {
+                c.Open();
+                new SqlCommand("CREATE DATABASE [RPS]", c).ExecuteNonQuery();
+                c.ChangeDatabase("RPS");
+                string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "IxdalinRPSConfig.sql"));
+                foreach (string batch in new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase).Split(script))
+                    if (batch.Trim().Length > 0) new SqlCommand(batch, c).ExecuteNonQuery();
+                new SqlCommand("INSERT INTO PanelTypes (PanelTypeID, Name, PanelSource, GroupID) VALUES (83, N'B6512', N'1', 1)", c).ExecuteNonQuery();
+            }
+            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
+                m_saved = Array.ConvertAll(Settings, s => k.GetValue(s));
+            CGlobalSettings.SetFolderValue(FolderType.SQLServerName, "127.0.0.1," + port);
+            CGlobalSettings.SetFolderValue(FolderType.DatabaseName, "RPS");
+            CGlobalSettings.SetFolderValue(FolderType.UserName, "sa");
+            CGlobalSettings.SetFolderValue(FolderType.Password, new CCrypt().EncryptString("secret"));
+            CGlobalSettings.SetFolderValue(FolderType.AuthenticationMode, CGlobalSettings.SQL_AUTHENTICATION_MODE);
+            CGlobalSettings.SetFolderValue(FolderType.DatabaseType, "SQL");
+            CGlobalSettings.SetFolderValue(FolderType.Database, Path.Combine(m_dir, "db"));
+            m_db = CDatabaseManager.GetInstance();
+        }
+
+        public void Dispose()
+        {
+            m_db.CloseConnection();
+            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
+                for (int i = 0; i < Settings.Length; i++)
+                    if (m_saved[i] == null) k.DeleteValue(Settings[i], false); else k.SetValue(Settings[i], m_saved[i]);
+            m_server.Stop();
+            Directory.Delete(m_dir, true);
+        }
+
+        static ArrayList Keys(params object[] keys) { return new ArrayList(keys); }
+
+        [Fact]
+        public void OperatorAndAccountGoInChangeAndGo()
+        {
+            COperatorData op = COperatorData.Create();
+            op.GUID = CUtility.GetGUID();
+            op.UserName = "ann";
+            op.Name = "Ann";
+            op.Password = "pw";
+            op.AuthorityLevel = 3;
+            m_db.InsertRecord(DataType.Operator, op);
+            Assert.Equal("Ann", ((COperatorData)m_db.GetRecord(DataType.Operator, op.GUID)).Name);
+            Assert.Single(m_db.GetDataTable(TableType.Operator).Select("KeyValue = '" + op.GUID + "'"));
+            op.Name = "Ann B";
+            m_db.SetRecord(DataType.Operator, op);
+            Assert.Equal("Ann B", ((COperatorData)m_db.GetRecord(DataType.Operator, op.GUID)).Name);
+            m_db.DeleteRecord(DataType.Operator, Keys(op.GUID));
+            Assert.Throws<NoRecordException>(() => m_db.GetRecord(DataType.Operator, op.GUID));
+
+            CAccountData acct = CAccountData.Create();
+            acct.GUID = CUtility.GetGUID();
+            acct.Name = "Shop";
+            acct.Category = "U";
+            acct.PanelType = 83;
+            acct.PifDataFile = "b83.dat";
+            acct.AccountID = "1234";
+            acct.TempPassCode = "10.0.0.5, 7700";
+            m_db.InsertRecord(DataType.Account, acct);
+            Assert.Equal("Shop", ((CAccountData)m_db.GetRecord(DataType.Account, acct.GUID)).Name);
+            Assert.Single(m_db.GetDataTable(TableType.PanelAccountAll).Select("GUID = '" + acct.GUID + "'"));
+            acct.Name = "Shop 2";
+            m_db.SetRecord(DataType.Account, acct);
+            Assert.Equal("Shop 2", ((CAccountData)m_db.GetRecord(DataType.Account, acct.GUID)).Name);
+            m_db.DeleteRecord(DataType.Account, Keys(acct.GUID));
+            Assert.Empty(m_db.GetDataTable(TableType.PanelAccountAll).Rows);
+        }
+
+        [Fact]
+        public void AuditLogRecordIsWrittenToTheAuditLogDatabase()
+        {
+            CAuditLogData log = CAuditLogData.Create();
+            log.Severity = (int)CAuditLogData.SEVERITY_TYPE.SEV_ERROR;
+            log.UserName = "ann";
+            log.UserDescription = "Database change failed.";
+            log.ApplicationName = "RPS";
+            log.Version = "6.14.001";
+            m_db.InsertRecord(DataType.AuditLog, log);
+
+            // The OleDb stand-in the audit log was written through has set up SQLite for the process.
+            using (var c = new SqliteConnection("Data Source=" + Path.Combine(m_dir, "db", "RPSAuditLog.sqlite")))
+            {
+                c.Open();
+                var cmd = c.CreateCommand();
+                cmd.CommandText = "SELECT UserName || '|' || UserDescription || '|' || Severity FROM tblLog";
+                Assert.Equal("ann|Database change failed.|1", cmd.ExecuteScalar());
+            }
+        }
+    }
+}
