@@ -145,7 +145,7 @@ namespace RalsaRa
             /* Get the sapcompanyid from database for Make Online panel (web bridge service usage) */
             try
             {
-                DataTable objDt = CDatabaseManager.GetInstance().GetDataTable(TableType.eTableRCADSetup);
+                DataTable objDt = CDatabaseManager.GetInstance().GetDataTable(TableType.RPSManager);
                 // Only the first row of the setup table is used. An empty table throws, and the ID
                 // is then left empty.
                 sSAPCompanyID = Convert.ToString(objDt.Rows[0]["SAPCompanyID"]);
