@@ -98,6 +98,21 @@ namespace RAMV.DataStorage
 		}
 
 		/// <summary>
+		/// The RPS passcode and port the account's panel is reached with, as "passcode,port". The
+		/// panel types whose TempPassCode keeps "ip,port,timeout" give that port; the passcode is
+		/// not kept in the account's row (it stands in the panel's own data), so it is empty.
+		/// </summary>
+		public static string GetRPSPasscodeAndPortNumberDetails(string sGUID, int iPanelType)
+		{
+			CAccountData oAccount = (CAccountData)RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetRecord(RAMV.DataBaseManager.DataType.Account, sGUID);
+			string[] sConnection = oAccount.TempPassCode.Split(',');
+			string sPort = string.Empty;
+			if (Array.IndexOf(new int[] { 69, 70, 71, 72, 73, 74, 75, 77, 78, 82, 83 }, iPanelType) >= 0 && sConnection.Length > 1)
+				sPort = sConnection[1].Trim();
+			return string.Empty + "," + sPort;
+		}
+
+		/// <summary>
 		/// A copy of the account with its own cellular list, so the copy can be edited and dropped.
 		/// </summary>
 		public CAccountData Clone()

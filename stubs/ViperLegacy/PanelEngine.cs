@@ -2,7 +2,8 @@
 // through ViperTLB._IMainInterface. DisplayPanelAccount opens a plain window for the account it is given
 // (the account's GUID, the operator and the operation levels handed in) with the call-backs the interface
 // offers: History and Compare call the program back through ICallBack, and closing the window calls
-// HideMainApp(false) so the program shows its main window again. One account is open at a time.
+// HideMainApp(false) so the program shows its main window again. One account is open at a time. A RAM II
+// panel's conversion (ImportRAMII) is not done: its data stays as the DSF file holds it.
 using System;
 using System.Linq;
 using System.Threading;
@@ -62,6 +63,16 @@ namespace ViperLegacy
             m_oCallBack = null;
             if (IsInstanceRunning())
                 m_oWindow.Close();
+            return 0;
+        }
+
+        /// <summary>
+        /// A RAM II panel's conversion is the engine's and cannot be had: the account keeps the panel data as the DSF
+        /// file holds it (in the file sPifFile names) and the description it has; no account data is read from it.
+        /// </summary>
+        public int ImportRAMII(ref string sFileName, int iPanelType, ref string sPifFile, ref string sPifDefinition, ref string sDescription, ref string sAccountData)
+        {
+            sAccountData = string.Empty;
             return 0;
         }
 

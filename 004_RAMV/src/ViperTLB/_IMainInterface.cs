@@ -25,6 +25,14 @@ namespace ViperTLB
 		[DispId(1610809345)]
 		int Terminate();
 
+		/// <summary>
+		/// Converts a RAM II panel of the given DSF file into the account's data file (named by
+		/// sPifFile, laid out by sPifDefinition); gives back its description and account data.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[DispId(1610809346)]
+		int ImportRAMII([In][Out][MarshalAs(UnmanagedType.BStr)] ref string sFileName, [In] int iPanelType, [In][Out][MarshalAs(UnmanagedType.BStr)] ref string sPifFile, [In][Out][MarshalAs(UnmanagedType.BStr)] ref string sPifDefinition, [In][Out][MarshalAs(UnmanagedType.BStr)] ref string sDescription, [In][Out][MarshalAs(UnmanagedType.BStr)] ref string sAccountData);
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(1610809347)]
 		bool ReleasePanel([In] short iOperatorId, [In] bool bSave);

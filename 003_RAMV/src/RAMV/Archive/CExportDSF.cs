@@ -94,7 +94,7 @@ namespace RAMV.Archive
                     doc.SetPanelData(i, row);
 
                     //Create the PIF data and add it to each panel element
-                    doc.SetPIFData(i, GetPifData(row[0]["PIFDataFile"].ToString()));
+                    doc.SetPIFData(i, GetPifData(row[0]["PIFDataFile"].ToString(), row[0]["GUID"].ToString()));
 
                     //Create the panel notes and it to each panel element
                     DataRow[] notes = panelNotesTable.Select("PanelGUID = '" + m_oPanelList[i].ToString() + "'");
@@ -146,13 +146,13 @@ namespace RAMV.Archive
         }
 
 		/// <summary>
-		/// Reads the whole PIF file from the database folder. The name is appended with no
-		/// separator, so it must carry its own. A missing file throws and aborts the export through
-		/// the caller's catch.
+		/// Reads the account's whole PIF data, which the DAT table keeps, through a temporary file
+		/// of the PIF file's name.
 		/// </summary>
-		byte[] GetPifData(string sPifFile)
+		byte[] GetPifData(string sPifFile, string sGUID)
 		{
-			BinaryReader br = new BinaryReader( File.Open(CGlobalSettings.GetDataBaseFolder() + sPifFile,FileMode.Open));
+			string sTempFile = new RAMV.DatFileIntegration.DatFileOperations().CreateTempDat(sGUID, sPifFile);
+			BinaryReader br = new BinaryReader( File.Open(sTempFile,FileMode.Open));
 			byte[] pifData;
 			int count = (int)br.BaseStream.Length;
 			// The buffer is one byte longer than the file, so a 100-byte file gives 101 bytes with
@@ -160,6 +160,7 @@ namespace RAMV.Archive
 			pifData = new Byte[count + 1];	
 			br.Read(pifData,0,count);
 			br.Close();
+			File.Delete(sTempFile);
 			return pifData;
 		}		
 	}

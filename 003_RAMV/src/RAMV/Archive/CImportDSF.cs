@@ -476,7 +476,8 @@ namespace RAMV.Archive
             CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLotteryData);
 
             sPanelGUID = CUtility.GetGUID();
-            if (short.Parse(sPanelData[1]) == (short)GlobalSettings.PanelType.RP1250)
+            // RP1250 (type 48): its data file is named after the panel, as the XML import names it.
+            if (short.Parse(sPanelData[1]) == 48)
             {
                 sPifFileName = sPanelData[2] + ".xml";
             }

@@ -4418,7 +4418,7 @@ namespace RAMV.Archive
 
                                 PIFDATPath = CGlobalSettings.GetTempDATFolder() + sPifDataFileName;
 
-                                Convert.UpgradeUS1B_2_0_To_2_01 oObject = new Convert.UpgradeUS1B_2_0_To_2_01Class();
+                                PIFConvert.UpgradeUS1B_2_0_To_2_01 oObject = new PIFConvert.UpgradeUS1B_2_0_To_2_01Class();
 
                                 switch (panelType)
                                 {
@@ -4503,7 +4503,7 @@ namespace RAMV.Archive
 
                                     PIFDATPath = CGlobalSettings.GetTempDATFolder() + sPifDataFileName;
 
-                                    Convert.US1B_V2_To_US1B_V3 oObject = new Convert.US1B_V2_To_US1B_V3Class();
+                                    PIFConvert.US1B_V2_To_US1B_V3 oObject = new PIFConvert.US1B_V2_To_US1B_V3Class();
                                     oObject.Upgrade3_XXto3_02(PIFDATPath, strPIFPath, (short)panelType);
                                 }
                             }
@@ -4543,7 +4543,7 @@ namespace RAMV.Archive
 
                                     PIFDATPath = CGlobalSettings.GetTempDATFolder() + sPifDataFileName;
 
-                                    Convert.US1B_V2_To_US1B_V3 oObject = new Convert.US1B_V2_To_US1B_V3Class();
+                                    PIFConvert.US1B_V2_To_US1B_V3 oObject = new PIFConvert.US1B_V2_To_US1B_V3Class();
                                     oObject.Upgrade3_02to3_03(PIFDATPath, strPIFPath, (short)panelType);
                                 }
                             }
@@ -4585,7 +4585,7 @@ namespace RAMV.Archive
 
                                     PIFDATPath = CGlobalSettings.GetTempDATFolder() + sPifDataFileName;
 
-                                    Convert.clsFPD7024_Upgrade oObject = new Convert.clsFPD7024_UpgradeClass();
+                                    PIFConvert.clsFPD7024_Upgrade oObject = new PIFConvert.clsFPD7024_UpgradeClass();
                                     if (expVersion.Build <= 22)
                                     {
                                         oObject.UpgradeFPD7024Accounts(PIFDATPath, strPIFPath, (short)panelType);
@@ -4631,7 +4631,7 @@ namespace RAMV.Archive
                             {
                                 while (rdr.Read())
                                 {
-                                    Convert.US1B_V2_To_US1B_V3 oObject = new Convert.US1B_V2_To_US1B_V3Class();
+                                    PIFConvert.US1B_V2_To_US1B_V3 oObject = new PIFConvert.US1B_V2_To_US1B_V3Class();
                                     // Upgrade to 3.06 only for exports older than or equal to 6.5
                                     if (expVersion.Major < 6 || (expVersion.Major == 6 && expVersion.Minor <= 5))
                                     {

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using RAMV.DataStorage;
-using RAMV.Convert;
 
 
 namespace RAMV.Archive

@@ -1,13 +1,8 @@
 using Microsoft.Win32;
-using ResourceHandler;
 using RAMV.DataStorage;
 using System.Windows.Forms;
-using RAMV.Convert;
 using RAMV.Encryption;
 using RAMV.GlobalSettings;
-using DatFileIntegration;
-using DataHandler;
-using DataHandler.DataTableAdapters;
 
 namespace RAMV.Archive
 {
