@@ -951,5 +951,19 @@ namespace RAMV
         }
         #endregion
 
+
+    private async void CConfigurationDialog_Load(object sender, EventArgs e)
+    {
+        await RunDBOperations();
+    }
+
+    /// <summary>
+    /// FillData and FillUOMModemData run on thread-pool threads, and both set control properties
+    /// directly.
+    /// </summary>
+    public async Task RunDBOperations()
+    {
+        await Task.WhenAll(Task.Run(() => FillData()), Task.Run(() => FillUOMModemData()));
+    }
     }
 }

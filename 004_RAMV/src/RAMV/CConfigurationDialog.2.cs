@@ -599,5 +599,110 @@ namespace RAMV
             }
             base.Dispose(disposing);
         }
+
+        /// <summary>
+        /// Defines the OperationName.
+        /// </summary>
+        private enum OperationName
+        {
+            /// <summary>
+            /// Defines the ApplicationUpgrade.
+            /// </summary>
+            ApplicationUpgrade,
+
+            /// <summary>
+            /// Defines the Upgrade_Database.
+            /// </summary>
+            Upgrade_Database,
+
+            /// <summary>
+            /// Defines the Migrate_from_OldDB.
+            /// </summary>
+            Migrate_from_OldDB,
+
+            /// <summary>
+            /// Defines the RPS_And_SQL2017_Upgrade.
+            /// </summary>
+            RPS_And_SQL2017_Upgrade,
+
+            // The names the last activity summary reads the stored codes by (0 and 1 upgrades, 2 the XML
+            // backup and restore, 3 the five-stage upgrade).
+            SIMPLE_UPGRADE = ApplicationUpgrade,
+            COMPLEX_UPGRADE = Upgrade_Database,
+            XML_RESTORE = Migrate_from_OldDB,
+            COMPLEX_UPGRADE_FROM_871 = RPS_And_SQL2017_Upgrade
+        };
+
+        /// <summary>
+        /// Defines the UpgradeStage.
+        /// </summary>
+        private enum UpgradeStage
+        {
+            /// <summary>
+            /// Defines the Backup.
+            /// </summary>
+            Backup,
+
+            /// <summary>
+            /// Defines the UpgradeScript.
+            /// </summary>
+            UpgradeScript,
+
+            /// <summary>
+            /// Defines the UpdatePif.
+            /// </summary>
+            UpdatePif,
+
+            /// <summary>
+            /// Defines the CreateXMLBackup.
+            /// </summary>
+            CreateXMLBackup,
+
+            /// <summary>
+            /// Defines the RestoreXMLBackup.
+            /// </summary>
+            RestoreXMLBackup,
+
+            /// <summary>
+            /// Defines the CreateDatabase.
+            /// </summary>
+            CreateDatabase,
+
+            /// <summary>
+            /// Defines the RestoreDatabase.
+            /// </summary>
+            RestoreDatabase
+        };
+
+        /// <summary>
+        /// Defines the UpgradeProgressImage.
+        /// </summary>
+        private enum UpgradeProgressImage
+        {
+            /// <summary>
+            /// Defines the InProgress.
+            /// </summary>
+            InProgress,
+
+            /// <summary>
+            /// Defines the Pass.
+            /// </summary>
+            Pass,
+
+            /// <summary>
+            /// Defines the Fail.
+            /// </summary>
+            Fail,
+
+            /// <summary>
+            /// Defines the Skip.
+            /// </summary>
+            Skip,
+
+            /// <summary>
+            /// Defines the Cancel.
+            /// </summary>
+            Cancel
+        };
     }
 }

@@ -291,6 +291,38 @@ namespace RAMV
             this.btnGenerateSysInfo = new System.Windows.Forms.Button();
             this.pbGIF = new System.Windows.Forms.PictureBox();
             this.lblLicenseAvailable = new System.Windows.Forms.Label();
+            tbpInstructionSet = new TabPage();
+            gpReplaceInstruction = new GroupBox();
+            lblReplaceNetworkAddress = new Label();
+            txtReplaceNetworkAddress = new TextBox();
+            lblReplaceSupervisionTime = new Label();
+            txtReplacePortNumber = new TextBox();
+            chkEnableReplaceSupervisionTime = new CheckBox();
+            lblReplacePortNumber = new Label();
+            lblReplaceAESKey = new Label();
+            chkEnableAESKeySize = new CheckBox();
+            lblReplaceAESKeySize = new Label();
+            cmbReplaceSupervisionTime = new ComboBox();
+            cmbReplaceAESKeySize = new ComboBox();
+            cmbReplaceAESKey = new ComboBox();
+            gpFindInstruction = new GroupBox();
+            txtSourceNetworkAddreess = new TextBox();
+            label12 = new Label();
+            lblSourceNetworkAddress = new Label();
+            chkEnableSourceSupervisionTime = new CheckBox();
+            lblSourcePortNumber = new Label();
+            txtSourcePort = new TextBox();
+            lblSourceSupervisionTime = new Label();
+            cmbSourceSupervisionTime = new ComboBox();
+            lblInstructionActiveStatus = new Label();
+            btnDeleteInstruction = new Button();
+            btnEditInstruction = new Button();
+            btnActivateInstruction = new Button();
+            lblInstructionState = new Label();
+            cmbInstructionSet = new ComboBox();
+            lblInstructionSet = new Label();
+            btnPanelFWSendStatus = new Button();
+            btnConfigurePanelsForFWSend = new Button();
             this.tbMasterConfig.SuspendLayout();
             this.tbpWorkStationSpecific.SuspendLayout();
             this.tbWorkStationSpecific.SuspendLayout();
@@ -360,6 +392,9 @@ namespace RAMV
             ((System.ComponentModel.ISupportInitialize)(this.dgFirmwareFiles)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pbGIF)).BeginInit();
             this.SuspendLayout();
+            tbpInstructionSet.SuspendLayout();
+            gpReplaceInstruction.SuspendLayout();
+            gpFindInstruction.SuspendLayout();
             // 
             // chkShowColors
             // 
@@ -1497,6 +1532,7 @@ namespace RAMV
             this.tbGlobalToAllAccounts.Controls.Add(this.tbpActivityLog);
             this.tbGlobalToAllAccounts.Controls.Add(this.tbpCommunication);
             this.tbGlobalToAllAccounts.Controls.Add(this.tbpDealerInfo);
+            tbGlobalToAllAccounts.Controls.Add(tbpInstructionSet);
             this.tbGlobalToAllAccounts.DrawMode = System.Windows.Forms.TabDrawMode.OwnerDrawFixed;
             this.tbGlobalToAllAccounts.ItemSize = new System.Drawing.Size(30, 150);
             this.tbGlobalToAllAccounts.Location = new System.Drawing.Point(0, 2);
@@ -2346,6 +2382,322 @@ namespace RAMV
             this.lblDealerNote.Name = "lblDealerNote";
             this.lblDealerNote.Size = new System.Drawing.Size(550, 26);
             this.lblDealerNote.TabIndex = 98;
+            // 
+            // tbpInstructionSet
+            // 
+            tbpInstructionSet.Controls.Add(gpReplaceInstruction);
+            tbpInstructionSet.Controls.Add(gpFindInstruction);
+            tbpInstructionSet.Controls.Add(lblInstructionActiveStatus);
+            tbpInstructionSet.Controls.Add(btnDeleteInstruction);
+            tbpInstructionSet.Controls.Add(btnEditInstruction);
+            tbpInstructionSet.Controls.Add(btnActivateInstruction);
+            tbpInstructionSet.Controls.Add(lblInstructionState);
+            tbpInstructionSet.Controls.Add(cmbInstructionSet);
+            tbpInstructionSet.Controls.Add(lblInstructionSet);
+            tbpInstructionSet.Location = new Point(154, 4);
+            tbpInstructionSet.Name = "tbpInstructionSet";
+            tbpInstructionSet.Size = new Size(574, 396);
+            tbpInstructionSet.TabIndex = 11;
+            tbpInstructionSet.Text = "";
+            tbpInstructionSet.UseVisualStyleBackColor = true;
+            // 
+            // gpReplaceInstruction
+            // 
+            gpReplaceInstruction.Controls.Add(lblReplaceNetworkAddress);
+            gpReplaceInstruction.Controls.Add(txtReplaceNetworkAddress);
+            gpReplaceInstruction.Controls.Add(lblReplaceSupervisionTime);
+            gpReplaceInstruction.Controls.Add(txtReplacePortNumber);
+            gpReplaceInstruction.Controls.Add(chkEnableReplaceSupervisionTime);
+            gpReplaceInstruction.Controls.Add(lblReplacePortNumber);
+            gpReplaceInstruction.Controls.Add(lblReplaceAESKey);
+            gpReplaceInstruction.Controls.Add(chkEnableAESKeySize);
+            gpReplaceInstruction.Controls.Add(lblReplaceAESKeySize);
+            gpReplaceInstruction.Controls.Add(cmbReplaceSupervisionTime);
+            gpReplaceInstruction.Controls.Add(cmbReplaceAESKeySize);
+            gpReplaceInstruction.Controls.Add(cmbReplaceAESKey);
+            gpReplaceInstruction.Enabled = false;
+            gpReplaceInstruction.Location = new Point(12, 146);
+            gpReplaceInstruction.Name = "gpReplaceInstruction";
+            gpReplaceInstruction.Size = new Size(467, 124);
+            gpReplaceInstruction.TabIndex = 7;
+            gpReplaceInstruction.TabStop = false;
+            gpReplaceInstruction.Text = "";
+            // 
+            // lblReplaceNetworkAddress
+            // 
+            lblReplaceNetworkAddress.AutoSize = true;
+            lblReplaceNetworkAddress.Location = new Point(12, 22);
+            lblReplaceNetworkAddress.Name = "lblReplaceNetworkAddress";
+            lblReplaceNetworkAddress.Size = new Size(76, 13);
+            lblReplaceNetworkAddress.TabIndex = 7;
+            lblReplaceNetworkAddress.Text = "";
+            // 
+            // txtReplaceNetworkAddress
+            // 
+            txtReplaceNetworkAddress.Location = new Point(12, 40);
+            txtReplaceNetworkAddress.Name = "txtReplaceNetworkAddress";
+            txtReplaceNetworkAddress.Size = new Size(124, 20);
+            txtReplaceNetworkAddress.TabIndex = 8;
+            txtReplaceNetworkAddress.TextChanged += new EventHandler(txtReplaceNetworkAddress_TextChanged);
+            // 
+            // lblReplaceSupervisionTime
+            // 
+            lblReplaceSupervisionTime.AutoSize = true;
+            lblReplaceSupervisionTime.Location = new Point(259, 72);
+            lblReplaceSupervisionTime.Name = "lblReplaceSupervisionTime";
+            lblReplaceSupervisionTime.Size = new Size(88, 13);
+            lblReplaceSupervisionTime.TabIndex = 27;
+            lblReplaceSupervisionTime.Text = "";
+            // 
+            // txtReplacePortNumber
+            // 
+            txtReplacePortNumber.Location = new Point(151, 40);
+            txtReplacePortNumber.Name = "txtReplacePortNumber";
+            txtReplacePortNumber.Size = new Size(90, 20);
+            txtReplacePortNumber.TabIndex = 9;
+            txtReplacePortNumber.TextChanged += new EventHandler(txtReplacePortNumber_TextChanged);
+            txtReplacePortNumber.KeyPress += new KeyPressEventHandler(txtReplacePortNumber_KeyPress);
+            // 
+            // chkEnableReplaceSupervisionTime
+            // 
+            chkEnableReplaceSupervisionTime.AutoSize = true;
+            chkEnableReplaceSupervisionTime.Location = new Point(242, 93);
+            chkEnableReplaceSupervisionTime.Name = "chkEnableReplaceSupervisionTime";
+            chkEnableReplaceSupervisionTime.Size = new Size(15, 14);
+            chkEnableReplaceSupervisionTime.TabIndex = 13;
+            chkEnableReplaceSupervisionTime.UseVisualStyleBackColor = true;
+            chkEnableReplaceSupervisionTime.CheckedChanged += new EventHandler(chkEnableReplaceSupervisionTime_CheckedChanged);
+            chkEnableReplaceSupervisionTime.CheckStateChanged += new EventHandler(chkEnableReplaceSupervisionTime_CheckStateChanged);
+            // 
+            // lblReplacePortNumber
+            // 
+            lblReplacePortNumber.AutoSize = true;
+            lblReplacePortNumber.Location = new Point(151, 22);
+            lblReplacePortNumber.Name = "lblReplacePortNumber";
+            lblReplacePortNumber.Size = new Size(26, 13);
+            lblReplacePortNumber.TabIndex = 8;
+            lblReplacePortNumber.Text = "";
+            // 
+            // lblReplaceAESKey
+            // 
+            lblReplaceAESKey.AutoSize = true;
+            lblReplaceAESKey.Location = new Point(129, 72);
+            lblReplaceAESKey.Name = "lblReplaceAESKey";
+            lblReplaceAESKey.Size = new Size(49, 13);
+            lblReplaceAESKey.TabIndex = 10;
+            lblReplaceAESKey.Text = "";
+            // 
+            // chkEnableAESKeySize
+            // 
+            chkEnableAESKeySize.AutoSize = true;
+            chkEnableAESKeySize.Location = new Point(5, 93);
+            chkEnableAESKeySize.Name = "chkEnableAESKeySize";
+            chkEnableAESKeySize.Size = new Size(15, 14);
+            chkEnableAESKeySize.TabIndex = 10;
+            chkEnableAESKeySize.UseVisualStyleBackColor = true;
+            chkEnableAESKeySize.CheckStateChanged += new EventHandler(chkEnableAESKeySize_CheckStateChanged);
+            // 
+            // lblReplaceAESKeySize
+            // 
+            lblReplaceAESKeySize.AutoSize = true;
+            lblReplaceAESKeySize.Location = new Point(21, 72);
+            lblReplaceAESKeySize.Name = "lblReplaceAESKeySize";
+            lblReplaceAESKeySize.Size = new Size(72, 13);
+            lblReplaceAESKeySize.TabIndex = 9;
+            lblReplaceAESKeySize.Text = "";
+            // 
+            // cmbReplaceSupervisionTime
+            // 
+            cmbReplaceSupervisionTime.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmbReplaceSupervisionTime.FormattingEnabled = true;
+            cmbReplaceSupervisionTime.Location = new Point(259, 89);
+            cmbReplaceSupervisionTime.Name = "cmbReplaceSupervisionTime";
+            cmbReplaceSupervisionTime.Size = new Size(202, 21);
+            cmbReplaceSupervisionTime.TabIndex = 14;
+            cmbReplaceSupervisionTime.SelectedIndexChanged += new EventHandler(cmbReplaceSupervisionTime_SelectedIndexChanged);
+            // 
+            // cmbReplaceAESKeySize
+            // 
+            cmbReplaceAESKeySize.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmbReplaceAESKeySize.FormattingEnabled = true;
+            cmbReplaceAESKeySize.Items.AddRange(new object[] { "", "", "", "" });
+            cmbReplaceAESKeySize.Location = new Point(21, 89);
+            cmbReplaceAESKeySize.Name = "cmbReplaceAESKeySize";
+            cmbReplaceAESKeySize.Size = new Size(100, 21);
+            cmbReplaceAESKeySize.TabIndex = 11;
+            cmbReplaceAESKeySize.SelectedIndexChanged += new EventHandler(cmbReplaceAESKeySize_SelectedIndexChanged);
+            // 
+            // cmbReplaceAESKey
+            // 
+            cmbReplaceAESKey.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmbReplaceAESKey.FormattingEnabled = true;
+            cmbReplaceAESKey.Location = new Point(129, 89);
+            cmbReplaceAESKey.Name = "cmbReplaceAESKey";
+            cmbReplaceAESKey.Size = new Size(100, 21);
+            cmbReplaceAESKey.TabIndex = 12;
+            cmbReplaceAESKey.SelectedIndexChanged += new EventHandler(cmbReplaceAESKey_SelectedIndexChanged);
+            // 
+            // gpFindInstruction
+            // 
+            gpFindInstruction.Controls.Add(txtSourceNetworkAddreess);
+            gpFindInstruction.Controls.Add(label12);
+            gpFindInstruction.Controls.Add(lblSourceNetworkAddress);
+            gpFindInstruction.Controls.Add(chkEnableSourceSupervisionTime);
+            gpFindInstruction.Controls.Add(lblSourcePortNumber);
+            gpFindInstruction.Controls.Add(txtSourcePort);
+            gpFindInstruction.Controls.Add(lblSourceSupervisionTime);
+            gpFindInstruction.Controls.Add(cmbSourceSupervisionTime);
+            gpFindInstruction.Enabled = false;
+            gpFindInstruction.Location = new Point(12, 60);
+            gpFindInstruction.Name = "gpFindInstruction";
+            gpFindInstruction.Size = new Size(467, 80);
+            gpFindInstruction.TabIndex = 2;
+            gpFindInstruction.TabStop = false;
+            gpFindInstruction.Text = "";
+            // 
+            // txtSourceNetworkAddreess
+            // 
+            txtSourceNetworkAddreess.Location = new Point(12, 39);
+            txtSourceNetworkAddreess.Name = "txtSourceNetworkAddreess";
+            txtSourceNetworkAddreess.Size = new Size(116, 20);
+            txtSourceNetworkAddreess.TabIndex = 3;
+            txtSourceNetworkAddreess.TextChanged += new EventHandler(txtSourceNetworkAddreess_TextChanged);
+            // 
+            // label12
+            // 
+            label12.AutoSize = true;
+            label12.Location = new Point(134, 42);
+            label12.Name = "label12";
+            label12.Size = new Size(13, 13);
+            label12.TabIndex = 29;
+            label12.Text = "";
+            // 
+            // lblSourceNetworkAddress
+            // 
+            lblSourceNetworkAddress.AutoSize = true;
+            lblSourceNetworkAddress.Location = new Point(12, 19);
+            lblSourceNetworkAddress.Name = "lblSourceNetworkAddress";
+            lblSourceNetworkAddress.Size = new Size(76, 13);
+            lblSourceNetworkAddress.TabIndex = 2;
+            lblSourceNetworkAddress.Text = "";
+            // 
+            // chkEnableSourceSupervisionTime
+            // 
+            chkEnableSourceSupervisionTime.AutoSize = true;
+            chkEnableSourceSupervisionTime.Location = new Point(259, 43);
+            chkEnableSourceSupervisionTime.Name = "chkEnableSourceSupervisionTime";
+            chkEnableSourceSupervisionTime.Size = new Size(15, 14);
+            chkEnableSourceSupervisionTime.TabIndex = 5;
+            chkEnableSourceSupervisionTime.UseVisualStyleBackColor = true;
+            chkEnableSourceSupervisionTime.CheckedChanged += new EventHandler(chkEnableSourceSupervisionTime_CheckedChanged);
+            // 
+            // lblSourcePortNumber
+            // 
+            lblSourcePortNumber.AutoSize = true;
+            lblSourcePortNumber.Location = new Point(151, 19);
+            lblSourcePortNumber.Name = "lblSourcePortNumber";
+            lblSourcePortNumber.Size = new Size(26, 13);
+            lblSourcePortNumber.TabIndex = 17;
+            lblSourcePortNumber.Text = "";
+            // 
+            // txtSourcePort
+            // 
+            txtSourcePort.Location = new Point(151, 39);
+            txtSourcePort.Name = "txtSourcePort";
+            txtSourcePort.Size = new Size(85, 20);
+            txtSourcePort.TabIndex = 4;
+            txtSourcePort.TextChanged += new EventHandler(txtSourcePort_TextChanged);
+            txtSourcePort.KeyPress += new KeyPressEventHandler(txtSourcePort_KeyPress);
+            // 
+            // lblSourceSupervisionTime
+            // 
+            lblSourceSupervisionTime.AutoSize = true;
+            lblSourceSupervisionTime.Location = new Point(278, 19);
+            lblSourceSupervisionTime.Name = "lblSourceSupervisionTime";
+            lblSourceSupervisionTime.Size = new Size(88, 13);
+            lblSourceSupervisionTime.TabIndex = 19;
+            lblSourceSupervisionTime.Text = "";
+            // 
+            // cmbSourceSupervisionTime
+            // 
+            cmbSourceSupervisionTime.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmbSourceSupervisionTime.FormattingEnabled = true;
+            cmbSourceSupervisionTime.Location = new Point(278, 39);
+            cmbSourceSupervisionTime.Name = "cmbSourceSupervisionTime";
+            cmbSourceSupervisionTime.Size = new Size(183, 21);
+            cmbSourceSupervisionTime.TabIndex = 6;
+            cmbSourceSupervisionTime.SelectedIndexChanged += new EventHandler(cmbSourceSupervisionTime_SelectedIndexChanged);
+            // 
+            // lblInstructionActiveStatus
+            // 
+            lblInstructionActiveStatus.AutoSize = true;
+            lblInstructionActiveStatus.Font = new Font("", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
+            lblInstructionActiveStatus.ForeColor = Color.Blue;
+            lblInstructionActiveStatus.Location = new Point(521, 10);
+            lblInstructionActiveStatus.Name = "lblInstructionActiveStatus";
+            lblInstructionActiveStatus.Size = new Size(43, 13);
+            lblInstructionActiveStatus.TabIndex = 16;
+            lblInstructionActiveStatus.Text = "";
+            // 
+            // btnDeleteInstruction
+            // 
+            btnDeleteInstruction.Enabled = false;
+            btnDeleteInstruction.Location = new Point(486, 188);
+            btnDeleteInstruction.Name = "btnDeleteInstruction";
+            btnDeleteInstruction.Size = new Size(85, 24);
+            btnDeleteInstruction.TabIndex = 17;
+            btnDeleteInstruction.Text = "";
+            btnDeleteInstruction.UseVisualStyleBackColor = true;
+            btnDeleteInstruction.Click += new EventHandler(btnDeleteInstruction_Click);
+            // 
+            // btnEditInstruction
+            // 
+            btnEditInstruction.Location = new Point(485, 80);
+            btnEditInstruction.Name = "btnEditInstruction";
+            btnEditInstruction.Size = new Size(85, 24);
+            btnEditInstruction.TabIndex = 15;
+            btnEditInstruction.Text = "";
+            btnEditInstruction.UseVisualStyleBackColor = true;
+            btnEditInstruction.Click += new EventHandler(btnEditInstruction_Click);
+            // 
+            // btnActivateInstruction
+            // 
+            btnActivateInstruction.Location = new Point(486, 133);
+            btnActivateInstruction.Name = "btnActivateInstruction";
+            btnActivateInstruction.Size = new Size(85, 24);
+            btnActivateInstruction.TabIndex = 16;
+            btnActivateInstruction.Text = "";
+            btnActivateInstruction.UseVisualStyleBackColor = false;
+            btnActivateInstruction.Click += new EventHandler(btnActivateInstruction_Click);
+            // 
+            // lblInstructionState
+            // 
+            lblInstructionState.AutoSize = true;
+            lblInstructionState.Location = new Point(429, 10);
+            lblInstructionState.Name = "lblInstructionState";
+            lblInstructionState.Size = new Size(87, 13);
+            lblInstructionState.TabIndex = 3;
+            lblInstructionState.Text = "";
+            // 
+            // cmbInstructionSet
+            // 
+            cmbInstructionSet.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmbInstructionSet.FormattingEnabled = true;
+            cmbInstructionSet.Items.AddRange(new object[] { "", "" });
+            cmbInstructionSet.Location = new Point(136, 33);
+            cmbInstructionSet.Name = "cmbInstructionSet";
+            cmbInstructionSet.Size = new Size(180, 21);
+            cmbInstructionSet.TabIndex = 1;
+            cmbInstructionSet.SelectedIndexChanged += new EventHandler(cmbInstructionSet_SelectedIndexChanged);
+            // 
+            // lblInstructionSet
+            // 
+            lblInstructionSet.AutoSize = true;
+            lblInstructionSet.Location = new Point(9, 36);
+            lblInstructionSet.Name = "lblInstructionSet";
+            lblInstructionSet.Size = new Size(107, 13);
+            lblInstructionSet.TabIndex = 0;
+            lblInstructionSet.Text = "";
             // 
             // tbpConnectivity
             // 
@@ -3437,6 +3789,8 @@ namespace RAMV
             // 
             // tbpFirmwareFiles
             // 
+            tbpFirmwareFiles.Controls.Add(btnPanelFWSendStatus);
+            tbpFirmwareFiles.Controls.Add(btnConfigurePanelsForFWSend);
             this.tbpFirmwareFiles.Controls.Add(this.dgFirmwareFiles);
             this.tbpFirmwareFiles.Controls.Add(this.btnFirmwareDelete);
             this.tbpFirmwareFiles.Controls.Add(this.btnFirmwareEdit);
@@ -3449,6 +3803,28 @@ namespace RAMV
             this.tbpFirmwareFiles.Text = "Panel Firmware";
             this.tbpFirmwareFiles.UseVisualStyleBackColor = true;
             // 
+            // btnPanelFWSendStatus
+            // 
+            btnPanelFWSendStatus.Enabled = false;
+            btnPanelFWSendStatus.Location = new Point(424, 333);
+            btnPanelFWSendStatus.Name = "btnPanelFWSendStatus";
+            btnPanelFWSendStatus.Size = new Size(126, 35);
+            btnPanelFWSendStatus.TabIndex = 8;
+            btnPanelFWSendStatus.Text = "";
+            btnPanelFWSendStatus.UseVisualStyleBackColor = true;
+            btnPanelFWSendStatus.Click += new EventHandler(btnPanelFWSendStatus_Click);
+            // 
+            // btnConfigurePanelsForFWSend
+            // 
+            btnConfigurePanelsForFWSend.Enabled = false;
+            btnConfigurePanelsForFWSend.Location = new Point(269, 333);
+            btnConfigurePanelsForFWSend.Name = "btnConfigurePanelsForFWSend";
+            btnConfigurePanelsForFWSend.Size = new Size(145, 35);
+            btnConfigurePanelsForFWSend.TabIndex = 7;
+            btnConfigurePanelsForFWSend.Text = "";
+            btnConfigurePanelsForFWSend.UseVisualStyleBackColor = true;
+            btnConfigurePanelsForFWSend.Click += new EventHandler(btnConfigurePanelsForFWSend_Click);
+            // 
             // dgFirmwareFiles
             // 
             this.dgFirmwareFiles.AllowSorting = false;
@@ -3459,6 +3835,7 @@ namespace RAMV
             this.dgFirmwareFiles.Name = "dgFirmwareFiles";
             this.dgFirmwareFiles.Size = new System.Drawing.Size(394, 290);
             this.dgFirmwareFiles.TabIndex = 6;
+            dgFirmwareFiles.Click += new EventHandler(dgFirmwareFilesClicked);
             this.dgFirmwareFiles.DoubleClick += new System.EventHandler(this.dgFirmwareFiles_DoubleClick);
             this.dgFirmwareFiles.KeyUp += new System.Windows.Forms.KeyEventHandler(this.dgFirmwareFiles_KeyUp);
             this.dgFirmwareFiles.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dgFirmwareFiles_MouseDown);
@@ -3591,6 +3968,12 @@ namespace RAMV
             this.tbFirmware.ResumeLayout(false);
             this.tbpFirmwareFiles.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.dgFirmwareFiles)).EndInit();
+            tbpInstructionSet.ResumeLayout(false);
+            tbpInstructionSet.PerformLayout();
+            gpReplaceInstruction.ResumeLayout(false);
+            gpReplaceInstruction.PerformLayout();
+            gpFindInstruction.ResumeLayout(false);
+            gpFindInstruction.PerformLayout();
             this.ResumeLayout(false);
 
         }

@@ -182,36 +182,6 @@ namespace RAMV
             rbToInstaller = new RadioButton();
             rbFromInstaller = new RadioButton();
             lblDealerNote = new Label();
-            tbpInstructionSet = new TabPage();
-            gpReplaceInstruction = new GroupBox();
-            lblReplaceNetworkAddress = new Label();
-            txtReplaceNetworkAddress = new TextBox();
-            lblReplaceSupervisionTime = new Label();
-            txtReplacePortNumber = new TextBox();
-            chkEnableReplaceSupervisionTime = new CheckBox();
-            lblReplacePortNumber = new Label();
-            lblReplaceAESKey = new Label();
-            chkEnableAESKeySize = new CheckBox();
-            lblReplaceAESKeySize = new Label();
-            cmbReplaceSupervisionTime = new ComboBox();
-            cmbReplaceAESKeySize = new ComboBox();
-            cmbReplaceAESKey = new ComboBox();
-            gpFindInstruction = new GroupBox();
-            txtSourceNetworkAddreess = new TextBox();
-            label12 = new Label();
-            lblSourceNetworkAddress = new Label();
-            chkEnableSourceSupervisionTime = new CheckBox();
-            lblSourcePortNumber = new Label();
-            txtSourcePort = new TextBox();
-            lblSourceSupervisionTime = new Label();
-            cmbSourceSupervisionTime = new ComboBox();
-            lblInstructionActiveStatus = new Label();
-            btnDeleteInstruction = new Button();
-            btnEditInstruction = new Button();
-            btnActivateInstruction = new Button();
-            lblInstructionState = new Label();
-            cmbInstructionSet = new ComboBox();
-            lblInstructionSet = new Label();
             tbpConnectivity = new TabPage();
             tbConnectivity = new TabControl();
             tbpWebproxy = new TabPage();
@@ -303,8 +273,6 @@ namespace RAMV
             tbpFirmware = new TabPage();
             tbFirmware = new TabControl();
             tbpFirmwareFiles = new TabPage();
-            btnPanelFWSendStatus = new Button();
-            btnConfigurePanelsForFWSend = new Button();
             dgFirmwareFiles = new RAMV.RAMVControls.RAMVDataGrid();
             btnFirmwareDelete = new Button();
             btnFirmwareEdit = new Button();
@@ -362,9 +330,6 @@ namespace RAMV
             pnlDealerInfo.SuspendLayout();
             ((ISupportInitialize)pbLogoServer).BeginInit();
             ((ISupportInitialize)pbLogo).BeginInit();
-            tbpInstructionSet.SuspendLayout();
-            gpReplaceInstruction.SuspendLayout();
-            gpFindInstruction.SuspendLayout();
             tbpConnectivity.SuspendLayout();
             tbConnectivity.SuspendLayout();
             tbpWebproxy.SuspendLayout();
@@ -1515,7 +1480,6 @@ namespace RAMV
             tbGlobalToAllAccounts.Controls.Add(tbpActivityLog);
             tbGlobalToAllAccounts.Controls.Add(tbpCommunication);
             tbGlobalToAllAccounts.Controls.Add(tbpDealerInfo);
-            tbGlobalToAllAccounts.Controls.Add(tbpInstructionSet);
             tbGlobalToAllAccounts.DrawMode = TabDrawMode.OwnerDrawFixed;
             tbGlobalToAllAccounts.ItemSize = new Size(30, 150);
             tbGlobalToAllAccounts.Location = new Point(0, 2);
@@ -2319,322 +2283,6 @@ namespace RAMV
             lblDealerNote.Name = "";
             lblDealerNote.Size = new Size(550, 26);
             lblDealerNote.TabIndex = 98;
-            // 
-            // tbpInstructionSet
-            // 
-            tbpInstructionSet.Controls.Add(gpReplaceInstruction);
-            tbpInstructionSet.Controls.Add(gpFindInstruction);
-            tbpInstructionSet.Controls.Add(lblInstructionActiveStatus);
-            tbpInstructionSet.Controls.Add(btnDeleteInstruction);
-            tbpInstructionSet.Controls.Add(btnEditInstruction);
-            tbpInstructionSet.Controls.Add(btnActivateInstruction);
-            tbpInstructionSet.Controls.Add(lblInstructionState);
-            tbpInstructionSet.Controls.Add(cmbInstructionSet);
-            tbpInstructionSet.Controls.Add(lblInstructionSet);
-            tbpInstructionSet.Location = new Point(154, 4);
-            tbpInstructionSet.Name = "";
-            tbpInstructionSet.Size = new Size(574, 396);
-            tbpInstructionSet.TabIndex = 11;
-            tbpInstructionSet.Text = "";
-            tbpInstructionSet.UseVisualStyleBackColor = true;
-            // 
-            // gpReplaceInstruction
-            // 
-            gpReplaceInstruction.Controls.Add(lblReplaceNetworkAddress);
-            gpReplaceInstruction.Controls.Add(txtReplaceNetworkAddress);
-            gpReplaceInstruction.Controls.Add(lblReplaceSupervisionTime);
-            gpReplaceInstruction.Controls.Add(txtReplacePortNumber);
-            gpReplaceInstruction.Controls.Add(chkEnableReplaceSupervisionTime);
-            gpReplaceInstruction.Controls.Add(lblReplacePortNumber);
-            gpReplaceInstruction.Controls.Add(lblReplaceAESKey);
-            gpReplaceInstruction.Controls.Add(chkEnableAESKeySize);
-            gpReplaceInstruction.Controls.Add(lblReplaceAESKeySize);
-            gpReplaceInstruction.Controls.Add(cmbReplaceSupervisionTime);
-            gpReplaceInstruction.Controls.Add(cmbReplaceAESKeySize);
-            gpReplaceInstruction.Controls.Add(cmbReplaceAESKey);
-            gpReplaceInstruction.Enabled = false;
-            gpReplaceInstruction.Location = new Point(12, 146);
-            gpReplaceInstruction.Name = "";
-            gpReplaceInstruction.Size = new Size(467, 124);
-            gpReplaceInstruction.TabIndex = 7;
-            gpReplaceInstruction.TabStop = false;
-            gpReplaceInstruction.Text = "";
-            // 
-            // lblReplaceNetworkAddress
-            // 
-            lblReplaceNetworkAddress.AutoSize = true;
-            lblReplaceNetworkAddress.Location = new Point(12, 22);
-            lblReplaceNetworkAddress.Name = "";
-            lblReplaceNetworkAddress.Size = new Size(76, 13);
-            lblReplaceNetworkAddress.TabIndex = 7;
-            lblReplaceNetworkAddress.Text = "";
-            // 
-            // txtReplaceNetworkAddress
-            // 
-            txtReplaceNetworkAddress.Location = new Point(12, 40);
-            txtReplaceNetworkAddress.Name = "";
-            txtReplaceNetworkAddress.Size = new Size(124, 20);
-            txtReplaceNetworkAddress.TabIndex = 8;
-            txtReplaceNetworkAddress.TextChanged += new EventHandler(txtReplaceNetworkAddress_TextChanged);
-            // 
-            // lblReplaceSupervisionTime
-            // 
-            lblReplaceSupervisionTime.AutoSize = true;
-            lblReplaceSupervisionTime.Location = new Point(259, 72);
-            lblReplaceSupervisionTime.Name = "";
-            lblReplaceSupervisionTime.Size = new Size(88, 13);
-            lblReplaceSupervisionTime.TabIndex = 27;
-            lblReplaceSupervisionTime.Text = "";
-            // 
-            // txtReplacePortNumber
-            // 
-            txtReplacePortNumber.Location = new Point(151, 40);
-            txtReplacePortNumber.Name = "";
-            txtReplacePortNumber.Size = new Size(90, 20);
-            txtReplacePortNumber.TabIndex = 9;
-            txtReplacePortNumber.TextChanged += new EventHandler(txtReplacePortNumber_TextChanged);
-            txtReplacePortNumber.KeyPress += new KeyPressEventHandler(txtReplacePortNumber_KeyPress);
-            // 
-            // chkEnableReplaceSupervisionTime
-            // 
-            chkEnableReplaceSupervisionTime.AutoSize = true;
-            chkEnableReplaceSupervisionTime.Location = new Point(242, 93);
-            chkEnableReplaceSupervisionTime.Name = "";
-            chkEnableReplaceSupervisionTime.Size = new Size(15, 14);
-            chkEnableReplaceSupervisionTime.TabIndex = 13;
-            chkEnableReplaceSupervisionTime.UseVisualStyleBackColor = true;
-            chkEnableReplaceSupervisionTime.CheckedChanged += new EventHandler(chkEnableReplaceSupervisionTime_CheckedChanged);
-            chkEnableReplaceSupervisionTime.CheckStateChanged += new EventHandler(chkEnableReplaceSupervisionTime_CheckStateChanged);
-            // 
-            // lblReplacePortNumber
-            // 
-            lblReplacePortNumber.AutoSize = true;
-            lblReplacePortNumber.Location = new Point(151, 22);
-            lblReplacePortNumber.Name = "";
-            lblReplacePortNumber.Size = new Size(26, 13);
-            lblReplacePortNumber.TabIndex = 8;
-            lblReplacePortNumber.Text = "";
-            // 
-            // lblReplaceAESKey
-            // 
-            lblReplaceAESKey.AutoSize = true;
-            lblReplaceAESKey.Location = new Point(129, 72);
-            lblReplaceAESKey.Name = "";
-            lblReplaceAESKey.Size = new Size(49, 13);
-            lblReplaceAESKey.TabIndex = 10;
-            lblReplaceAESKey.Text = "";
-            // 
-            // chkEnableAESKeySize
-            // 
-            chkEnableAESKeySize.AutoSize = true;
-            chkEnableAESKeySize.Location = new Point(5, 93);
-            chkEnableAESKeySize.Name = "";
-            chkEnableAESKeySize.Size = new Size(15, 14);
-            chkEnableAESKeySize.TabIndex = 10;
-            chkEnableAESKeySize.UseVisualStyleBackColor = true;
-            chkEnableAESKeySize.CheckStateChanged += new EventHandler(chkEnableAESKeySize_CheckStateChanged);
-            // 
-            // lblReplaceAESKeySize
-            // 
-            lblReplaceAESKeySize.AutoSize = true;
-            lblReplaceAESKeySize.Location = new Point(21, 72);
-            lblReplaceAESKeySize.Name = "";
-            lblReplaceAESKeySize.Size = new Size(72, 13);
-            lblReplaceAESKeySize.TabIndex = 9;
-            lblReplaceAESKeySize.Text = "";
-            // 
-            // cmbReplaceSupervisionTime
-            // 
-            cmbReplaceSupervisionTime.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmbReplaceSupervisionTime.FormattingEnabled = true;
-            cmbReplaceSupervisionTime.Location = new Point(259, 89);
-            cmbReplaceSupervisionTime.Name = "";
-            cmbReplaceSupervisionTime.Size = new Size(202, 21);
-            cmbReplaceSupervisionTime.TabIndex = 14;
-            cmbReplaceSupervisionTime.SelectedIndexChanged += new EventHandler(cmbReplaceSupervisionTime_SelectedIndexChanged);
-            // 
-            // cmbReplaceAESKeySize
-            // 
-            cmbReplaceAESKeySize.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmbReplaceAESKeySize.FormattingEnabled = true;
-            cmbReplaceAESKeySize.Items.AddRange(new object[] { "", "", "", "" });
-            cmbReplaceAESKeySize.Location = new Point(21, 89);
-            cmbReplaceAESKeySize.Name = "";
-            cmbReplaceAESKeySize.Size = new Size(100, 21);
-            cmbReplaceAESKeySize.TabIndex = 11;
-            cmbReplaceAESKeySize.SelectedIndexChanged += new EventHandler(cmbReplaceAESKeySize_SelectedIndexChanged);
-            // 
-            // cmbReplaceAESKey
-            // 
-            cmbReplaceAESKey.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmbReplaceAESKey.FormattingEnabled = true;
-            cmbReplaceAESKey.Location = new Point(129, 89);
-            cmbReplaceAESKey.Name = "";
-            cmbReplaceAESKey.Size = new Size(100, 21);
-            cmbReplaceAESKey.TabIndex = 12;
-            cmbReplaceAESKey.SelectedIndexChanged += new EventHandler(cmbReplaceAESKey_SelectedIndexChanged);
-            // 
-            // gpFindInstruction
-            // 
-            gpFindInstruction.Controls.Add(txtSourceNetworkAddreess);
-            gpFindInstruction.Controls.Add(label12);
-            gpFindInstruction.Controls.Add(lblSourceNetworkAddress);
-            gpFindInstruction.Controls.Add(chkEnableSourceSupervisionTime);
-            gpFindInstruction.Controls.Add(lblSourcePortNumber);
-            gpFindInstruction.Controls.Add(txtSourcePort);
-            gpFindInstruction.Controls.Add(lblSourceSupervisionTime);
-            gpFindInstruction.Controls.Add(cmbSourceSupervisionTime);
-            gpFindInstruction.Enabled = false;
-            gpFindInstruction.Location = new Point(12, 60);
-            gpFindInstruction.Name = "";
-            gpFindInstruction.Size = new Size(467, 80);
-            gpFindInstruction.TabIndex = 2;
-            gpFindInstruction.TabStop = false;
-            gpFindInstruction.Text = "";
-            // 
-            // txtSourceNetworkAddreess
-            // 
-            txtSourceNetworkAddreess.Location = new Point(12, 39);
-            txtSourceNetworkAddreess.Name = "";
-            txtSourceNetworkAddreess.Size = new Size(116, 20);
-            txtSourceNetworkAddreess.TabIndex = 3;
-            txtSourceNetworkAddreess.TextChanged += new EventHandler(txtSourceNetworkAddreess_TextChanged);
-            // 
-            // label12
-            // 
-            label12.AutoSize = true;
-            label12.Location = new Point(134, 42);
-            label12.Name = "";
-            label12.Size = new Size(13, 13);
-            label12.TabIndex = 29;
-            label12.Text = "";
-            // 
-            // lblSourceNetworkAddress
-            // 
-            lblSourceNetworkAddress.AutoSize = true;
-            lblSourceNetworkAddress.Location = new Point(12, 19);
-            lblSourceNetworkAddress.Name = "";
-            lblSourceNetworkAddress.Size = new Size(76, 13);
-            lblSourceNetworkAddress.TabIndex = 2;
-            lblSourceNetworkAddress.Text = "";
-            // 
-            // chkEnableSourceSupervisionTime
-            // 
-            chkEnableSourceSupervisionTime.AutoSize = true;
-            chkEnableSourceSupervisionTime.Location = new Point(259, 43);
-            chkEnableSourceSupervisionTime.Name = "";
-            chkEnableSourceSupervisionTime.Size = new Size(15, 14);
-            chkEnableSourceSupervisionTime.TabIndex = 5;
-            chkEnableSourceSupervisionTime.UseVisualStyleBackColor = true;
-            chkEnableSourceSupervisionTime.CheckedChanged += new EventHandler(chkEnableSourceSupervisionTime_CheckedChanged);
-            // 
-            // lblSourcePortNumber
-            // 
-            lblSourcePortNumber.AutoSize = true;
-            lblSourcePortNumber.Location = new Point(151, 19);
-            lblSourcePortNumber.Name = "";
-            lblSourcePortNumber.Size = new Size(26, 13);
-            lblSourcePortNumber.TabIndex = 17;
-            lblSourcePortNumber.Text = "";
-            // 
-            // txtSourcePort
-            // 
-            txtSourcePort.Location = new Point(151, 39);
-            txtSourcePort.Name = "";
-            txtSourcePort.Size = new Size(85, 20);
-            txtSourcePort.TabIndex = 4;
-            txtSourcePort.TextChanged += new EventHandler(txtSourcePort_TextChanged);
-            txtSourcePort.KeyPress += new KeyPressEventHandler(txtSourcePort_KeyPress);
-            // 
-            // lblSourceSupervisionTime
-            // 
-            lblSourceSupervisionTime.AutoSize = true;
-            lblSourceSupervisionTime.Location = new Point(278, 19);
-            lblSourceSupervisionTime.Name = "";
-            lblSourceSupervisionTime.Size = new Size(88, 13);
-            lblSourceSupervisionTime.TabIndex = 19;
-            lblSourceSupervisionTime.Text = "";
-            // 
-            // cmbSourceSupervisionTime
-            // 
-            cmbSourceSupervisionTime.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmbSourceSupervisionTime.FormattingEnabled = true;
-            cmbSourceSupervisionTime.Location = new Point(278, 39);
-            cmbSourceSupervisionTime.Name = "";
-            cmbSourceSupervisionTime.Size = new Size(183, 21);
-            cmbSourceSupervisionTime.TabIndex = 6;
-            cmbSourceSupervisionTime.SelectedIndexChanged += new EventHandler(cmbSourceSupervisionTime_SelectedIndexChanged);
-            // 
-            // lblInstructionActiveStatus
-            // 
-            lblInstructionActiveStatus.AutoSize = true;
-            lblInstructionActiveStatus.Font = new Font("", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
-            lblInstructionActiveStatus.ForeColor = Color.Blue;
-            lblInstructionActiveStatus.Location = new Point(521, 10);
-            lblInstructionActiveStatus.Name = "";
-            lblInstructionActiveStatus.Size = new Size(43, 13);
-            lblInstructionActiveStatus.TabIndex = 16;
-            lblInstructionActiveStatus.Text = "";
-            // 
-            // btnDeleteInstruction
-            // 
-            btnDeleteInstruction.Enabled = false;
-            btnDeleteInstruction.Location = new Point(486, 188);
-            btnDeleteInstruction.Name = "";
-            btnDeleteInstruction.Size = new Size(85, 24);
-            btnDeleteInstruction.TabIndex = 17;
-            btnDeleteInstruction.Text = "";
-            btnDeleteInstruction.UseVisualStyleBackColor = true;
-            btnDeleteInstruction.Click += new EventHandler(btnDeleteInstruction_Click);
-            // 
-            // btnEditInstruction
-            // 
-            btnEditInstruction.Location = new Point(485, 80);
-            btnEditInstruction.Name = "";
-            btnEditInstruction.Size = new Size(85, 24);
-            btnEditInstruction.TabIndex = 15;
-            btnEditInstruction.Text = "";
-            btnEditInstruction.UseVisualStyleBackColor = true;
-            btnEditInstruction.Click += new EventHandler(btnEditInstruction_Click);
-            // 
-            // btnActivateInstruction
-            // 
-            btnActivateInstruction.Location = new Point(486, 133);
-            btnActivateInstruction.Name = "";
-            btnActivateInstruction.Size = new Size(85, 24);
-            btnActivateInstruction.TabIndex = 16;
-            btnActivateInstruction.Text = "";
-            btnActivateInstruction.UseVisualStyleBackColor = false;
-            btnActivateInstruction.Click += new EventHandler(btnActivateInstruction_Click);
-            // 
-            // lblInstructionState
-            // 
-            lblInstructionState.AutoSize = true;
-            lblInstructionState.Location = new Point(429, 10);
-            lblInstructionState.Name = "";
-            lblInstructionState.Size = new Size(87, 13);
-            lblInstructionState.TabIndex = 3;
-            lblInstructionState.Text = "";
-            // 
-            // cmbInstructionSet
-            // 
-            cmbInstructionSet.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmbInstructionSet.FormattingEnabled = true;
-            cmbInstructionSet.Items.AddRange(new object[] { "", "" });
-            cmbInstructionSet.Location = new Point(136, 33);
-            cmbInstructionSet.Name = "";
-            cmbInstructionSet.Size = new Size(180, 21);
-            cmbInstructionSet.TabIndex = 1;
-            cmbInstructionSet.SelectedIndexChanged += new EventHandler(cmbInstructionSet_SelectedIndexChanged);
-            // 
-            // lblInstructionSet
-            // 
-            lblInstructionSet.AutoSize = true;
-            lblInstructionSet.Location = new Point(9, 36);
-            lblInstructionSet.Name = "";
-            lblInstructionSet.Size = new Size(107, 13);
-            lblInstructionSet.TabIndex = 0;
-            lblInstructionSet.Text = "";
             // 
             // tbpConnectivity
             // 
@@ -3702,8 +3350,6 @@ namespace RAMV
             // 
             // tbpFirmwareFiles
             // 
-            tbpFirmwareFiles.Controls.Add(btnPanelFWSendStatus);
-            tbpFirmwareFiles.Controls.Add(btnConfigurePanelsForFWSend);
             tbpFirmwareFiles.Controls.Add(dgFirmwareFiles);
             tbpFirmwareFiles.Controls.Add(btnFirmwareDelete);
             tbpFirmwareFiles.Controls.Add(btnFirmwareEdit);
@@ -3716,28 +3362,6 @@ namespace RAMV
             tbpFirmwareFiles.Text = "";
             tbpFirmwareFiles.UseVisualStyleBackColor = true;
             // 
-            // btnPanelFWSendStatus
-            // 
-            btnPanelFWSendStatus.Enabled = false;
-            btnPanelFWSendStatus.Location = new Point(424, 333);
-            btnPanelFWSendStatus.Name = "";
-            btnPanelFWSendStatus.Size = new Size(126, 35);
-            btnPanelFWSendStatus.TabIndex = 8;
-            btnPanelFWSendStatus.Text = "";
-            btnPanelFWSendStatus.UseVisualStyleBackColor = true;
-            btnPanelFWSendStatus.Click += new EventHandler(btnPanelFWSendStatus_Click);
-            // 
-            // btnConfigurePanelsForFWSend
-            // 
-            btnConfigurePanelsForFWSend.Enabled = false;
-            btnConfigurePanelsForFWSend.Location = new Point(269, 333);
-            btnConfigurePanelsForFWSend.Name = "";
-            btnConfigurePanelsForFWSend.Size = new Size(145, 35);
-            btnConfigurePanelsForFWSend.TabIndex = 7;
-            btnConfigurePanelsForFWSend.Text = "";
-            btnConfigurePanelsForFWSend.UseVisualStyleBackColor = true;
-            btnConfigurePanelsForFWSend.Click += new EventHandler(btnConfigurePanelsForFWSend_Click);
-            // 
             // dgFirmwareFiles
             // 
             dgFirmwareFiles.AllowSorting = false;
@@ -3748,7 +3372,6 @@ namespace RAMV
             dgFirmwareFiles.Name = "";
             dgFirmwareFiles.Size = new Size(394, 290);
             dgFirmwareFiles.TabIndex = 6;
-            dgFirmwareFiles.Click += new EventHandler(dgFirmwareFilesClicked);
             dgFirmwareFiles.DoubleClick += new EventHandler(dgFirmwareFiles_DoubleClick);
             dgFirmwareFiles.KeyUp += new KeyEventHandler(dgFirmwareFiles_KeyUp);
             dgFirmwareFiles.MouseDown += new MouseEventHandler(dgFirmwareFiles_MouseDown);
@@ -3850,12 +3473,6 @@ namespace RAMV
             pnlDealerInfo.PerformLayout();
             ((ISupportInitialize)pbLogoServer).EndInit();
             ((ISupportInitialize)pbLogo).EndInit();
-            tbpInstructionSet.ResumeLayout(false);
-            tbpInstructionSet.PerformLayout();
-            gpReplaceInstruction.ResumeLayout(false);
-            gpReplaceInstruction.PerformLayout();
-            gpFindInstruction.ResumeLayout(false);
-            gpFindInstruction.PerformLayout();
             tbpConnectivity.ResumeLayout(false);
             tbConnectivity.ResumeLayout(false);
             tbpWebproxy.ResumeLayout(false);

@@ -474,8 +474,6 @@ namespace RAMV
     {
         TabConnectivityChanged();
     }
-
-        private bool m_bShowCloudConnectivity;
         /// <summary>
         /// This property only stores the flag; nothing shown here reads it.
         /// </summary>

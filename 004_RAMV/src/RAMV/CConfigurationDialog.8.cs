@@ -859,5 +859,7 @@ namespace RAMV
         }
 
         #endregion
+
+        private bool m_bShowCloudConnectivity;
     }
 }

@@ -652,20 +652,6 @@ public partial class CConfigurationDialog : Form
         set => m_bAutomation = value;
     }
 
-    private async void CConfigurationDialog_Load(object sender, EventArgs e)
-    {
-        await RunDBOperations();
-    }
-
-    /// <summary>
-    /// FillData and FillUOMModemData run on thread-pool threads, and both set control properties
-    /// directly.
-    /// </summary>
-    public async Task RunDBOperations()
-    {
-        await Task.WhenAll(Task.Run(() => FillData()), Task.Run(() => FillUOMModemData()));
-    }
-
     private void txtEventWarningTimeout_Leave(object sender, EventArgs e)
     {
         txtEventWarningTimeout.Value = txtEventWarningTimeout.Value;

@@ -1040,5 +1040,194 @@ private void RestoreRPSDatabase(string BackupPath, string ConnectionString, stri
 }
 #endregion
 #endregion
+
+        private string GetSqlDataFolderPath(string sMasterSQLConn) {
+            string DefaultDatafolderLocation = string.Empty;
+            try {
+                using (SqlConnection SQLConn = new SqlConnection(sMasterSQLConn)) {
+                    SQLConn.Open();
+                    SqlCommand sqlCMD = new SqlCommand(RampvHelper.Get(build2.buildstr(30,62)), SQLConn);
+                    sqlCMD.CommandTimeout = DBCommandTimeout; 
+                    DefaultDatafolderLocation = sqlCMD.ExecuteScalar().ToString();
+                    sqlCMD.Dispose();
+                    SQLConn.Close();
+                }
+            }
+            catch (Exception ex) {
+                CLogFileManagerInstallationLog.GetInstance().WriteLogFileException(ex, RampvHelper.Get(build2.buildstr(24,68)), RampvHelper.Get(build2.buildstr(31,72)));
+                return string.Empty;
+            }
+
+            return DefaultDatafolderLocation;
+        }
+
+        private void OnInfoMessageRestore(Object sender, SqlInfoMessageEventArgs e) {
+            foreach (SqlError err in e.Errors) {
+                m_sbRestoreProgress.Append(err.Message);
+            }
+        }
+
+        #endregion . Backup/Restore database ....
+
+        //Method for Button Click of Upgrade
+        private async void btnUpgrade_Click(object sender, EventArgs e)//Backup database call from button upgrade
+        {
+            try
+            {
+                string sMasterSQLConn = RampvHelper.Get(build2.buildstr(2,16)) + cboSQLServerName.Text.Replace(RampvHelper.Get(build2.buildstr(5,29)), RampvHelper.Get(build2.buildstr(1,1)));
+                if (cboAuthentication.SelectedIndex == 1)//SQL Authentication
+                {
+                    sMasterSQLConn += RampvHelper.Get(build2.buildstr(8,17)) + txtUserName.Text.Replace(RampvHelper.Get(build2.buildstr(5,29)), RampvHelper.Get(build2.buildstr(1,1))) + RampvHelper.Get(build2.buildstr(6,21)) + txtPassword.Text.Replace(RampvHelper.Get(build2.buildstr(5,29)), RampvHelper.Get(build2.buildstr(1,1))) + RampvHelper.Get(build2.buildstr(8,26));
+                }
+                else
+                {
+                    sMasterSQLConn += RampvHelper.Get(build2.buildstr(9,24));
+                }
+                string sPath = string.Empty;
+                string GetBackUpPath = StoredProcedure.GetInstance().GetBackUpPath();  
+                string[] BckUpValue = GetBackUpPath.Split('@');
+                if (BckUpValue[1].ToString() == RampvHelper.Get(build2.buildstr(15,38)))
+                {
+                    sPath = GetBackUpPath.Split('@')[0].ToString() + RampvHelper.Get(build2.buildstr(32,82)) + txtDatabaseName.Text + RampvHelper.Get(build2.buildstr(33,83)) + DateTime.Now.ToString(RampvHelper.Get(build2.buildstr(34,84)));
+
+                }
+                else
+                {
+                    string AppDataLocation_Local = System.IO.Path.GetTempPath();
+                    string sPath_DatabaseBackup_1 = AppDataLocation_Local;
+                    sPath = sPath_DatabaseBackup_1 + RampvHelper.Get(build2.buildstr(32,85)) + txtDatabaseName.Text + RampvHelper.Get(build2.buildstr(33,83)) + DateTime.Now.ToString(RampvHelper.Get(build2.buildstr(34,84)));
+                }
+
+                await BackupRPSDatabase(txtDatabaseName.Text, sMasterSQLConn, sPath);
+
+                if (File.Exists(sPath))
+                {
+                    this.Cursor = Cursors.WaitCursor;
+                }
+                else
+                {
+                    return;
+                }
+
+                this.Cursor = Cursors.WaitCursor;
+                //Force db to release file handle on original database, so it can rename database and overwrite it instead of using separate copy.
+                string strDBConnection = string.Empty;
+                //Integrated Security
+                if (cboAuthentication.SelectedIndex == 1)//SQL Authentication
+                {
+                    strDBConnection = RampvHelper.Get(build2.buildstr(2,16)) + cboSQLServerName.Text.Replace(RampvHelper.Get(build2.buildstr(5,29)), RampvHelper.Get(build2.buildstr(1,1))) + RampvHelper.Get(build2.buildstr(8,17)) + txtUserName.Text.Replace(RampvHelper.Get(build2.buildstr(5,29)), RampvHelper.Get(build2.buildstr(1,1))) + RampvHelper.Get(build2.buildstr(6,21)) + txtPassword.Text.Replace(RampvHelper.Get(build2.buildstr(5,29)), RampvHelper.Get(build2.buildstr(1,1))) + RampvHelper.Get(build2.buildstr(9,25)) + txtDatabaseName.Text.Replace(RampvHelper.Get(build2.buildstr(5,29)), RampvHelper.Get(build2.buildstr(1,1))) + RampvHelper.Get(build2.buildstr(6,22));
+                }
+                else//Windows Authentication
+                {
+                    strDBConnection = RampvHelper.Get(build2.buildstr(2,14)) + cboSQLServerName.Text.Replace(RampvHelper.Get(build2.buildstr(5,29)), RampvHelper.Get(build2.buildstr(1,1))) + RampvHelper.Get(build2.buildstr(9,25)) + txtDatabaseName.Text.Replace(RampvHelper.Get(build2.buildstr(5,29)), RampvHelper.Get(build2.buildstr(1,1))) + RampvHelper.Get(build2.buildstr(9,23));
+                }
+
+                ClearConnectionPools();
+
+                string OldDatabaseName = txtDatabaseName.Text;
+
+                //perform oldest IAS upgrade V2.3.5438.0 or earlier  
+                RenameOldestIAS();
+
+                //Creates a new database on the Server
+                bool bisDatabaseCreated = false;
+                CreateDatabase(true, ref bisDatabaseCreated);
+                
+                bool bIsUpgradeComplete = false;
+
+                try
+                {                    
+                    RestoreRPSDatabase(sPath, sMasterSQLConn, OldDatabaseName, RampvHelper.Get(build2.buildstr(12,76)), bisDatabaseCreated);
+                    bIsUpgradeComplete = true;                    
+                }
+                catch (Exception ex)
+                {
+                    CLogFileManagerInstallationLog.GetInstance().WriteLogFileException(ex, RampvHelper.Get(build2.buildstr(36,9)), RampvHelper.Get(build2.buildstr(37,88)));
+                }
+
+                Cursor = Cursors.Default;
+                if (bIsUpgradeComplete)
+                {
+                    UTIL.CMessageBox.Show(m_oResourceManger.GetResourceString(ResourceFileIDs.ModifyDatabaseSuccessMessageBoxHeaderStringId), m_oResourceManger.GetResourceString(ResourceFileIDs.ModifyDatabaseSuccessMessageBoxCaptionStringId), MessageBoxButtons.OK, MessageBoxIcon.Information);                    
+                }
+                else
+                {
+                    CMessageBoxAdv cMessageBoxAdv = new CMessageBoxAdv(RampvHelper.Get(build2.buildstr(38,90)), RampvHelper.Get(build2.buildstr(39,91)), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    cMessageBoxAdv.ShowDialog();
+                }
+
+                IsUpgradeDatabase = false;
+            }
+            catch (Exception exp)
+            {
+                Cursor.Current = Cursors.Default;
+                this.Cursor = Cursors.Default;
+                ExceptionHandler.DatabaseUpgradeFailedException dbUpdateExp = new ExceptionHandler.DatabaseUpgradeFailedException(m_oResourceManger.GetResourceString(ResourceFileIDs.ModifyDatabaseFailedAlertMessageBoxHeaderStringId), exp);
+                DataBaseManager.CErrorLog.GetInstance().ShowMessage(dbUpdateExp);
+            }
+        }
+        #endregion
+        //Button for getting Key
+        private void lnkGetKey_Click(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            try
+            {
+                this.Cursor = Cursors.WaitCursor;
+                //Need to check for Internetconnnection then allow user to do that operation
+                if (!RalsaRa.NetworkTest.CheckInternetavailability())
+                {
+                    UTIL.CMessageBox.Show(m_oResourceManger.GetResourceString(ResourceFileIDs.InternetConnNotFound, RampvHelper.Get(build2.buildstr(40,147))), RampvHelper.Get(build2.buildstr(10,6)));
+                    return;
+                }
+                string url = ServicePortalUI.url;
+                try
+                {
+                    try
+                    {
+                        DataTable dtOperator = DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.Operator);
+                        DataStorage.RPSManager objRPSManager = DataStorage.RPSManager.GetInstance();
+                        DataRow drOperator = dtOperator.Rows[0];
+                        objRPSManager.LoadData(drOperator);
+                        if (!objRPSManager.OSKMapped)
+                        {
+                            Dictionary<string, string> credentials = CIAMLogin.ReadConfigSection(CGlobalSettings.GetFolderValue(GlobalSettings.FolderType.SCRP_ROOTFOLDER) +RampvHelper.Get(build2.buildstr(8,129)), RampvHelper.Get(build2.buildstr(22,134)));
+                            if (credentials.Count != 0)
+                            {
+                                try
+                                {
+                                    if (credentials.ContainsKey(RampvHelper.Get(build2.buildstr(23,135))) && credentials[RampvHelper.Get(build2.buildstr(23,135))] != RampvHelper.Get(build2.buildstr(1,1)))
+                                        ServicePortalUI.url = credentials[RampvHelper.Get(build2.buildstr(23,135))];
+                                }
+                                catch(Exception)//Ignore
+                                {
+                                }
+
+                            }
+                        }
+                    }
+                    catch
+                    {
+                    }
+                    ServicePortalUI CloudOps = new ServicePortalUI();
+                    CloudOps.OpenServicePortalInDefaultBrowser();
+                }
+                catch(Exception ex)
+                {
+                    throw ex;
+                }
+                finally
+                {
+                   ServicePortalUI.url = url;
+                }
+            }
+            catch (Exception exp)
+            {
+                RalsaRa.CLogFileManager.GetInstance().WriteExceptionLog(exp, RampvHelper.Get(build2.buildstr(7,63)), RampvHelper.Get(build2.buildstr(21,26)));
+            }
+            finally
+            {
+                this.Cursor = Cursors.Default;
+            }
+        }
 }
 }
