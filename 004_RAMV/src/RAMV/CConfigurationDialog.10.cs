@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 using RAMV.ExceptionHandler;
@@ -965,5 +966,13 @@ namespace RAMV
     {
         await Task.WhenAll(Task.Run(() => FillData()), Task.Run(() => FillUOMModemData()));
     }
+    
+    /// <summary>
+    /// The tabs' data that the load fills besides the UOM modems. InitializeTabs has filled every tab
+    /// before the dialog is shown, so nothing is left to read here.
+    /// </summary>
+    private void FillData()
+    {
     }
+}
 }

@@ -1391,5 +1391,24 @@ namespace RAMV
 
 
         }
-    }
+    
+        /// <summary>
+        /// The passwords and certificates the restored database holds are encrypted with the program's own key
+        /// (CCrypt), the same in both versions, so none needs converting.
+        /// </summary>
+        private bool MigratePasswordAndCertificatesFromDB(out string migrationStatus)
+        {
+            migrationStatus = string.Empty;
+            return true;
+        }
+
+        /// <summary>
+        /// The DAT files keep their certificates as the panel data holds them, so none needs converting.
+        /// </summary>
+        private bool MigratePasswordAndCertificatesFromDat(out string migrationStatus)
+        {
+            migrationStatus = string.Empty;
+            return true;
+        }
+}
 }

@@ -583,6 +583,126 @@ namespace RAMV
 
         }
 
+        // Texts of the last activity summary (the database tab's record of the last upgrade, migration or
+        // restore), and the names its failures are logged under.
+        private const string MODULE_NAME = "CConfigurationDialog";
+        private const string EXCEPTION_LOAD_LAST_ACTIVITY_SUMMARY = "LoadLastActivitySummary";
+        private const string EXCEPTION_LOAD_LAST_ACTIVITY_SUMMARY_PROGRESS = "LoadLastActivitySummary progress";
+        private const string SUMMARY_LAST_OPERATION_INFO = "Last Operation: {1} {0}";
+        private const string OPERATION_LOG_PATH = "All actions performed in this wizard are logged in [{0}].";
+        private const string UPGRADE_SCRIPT_PROGRESS_FORMAT = "{0} {1} {2}";
+        private const string EXTRA_INFO_SKIPPED = " (Skipped)";
+        private const string EXTRA_INFO_CANCELLED = " (Cancelled)";
+        private const string EXTRA_INFO_ALL_SUCCESSFUL = " (All successful)";
+        private const string EXTRA_INFO_OPEN_BRACE = " (";
+        private const string EXTRA_INFO_FAILED_SUCCESSFULLY = " failed)";
+        private const string SIMPLE_UPGRADE = "Simple upgrade";
+        private const string COMPLEX_UPGRADE = "Complex upgrade";
+        private const string COMPLEX_UPGRADE_FROM_871 = "Complex upgrade from 8.71";
+        private const string XML_RESTORE = "XML restore";
+
+        /// <summary>
+        /// Hides every line of the last activity summary, so that only the stages the shown operation sets
+        /// come back.
+        /// </summary>
+        private void HideLastActivitySummaryRelatedControls()
+        {
+            foreach (Control oControl in new Control[] { lblProgressText1, lblProgressText2, lblProgressText3, lblProgressText4,
+                lblProgressText5, pbProgress1, pbProgress2, pbProgress3, pbProgress4, pbProgress5, lblLastOperation, lblLogPath,
+                lblDottedLine, lblRemainingToFix, lblErrorCount, lnkViewAndFix })
+            {
+                oControl.Visible = false;
+            }
+        }
+
+        /// <summary>
+        /// Shows one stage of the operation's summary: its text (when given) and a picture for its result.
+        /// The stages take the summary's lines in the order the operation runs them.
+        /// </summary>
+        private void UpdateSummaryLabelTextAndImage(int iOperation, UpgradeStage oStage, UpgradeProgressImage oImage, string sText)
+        {
+            UpgradeStage[] oStages;
+            if (iOperation == (int)OperationName.XML_RESTORE)
+            {
+                oStages = new UpgradeStage[] { UpgradeStage.CreateXMLBackup, UpgradeStage.RestoreXMLBackup };
+            }
+            else if (iOperation == (int)OperationName.COMPLEX_UPGRADE_FROM_871)
+            {
+                oStages = new UpgradeStage[] { UpgradeStage.Backup, UpgradeStage.CreateDatabase, UpgradeStage.RestoreDatabase,
+                    UpgradeStage.UpgradeScript, UpgradeStage.UpdatePif };
+            }
+            else
+            {
+                oStages = new UpgradeStage[] { UpgradeStage.Backup, UpgradeStage.UpgradeScript, UpgradeStage.UpdatePif };
+            }
+            int iLine = Array.IndexOf(oStages, oStage);
+            if (iLine < 0)
+            {
+                return;
+            }
+            Label oLabel = new Label[] { lblProgressText1, lblProgressText2, lblProgressText3, lblProgressText4, lblProgressText5 }[iLine];
+            PictureBox oPicture = new PictureBox[] { pbProgress1, pbProgress2, pbProgress3, pbProgress4, pbProgress5 }[iLine];
+            if (!string.IsNullOrEmpty(sText))
+            {
+                oLabel.Text = sText;
+            }
+            oLabel.Enabled = true;
+            oLabel.Visible = true;
+            Icon oIcon = null;
+            switch (oImage)
+            {
+                case UpgradeProgressImage.Pass:
+                    oIcon = SystemIcons.Information;
+                    break;
+                case UpgradeProgressImage.Fail:
+                    oIcon = SystemIcons.Error;
+                    break;
+                case UpgradeProgressImage.Skip:
+                case UpgradeProgressImage.Cancel:
+                    oIcon = SystemIcons.Warning;
+                    break;
+            }
+            oPicture.Image = oIcon == null ? null : oIcon.ToBitmap();
+            oPicture.Visible = oIcon != null;
+        }
+
+        /// <summary>
+        /// The accounts whose PIF upgrade failed: the panels the PIFUpgrade_Failed_Panel_Records table names, read
+        /// from the database the tab's fields name. Null when the database cannot be read.
+        /// </summary>
+        private DataTable GetPIFUpgradeFailedAccounts()
+        {
+            try
+            {
+                DataSet dsAccounts = new DataSet();
+                using (SqlConnection oConnection = new SqlConnection(CGlobalSettings.GetServerDBConnectString(cboSQLServerName.Text, txtDatabaseName.Text,
+                    txtUserName.Text, txtPassword.Text, cboAuthentication.SelectedIndex.ToString())))
+                using (SqlCommand oCommand = new SqlCommand(Settings.SQLPIFUpgradeFailedAccounts, oConnection))
+                {
+                    oCommand.CommandTimeout = DBCommandTimeout;
+                    new SqlDataAdapter(oCommand).Fill(dsAccounts);
+                }
+                return dsAccounts.Tables[0];
+            }
+            catch (Exception ex)
+            {
+                logInfo.WriteExceptionLog(ex, MODULE_NAME, EXCEPTION_LOAD_LAST_ACTIVITY_SUMMARY);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Opens the list of the accounts whose PIF upgrade failed, on the database the tab's fields name, and
+        /// reads the summary again when it closes.
+        /// </summary>
+        private void lnkViewAndFix_Click(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            PIFUpgradeFailedAccounts oFailedAccounts = new PIFUpgradeFailedAccounts(GetPIFUpgradeFailedAccounts(), cboSQLServerName.Text,
+                txtDatabaseName.Text, txtUserName.Text, txtPassword.Text, cboAuthentication.SelectedIndex.ToString());
+            oFailedAccounts.DisplayDialog();
+            LoadLastActivitySummary();
+        }
+
         /// <summary>
         /// Cleans up any resources being used.
         /// </summary>

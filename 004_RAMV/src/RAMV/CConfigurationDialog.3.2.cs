@@ -1,6 +1,8 @@
 namespace RAMV
 {
     using System;
+    using System.Drawing;
+    using System.Windows.Forms;
 
     /// <remarks>
     /// Summary description for CConfigurationDialog.

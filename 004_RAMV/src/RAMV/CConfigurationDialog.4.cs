@@ -22,6 +22,7 @@ using System.Data.SqlTypes;
 using Ixdalin.Libraries.CIAMLibrary;
 using RAMV.GUI.CIAMIntegration;
 using RPSCloud;
+using RPSLicensing;
 using RPSCloud.RpsCloudConnect;
 using Ixdalin.PanelConfig.Interfaces;
 using RAMV.Helpers.Configware.Interfaces;

@@ -312,18 +312,18 @@ namespace RAMV
 
             if (m_bDirtyOnlineServices)
             {
-                // Any exception here, including one from the token calls, is swallowed, and the
+                // Any exception here, including one from the key pairing, is swallowed, and the
                 // flag is still cleared.
                 try
                 {
                     if (ckenableCiamLogin.Checked)
                     {
-                        UpdateOnlineServiceDetails(true).Wait();
+                        SaveOnlineServiceKeyAsync(true).Wait();
 
                     }
                     else
                     {
-                        UpdateOnlineServiceDetails(false).Wait();
+                        SaveOnlineServiceKeyAsync(false).Wait();
                     }
 
 
@@ -602,31 +602,6 @@ namespace RAMV
                     oEncryptionSettings.UpdateData();
                 }
             }
-        }
-
-        /// <summary>
-        /// Optionally fetches a token and the vehicle list, then raises TriggerOnlineServiceRefresh
-        /// with reg_data.
-        /// </summary>
-        private async Task UpdateOnlineServiceDetails(bool reg_data)
-        {
-            // A new timer is started on each call. RefreshOnlineServiceTimer first runs 30 seconds
-            // later and then every hour.
-            token_timer = new System.Threading.Timer(new TimerCallback(RefreshOnlineServiceTimer), null, new TimeSpan(0, 0, 30), TimeSpan.FromHours(1));
-
-            // The token and vehicle list are fetched only when ckenableCiamLogin is checked. The
-            // refresh event is raised either way.
-            if (ckenableCiamLogin.Checked)
-            {
-                await TokenEndPointsService.LoadDefaultConfiguration(true);
-                string sToken = await TokenEndPointsService.GenerateToken();
-                vehiclesResponse = await TokenEndPointsService.GetVehicleList(sToken);
-            }
-
-            DiagnosticLogger.CLogFileManager.GetInstance().WriteLog(ID.RPSCLOUD_AUTH_TOKEN_REFRESH_FORM, ID.RPSCLOUD_AUTH_TOKEN_REFRESH_SECTION, ID.RPSCLOUD_AUTH_TOKEN_REFRESH_MESSAGE);
-            // With no subscribers the event is skipped.
-            this.TriggerOnlineServiceRefresh?.Invoke(reg_data);
-            DiagnosticLogger.CLogFileManager.GetInstance().WriteLog(ID.RPSCLOUD_AUTH_TOKEN_REFRESH_FORM, ID.RPSCLOUD_AUTH_TOKEN_REFRESH_SECTION, ID.FOUND_SOLUTIONS);
         }
 
 
@@ -1134,5 +1109,203 @@ namespace RAMV
         }
 
         #endregion
-    }
+
+        #endregion
+        #endregion
+
+        /// <summary>
+        /// Pairs a changed online service key with this installation's RPS identifier, then stores
+        /// the RegisterData flag. Errors are swallowed. The finally block always resets the cursor
+        /// and the placeholder text.
+        /// </summary>
+        private async Task SaveOnlineServiceKeyAsync(bool reg_data)
+        {
+            try
+            {
+                try
+                {
+                    Cursor = Cursors.WaitCursor;
+                    string strOnlineServiceKey = txt_customer_id.Text.Trim();
+                    // The placeholder text counts as an empty key.
+                    if (strOnlineServiceKey == "Enter Online Service Key")
+                    {
+                        strOnlineServiceKey = string.Empty;
+                    }
+                    RPSManager objRPSManager = RPSManager.GetInstance();
+                    // The manager gets the typed key before any check, whether or not pairing
+                    // later succeeds.
+                    objRPSManager.OnlineServiceKey = strOnlineServiceKey;
+                    // Pairing runs only when the key differs from onlineservice_key, the last
+                    // successfully paired key.
+                    if (onlineservice_key != strOnlineServiceKey)
+                    {
+                        if (!string.IsNullOrEmpty(strOnlineServiceKey))
+                        {
+                            if (NetworkTest.CheckInternetavailability())
+                            {
+                                // Keys longer than 256 characters must pass ValidateOST first. At
+                                // 256 characters no validation is done; at 257 it is. The same
+                                // limit sets IsOST and decides whether the dynamic credentials are
+                                // cleared.
+                                if (strOnlineServiceKey.Length > 256)
+                                {
+                                    if (!await ValidateOST())
+                                    {
+                                        txt_customer_id.Text = onlineservice_key;
+                                        Cursor = Cursors.Arrow;
+                                        // This early return also skips the RegisterData write at
+                                        // 436. Only the finally block runs.
+                                        return;
+                                    }
+                                    // The same company ID is used for both customer and dealer,
+                                    // and only when it is non-empty.
+                                    if (!string.IsNullOrEmpty(m_SapCompanyID))
+                                    {
+                                        objRPSManager.CustomerID = m_SapCompanyID;
+                                        objRPSManager.DealerID = m_SapCompanyID;
+                                    }
+                                }
+                                RPSManagerServiceHandler objServiceHandler = new RPSManagerServiceHandler(objRPSManager.OnlineServiceKey);
+                                if (objServiceHandler.PingRPSManagerSVC())
+                                {
+                                    Cursor = Cursors.WaitCursor;
+                                    if (objServiceHandler.PairOSKwithRPSGuid(objRPSManager.RPSIdentifier, objRPSManager.OnlineServiceKey))
+                                    {
+                                        // OSKMapped is stored only after a successful pairing.
+                                        objRPSManager.OSKMapped = true;
+                                        DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RPSManager, objRPSManager);
+                                        CMessageBox.Show(m_oResourceManger.GetResourceString("OSK_PAIRING_SUCCESS", "The online service key was paired successfully.")
+                                            + Environment.NewLine
+                                            + m_oResourceManger.GetResourceString("OSK_PAIRING_SUCCESS_INFO", "The online services are now available."),
+                                            "RPS", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                        // Updated only on success. Every failure path puts this
+                                        // value back into the text box.
+                                        onlineservice_key = strOnlineServiceKey;
+                                        if (onlineservice_key.Length > 256)
+                                        {
+                                            // Registry errors are ignored, so the pairing still
+                                            // counts as done if IsOST cannot be written.
+                                            try
+                                            {
+                                                RegistryKey ostKey = Registry.LocalMachine.OpenSubKey(@"Software\Robert Ixdalin GmbH\Vector", true);
+                                                if (ostKey != null)
+                                                {
+                                                    ostKey.SetValue("IsOST", true);
+                                                }
+                                            }
+                                            catch (Exception)
+                                            {
+                                            }
+                                        }
+                                        else
+                                        {
+                                            try
+                                            {
+                                                RegistryKey ostKey = Registry.LocalMachine.OpenSubKey(@"Software\Robert Ixdalin GmbH\Vector", true);
+                                                if (ostKey != null)
+                                                {
+                                                    ostKey.SetValue("IsOST", false);
+                                                }
+                                            }
+                                            catch (Exception)
+                                            {
+                                            }
+                                        }
+                                        Cursor = Cursors.Arrow;
+                                        // After each successful pairing, the customer ID in the
+                                        // dealer record is cleared.
+                                        DataTable dtDealerInfo = DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.RASDealerInfo);
+                                        CRASDealerInfoData objDealerInfo = CRASDealerInfoData.Create();
+                                        if (dtDealerInfo != null)
+                                        {
+                                            objDealerInfo.LoadData(dtDealerInfo.Rows[0]);
+                                            objDealerInfo.CustomerID = string.Empty;
+                                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RASDealerInfo, objDealerInfo);
+                                        }
+                                        // The dynamic service URL, client ID and secret are
+                                        // cleared for keys of up to 256 characters.
+                                        if (strOnlineServiceKey.Length <= 256)
+                                        {
+                                            CredentialServiceHandler.dynamic_azure_url = string.Empty;
+                                            CredentialServiceHandler.dynamic_client_id = string.Empty;
+                                            CredentialServiceHandler.dynamic_client_secret = string.Empty;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        txt_customer_id.Text = onlineservice_key;
+                                        CMessageBox.Show(m_oResourceManger.GetResourceString("OSK_PAIRING_FAILED", "The online service key could not be paired.")
+                                            + Environment.NewLine
+                                            + m_oResourceManger.GetResourceString("OSK_PAIRING_FAILED_INFO", "Please check the online service key."),
+                                            "RPS", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                        Cursor = Cursors.Arrow;
+                                    }
+                                }
+                                else
+                                {
+                                    txt_customer_id.Text = onlineservice_key;
+                                    CMessageBox.Show(m_oResourceManger.GetResourceString("OSK_SERVICE_UNAVAILABLE", "The online service is not reachable."), "RPS");
+                                }
+                            }
+                            else
+                            {
+                                txt_customer_id.Text = onlineservice_key;
+                                CMessageBox.Show(m_oResourceManger.GetResourceString("NO_INTERNET_CONNECTION", "No internet connection is available."), "RPS");
+                            }
+                        }
+                        else
+                        {
+                            // An emptied box does not unpair. The previous key is shown again with
+                            // the pairing-failed message. If no key was ever paired, nothing
+                            // happens.
+                            if (!string.IsNullOrEmpty(onlineservice_key))
+                            {
+                                txt_customer_id.Text = onlineservice_key;
+                                CMessageBox.Show(m_oResourceManger.GetResourceString("OSK_PAIRING_FAILED", "The online service key could not be paired.")
+                                    + Environment.NewLine
+                                    + m_oResourceManger.GetResourceString("OSK_PAIRING_FAILED_INFO", "Please check the online service key."),
+                                    "RPS", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                Cursor = Cursors.Arrow;
+                            }
+                        }
+                    }
+                    // RegisterData is written whether or not the key changed, unless the early
+                    // return or an exception got there first.
+                    RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"Software\Robert Ixdalin GmbH\Vector", true);
+                    if (regKey != null)
+                    {
+                        if (reg_data)
+                        {
+                            regKey.SetValue("RegisterData", "YES");
+                        }
+                        else
+                        {
+                            regKey.SetValue("RegisterData", "NO");
+                        }
+                    }
+                }
+                catch
+                {
+                }
+            }
+            finally
+            {
+                // Runs even after the early return or a swallowed exception, so the cursor never
+                // stays as a wait cursor.
+                Cursor = Cursors.Default;
+                if (string.IsNullOrEmpty(txt_customer_id.Text))
+                {
+                    txt_customer_id.Text = "Enter Online Service Key";
+                }
+            }
+        }
+    
+        /// <summary>
+        /// Whether this machine reaches the internet (the dealer-info refresh asks it beside the dealer service).
+        /// </summary>
+        private bool CheckInternetConnectivity()
+        {
+            return NetworkTest.CheckInternetavailability();
+        }
+}
 }

@@ -861,5 +861,22 @@ namespace RAMV
         #endregion
 
         private bool m_bShowCloudConnectivity;
-    }
+    
+        /// <summary>
+        /// Shows the software licence's state and its activation and expiry dates on the licensing tab.
+        /// </summary>
+        private void ShowLicenseStatus(string sLicenseState, DateTime dtActivation, DateTime dtValidUntil)
+        {
+            MethodInvoker oShow = () => lblLicenseAvailable.Text = sLicenseState + " (" + dtActivation.ToShortDateString()
+                + " - " + dtValidUntil.ToShortDateString() + ")";
+            if (InvokeRequired)
+            {
+                Invoke(oShow);
+            }
+            else
+            {
+                oShow();
+            }
+        }
+}
 }

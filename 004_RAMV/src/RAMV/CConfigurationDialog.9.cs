@@ -1229,5 +1229,62 @@ private void RestoreRPSDatabase(string BackupPath, string ConnectionString, stri
                 this.Cursor = Cursors.Default;
             }
         }
+
+/// <summary>
+/// Runs a database script file on the given connection, batch by batch (a line holding only GO ends a
+/// batch), inside the connection's database. A failing batch is reported and ends the script.
+/// </summary>
+/// <returns>True when every batch ran.</returns>
+public bool ExecuteSql(SqlConnection oSQLConn, string sScriptPath)
+{
+    try
+    {
+        string[] sBatches = System.Text.RegularExpressions.Regex.Split(File.ReadAllText(sScriptPath),
+            @"^\s*GO\s*$", System.Text.RegularExpressions.RegexOptions.Multiline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+        if (oSQLConn.State == ConnectionState.Closed)
+        {
+            oSQLConn.Open();
+        }
+        foreach (string sBatch in sBatches)
+        {
+            if (sBatch.Trim().Length == 0)
+            {
+                continue;
+            }
+            using (SqlCommand oCommand = new SqlCommand(sBatch, oSQLConn))
+            {
+                oCommand.CommandTimeout = DBCommandTimeout;
+                oCommand.ExecuteNonQuery();
+            }
+        }
+        return true;
+    }
+    catch (Exception oException)
+    {
+        RAMV.DataBaseManager.CErrorLog.GetInstance().ShowMessage(oException);
+        return false;
+    }
+    finally
+    {
+        oSQLConn.Close();
+    }
+}
+
+/// <summary>
+/// Drops the pooled connections, so that no idle connection holds the database that is about to be
+/// created again and restored.
+/// </summary>
+private void ClearConnectionPools()
+{
+    SqlConnection.ClearAllPools();
+}
+
+/// <summary>
+/// The upgrade of the oldest installations (2.3.5438.0 or earlier) renamed their database first; the
+/// databases this program creates carry their version in the database itself, so there is none to rename.
+/// </summary>
+private void RenameOldestIAS()
+{
+}
 }
 }

@@ -601,6 +601,28 @@ namespace RAMV
         private string selectedFirwmareversion = string.Empty;
         private string panelGroupselected = string.Empty;
 
+        // The columns the tabs' grids hold their rows in, by the names the update routines read them with
+        // (the grids' tables are made with the same names, CStringTable).
+        private const string moden_setup_fld_group_name = CStringTable.AccessPanelID;
+        private const string mode_settings_list_fld_init = CStringTable.ModemInitString;
+        private const string mode_settings_list_fld_reset = CStringTable.ModemResetString;
+        private const string security_fld_access = CStringTable.SecurityLevel;
+        private const string security_list_fld_op_name = CStringTable.DataName;
+        private const string datalock_fld_type = CStringTable.DatalockType;
+        private const string datalock_fld_value = CStringTable.DatalockValue;
+        private const string encryption_fld_value = CStringTable.EncryptionLevel;
+        private const string EMPTY_STRING = "";
+        // The name a setting's credentials carry when they are stored without encryption; also the
+        // resource section of the tabs' error captions.
+        private const string KEY_NOENCRYPT = "NOENCRYPT";
+        // The values of the Enable_CIAMLogin and Enable_ExpertMode settings (machine key
+        // LOCAL_MACHING_REGISTRY_PATH_FOR_CIAM_CONFIGURATION) and of the configuration-wizard setting.
+        private const string ENABLE_CONFIRM = "1";
+        private const string DISABLE_CONFIRM = "0";
+        private const string LOCAL_MACHING_REGISTRY_PATH_FOR_CIAM_CONFIGURATION = RAMV.GlobalSettings.CGlobalSettings.RegistryFolderPath;
+        // The file-locations tab's display code of the database folder.
+        private const string FILELOCS_DATABASE = "Database";
+
         /// <summary>
         /// Win32 call that maps a local device name such as "Z:" to the network name it is
         /// redirected to. length is in/out: pass the StringBuilder capacity in characters, and if
