@@ -550,6 +550,8 @@ namespace RAMV
 			+ "f.Old_DBVersionNo AS VERSION_STRING_ID, p.AccountID AS ACCOUNT_NAME, p.Name AS PANEL_NAME, p.Dataphone AS IPADDRESS, "
 			+ "p.ConnectionType AS PANEL_CONNECTIVITY, p.LastCommunication AS LAST_COMM_TIME, p.LastModified AS ACCOUNT_ROW_VERSION, "
 			+ "p.RomRevision AS VERSION_STRING FROM PIFUpgrade_Failed_Panel_Records f INNER JOIN Panel p ON p.GUID = f.GUID ORDER BY p.Name";
+		// A re-upgraded panel leaves the list (the panel's PIF data file is the parameter @PIFDataFile).
+		public const string SQLUpdatePanelLoggingInfo = "DELETE FROM PIFUpgrade_Failed_Panel_Records WHERE GUID IN (SELECT GUID FROM Panel WHERE PIFDataFile = @PIFDataFile)";
 	}
 
 	/// <summary>A SQL Server the database tab offers in its server list.</summary>
@@ -591,6 +593,128 @@ namespace RAMV
 			return RAMV.UTIL.CMessageBox.Show(sMessage, CResourceManger.GetInstance().GetResourceString(sRule),
 				System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes;
 		}
+	}
+
+	/// <summary>Resource ids of the VPN entry dialog (each holds its own name).</summary>
+	public static class ConfigKeeper
+	{
+		public static class CStrings
+		{
+			public const string BTN_CANCEL = "BTN_CANCEL";
+			public const string BTN_SAVE = "BTN_SAVE";
+			public const string BTN_TEST = "BTN_TEST";
+			public const string MDT_CONNECTION_NAME = "MDT_CONNECTION_NAME";
+			public const string MESSAGE = "MESSAGE";
+			public const string PASSWORD = "PASSWORD";
+			public const string USER_NAME = "USER_NAME";
+			public const string VPN_ADD_CAPTION = "VPN_ADD_CAPTION";
+			public const string VPN_ADD_CAPTION_HELP = "VPN_ADD_CAPTION_HELP";
+			public const string VPN_COMPLETE = "VPN_COMPLETE";
+			public const string VPN_CONNECTION_STATUS = "VPN_CONNECTION_STATUS";
+			public const string VPN_DUPLICATE_CONN_NAME = "VPN_DUPLICATE_CONN_NAME";
+			public const string VPN_FAILED = "VPN_FAILED";
+			public const string VPN_INVALID_PARAM = "VPN_INVALID_PARAM";
+			public const string VPN_IN_USE = "VPN_IN_USE";
+			public const string VPN_MANDATORY = "VPN_MANDATORY";
+			public const string VPN_NAME = "VPN_NAME";
+			public const string VPN_NOT_FOUND = "VPN_NOT_FOUND";
+			public const string VPN_OUT_OF_CONNECTION = "VPN_OUT_OF_CONNECTION";
+			public const string VPN_OUT_OF_MEMORY = "VPN_OUT_OF_MEMORY";
+			public const string VPN_TIMED_OUT = "VPN_TIMED_OUT";
+		}
+	}
+
+	/// <summary>The VPN entry dialog's default texts (each holds its own name).</summary>
+	public static class CStringKeeper
+	{
+		public const string K_BTNOK = "K_BTNOK";
+		public const string K_BTN_CANCEL = "K_BTN_CANCEL";
+		public const string K_BTN_SAVE = "K_BTN_SAVE";
+		public const string K_MESSAGE = "K_MESSAGE";
+		public const string K_PASSWORD = "K_PASSWORD";
+		public const string K_USER_NAME = "K_USER_NAME";
+	}
+
+	/// <summary>Resource ids of the automatic call-in dialog's caption and help topic.</summary>
+	public static class DialogText
+	{
+		public const string AUTO_CALLOUT_CONFIG_CAPTION = "AUTO_CALLOUT_CONFIG_CAPTION";
+		public const string AUTO_CALLOUT_CONFIG_CAPTION_DEF = "AUTO_CALLOUT_CONFIG_CAPTION_DEF";
+	}
+
+	public static class ReleaseTimeCalinSettings
+	{
+		public const string FunctionLookUp = "FunctionLookUp";
+		public const string TopicLookUp = "TopicLookUp";
+	}
+
+	/// <summary>The migration form's resource ids and log names (each holds its own name) and the pieces it tests names with.</summary>
+	public static class ResourceMessageKey
+	{
+		public const string AtingRateSymbol = "@";
+		public const string DBNameMissing = "DBNameMissing";
+		public const string DBUserName = "DBUserName";
+		public const string DatabaseSuccesfullyMigratedtoNewVersionPath = "DatabaseSuccesfullyMigratedtoNewVersionPath";
+		public const string DbName = "DbName";
+		public const string Instance = "Instance";
+		public const string MigrateDBForm = "MigrateDBForm";
+		public const string MigrateDBFormDatabaseRestoreFailure = "MigrateDBFormDatabaseRestoreFailure";
+		public const string MigrateDBFormDatabaseRestoreSuccess = "MigrateDBFormDatabaseRestoreSuccess";
+		public const string MigrateDBFormDateFormatPattern = "yyyyMMddHHmmss";
+		public const string MigrateDBFormDbBackupCreated = "MigrateDBFormDbBackupCreated";
+		public const string MigrateDBFormDbBackupMethod = "MigrateDBFormDbBackupMethod";
+		public const string MigrateDBFormFillInstanceDetailsEx = "MigrateDBFormFillInstanceDetailsEx";
+		public const string MigrateDBFormMigrateDBEx = "MigrateDBFormMigrateDBEx";
+		public const string MigrateDBFormMigrationEx = "MigrateDBFormMigrationEx";
+		public const string MigrateDBFormNoteText = "MigrateDBFormNoteText";
+		public const string MigrationBackupFolderMsg = "MigrationBackupFolderMsg";
+		public const string MigrationError = "MigrationError";
+		public const string MigrationNotRequired = "MigrationNotRequired";
+		public const string MigrationSuccess = "MigrationSuccess";
+		public const string NewDBVersion = "NewDBVersion";
+		public const string PasswordMissing = "PasswordMissing";
+		public const string ServerName = "ServerName";
+		public const string ServerNameMissing = "ServerNameMissing";
+		public const string ValidationTitle = "ValidationTitle";
+		public const string backwardSlash = @"\";
+	}
+
+	public static class ResourceFiles
+	{
+		public const string RAMVActivity = "RAMVActivity";
+	}
+
+	/// <summary>The setup values the migration form lists the SQL Server instances from.</summary>
+	public static class RegistryKeyNameValue
+	{
+		public const string InstanceCountKey = "InstanceCount";
+		public const string InstanceNameDefaultValue = "1";
+		public const string InstanceNameKey = "InstanceName";
+		public const string KeyZeroValue = "0";
+	}
+
+	/// <summary>The setup key the migration form reads the instances and the database server from.</summary>
+	public static class RegistryKeyPath
+	{
+		public const string LocalMachineSoftwareKey = CGlobalSettings.RegistryFolderPath;
+		public static string RAMVSetupRegKeyPath() { return CGlobalSettings.RegistryFolderPath; }
+	}
+	public static class RegistryDBKeyName
+	{
+		public const string ServerInstance = "SQLServerName";
+	}
+	/// <summary>The migration form's authentication choices, in the order the database tab lists them.</summary>
+	public static class IdentifierName
+	{
+		public const string InstanceAuthenticationtype = "Windows Authentication";
+		public const string UserAuthenticationtype = "SQL Server Authentication";
+	}
+	/// <summary>The panel groups the bulk firmware send selects panels by.</summary>
+	public enum PanelSelectionGroup { FIRE = 1, INTRUSION = 2 }
+	/// <summary>The database script the DAT-file integration creates its tables with (the program's Database folder).</summary>
+	public static class CConstClass
+	{
+		public const string SQL_SCRIPT_HYBIRD_FILE = @"\IxdalinRPSConfig.sql";
 	}
 
 	/// <summary>The last-activity summary's stage results, as their numbers are stored.</summary>

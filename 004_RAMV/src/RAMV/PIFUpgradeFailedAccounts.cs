@@ -301,11 +301,12 @@ namespace RAMV
                                 {
                                     try
                                     {
-                                        // Initialize logging status columns to 0
+                                        // Take the re-upgraded panel off the failed list
                                         string sClearLoggingStatus = String.Format(Settings.SQLUpdatePanelLoggingInfo, sPifDataFileId);
 
                                         using (SqlCommand oSqlCommand = new SqlCommand(sClearLoggingStatus, oSQlConnection))
                                         {
+                                            oSqlCommand.Parameters.AddWithValue("@PIFDataFile", sPifDataFileId);
                                             oSqlCommand.CommandTimeout = DBCommandTimeout;
                                             await oSQlConnection.OpenAsync();
                                             await oSqlCommand.ExecuteNonQueryAsync();

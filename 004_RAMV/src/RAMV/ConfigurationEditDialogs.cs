@@ -1,0 +1,301 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using RAMV.ConfigurationSettings;
+using RAMV.DataBaseManager;
+using RAMV.GlobalSettings;
+
+namespace RAMV
+{
+    /// <summary>
+    /// The small edit dialogs the configuration dialog's grids open (no file of the program holds them): each
+    /// shows the row's values, lets the operator change the editable ones and hands them back on OK. Laid
+    /// out plainly: one label and field a line, OK and Cancel below.
+    /// </summary>
+    public class CConfigurationEditDialog : Form
+    {
+        private int m_iTop = 12;
+        protected readonly CResourceManger m_oResourceManger = CResourceManger.GetInstance();
+
+        protected CConfigurationEditDialog(string sCaptionID)
+        {
+            Text = m_oResourceManger.GetResourceString(sCaptionID);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+        }
+
+        /// <summary>Adds a labelled field on the next line.</summary>
+        protected T AddField<T>(string sLabelID, T oControl) where T : Control
+        {
+            Controls.Add(new Label { Text = m_oResourceManger.GetResourceString(sLabelID), Location = new Point(12, m_iTop + 3), Size = new Size(130, 20) });
+            oControl.Location = new Point(150, m_iTop);
+            oControl.Width = 220;
+            Controls.Add(oControl);
+            m_iTop += 30;
+            return oControl;
+        }
+
+        /// <summary>Adds OK and Cancel below the fields and sizes the dialog to them.</summary>
+        protected void AddButtons()
+        {
+            Button btnOk = new Button { Text = m_oResourceManger.GetResourceString("IDS_OK"), DialogResult = DialogResult.OK, Location = new Point(214, m_iTop + 8) };
+            Button btnCancel = new Button { Text = m_oResourceManger.GetResourceString("IDS_CANCEL"), DialogResult = DialogResult.Cancel, Location = new Point(295, m_iTop + 8) };
+            btnOk.Click += delegate { OnOk(); };
+            Controls.Add(btnOk);
+            Controls.Add(btnCancel);
+            AcceptButton = btnOk;
+            CancelButton = btnCancel;
+            ClientSize = new Size(384, m_iTop + 44);
+        }
+
+        /// <summary>Takes the fields' values when OK is pressed.</summary>
+        protected virtual void OnOk()
+        {
+        }
+
+        public DialogResult DisplayDialog()
+        {
+            return ShowDialog();
+        }
+
+        public void DestroyDialog()
+        {
+            Dispose();
+        }
+    }
+
+    /// <summary>Edits a datalock's name, type and value (the datalock tab).</summary>
+    public class CEditDatalockDialog : CConfigurationEditDialog
+    {
+        private readonly TextBox txtName;
+        private readonly ComboBox cboType;
+        private readonly NumericUpDown numValue;
+
+        public string DatalockName { get; set; }
+        public short Type { get; set; }
+        public int Value { get; set; }
+
+        public CEditDatalockDialog() : base("IDS_EDIT_DATALOCK")
+        {
+            txtName = AddField("IDS_DATALOCK_NAME", new TextBox());
+            cboType = AddField("IDS_DATALOCK_TYPE", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
+            foreach (DataLockTypeOperation eType in Enum.GetValues(typeof(DataLockTypeOperation)))
+            {
+                cboType.Items.Add(eType);
+            }
+            numValue = AddField("IDS_DATALOCK_VALUE", new NumericUpDown { Maximum = int.MaxValue });
+            AddButtons();
+            Shown += delegate
+            {
+                txtName.Text = DatalockName;
+                cboType.SelectedIndex = Type >= 0 && Type < cboType.Items.Count ? Type : -1;
+                numValue.Value = Math.Max(0, Value);
+            };
+        }
+
+        protected override void OnOk()
+        {
+            DatalockName = txtName.Text;
+            if (cboType.SelectedIndex >= 0)
+            {
+                Type = (short)cboType.SelectedIndex;
+            }
+            Value = (int)numValue.Value;
+        }
+    }
+
+    /// <summary>Edits the lowest operator level allowed an operation (the security tab).</summary>
+    public class CEditSecurityDialog : CConfigurationEditDialog
+    {
+        private readonly TextBox txtName;
+        private readonly NumericUpDown numLevel;
+
+        public string SecurityName { get; set; }
+        public short MinimumLevel { get; set; }
+
+        public CEditSecurityDialog() : base("IDS_EDIT_SECURITY")
+        {
+            txtName = AddField("IDS_SECURITY_NAME", new TextBox { ReadOnly = true });
+            numLevel = AddField("IDS_SECURITY_LEVEL", new NumericUpDown { Maximum = short.MaxValue });
+            AddButtons();
+            Shown += delegate
+            {
+                txtName.Text = SecurityName;
+                numLevel.Value = Math.Max((short)0, MinimumLevel);
+            };
+        }
+
+        protected override void OnOk()
+        {
+            MinimumLevel = (short)numLevel.Value;
+        }
+    }
+
+    /// <summary>Edits an encryption key's name and key (the encryption tab); the key size is shown.</summary>
+    public class CEditEncryptionDialog : CConfigurationEditDialog
+    {
+        private readonly TextBox txtName;
+        private readonly TextBox txtKey;
+        private readonly TextBox txtKeySize;
+
+        public string EncryptionName { get; set; }
+        public string Key { get; set; }
+        public int KeySize { get; set; }
+
+        public CEditEncryptionDialog() : base("IDS_EDIT_ENCRYPTION")
+        {
+            txtName = AddField("IDS_ENCRYPTION_NAME", new TextBox());
+            txtKey = AddField("IDS_ENCRYPTION_KEY", new TextBox());
+            txtKeySize = AddField("IDS_ENCRYPTION_KEY_SIZE", new TextBox { ReadOnly = true });
+            AddButtons();
+            Shown += delegate
+            {
+                txtName.Text = EncryptionName;
+                txtKey.Text = Key;
+                txtKeySize.Text = KeySize.ToString();
+            };
+        }
+
+        protected override void OnOk()
+        {
+            EncryptionName = txtName.Text;
+            Key = txtKey.Text;
+        }
+    }
+
+    /// <summary>
+    /// Edits a panel type's modem init and reset strings (the modem tab); for a UOM modem also its COM and
+    /// network port.
+    /// </summary>
+    public class CEditModemDataDialog : CConfigurationEditDialog
+    {
+        private readonly TextBox txtPanelType;
+        private readonly TextBox txtInitString;
+        private readonly TextBox txtResetString;
+        private readonly TextBox txtCOMPort;
+        private readonly TextBox txtNetworkPort;
+
+        public string PanelTypeName { get; set; }
+        public int PanelTypeID { get; set; }
+        public string InitString { get; set; }
+        public string ResetString { get; set; }
+        public string COMPort { get; set; }
+        public string NetworkPort { get; set; }
+        public bool UOMEdit { get; set; }
+
+        public CEditModemDataDialog() : base("IDS_EDIT_MODEM")
+        {
+            txtPanelType = AddField("IDS_PANEL_TYPE", new TextBox { ReadOnly = true });
+            txtInitString = AddField("IDS_INIT_STRING", new TextBox());
+            txtResetString = AddField("IDS_RESET_STRING", new TextBox());
+            txtCOMPort = AddField("IDS_COM_PORT", new TextBox());
+            txtNetworkPort = AddField("IDS_NETWORK_PORT", new TextBox());
+            AddButtons();
+            Shown += delegate
+            {
+                txtPanelType.Text = PanelTypeName;
+                txtInitString.Text = InitString;
+                txtResetString.Text = ResetString;
+                txtCOMPort.Text = COMPort;
+                txtNetworkPort.Text = NetworkPort;
+                txtCOMPort.Enabled = UOMEdit;
+                txtNetworkPort.Enabled = UOMEdit;
+            };
+        }
+
+        protected override void OnOk()
+        {
+            InitString = txtInitString.Text;
+            ResetString = txtResetString.Text;
+            if (UOMEdit)
+            {
+                COMPort = txtCOMPort.Text;
+                NetworkPort = txtNetworkPort.Text;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Picks a modem for a panel type from the modems the database lists for it (ModemOptions); the pick
+    /// gives its init and reset strings, optionally for every panel type.
+    /// </summary>
+    public class CSelectModemDialog : CConfigurationEditDialog
+    {
+        private readonly TextBox txtPanelName;
+        private readonly ComboBox cboModem;
+        private readonly CheckBox chkApplyToAll;
+        private DataTable m_dtModems;
+
+        public short PanelTypeID { get; set; }
+        public string PanelName { get; set; }
+        public string ModemName { get; private set; }
+        public string InitString { get; private set; }
+        public string ResetString { get; private set; }
+        public bool ApplyToAll { get; private set; }
+        public bool ShowApplyToAll { get; set; } = true;
+        public bool ShowUOMHelp { get; set; }
+
+        public CSelectModemDialog() : base("IDS_SELECT_MODEM")
+        {
+            txtPanelName = AddField("IDS_PANEL_TYPE", new TextBox { ReadOnly = true });
+            cboModem = AddField("IDS_MODEM", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
+            chkApplyToAll = AddField("IDS_APPLY_TO_ALL", new CheckBox());
+            AddButtons();
+            Shown += delegate
+            {
+                txtPanelName.Text = PanelName;
+                chkApplyToAll.Visible = ShowApplyToAll;
+                m_dtModems = CDatabaseManager.GetInstance().GetDataTable(TableType.ModemOptions, ConditionType.PanelTypeID, PanelTypeID);
+                if (m_dtModems != null)
+                {
+                    foreach (DataRow oRow in m_dtModems.Rows)
+                    {
+                        cboModem.Items.Add(oRow[CStringTable.DataName].ToString());
+                    }
+                }
+                if (cboModem.Items.Count > 0)
+                {
+                    cboModem.SelectedIndex = 0;
+                }
+            };
+        }
+
+        protected override void OnOk()
+        {
+            ApplyToAll = chkApplyToAll.Visible && chkApplyToAll.Checked;
+            if (cboModem.SelectedIndex >= 0)
+            {
+                DataRow oRow = m_dtModems.Rows[cboModem.SelectedIndex];
+                ModemName = oRow[CStringTable.DataName].ToString();
+                InitString = oRow[CStringTable.ModemInitString].ToString();
+                ResetString = oRow[CStringTable.ModemResetString].ToString();
+            }
+        }
+    }
+
+    /// <summary>A message box the upgrade button reports a failed upgrade with.</summary>
+    public class CMessageBoxAdv
+    {
+        private readonly string m_sText;
+        private readonly string m_sCaption;
+        private readonly MessageBoxButtons m_eButtons;
+        private readonly MessageBoxIcon m_eIcon;
+
+        public CMessageBoxAdv(string sText, string sCaption, MessageBoxButtons eButtons, MessageBoxIcon eIcon)
+        {
+            m_sText = sText;
+            m_sCaption = sCaption;
+            m_eButtons = eButtons;
+            m_eIcon = eIcon;
+        }
+
+        public DialogResult ShowDialog()
+        {
+            return RAMV.UTIL.CMessageBox.Show(m_sText, m_sCaption, m_eButtons, m_eIcon);
+        }
+    }
+}
