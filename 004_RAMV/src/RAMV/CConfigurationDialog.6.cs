@@ -676,30 +676,30 @@ namespace RAMV
             tableStyle = new DataGridTableStyle();
             // WinForms DataGrid applies a table style only when its MappingName equals the
             // TableName of the bound table.
-            tableStyle.MappingName = "CommonControllerListView";
+            tableStyle.MappingName = oModemDataTable.TableName;
 
             modemListIndexCol_controller = new RAMVDataGridActiveCellColumn();
             modemListIndexCol_controller.HeaderText = m_oResourceManger.GetResourceString("IDL_COM", "IDS_CONTROLLER_LIST_SELECT_COLUMN");
-            modemListIndexCol_controller.MappingName = "DISPLAY_INDEX";
-            // A width of 0 hides DISPLAY_INDEX but keeps the column mapped, so rows still carry
-            // their index.
+            modemListIndexCol_controller.MappingName = CStringTable.AccessPanelID;
+            // A width of 0 hides the panel type ID but keeps the column mapped, so rows still carry
+            // it.
             modemListIndexCol_controller.Width = 0;
             tableStyle.GridColumnStyles.Add(modemListIndexCol_controller);
 
             modemListTypeUserNameCol_Controller = new RAMVDataGridActiveCellColumn();
             modemListTypeUserNameCol_Controller.HeaderText = m_oResourceManger.GetResourceString("IDL_COM", "IDS_CONTROLLER_NAME");
-            modemListTypeUserNameCol_Controller.MappingName = "UserName";
+            modemListTypeUserNameCol_Controller.MappingName = CStringTable.PanelName;
             modemListTypeUserNameCol_Controller.Width = 100;
             tableStyle.GridColumnStyles.Add(modemListTypeUserNameCol_Controller);
 
             DataGridTextBoxColumn modemListTypeVendorNameCol_Controller = new DataGridTextBoxColumn();
             modemListTypeVendorNameCol_Controller.HeaderText = m_oResourceManger.GetResourceString("IDL_COM", "IDS_VENDOR_NAME");
-            modemListTypeVendorNameCol_Controller.MappingName = "VendorName";
+            modemListTypeVendorNameCol_Controller.MappingName = CStringTable.ModemResetString;
             tableStyle.GridColumnStyles.Add(modemListTypeVendorNameCol_Controller);
 
             DataGridTextBoxColumn modemListTypeModelNameCol_Controller = new DataGridTextBoxColumn();
             modemListTypeModelNameCol_Controller.HeaderText = m_oResourceManger.GetResourceString("IDL_COM", "IDS_MODEL_NAME");
-            modemListTypeModelNameCol_Controller.MappingName = "ModelName";
+            modemListTypeModelNameCol_Controller.MappingName = CStringTable.ModemInitString;
             tableStyle.GridColumnStyles.Add(modemListTypeModelNameCol_Controller);
 
             tableStyle.RowHeadersVisible = false;
@@ -711,30 +711,30 @@ namespace RAMV
 
             dgColumn = new DataColumn();
             dgColumn.DataType = Type.GetType("System.String");
-            dgColumn.ColumnName = "DISPLAY_INDEX";
+            dgColumn.ColumnName = CStringTable.AccessPanelID;
             dgColumn.AutoIncrement = false;
-            // The index and user-name columns are read-only. The vendor and model columns stay
-            // editable.
+            // The panel type ID and name columns are read-only. The reset and init string columns
+            // stay editable.
             dgColumn.ReadOnly = true;
             dgColumn.Unique = false;
 
             dgColumn1 = new DataColumn();
             dgColumn1.DataType = Type.GetType("System.String");
-            dgColumn1.ColumnName = "UserName";
+            dgColumn1.ColumnName = CStringTable.PanelName;
             dgColumn1.AutoIncrement = false;
             dgColumn1.ReadOnly = true;
             dgColumn1.Unique = false;
 
             dgColumn2 = new DataColumn();
             dgColumn2.DataType = Type.GetType("System.String");
-            dgColumn2.ColumnName = "VendorName";
+            dgColumn2.ColumnName = CStringTable.ModemResetString;
             dgColumn2.AutoIncrement = false;
             dgColumn2.ReadOnly = false;
             dgColumn2.Unique = false;
 
             dgColumn3 = new DataColumn();
             dgColumn3.DataType = Type.GetType("System.String");
-            dgColumn3.ColumnName = "ModelName";
+            dgColumn3.ColumnName = CStringTable.ModemInitString;
             dgColumn3.AutoIncrement = false;
             dgColumn3.ReadOnly = false;
             dgColumn3.Unique = false;
