@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using RAMV.ConfigurationSettings;
 using RAMV.DataBaseManager;
+using RAMV.DataStorage;
 using RAMV.GlobalSettings;
 
 namespace RAMV
@@ -274,6 +275,89 @@ namespace RAMV
                 InitString = oRow[CStringTable.ModemInitString].ToString();
                 ResetString = oRow[CStringTable.ModemResetString].ToString();
             }
+        }
+    }
+
+    /// <summary>
+    /// The panel types of one modem group (the PanelTypes rows of its GroupID): the modem update copies a
+    /// group's strings onto each of them, and the modem tab lists them.
+    /// </summary>
+    public class CSupportedPanels : CConfigurationEditDialog
+    {
+        private readonly ListBox lstPanels;
+        private DataTable m_dtPanels = new DataTable();
+
+        public short GroupID { get; set; }
+        public string GroupName { get; set; }
+
+        public CSupportedPanels() : base("IDS_SUPPORTED_PANEL_TYPES")
+        {
+            lstPanels = AddField("IDS_PANEL_TYPES", new ListBox { Height = 150 });
+            AddButtons();
+            ClientSize = new Size(ClientSize.Width, ClientSize.Height + 130);
+        }
+
+        /// <summary>Reads the group's panel types from the database the settings name.</summary>
+        public void Initialize()
+        {
+            m_dtPanels = new DataTable();
+            using (System.Data.SqlClient.SqlConnection oConnection = new System.Data.SqlClient.SqlConnection(CGlobalSettings.GetServerDBConnectString()))
+            using (System.Data.SqlClient.SqlCommand oCommand = new System.Data.SqlClient.SqlCommand(
+                "SELECT PanelTypeID, Name FROM PanelTypes WHERE GroupID = @GroupID ORDER BY Name", oConnection))
+            {
+                oCommand.Parameters.AddWithValue("@GroupID", GroupID);
+                new System.Data.SqlClient.SqlDataAdapter(oCommand).Fill(m_dtPanels);
+            }
+        }
+
+        public short Count
+        {
+            get { return (short)m_dtPanels.Rows.Count; }
+        }
+
+        public short GetSupportedPanelsID(short iIndex)
+        {
+            return Convert.ToInt16(m_dtPanels.Rows[iIndex]["PanelTypeID"]);
+        }
+
+        /// <summary>Shows the group's panel types.</summary>
+        public new DialogResult DisplayDialog()
+        {
+            Text = GroupName;
+            Initialize();
+            foreach (DataRow oRow in m_dtPanels.Rows)
+            {
+                lstPanels.Items.Add(oRow["Name"].ToString());
+            }
+            return ShowDialog();
+        }
+    }
+
+    /// <summary>
+    /// The three checks the dealer-info tab runs at once before it refreshes the dealer data: the internet,
+    /// the dealer (customer management) service, and the dealer record the service holds.
+    /// </summary>
+    public class RunParallelOperation
+    {
+        public CRASDealerInfoData dealerInfoDB;
+        public RalsaRa.DealerServiceHandler objDealerHandler;
+        public bool boolCheckInternetavailability;
+        public bool boolPingCustomerManagerSVC;
+        public CRASDealerInfoData dealerInfoFromServer;
+
+        public void CheckInternetAvailability()
+        {
+            boolCheckInternetavailability = RalsaRa.NetworkTest.CheckInternetavailability();
+        }
+
+        public void CheckAddressManagerAvailability()
+        {
+            boolPingCustomerManagerSVC = objDealerHandler.PingCustomerManagement();
+        }
+
+        public void GetDealerInfoFromDealerService()
+        {
+            dealerInfoFromServer = objDealerHandler.GetDealerInfo(dealerInfoDB);
         }
     }
 
