@@ -260,6 +260,23 @@ namespace RPSCloud
             OSKeyPendingForApproval = 104,
             OSKeyProcessingInProgress = 105,
             AccountDisabled = 106,
+
+            // Names the configuration dialog's cloud test reads these statuses under, and the ones it tells
+            // apart that this service does not report.
+            NON_PROXY = NO_PROXY_CREDENTIALS,
+            DNS_FAILURE = WRONG_URL,
+            PROXY_CONNECT_FAILURE = BAD_PROXY_PORT,
+            WEB_PROXY_AUTHENTICATION_FAILURE = BAD_PROXY_CREDENTIALS,
+            NETWORK_ERROR = ERROR,
+            SERVER_ERROR = UN_KNOWN,
+            NETWORK_DISCONNECT = 110,
+            OTHERS = 111,
+            CONNECT_FAILURE = 112,
+            TIMEOUT = 113,
+            PROXY_TIMEOUT = 114,
+            OPERATION_CANCELLED = 115,
+            FAILED_INVALID_CERTIFICATE = 116,
+            FAILED_CERT_CHAIN_VERIFICATION = 117,
             AccountDeleted = 107,
             InvalidInstalledAccountPanelQueryID = 108,
             InvalidInstalledAccountPanelQueryKey = 109,

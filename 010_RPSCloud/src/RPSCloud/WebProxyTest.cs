@@ -24,7 +24,14 @@ namespace RPSCloud
             NotConnected = NO_PROXY_CREDENTIALS,
             NoProxyServer = WRONG_URL,
             ProxyAuthenticationRequired = BAD_PROXY_CREDENTIALS,
-            UnknownError = ERROR
+            UnknownError = ERROR,
+
+            // Names the configuration dialog's proxy test reads these statuses under.
+            FAILED_CREDENTIAL_MISSING = NO_PROXY_CREDENTIALS,
+            NETWORK_DISCONNECT = WRONG_URL,
+            FAILED_PROXY_AUTHENTICATION = BAD_PROXY_CREDENTIALS,
+            OTHERS = ERROR,
+            FAILED_SERVERREPLY_EXPIRIED = 100
         }
 
         public ProxyConnectionStatus TestProxyConnection(bool throwExceptions, 
