@@ -623,7 +623,7 @@ namespace RAMV
                     DLFM.WriteLog(ID.LOGIN_DCSUPDATES_FORM, ID.LOGIN_DCSUPDATES_SECTION, ID.LOGIN_DCSUPDATES_INPROGRESS);
                     lblDealerNote.Text = "";
 
-                    DataTable oDealerInfo = oDatabaseManager.GetDataTable(TableType.eDEALERINFO);
+                    DataTable oDealerInfo = oDatabaseManager.GetDataTable(TableType.RSCDealerInfo);
                     CRASDealerInfoData dealerInfoDB = CRASDealerInfoData.Create();
                     
                     if (oDealerInfo != null)
@@ -702,7 +702,7 @@ namespace RAMV
                         if (dealerInfoDB.ID == -1)
                             dealerInfoDB.ID = 1;
 
-                        CDatabaseManager.GetInstance().SetRecord(DataType.eRAS_DealerInfoData, dealerInfoDB);
+                        CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, dealerInfoDB);
                     }
 
                     CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.eRASDealerInfoChanges, LoggedUser,
@@ -783,7 +783,7 @@ namespace RAMV
                 *  data is saved to the RAS database and will be pushed to the server when the application
                 *  runs at a later point of time.  */
 
-                DataTable dtRPSManager = oDatabaseManager.GetDataTable(TableType.eRPsManager);
+                DataTable dtRPSManager = oDatabaseManager.GetDataTable(TableType.RPSManager);
                 RPSManager objRpsManager = RPSManager.GetInstance();
                 // Rows[0] needs an RPSManager row. An empty table throws and is only logged by the
                 // final catch.
@@ -801,7 +801,7 @@ namespace RAMV
                     }
                     var objDealerHandler = new DealerServiceHandler();
 
-                    DataTable oDealerInfo = oDatabaseManager.GetDataTable(TableType.eDEALERINFO);
+                    DataTable oDealerInfo = oDatabaseManager.GetDataTable(TableType.RSCDealerInfo);
 
                     if (oDealerInfo != null)
                     {
@@ -847,7 +847,7 @@ namespace RAMV
                                     else
                                         dealerInfoFromServer.ID = dealerInfoDB.ID;
 
-                                    CDatabaseManager.GetInstance().SetRecord(DataType.eRAS_DealerInfoData, dealerInfoFromServer);
+                                    CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, dealerInfoFromServer);
                                     DLFM.WriteLog(ID.UPDATE_DEALER_DATA_FORM, ID.UPDATE_DEALERINFO_FROMSERVER, ID.UPDATED_RAS_DEALER_DATA);
                                     rbFromInstaller.Enabled = true;
                                     lblDealerNote.Text = m_oResourceManger.GetResourceString(ID.MSG_DEALERINFO_SAVED_SUCCESS,
@@ -884,7 +884,7 @@ namespace RAMV
                                         if (dealerInfoDB.ID == -1)
                                             dealerInfoDB.ID = 1;
 
-                                        CDatabaseManager.GetInstance().SetRecord(DataType.eRAS_DealerInfoData, dealerInfoDB);
+                                        CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, dealerInfoDB);
                                     }
 
                                     // An existing server record is updated. When the server has
@@ -1214,13 +1214,13 @@ namespace RAMV
                                         Cursor = Cursors.Arrow;
                                         // After each successful pairing, the customer ID in the
                                         // dealer record is cleared.
-                                        DataTable dtDealerInfo = DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.RASDealerInfo);
+                                        DataTable dtDealerInfo = DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(DataBaseManager.TableType.RSCDealerInfo);
                                         CRASDealerInfoData objDealerInfo = CRASDealerInfoData.Create();
                                         if (dtDealerInfo != null)
                                         {
                                             objDealerInfo.LoadData(dtDealerInfo.Rows[0]);
                                             objDealerInfo.CustomerID = string.Empty;
-                                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RASDealerInfo, objDealerInfo);
+                                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RSCDealer, objDealerInfo);
                                         }
                                         // The dynamic service URL, client ID and secret are
                                         // cleared for keys of up to 256 characters.
