@@ -263,6 +263,8 @@ namespace RPSCloud
 
             // Names the configuration dialog's cloud test reads these statuses under, and the ones it tells
             // apart that this service does not report.
+            CONNECTED = OK,
+            NONE = UN_KNOWN,
             NON_PROXY = NO_PROXY_CREDENTIALS,
             DNS_FAILURE = WRONG_URL,
             PROXY_CONNECT_FAILURE = BAD_PROXY_PORT,
