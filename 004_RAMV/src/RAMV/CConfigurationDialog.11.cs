@@ -1,4 +1,3 @@
-using RamVTypeLib;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -17,21 +16,15 @@ using System.Security.Cryptography.X509Certificates;
 using RAMV.ExceptionHandler;
 using Ixdalin.RpsSystemData.Interfaces;
 using Ixdalin.Core;
-using RAMV.ActivityLog;
 using Ixdalin.AccountAssistant;
 using Ixdalin.AccountAssistant.Contracts;
 using Ixdalin.AccountAssistant.Enumerator;
 using Ixdalin.RpsService.Client;
-using RAMV.ResourceManager;
 using RAMV.GlobalSettings;
-using RAMV.Cellular;
 using RAMV.DatFileIntegration;
 using RAMV.DataStorage;
 using RAMV.ConfigurationSettings;
-using RAMV.TransferData;
-using RAMV.Servicestation;
 using RAMV.UTIL;
-using RAMV.RAMVReportManager;
 using RAMV.DataBaseManager;
 
 namespace RAMV

@@ -14,25 +14,8 @@ using RAMVMain;
 using RAMV.DataStorage;
 using RAMV.DataBaseManager;
 using RAMV.UTIL;
-using RPS;
-using RPS.Fastech;
-using RPS.UpdateMonitoring;
-using RPSAutomation;
 using RPSCloud;
-using RPSCloud.DataV2.Model;
-using RPSCloud.DataV2.Repository;
-using RPSCloud.Hardware;
-using RPSCloud.Models;
-using RPSCloud.Models.Agent;
-using RPSCloud.Models.AgentSiteInstaller;
-using RPSCloud.Models.IxdalinOidcClient;
-using RPSCloud.Models.System_Management;
-using RPSCloud.Notification;
-using RPSCloud.RemoteViewer;
-using RPSCloud.Repositories;
-using RPSCloud.Services;
 using RPSLicensing;
-using static RPS.RASHandler;
 
 /****************************************************
 *

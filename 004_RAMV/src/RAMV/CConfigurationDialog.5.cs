@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using Ixdalin.AccountAssistant.Network;
 using Microsoft.Win32;
 using RAMV.UTIL;
-using RAMV.CellularManagement;
 using RAMV.ConfigurationSettings;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;

@@ -15,7 +15,6 @@ using RAMV.DataStorage;
 using RAMV.GlobalSettings;
 using RAMV.ConfigurationSettings;
 using RAMV.RAMVControls;
-using RAMVTypeLib;
 using RPSCellular;
 using RPSCloud;
 using RPSLicensing;

@@ -16,24 +16,15 @@ using Bosch.AccountAssistant;
 using Bosch.CertMakerComponent.CustomControl;
 #endregion
 #region Using RAMV
-using RAMV.Log;
-using RAMV.Installer;
 using RAMV.DataStorage;
 using RAMV.ConfigurationSettings;
 using RAMV.RAMVControls;
-using RAMV.ViperGateway;
 using RAMV.DataBaseManager;
-using RAMV.Security;
-using RAMV.RPS;
 using RPSCloud;
-using RAMV.ExceptionHandling;
 using RAMV.Encryption;
-using RAMV.DataStructuresAndEnums;
 using RalsaRa;
-using RAMV.AppSettings;
 using RPSLicensing;
 using System.Threading.Tasks;
-using CustomUI.Manager;
 using ActivityLog;
 #endregion
 #endregion

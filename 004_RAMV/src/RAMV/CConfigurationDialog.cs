@@ -4,7 +4,6 @@ using RAMV;
 using RAMV.ConfigurationSettings;
 using RAMV.DataStorage;
 using RAMV.Encryption;
-using RAMV.RPSOperations;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -19,7 +18,6 @@ using System.Security.Principal;
 using System.ServiceProcess;
 using System.Text;
 using System.Threading;
-using System.Windows.Controls;
 using System.Windows.Forms;
 
 namespace RAMV
