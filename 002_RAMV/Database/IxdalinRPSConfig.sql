@@ -205,14 +205,16 @@ GO
 
 -- ------------------------------------------------------------------ work list and time windows
 CREATE TABLE [dbo].[TimeWindows] (
-    [GUID] nvarchar(50) NOT NULL PRIMARY KEY,
+    [GUID] nvarchar(50) NOT NULL,
+    [ID] int IDENTITY(1,1) NOT NULL,
     [Name] nvarchar(32) NOT NULL,
     [Description] ntext NULL,
     [StartTime] datetime NULL,
     [StopTime] datetime NULL,
     [Type] smallint NOT NULL DEFAULT 0,
     [Status] smallint NOT NULL DEFAULT 0,
-    [DayOfWeek] tinyint NOT NULL DEFAULT 0
+    [DayOfWeek] tinyint NOT NULL DEFAULT 0,
+    PRIMARY KEY ([GUID])
 )
 GO
 CREATE TABLE [dbo].[WorkList] (
@@ -300,7 +302,8 @@ CREATE TABLE [dbo].[ActivityTypes] (
 )
 GO
 CREATE TABLE [dbo].[Activity] (
-    [GUID] nvarchar(255) NOT NULL PRIMARY KEY,
+    [GUID] nvarchar(255) NOT NULL,
+    [ActivityID] int IDENTITY(1,1) NOT NULL,
     [CreateDate] datetime NOT NULL,
     [ID] int NOT NULL,
     [Category] nvarchar(255) NULL,
@@ -308,7 +311,8 @@ CREATE TABLE [dbo].[Activity] (
     [Details] nvarchar(255) NULL,
     [PanelName] nvarchar(255) NULL,
     [AccountNum] nvarchar(255) NULL,
-    [PanelType] nvarchar(255) NULL
+    [PanelType] nvarchar(255) NULL,
+    PRIMARY KEY ([GUID])
 )
 GO
 CREATE TABLE [dbo].[tblActivityLogSize] ([ActivityLogSize] int NOT NULL)
@@ -318,17 +322,20 @@ GO
 CREATE TABLE [dbo].[tblHistoryGroupEvents] ([EventID] int NOT NULL PRIMARY KEY, [GroupID] int NOT NULL DEFAULT 0, [EventName] nvarchar(100) NULL)
 GO
 CREATE TABLE [dbo].[History] (
-    [GUID] nvarchar(50) NOT NULL PRIMARY KEY,
+    [GUID] nvarchar(50) NOT NULL,
+    [HistoryID] int IDENTITY(1,1) NOT NULL,
     [EventID] int NOT NULL,
     [EventDate] datetime NULL,
     [EventTime] datetime NULL,
     [PanelGUID] nvarchar(50) NULL,
+    [PanelID] int NULL,
     [AccountNum] nvarchar(50) NULL,
     [AreaNum] nvarchar(50) NULL,
     [Details] nvarchar(255) NULL,
     [CreateDate] datetime NULL,
     [EventName] nvarchar(100) NULL,
-    [PanelName] nvarchar(50) NULL
+    [PanelName] nvarchar(50) NULL,
+    PRIMARY KEY ([GUID])
 )
 GO
 

@@ -1774,7 +1774,7 @@ namespace RAMV.Archive
                 DataTable tbl;
                 try
                 {
-                    tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.Operator);
+                    tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.BackUpOperator);
                 }
                 catch (Exception)
                 {
@@ -1882,7 +1882,7 @@ namespace RAMV.Archive
 
             try
             {
-                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.Activity);
+                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.BackUpActivity);
                 int rowCount = tbl.Rows.Count;
                 // An empty table writes one placeholder ActivityData and returns before any
                 // division by rowCount.
@@ -1939,7 +1939,7 @@ namespace RAMV.Archive
             string logMessage = "";
             try
             {
-                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.History);
+                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.BackUpHistory);
 
                 int rowCount = tbl.Rows.Count;
                 // An empty table writes one placeholder HistoryData and returns before any
@@ -1999,7 +1999,7 @@ namespace RAMV.Archive
 
             try
             {
-                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.TimeWindow);
+                DataTable tbl = CDatabaseManager.GetInstance().GetDataTable(TableType.BackUpTimeWindow);
                 int rowCount = tbl.Rows.Count;
                 // An empty table writes one placeholder TimeWindowData and returns before any
                 // division by rowCount.
