@@ -1,6 +1,6 @@
 // Stand-in SQL Server, part 5 (stub): the server's catalog, from its data folder. Databases are the
 // <name>.sqlite files there (each keeps __dbinfo, __procs and __users); master.sqlite keeps the logins and
-// server permissions. DDL (CREATE TABLE/INDEX/VIEW/PROCEDURE, ALTER TABLE), administration statements
+// server permissions. DDL (CREATE TABLE/INDEX/VIEW/PROCEDURE, scalar CREATE FUNCTION, ALTER TABLE), administration statements
 // (CREATE/DROP/ALTER DATABASE, BACKUP/RESTORE as file copies, logins, users, roles, GRANT, DBCC), the
 // system procedures (sp_spaceused, xp_fixeddrives, ...), sys views and server functions are answered here.
 using System;
@@ -467,7 +467,17 @@ namespace SqlServerStandIn
                 e.Scalar("INSERT OR REPLACE INTO __procs(name, body, created) VALUES (@p0, @p1, getdate())", p.Name, text);
                 return true;
             }
-            if ((create || alter) && (k1 == "FUNCTION" || k1 == "TRIGGER" || k1 == "TYPE"))
+            if ((create || alter) && k1 == "FUNCTION")
+            {
+                var p = Parser.ParseFunc(t);
+                if (p.ReturnType.StartsWith("table") || p.ReturnType.StartsWith("@")) throw new SqlError(50000, "Table-valued functions are not supported by the SQL Server stand-in.");
+                if (create && t[1].Up != "OR" && Convert.ToInt64(e.Scalar("SELECT count(*) FROM __procs WHERE name = @p0", p.Name)) > 0)
+                    throw new SqlError(2714, "There is already an object named '" + p.Name + "' in the database.");
+                e.Scalar("INSERT OR REPLACE INTO __procs(name, body, created) VALUES (@p0, @p1, getdate())", p.Name, SourceText(t));
+                e.AddFunction(p);
+                return true;
+            }
+            if ((create || alter) && (k1 == "TRIGGER" || k1 == "TYPE"))
                 throw new SqlError(50000, "CREATE " + k1 + " is not supported by the SQL Server stand-in.");
             if ((create || alter) && k1 == "VIEW")
             {

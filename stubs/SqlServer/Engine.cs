@@ -15,6 +15,7 @@ namespace SqlServerStandIn
     {
         public readonly Dictionary<string, (string Type, object Value)> Vars = new Dictionary<string, (string, object)>(StringComparer.OrdinalIgnoreCase);
         public string Proc = ""; public int? Return; public bool Break, Continue; public SqlError LastError;
+        public string ReturnType; public object ReturnValue;   // a scalar function's
     }
 
     class TSqlEngine : IDisposable
@@ -39,6 +40,8 @@ namespace SqlServerStandIn
             string old = Database;
             Conn?.Dispose();
             Conn = Catalog.Open(file); Database = name; m_file = file; m_generation = Catalog.Generation(file);
+            try { foreach (var row in Rows("SELECT body FROM __procs WHERE body LIKE '%FUNCTION%'")) { var ft = Lexer.Lex((string)row[0]); if (Parser.IsFunction(ft)) AddFunction(Parser.ParseFunc(ft)); } }
+            catch (SqliteException) { }
             m_tranCount = 0;
             w?.EnvChange(1, name, old ?? "master");
             w?.Message(false, 5701, "Changed database context to '" + name + "'.", 0, Environment.MachineName, "");
@@ -206,6 +209,7 @@ namespace SqlServerStandIn
                     m_rowCount = 1;
                     break;
                 case ReturnStmt r:
+                    if (f.ReturnType != null) { f.ReturnValue = Values.Convert(Eval(r.Expr, f), f.ReturnType); f.Return = 0; break; }
                     f.Return = r.Expr == null ? 0 : (int)Convert.ToInt64(Values.Convert(Eval(r.Expr, f), "int") ?? 0L);
                     break;
                 case ExecStmt e: RunExec(e, f, w); break;
@@ -342,6 +346,18 @@ namespace SqlServerStandIn
                 return args.Select((a, i) => { string pn = a.Name ?? (i < p.Params.Count ? p.Params[i].Name : null); return f.Vars.TryGetValue(pn, out var v) ? v.Value : a.Value; }).ToList();
             }
             finally { m_depth = Math.Max(0, m_depth - 1); }
+        }
+
+        /// <summary>Makes a scalar function callable from this session's SQL: SQLite calls back into its T-SQL body.</summary>
+        internal void AddFunction(ProcDef p) => Conn.CreateFunction(p.Name, (object[] a) => CallFunction(p, a));
+
+        object CallFunction(ProcDef p, object[] args)
+        {
+            if (args.Length != p.Params.Count) throw new SqlError(313, "An insufficient number of arguments were supplied for the procedure or function " + p.Name + ".");
+            var f = new Frame { Proc = p.Name, ReturnType = p.ReturnType };
+            for (int i = 0; i < args.Length; i++) f.Vars[p.Params[i].Name] = (p.Params[i].Type, Values.Convert(args[i] is DBNull ? null : args[i], p.Params[i].Type));
+            RunList(p.Body, f, null);
+            return f.ReturnValue;
         }
 
         // ------------------------------------------------------------ expressions

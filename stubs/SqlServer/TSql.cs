@@ -1,7 +1,7 @@
 // Stand-in SQL Server, part 2 (stub): the T-SQL the program sends, run on SQLite. Lexer, statement parser
 // (IF/ELSE, BEGIN..END, WHILE, DECLARE, SET, SELECT @v = ..., RETURN, EXEC with named/positional/OUTPUT
-// arguments, TRY/CATCH, RAISERROR/THROW, PRINT, transactions), procedures stored as T-SQL text in each database
-// (table __procs), the per-statement translation to SQLite (dbo./brackets/N'', TOP, ISNULL, CONVERT/CAST,
+// arguments, TRY/CATCH, RAISERROR/THROW, PRINT, transactions), procedures and scalar functions stored as T-SQL text
+// in each database (table __procs), the per-statement translation to SQLite (dbo./brackets/N'', TOP, ISNULL, CONVERT/CAST,
 // string +, date functions, IDENTITY, SCOPE_IDENTITY, sys views, OBJECT_ID, SERVERPROPERTY, ...) and the
 // administration statements, answered from the data folder's files.
 using System;
@@ -126,7 +126,7 @@ namespace SqlServerStandIn
     class TranStmt : Stmt { public string Kind; }
     class SimpleStmt : Stmt { public string Kind; public List<Tok> Args; }   // BREAK CONTINUE PRINT RAISERROR THROW GO
 
-    class ProcDef { public string Name; public List<(string Name, string Type, List<Tok> Default, bool Output)> Params = new List<(string, string, List<Tok>, bool)>(); public List<Stmt> Body; }
+    class ProcDef { public string Name, ReturnType; public List<(string Name, string Type, List<Tok> Default, bool Output)> Params = new List<(string, string, List<Tok>, bool)>(); public List<Stmt> Body; }
 
     static class Parser
     {
@@ -305,6 +305,18 @@ namespace SqlServerStandIn
 
         public static string TypeName(List<Tok> t) => string.Join("", t.Select(x => x.Text)).ToLowerInvariant();
         public static SqlError Syntax(Tok k) => new SqlError(102, "Incorrect syntax near '" + k.Text + "'.");
+
+        /// <summary>CREATE FUNCTION name (params) RETURNS type AS BEGIN ... END: a procedure with a return type.</summary>
+        public static ProcDef ParseFunc(List<Tok> t)
+        {
+            int r = t.FindIndex(x => x.Is("RETURNS")), asAt = t.FindIndex(r, x => x.Is("AS") || x.Is("WITH"));
+            if (r < 0 || asAt < 0) throw new SqlError(156, "Incorrect syntax near the keyword 'FUNCTION'.");
+            var p = ParseProc(Slice(t, 0, r).Concat(Slice(t, asAt, t.Count)).ToList());
+            p.ReturnType = TypeName(Slice(t, r + 1, asAt));
+            return p;
+        }
+
+        public static bool IsFunction(List<Tok> t) => t.Count > 3 && (t[1].Is("FUNCTION") || (t[1].Is("OR") && t[3].Is("FUNCTION")));
 
         public static ProcDef ParseProc(List<Tok> t)
         {
