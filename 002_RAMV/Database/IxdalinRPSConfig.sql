@@ -10,7 +10,7 @@ CREATE TABLE [dbo].[PanelTypes] (
     [PanelTypeID] int NOT NULL PRIMARY KEY,
     [Name] nvarchar(50) NOT NULL,
     [PIFDataFile] nvarchar(255) NULL,
-    [PanelSource] nvarchar(50) NULL,
+    [PanelSource] smallint NOT NULL DEFAULT 0,
     [GroupID] int NOT NULL DEFAULT 0,
     [ProductID] int NULL,
     [NoOfAreas] int NOT NULL DEFAULT 1,
@@ -502,10 +502,13 @@ GO
 -- ------------------------------------------------------------------ rows a new database needs
 INSERT INTO [dbo].[tblVersion] ([ID], [Version]) VALUES (1, N'6.14.001')
 GO
--- the built-in operator the program names (the unattended user); its user name, password and check sum are
--- set by the program (CCrypt) on first configuration
-INSERT INTO [dbo].[Operator] ([GUID], [Name], [UserName], [Password], [AuthorityLevel], [BuiltIn], [CreateDate], [LastModified])
-VALUES (N'{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}', N'Unattended', N'Unattended', N'', 4, 1, GETDATE(), GETDATE())
+-- the built-in operator, the unattended user (GUID as CLoginDialog names it): user name Admin, administrator level
+-- 15; its password is AppResources.UnattendedKey and its check sum EncryptString(UserName + Password + level), both
+-- encrypted with RAMV.Encryption.CCrypt as COperatorData reads them. The sign-in's free-access link (user Admin,
+-- password Admin) lets it in until its password is changed (README).
+INSERT INTO [dbo].[Operator] ([GUID], [Name], [UserName], [Password], [AuthorityLevel], [BuiltIn], [CheckSum], [CreateDate], [LastModified])
+VALUES (N'{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}', N'Admin', N'Admin', N'gC9KMqH1c+WKkob2fgN9+Q==', 15, 1,
+        N'DObn7SiyzzQVj0i1zO18s4zgIvFhEo8SnFrYueIbuQQ=', GETDATE(), GETDATE())
 GO
 INSERT INTO [dbo].[tblLottery] DEFAULT VALUES
 GO
@@ -537,6 +540,253 @@ GO
 INSERT INTO [dbo].[PNoteTypes] ([NoteTypeID], [Name]) VALUES (2, N'System Notes')
 GO
 INSERT INTO [dbo].[CellularDataPlan] ([DataPlanID], [DataPlanName], [DataPlan]) VALUES (N'0', N'None', N'No Plan')
+GO
+-- the panel types (the program's own IDs, RAMV.DataBaseManager.PanelTypes): 63 to 83, the types the code compares
+-- by number, named as its enums name them ("Panel type NN" where the code has no name); opened by the .NET panel
+-- engine (PanelSource 2); 74 to 83 reach the cloud. One modem group holds them; each starts from an empty default
+-- panel data file (DefaultDAT) when a new account is made.
+INSERT INTO [dbo].[ModemGroup] ([GroupID], [Name], [Order], [InitString], [ResetString]) VALUES (1, N'Default', 1, N'', N'')
+GO
+INSERT INTO [dbo].[PanelTypes] ([PanelTypeID], [Name], [PIFDataFile], [PanelSource], [GroupID], [IsCloudSupported]) VALUES
+    (63, N'GV3V1', N'63.dat', 2, 1, 0),
+    (64, N'Advanced6', N'64.dat', 2, 1, 0),
+    (65, N'Panel type 65', N'65.dat', 2, 1, 0),
+    (66, N'GV3V2', N'66.dat', 2, 1, 0),
+    (67, N'Advanced9_XL', N'67.dat', 2, 1, 0),
+    (68, N'Panel type 68', N'68.dat', 2, 1, 0),
+    (69, N'TPLUS4V1', N'69.dat', 2, 1, 0),
+    (70, N'Integrator3232', N'70.dat', 2, 1, 0),
+    (71, N'Integrator3232TwoDoor', N'71.dat', 2, 1, 0),
+    (72, N'TPLUS4V2', N'72.dat', 2, 1, 0),
+    (73, N'ADVANCED8_XL', N'73.dat', 2, 1, 0),
+    (74, N'US1B_520', N'74.dat', 2, 1, 1),
+    (75, N'US1B_581', N'75.dat', 2, 1, 1),
+    (76, N'US1B_582', N'76.dat', 2, 1, 1),
+    (77, N'B5Series', N'77.dat', 2, 1, 1),
+    (78, N'Panel type 78', N'78.dat', 2, 1, 1),
+    (79, N'Panel type 79', N'79.dat', 2, 1, 1),
+    (80, N'Panel type 80', N'80.dat', 2, 1, 1),
+    (81, N'Panel type 81', N'81.dat', 2, 1, 1),
+    (82, N'B9Series', N'82.dat', 2, 1, 1),
+    (83, N'B6512', N'83.dat', 2, 1, 1)
+GO
+INSERT INTO [dbo].[DefaultDAT] ([PanelTypeID], [PIFDATAFILE]) VALUES
+    (63, N'63.dat'), (64, N'64.dat'), (65, N'65.dat'), (66, N'66.dat'), (67, N'67.dat'), (68, N'68.dat'), (69, N'69.dat'),
+    (70, N'70.dat'), (71, N'71.dat'), (72, N'72.dat'), (73, N'73.dat'), (74, N'74.dat'), (75, N'75.dat'), (76, N'76.dat'),
+    (77, N'77.dat'), (78, N'78.dat'), (79, N'79.dat'), (80, N'80.dat'), (81, N'81.dat'), (82, N'82.dat'), (83, N'83.dat')
+GO
+-- the activity types (ActivityTypes.ID is eActivityTypesID's value, Name and DisplayCode its name, the text the
+-- resource manager shows); row 0 is the root the configuration dialog's activity list skips, the others are its
+-- children (CategoryID 0) and are logged (Status 1)
+INSERT INTO [dbo].[ActivityTypes] ([ID], [CategoryID], [Name], [DisplayCode], [Status]) VALUES
+    (0, 0, N'Activity', N'Activity', 1),
+    (1, 0, N'AddedTemplate', N'AddedTemplate', 1),
+    (2, 0, N'ApplicationExit', N'ApplicationExit', 1),
+    (3, 0, N'AttemptsActivityTypeID', N'AttemptsActivityTypeID', 1),
+    (4, 0, N'Authorization', N'Authorization', 1),
+    (5, 0, N'CALLBACK_GLOBAL_ADDRESS_AND_PORT_CHANGED', N'CALLBACK_GLOBAL_ADDRESS_AND_PORT_CHANGED', 1),
+    (6, 0, N'CALLBACK_SETTING_UPDATED', N'CALLBACK_SETTING_UPDATED', 1),
+    (7, 0, N'Cloud_SettingsCloudTab', N'Cloud_SettingsCloudTab', 1),
+    (8, 0, N'CONFIGURATION_SETTINGS_3', N'CONFIGURATION_SETTINGS_3', 1),
+    (9, 0, N'ConnectCloudPanel', N'ConnectCloudPanel', 1),
+    (10, 0, N'ConnectLocalPanel', N'ConnectLocalPanel', 1),
+    (11, 0, N'ConnectToRegisteredPanel', N'ConnectToRegisteredPanel', 1),
+    (12, 0, N'DatabaseBackup', N'DatabaseBackup', 1),
+    (13, 0, N'DATABASERESTORED', N'DATABASERESTORED', 1),
+    (14, 0, N'DELETE_TIME_WINDOW', N'DELETE_TIME_WINDOW', 1),
+    (15, 0, N'DeletedTemplate', N'DeletedTemplate', 1),
+    (16, 0, N'DOWNLOAD', N'DOWNLOAD', 1),
+    (17, 0, N'eActivityImportExecuted', N'eActivityImportExecuted', 1),
+    (18, 0, N'eCONFIG_WS', N'eCONFIG_WS', 1),
+    (19, 0, N'eConnectionToOtherDBID', N'eConnectionToOtherDBID', 1),
+    (20, 0, N'EditedTemplate', N'EditedTemplate', 1),
+    (21, 0, N'eEditElementTaken', N'eEditElementTaken', 1),
+    (22, 0, N'ENTER_TIME_WINDOW', N'ENTER_TIME_WINDOW', 1),
+    (23, 0, N'eRASDealerInfoChanges', N'eRASDealerInfoChanges', 1),
+    (24, 0, N'eStartRemoteProgrammer', N'eStartRemoteProgrammer', 1),
+    (25, 0, N'ExportDBSelected', N'ExportDBSelected', 1),
+    (26, 0, N'MODIFY_TIME_WINDOW', N'MODIFY_TIME_WINDOW', 1),
+    (27, 0, N'PANELSIMPORTED', N'PANELSIMPORTED', 1),
+    (28, 0, N'ProxyServer_SettingsCBSTab', N'ProxyServer_SettingsCBSTab', 1),
+    (29, 0, N'RAM_ID_DATABASE_CHANGE', N'RAM_ID_DATABASE_CHANGE', 1),
+    (30, 0, N'RAM_ID_DEALER_UPDATE', N'RAM_ID_DEALER_UPDATE', 1),
+    (31, 0, N'RAM_ID_SETTINGS_CONNECTIVITY_PROXY', N'RAM_ID_SETTINGS_CONNECTIVITY_PROXY', 1),
+    (32, 0, N'RAMVEventDebug', N'RAMVEventDebug', 1),
+    (33, 0, N'RECORD_ADDED', N'RECORD_ADDED', 1),
+    (34, 0, N'RECORD_DELETED', N'RECORD_DELETED', 1),
+    (35, 0, N'RECORD_EDITED', N'RECORD_EDITED', 1),
+    (36, 0, N'REMOTE_ACCESS_MODEMS_LAUNCHED', N'REMOTE_ACCESS_MODEMS_LAUNCHED', 1),
+    (37, 0, N'RPSActiveDeviceActivityCategory', N'RPSActiveDeviceActivityCategory', 1),
+    (38, 0, N'RPSCellular_SettingsEWSTab', N'RPSCellular_SettingsEWSTab', 1),
+    (39, 0, N'U_RPS_OFFLINE011', N'U_RPS_OFFLINE011', 1),
+    (40, 0, N'USER_LOGOUT', N'USER_LOGOUT', 1),
+    (41, 0, N'USER_MAINTENANCE_1', N'USER_MAINTENANCE_1', 1),
+    (42, 0, N'USER_MAINTENANCE_4', N'USER_MAINTENANCE_4', 1),
+    (43, 0, N'USER_MAINTENANCE_6', N'USER_MAINTENANCE_6', 1),
+    (44, 0, N'UserLogin', N'UserLogin', 1)
+GO
+-- the secured operations (tSecurity.ID is SecuredOperations' value, SettingName its name); MinLevel 0 lets every
+-- operator perform them until the security settings raise it
+INSERT INTO [dbo].[tSecurity] ([ID], [SettingName], [MinLevel]) VALUES
+    (1, N'AccountAssistance', 0),
+    (2, N'AccountAssistant', 0),
+    (3, N'AccountExport', 0),
+    (4, N'AccountTemplateReport', 0),
+    (5, N'Activity_List', 0),
+    (6, N'ActivityList', 0),
+    (7, N'ActivityLogSettings', 0),
+    (8, N'ADD_AUTHORIZED_USER', 0),
+    (9, N'ADD_USER', 0),
+    (10, N'AddSystemNote', 0),
+    (11, N'AddTimeWindow', 0),
+    (12, N'AllowFirmwareOption', 0),
+    (13, N'Backup_Restore', 0),
+    (14, N'BtnCloud', 0),
+    (15, N'CallBackSettings', 0),
+    (16, N'CBS', 0),
+    (17, N'CELLULAR', 0),
+    (18, N'COMM_QUEUE_AUTOUPDATE', 0),
+    (19, N'Communication', 0),
+    (20, N'CONFIGURATION_ASSISTANT', 0),
+    (21, N'Create_Update_System_Notes', 0),
+    (22, N'CreateUser', 0),
+    (23, N'DatalockLog', 0),
+    (24, N'DatalockSettings', 0),
+    (25, N'DealerInfoSettings', 0),
+    (26, N'DELETE_OPERATOR', 0),
+    (27, N'DeleteTimeWindow', 0),
+    (28, N'eActivityLogSetupTab', 0),
+    (29, N'EasyAccessPassword', 0),
+    (30, N'eCallbackOptionsTab', 0),
+    (31, N'eCallBackSettingsTab', 0),
+    (32, N'eCellularTab', 0),
+    (33, N'eCommunicationsTab', 0),
+    (34, N'eDatalockSetupTab', 0),
+    (35, N'eDealerInfoTab', 0),
+    (36, N'EDIT_ACTIVITYLIST', 0),
+    (37, N'EDIT_AUTHORIZED_USER', 0),
+    (38, N'EDIT_USER', 0),
+    (39, N'EditActivityLog', 0),
+    (40, N'EditCBSSettings', 0),
+    (41, N'EditCellularSetting', 0),
+    (42, N'EditCommunicationSettings', 0),
+    (43, N'EditDatalockSettings', 0),
+    (44, N'EditDealerInfo', 0),
+    (45, N'EditEncryptionSettings', 0),
+    (46, N'EditFileLocationsSettings', 0),
+    (47, N'EditModemSettings', 0),
+    (48, N'EditPanel_Type_Firmware', 0),
+    (49, N'EditPasswordPolicy', 0),
+    (50, N'EditRecordLog', 0),
+    (51, N'EditSecuritySettings', 0),
+    (52, N'EditTelephonySettings', 0),
+    (53, N'EditTimeWindow', 0),
+    (54, N'EditUOMSettings', 0),
+    (55, N'EditVPNSetting', 0),
+    (56, N'EditWebproxy', 0),
+    (57, N'eEncryptionSetupTab', 0),
+    (58, N'eFileLocationTab', 0),
+    (59, N'eModemSetupTab', 0),
+    (60, N'EnableMPECommands', 0),
+    (61, N'Encryption', 0),
+    (62, N'EncryptionSetting', 0),
+    (63, N'EnterpriseSolution', 0),
+    (64, N'enumEditDataLockSettings', 0),
+    (65, N'enumEditEncryptionSettings', 0),
+    (66, N'enumEditFirmwareUpdateSettings', 0),
+    (67, N'enumEditModemSettings', 0),
+    (68, N'enumEditSecuritySettings', 0),
+    (69, N'enumEditUOMSettings', 0),
+    (70, N'enumEditVPNSettings', 0),
+    (71, N'ePasswordPolicySettingsTab', 0),
+    (72, N'ePermissionMapTab', 0),
+    (73, N'eUOMModemSettingsTab', 0),
+    (74, N'eVPNSettingsTab', 0),
+    (75, N'eWebProxyTab', 0),
+    (76, N'FileLocation', 0),
+    (77, N'Firmware', 0),
+    (78, N'FIRMWARE', 0),
+    (79, N'FirmwarePermission', 0),
+    (80, N'Global_Settings', 0),
+    (81, N'History_List', 0),
+    (82, N'HistoryList', 0),
+    (83, N'Import_Export', 0),
+    (84, N'k_OP_DELETE_FROM_HISTORY', 0),
+    (85, N'k_OP_HIST_DATA_EDIT', 0),
+    (86, N'k_OP_TOOLBAR_VIEW', 0),
+    (87, N'LaunchConfigurationAssistant', 0),
+    (88, N'ManageUsers', 0),
+    (89, N'Modem', 0),
+    (90, N'ModemSettings', 0),
+    (91, N'ModemUOM', 0),
+    (92, N'ModifyTimeWindow', 0),
+    (93, N'Operator_List', 0),
+    (94, N'OperatorList', 0),
+    (95, N'Panel_List', 0),
+    (96, N'PanelList', 0),
+    (97, N'PanelPassword', 0),
+    (98, N'PasswordPolicy', 0),
+    (99, N'PEG_ACCOUNT_MANAGER_ACCESS', 0),
+    (100, N'Print', 0),
+    (101, N'PrintView', 0),
+    (102, N'PrintViewOrReport', 0),
+    (103, N'RAM_OP_CallBackURI', 0),
+    (104, N'RAM_OP_CBS', 0),
+    (105, N'RAM_OP_Cellular', 0),
+    (106, N'RAM_OP_COMS', 0),
+    (107, N'RAM_OP_DealerInfo', 0),
+    (108, N'RAM_OP_DleData', 0),
+    (109, N'RAM_OP_ENCRYPTION', 0),
+    (110, N'RAM_OP_FLS', 0),
+    (111, N'RAM_OP_LOG', 0),
+    (112, N'RAM_OP_MDS', 0),
+    (113, N'RAM_OP_PASSWORD_POLICY', 0),
+    (114, N'RAM_OP_Proxy', 0),
+    (115, N'RAM_OP_STS', 0),
+    (116, N'RAM_OP_UOM', 0),
+    (117, N'RAM_OP_VPN', 0),
+    (118, N'ReadDatabase', 0),
+    (119, N'RemoteServiceAssistance', 0),
+    (120, N'Reports', 0),
+    (121, N'Security', 0),
+    (122, N'SecurityLog', 0),
+    (123, N'SelectFirmware', 0),
+    (124, N'Template_List', 0),
+    (125, N'TemplateAccountList', 0),
+    (126, N'TemplateCreate', 0),
+    (127, N'TemplateDelete', 0),
+    (128, N'TemplateEdit', 0),
+    (129, N'TemplateView', 0),
+    (130, N'Time_Window_List', 0),
+    (131, N'UOM', 0),
+    (132, N'VIEW_ACTIVITYLIST', 0),
+    (133, N'VIEW_OPERATOR', 0),
+    (134, N'ViewRecordLog', 0),
+    (135, N'ViewTimeWindow', 0),
+    (136, N'VPN', 0),
+    (137, N'VPNDetails', 0),
+    (138, N'WebProxySettings', 0),
+    (139, N'WriteDatabase', 0),
+    (140, N'WriteSystemConfigSettings', 0),
+    (141, N'WriteToFile', 0),
+    (142, N'WriteToPanel', 0)
+GO
+
+-- ------------------------------------------------------------------ functions
+-- dbo.SplitString(version, separator, limit), which the panel list's cloud column calls: 1 when the number the
+-- firmware version's first two parts make ("3.02" of "3.02.005") is below limit, else 0 (also for a version that
+-- is not a number).
+CREATE FUNCTION [dbo].[SplitString] (@String nvarchar(50), @Separator nchar(1), @Limit decimal(10, 2))
+RETURNS int
+AS
+BEGIN
+    DECLARE @First int = CHARINDEX(@Separator, @String)
+    DECLARE @Second int = CHARINDEX(@Separator, @String + @Separator, @First + 1)
+    DECLARE @Version nvarchar(50) = CASE WHEN @First = 0 THEN @String ELSE LEFT(@String, @Second - 1) END
+    IF ISNUMERIC(@Version) = 0
+        RETURN 0
+    RETURN CASE WHEN CAST(@Version AS decimal(10, 2)) < @Limit THEN 1 ELSE 0 END
+END
 GO
 
 -- ------------------------------------------------------------------ procedures: accounts

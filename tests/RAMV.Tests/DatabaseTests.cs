@@ -2,37 +2,25 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
-using System.Text.RegularExpressions;
+using RAMV.ConfigurationSettings;
+using RAMV.DataBaseManager;
+using RAMV.DataStorage;
+using RAMV.Encryption;
+using RAMV.GlobalSettings;
 using Xunit;
 
 namespace RAMV.Tests
 {
-    // The program's database (002_RAMV/Database) made the way the configuration dialog makes it: CREATE DATABASE,
-    // then the script from the program's Database folder, one batch per GO line, on the SQL Server stand-in. Each
-    // table family is then driven through its NET_* procedures with the parameters CDatabaseManager passes.
-    // TODO when 002 compiles: drive these through CDatabaseManager itself.
+    // The program's database (002_RAMV/Database) made the way the configuration dialog makes it (TestDatabase); each
+    // table family is driven through its NET_* procedures with the parameters CDatabaseManager passes.
     public class DatabaseTests : IDisposable
     {
-        readonly string m_dir = Path.Combine(Path.GetTempPath(), "rpsdb-" + Guid.NewGuid().ToString("N"));
-        readonly SqlServerStandIn.Server m_server;
+        readonly TestDatabase m_database = new TestDatabase();
         readonly string m_db;
 
-        public DatabaseTests()
-        {
-            m_server = new SqlServerStandIn.Server(m_dir, "sa", "secret");
-            string master = "Data Source=127.0.0.1," + m_server.Start(0) + ";User ID=sa;Password=secret;Connection Timeout=10;Pooling=false";
-            using (var c = new SqlConnection(master)) { c.Open(); new SqlCommand("CREATE DATABASE [RPS]", c).ExecuteNonQuery(); }
-            m_db = master + ";Initial Catalog=RPS";
-            string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "IxdalinRPSConfig.sql"));
-            using (var c = new SqlConnection(m_db))
-            {
-                c.Open();
-                foreach (string batch in new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase).Split(script))
-                    if (batch.Trim().Length > 0) new SqlCommand(batch, c).ExecuteNonQuery();
-            }
-        }
+        public DatabaseTests() { m_db = m_database.ConnectionString; }
 
-        public void Dispose() { m_server.Stop(); Directory.Delete(m_dir, true); }
+        public void Dispose() { m_database.Dispose(); }
 
         DataTable Proc(string name, params (string Name, SqlDbType Type, object Value)[] args)
         {
@@ -46,24 +34,53 @@ namespace RAMV.Tests
             }
         }
 
-        object Scalar(string sql)
-        {
-            using (var c = new SqlConnection(m_db)) { c.Open(); return new SqlCommand(sql, c).ExecuteScalar(); }
-        }
+        object Scalar(string sql) { return m_database.Scalar(sql); }
 
         const string Panel = "{2F1D3A40-6B1C-4C9E-9E5A-1D2C3B4A5F60}", TimeWindow = "{7A1B2C3D-4E5F-4061-8273-94A5B6C7D8E9}";
 
+        // CMain.CheckValidDatabase's checks, and the built-in operator the sign-in's free-access link lets in (user Admin,
+        // whose password is the unattended key) with the check sum CLoginDialog compares.
         [Fact]
-        public void NewDatabaseHoldsTheVersionRowAndBuiltInOperator()
+        public void NewDatabaseIsValidForTheProgramAndHoldsTheBuiltInOperator()
         {
-            Assert.Equal("6.14.001", Scalar("SELECT Version FROM tblVersion"));
-            Assert.Equal(true, Scalar("SELECT BuiltIn FROM Operator WHERE GUID = '{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}'"));
+            CDatabaseManager db = m_database.Use();
+            Assert.Equal(CGlobalSettings.GetFolderValue(FolderType.VERSION), ((CVersionData)db.GetRecord(DataType.tblVersion, string.Empty)).VersionNo.Trim());
+            COperatorData op = (COperatorData)db.GetRecord(DataType.OperatorName, "Admin");
+            Assert.Equal("{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}", op.GUID);
+            Assert.Equal("Unattended", op.Password);
+            Assert.Equal(new CCrypt().EncryptString(op.UserName + op.Password + op.AuthorityLevel), op.CheckSum);
+        }
+
+        [Fact]
+        public void SeedRowsMatchTheProgramsEnums()
+        {
+            foreach (eActivityTypesID e in Enum.GetValues(typeof(eActivityTypesID)))
+                Assert.Equal(e.ToString(), Scalar("SELECT Name FROM ActivityTypes WHERE ID = " + (int)e));
+            foreach (SecuredOperations e in Enum.GetValues(typeof(SecuredOperations)))
+                Assert.Equal(e.ToString(), Scalar("SELECT SettingName FROM tSecurity WHERE ID = " + (int)e));
+            foreach (PanelTypes e in Enum.GetValues(typeof(PanelTypes)))
+                if ((int)e <= 83) Assert.Equal(e.ToString(), Scalar("SELECT Name FROM PanelTypes WHERE PanelTypeID = " + (int)e));
+        }
+
+        // The panel list's query (GetDataTable(TableType.PanelAccount)) with its cloud column, which asks
+        // dbo.SplitString whether the firmware is below the type's limit (1.99 for type 83, 3.02 for the others).
+        [Fact]
+        public void PanelListShowsWhichCloudPanelsTheirFirmwareKeepsOut()
+        {
+            foreach (var p in new[] { ("{P1}", 83, "1.05.002"), ("{P2}", 77, "3.02.005"), ("{P3}", 77, "3.01.010"), ("{P4}", 64, "2.00") })
+                Scalar("INSERT INTO Panel (GUID, Name, PanelType, RomRevision, TempPassCode) VALUES ('" + p.Item1 + "', N'Shop', " + p.Item2 + ", '" + p.Item3 + "', '10.0.0.5, 7700')");
+            DataTable list = m_database.Use().GetDataTable(TableType.PanelAccount);
+            string Cloud(string guid) => (string)list.Select("KeyValue = '" + guid + "'")[0]["Cloud"];
+            Assert.Equal("Not supported", Cloud("{P1}"));
+            Assert.Equal("Unregistered", Cloud("{P2}"));
+            Assert.Equal("Not supported", Cloud("{P3}"));
+            Assert.Equal("Not supported", Cloud("{P4}"));
+            Assert.Equal("10.0.0.5", list.Select("KeyValue = '{P2}'")[0]["IPaddress"]);
         }
 
         [Fact]
         public void AccountIsInsertedReadAndDeletedThroughItsProcedures()
         {
-            Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PanelSource, GroupID, IsCloudSupported) VALUES (83, N'Type 83', N'B', 1, 1)");
             var when = new DateTime(2024, 5, 1, 8, 30, 0);
             Proc("NET_InsertPanelDetails", ("@GUID", SqlDbType.NVarChar, Panel), ("@panelname", SqlDbType.NVarChar, "Shop"),
                  ("@pifdatafile", SqlDbType.NVarChar, "b83.dat"), ("@description", SqlDbType.NText, "front door"),
@@ -83,7 +100,7 @@ namespace RAMV.Tests
 
             var row = Proc("NET_GetPanelAccountRecord", ("@condition", SqlDbType.NVarChar, Panel)).Rows[0];
             Assert.Equal("Shop", row["Name"]);
-            Assert.Equal("Type 83", row["Type"]);
+            Assert.Equal("B6512", row["Type"]);
             Assert.Equal("{WL-1}", row["WorkListGUID"]);
             Assert.Equal(when, row["CreateDate"]);
             Assert.Equal(true, row["is_remote_user_supported"]);
@@ -129,17 +146,16 @@ namespace RAMV.Tests
         [Fact]
         public void ActivityIsLoggedAndListedWithItsType()
         {
-            Scalar("INSERT INTO ActivityTypes (ID, CategoryID, Name) VALUES (7, 1, N'Login')");
             for (int i = 0; i < 3; i++)
                 Proc("NET_InsertActivity", ("@GUID", SqlDbType.NVarChar, "{A" + i + "}"), ("@CreateDate", SqlDbType.DateTime, new DateTime(2024, 1, 1 + i)),
-                     ("@ActivityTypeID", SqlDbType.Int, 7), ("@Category", SqlDbType.NVarChar, "System"), ("@ActivityGroup", SqlDbType.NVarChar, "Login"),
+                     ("@ActivityTypeID", SqlDbType.Int, (int)eActivityTypesID.UserLogin), ("@Category", SqlDbType.NVarChar, "System"), ("@ActivityGroup", SqlDbType.NVarChar, "Login"),
                      ("@Details", SqlDbType.NVarChar, "user " + i), ("@PanelName", SqlDbType.NVarChar, ""), ("@AccountNo", SqlDbType.NVarChar, ""),
                      ("@PanelType", SqlDbType.NVarChar, ""));
 
             var list = Proc("NET_GetActivityCondition", ("@condition", SqlDbType.NVarChar, " WHERE Details <> 'user 0' ORDER BY CreateDate DESC"));
             Assert.Equal(2, list.Rows.Count);
             Assert.Equal("user 2", list.Rows[0]["Details"]);
-            Assert.Equal(1, list.Rows[0]["CategoryID"]);
+            Assert.Equal(0, list.Rows[0]["CategoryID"]);
             Assert.Equal(new DateTime(2024, 1, 1), Proc("NET_Activity_GetSingleRow", ("@Condition", SqlDbType.NVarChar, "1")).Rows[0]["CreateDate"]);
         }
 
@@ -208,7 +224,7 @@ namespace RAMV.Tests
             dynamic Connect(string file)
             {
                 dynamic c = Activator.CreateInstance(asm.GetType("System.Data.OleDb.OleDbConnection"),
-                    "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.Combine(m_dir, "Database", file) + "; MS Access;Pwd='x'");
+                    "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.Combine(m_database.Dir, "Database", file) + "; MS Access;Pwd='x'");
                 c.Open();
                 return c;
             }

@@ -1,14 +1,10 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
-using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
-using Microsoft.Win32;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
-using RAMV.Encryption;
 using RAMV.ExceptionHandler;
 using RAMV.GlobalSettings;
 using Xunit;
@@ -24,48 +20,15 @@ namespace RAMV.Tests
     [Collection("Part002")]
     public class Part002Tests : IDisposable
     {
-        static readonly string[] Settings = { "SQLServerName", "DatabaseName", "UserName", "Password", "AuthenticationMode", "DatabaseType", "Database" };
-        readonly string m_dir = Path.Combine(Path.GetTempPath(), "p002-" + Guid.NewGuid().ToString("N"));
-        readonly SqlServerStandIn.Server m_server;
-        readonly object[] m_saved;
+        readonly TestDatabase m_database = new TestDatabase();
         readonly CDatabaseManager m_db;
 
         public Part002Tests()
         {
-            m_server = new SqlServerStandIn.Server(Path.Combine(m_dir, "sql"), "sa", "secret");
-            int port = m_server.Start(0);
-            string master = "Data Source=127.0.0.1," + port + ";User ID=sa;Password=secret;Pooling=false";
-            using (var c = new SqlConnection(master))
-            {
-                c.Open();
-                new SqlCommand("CREATE DATABASE [RPS]", c).ExecuteNonQuery();
-                c.ChangeDatabase("RPS");
-                string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "IxdalinRPSConfig.sql"));
-                foreach (string batch in new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase).Split(script))
-                    if (batch.Trim().Length > 0) new SqlCommand(batch, c).ExecuteNonQuery();
-                new SqlCommand("INSERT INTO PanelTypes (PanelTypeID, Name, PanelSource, GroupID) VALUES (83, N'B6512', N'1', 1)", c).ExecuteNonQuery();
-            }
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
-                m_saved = Array.ConvertAll(Settings, s => k.GetValue(s));
-            CGlobalSettings.SetFolderValue(FolderType.SQLServerName, "127.0.0.1," + port);
-            CGlobalSettings.SetFolderValue(FolderType.DatabaseName, "RPS");
-            CGlobalSettings.SetFolderValue(FolderType.UserName, "sa");
-            CGlobalSettings.SetFolderValue(FolderType.Password, new CCrypt().EncryptString("secret"));
-            CGlobalSettings.SetFolderValue(FolderType.AuthenticationMode, CGlobalSettings.SQL_AUTHENTICATION_MODE);
-            CGlobalSettings.SetFolderValue(FolderType.DatabaseType, "SQL");
-            CGlobalSettings.SetFolderValue(FolderType.Database, Path.Combine(m_dir, "db"));
-            m_db = CDatabaseManager.GetInstance();
+            m_db = m_database.Use();
         }
 
-        public void Dispose()
-        {
-            m_db.CloseConnection();
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
-                for (int i = 0; i < Settings.Length; i++)
-                    if (m_saved[i] == null) k.DeleteValue(Settings[i], false); else k.SetValue(Settings[i], m_saved[i]);
-            m_server.Stop();
-            Directory.Delete(m_dir, true);
-        }
+        public void Dispose() { m_database.Dispose(); }
 
         static ArrayList Keys(params object[] keys) { return new ArrayList(keys); }
 
@@ -117,7 +80,7 @@ namespace RAMV.Tests
             m_db.InsertRecord(DataType.AuditLog, log);
 
             // The OleDb stand-in the audit log was written through has set up SQLite for the process.
-            using (var c = new SqliteConnection("Data Source=" + Path.Combine(m_dir, "db", "RPSAuditLog.sqlite")))
+            using (var c = new SqliteConnection("Data Source=" + Path.Combine(m_database.Dir, "db", "RPSAuditLog.sqlite")))
             {
                 c.Open();
                 var cmd = c.CreateCommand();

@@ -1,7 +1,10 @@
 using System;
+using System.Data;
 using System.Data.SqlClient;
 using System.IO;
-using System.Text.RegularExpressions;
+using System.Linq;
+using RAMV.ConfigurationSettings;
+using RAMV.DataBaseManager;
 using RAMV.DatFileIntegration;
 using Microsoft.Win32;
 using RAMV.Encryption;
@@ -96,21 +99,9 @@ namespace RAMV.Tests
         [Fact]
         public void PanelDataGoesToTheDatabaseAndBackThroughTheTemporaryDatFolder()
         {
-            string sDir = Path.Combine(Path.GetTempPath(), "rpsdat-" + Guid.NewGuid().ToString("N"));
-            var oServer = new SqlServerStandIn.Server(sDir, "sa", "secret");
-            try
+            using (var oDatabase = new TestDatabase())
             {
-                string sMaster = "Data Source=127.0.0.1," + oServer.Start(0) + ";User ID=sa;Password=secret;Pooling=false";
-                using (var c = new SqlConnection(sMaster)) { c.Open(); new SqlCommand("CREATE DATABASE [RPS]", c).ExecuteNonQuery(); }
-                string sDb = sMaster + ";Initial Catalog=RPS";
-                string sScript = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "IxdalinRPSConfig.sql"));
-                using (var c = new SqlConnection(sDb))
-                {
-                    c.Open();
-                    foreach (string sBatch in new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase).Split(sScript))
-                        if (sBatch.Trim().Length > 0) new SqlCommand(sBatch, c).ExecuteNonQuery();
-                }
-
+                string sDb = oDatabase.ConnectionString;
                 DatFileOperations oDat = new DatFileOperations();
                 string sFile = Guid.NewGuid().ToString("N") + ".dat";
                 File.WriteAllBytes(CGlobalSettings.GetTempDATFolder() + sFile, new byte[] { 1, 2, 3, 250 });
@@ -126,10 +117,46 @@ namespace RAMV.Tests
                 Assert.Equal(new byte[] { 9 }, File.ReadAllBytes(oDat.CreateTempDat("{P1}", sFile, sDb)));
                 oDat.DeleteTempDatFile(sFile);
             }
-            finally
+        }
+        [Fact]
+        public void ActivityIsWrittenUnlessItsTypeIsSwitchedOff()
+        {
+            using (var oDatabase = new TestDatabase())
             {
-                oServer.Stop();
-                Directory.Delete(sDir, true);
+                CDatabaseManager oDb = oDatabase.Use();
+                CActivityTypeSettings.ReloadData();
+                CActivityTypeSettings oSettings = CActivityTypeSettings.GetInstance();
+                oSettings.Items((short)eActivityTypesID.ApplicationExit).LogEnabled = false;
+                oSettings.Update();
+
+                CActivityTypeSettings.ReloadData();
+                CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.UserLogin, "ann", "Logged in");
+                CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.ApplicationExit, "ann", "Exit");
+
+                DataRow oRow = Assert.Single(oDb.GetDataTable(TableType.Activity).Rows.Cast<DataRow>());
+                Assert.Equal("UserLogin", oRow["Category"]);
+                Assert.Equal("ann", oRow["Group"]);
+                Assert.Equal("Logged in", oRow["Details"]);
+            }
+        }
+
+        [Fact]
+        public void OperationNeedsItsMinimumLevel()
+        {
+            using (var oDatabase = new TestDatabase())
+            {
+                oDatabase.Use();
+                CSecuritySettings.ReloadData();
+                CSecuritySettings.GetInstance().Items((short)SecuredOperations.ManageUsers).MinimumLevel = 10;
+                CSecuritySettings.GetInstance().Update();
+
+                CSecuritySettings.ReloadData();
+                CSecuritySettings oSecurity = CSecuritySettings.GetInstance();
+                oSecurity.SecurityLevel = 9;
+                Assert.False(oSecurity.OperationAllowed(SecuredOperations.ManageUsers));
+                Assert.True(oSecurity.OperationAllowed(SecuredOperations.WriteToPanel));
+                oSecurity.SecurityLevel = 10;
+                Assert.True(oSecurity.OperationAllowed(SecuredOperations.ManageUsers));
             }
         }
     }

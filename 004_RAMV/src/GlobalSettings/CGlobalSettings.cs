@@ -31,6 +31,12 @@ namespace RAMV.GlobalSettings
 		/// <summary>The default of a numeric user setting.</summary>
 		public const string TYPE_ZERO = "0";
 
+		/// <summary>
+		/// The program's release, in the form the installer writes under VERSION and the database keeps in tblVersion
+		/// (CMain.CheckValidDatabase compares the two; the archive compares export versions of three numbers).
+		/// </summary>
+		public const string PRODUCT_VERSION = "6.14.001";
+
 		/// <summary>The authentication mode that logs in with a user name and password.</summary>
 		public const string SQL_AUTHENTICATION_MODE = "1";
 
@@ -133,7 +139,7 @@ namespace RAMV.GlobalSettings
 				case FolderType.AuthenticationMode: return SQL_AUTHENTICATION_MODE;
 				case FolderType.ProductRelease:
 				case FolderType.DBVersion:
-					return typeof(CGlobalSettings).Assembly.GetName().Version.ToString();
+					return PRODUCT_VERSION;
 				case FolderType.AppFolder: return sAppFolder;
 				case FolderType.Resources: return Path.Combine(sAppFolder, "Resources");
 				case FolderType.Templates: return Path.Combine(sAppFolder, "Templates");

@@ -29,9 +29,10 @@ namespace RAMV.GlobalSettings
 		UpgradeType,
 
 		// Versions
-		ProductRelease,
-		Version = ProductRelease, RPSVersion = ProductRelease, PRODUCT_VERSION = ProductRelease, VERSION = ProductRelease,
-		VersionBuild = ProductRelease,
+		// VERSION first: its name is the registry value the installer writes (RPSServicePack reads it too).
+		VERSION,
+		Version = VERSION, RPSVersion = VERSION, PRODUCT_VERSION = VERSION, ProductRelease = VERSION,
+		VersionBuild = VERSION,
 		DBVersion,
 		DatabaseVersion = DBVersion,
 

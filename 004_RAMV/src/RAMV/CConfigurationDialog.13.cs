@@ -13,6 +13,7 @@ using IdentityModel.OidcClient;
 using RAMVMain;
 using RAMV.DataStorage;
 using RAMV.DataBaseManager;
+using RAMV.GlobalSettings;
 using RAMV.UTIL;
 using RPSCloud;
 using RPSLicensing;

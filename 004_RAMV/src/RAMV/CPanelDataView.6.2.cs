@@ -15,6 +15,7 @@ using RAMV.GlobalSettings;
 using System.ComponentModel;
 using RalsaRa;
 using RPSCloud;
+using PanelType = RAMV.GlobalSettings.PanelType;
 
 namespace RAMV
 {

@@ -4,6 +4,7 @@ using RAMV.DataStorage;
 using RAMV.GlobalSettings;
 using RAMV.UTIL;
 using RalsaRa;
+using PanelType = RalsaRa.PanelType;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
