@@ -40,7 +40,7 @@ namespace RAMV.DataStorage
         /// <summary>
         /// Operation type 
         /// </summary>
-        public enum OperationType { Default, Add, Delete, Update };
+        public enum OperationType { Default, Add, Delete, Update, ADD = Add };
         /// <summary>
         /// Records which save action is pending; the dirty flag does not change it.
         /// </summary>
