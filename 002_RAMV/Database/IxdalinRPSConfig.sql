@@ -1313,11 +1313,13 @@ BEGIN
     DELETE FROM OperatorProxyCredentials WHERE OperatorGUID = @condition
 END
 GO
+-- the web service type also as ID, the column COperatorWSCredentialsData.LoadData reads it from
 CREATE PROCEDURE [dbo].[NET_GetOperatorWSCredentials] @OperatorGUID nvarchar(250)
 AS
 BEGIN
     SET NOCOUNT ON;
-    SELECT * FROM OperatorWSCredentials WHERE OperatorGUID = @OperatorGUID ORDER BY WebServiceType
+    SELECT OperatorGUID, WebServiceType, WebServiceType AS ID, WSUserName, WSPassword, WSDealerdID
+    FROM OperatorWSCredentials WHERE OperatorGUID = @OperatorGUID ORDER BY WebServiceType
 END
 GO
 CREATE PROCEDURE [dbo].[NET_InsertUpdateWSCredentials]

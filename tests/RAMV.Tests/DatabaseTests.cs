@@ -237,15 +237,12 @@ namespace RAMV.Tests
 
             dynamic local = Connect("RPSLocal.mdb");
             Assert.Equal(ConnectionState.Open, (ConnectionState)local.State);
-            Command(local, "INSERT INTO SupportedPanels (PanelTypeID, PanelTypeName) VALUES (83, 'Type 83')").ExecuteNonQuery();
-            Command(local, "INSERT INTO ModemStrings (ID, InitString, ResetString) VALUES (83, 'AT&F', 'ATZ')").ExecuteNonQuery();
             Assert.Equal(1, (int)Command(local, "UPDATE ModemStrings SET InitString = 'AT&F0', ResetString = 'ATZ0' WHERE ID = 83;").ExecuteNonQuery());
             dynamic adapter = Activator.CreateInstance(asm.GetType("System.Data.OleDb.OleDbDataAdapter"));
             adapter.SelectCommand = Command(local, "SELECT SupportedPanels.PanelTypeID, SupportedPanels.PanelTypeName, ModemStrings.ResetString, ModemStrings.InitString FROM ModemStrings INNER JOIN SupportedPanels ON ModemStrings.ID = SupportedPanels.PanelTypeID ORDER by SupportedPanels.PanelTypeName;");
             var ds = new DataSet();
-            Assert.Equal(1, (int)adapter.Fill(ds));
-            Assert.Equal(83, ds.Tables[0].Rows[0]["PanelTypeID"]);
-            Assert.Equal("AT&F0", ds.Tables[0].Rows[0]["InitString"]);
+            Assert.Equal(21, (int)adapter.Fill(ds));
+            Assert.Equal("AT&F0", ds.Tables[0].Select("PanelTypeID = 83")[0]["InitString"]);
             Command(local, "INSERT INTO ModemSearch (ID, Name, List) VALUES (1, 'Modem', Yes)").ExecuteNonQuery();
             Assert.Equal(1, (int)Command(local, "SELECT Count(*) FROM ModemSearch WHERE List = Yes").ExecuteScalar());
             local.Close();

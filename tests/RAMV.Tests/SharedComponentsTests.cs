@@ -159,5 +159,25 @@ namespace RAMV.Tests
                 Assert.True(oSecurity.OperationAllowed(SecuredOperations.ManageUsers));
             }
         }
+        // The operator's cloud credentials are kept and found again by their web service type.
+        [Fact]
+        public void OperatorCredentialsAreFoundByTheirWebServiceType()
+        {
+            using (var oDatabase = new TestDatabase())
+            {
+                oDatabase.Use();
+                var oCloud = RAMV.DataStorage.COperatorWSCredentialsData.Create();
+                oCloud.OperatorGUID = "{op}";
+                oCloud.WSDealerID = "D1";
+                oCloud.WebServiceType = (int)WebserviceType.CBS;
+                COperatorWSCredentialsSetting.GetInstance("{op}").UpdateData(oCloud);
+
+                COperatorWSCredentialsSetting oSettings = COperatorWSCredentialsSetting.GetInstance("{other}");
+                Assert.Equal(0, oSettings.Count);
+                oSettings = COperatorWSCredentialsSetting.GetInstance("{op}");
+                Assert.Equal("D1", oSettings.GetServiceTypeData(WebserviceType.CBS).WSDealerID);
+                Assert.Null(oSettings.GetServiceTypeData(WebserviceType.Wyless));
+            }
+        }
     }
 }
