@@ -80,6 +80,23 @@ CREATE TABLE [dbo].[tPnlActs] (
     [AreaNumber] smallint NOT NULL DEFAULT 1
 )
 GO
+-- The settings the panel view keeps for some panel families (CAccountData's Get/Update...Info), one row per account
+CREATE TABLE [dbo].[PanelTypeInfo] (
+    [PanelGUID] nvarchar(50) NOT NULL PRIMARY KEY,
+    [CountryCode] int NOT NULL DEFAULT 0,
+    [WSNSystem] int NOT NULL DEFAULT 0,
+    [AutoSyncEnable] bit NOT NULL DEFAULT 0,
+    [Ack1] int NOT NULL DEFAULT 0,
+    [Ack2] int NOT NULL DEFAULT 0,
+    [CharTimeOut] int NOT NULL DEFAULT 0,
+    [HoursUTC] int NOT NULL DEFAULT 0,
+    [MinsUTC] int NOT NULL DEFAULT 0,
+    [IsDaylightSaving] bit NOT NULL DEFAULT 0,
+    [DayLightSavingTime] int NOT NULL DEFAULT 0,
+    [FirstLanguage] int NOT NULL DEFAULT 0,
+    [SecondLanguage] int NOT NULL DEFAULT 0
+)
+GO
 CREATE TABLE [dbo].[PNoteTypes] (
     [NoteTypeID] int NOT NULL PRIMARY KEY,
     [Name] nvarchar(50) NULL

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
+using RAMV.GlobalSettings;
 using RAMV.RAMVTypeLib;
 
 namespace RAMV.DataStorage
@@ -498,6 +500,81 @@ namespace RAMV.DataStorage
 		public string PCIHPassword { get; set; }
 		public string SerialNumber { get; set; }
 		public int WSNSystem { get; set; }
+
+		#endregion
+
+		#region Panel-type settings
+
+		// The settings the panel view keeps for some panel families (the EZ panels' country, wireless system,
+		// acknowledgements and character time-out; the time zone, daylight saving and languages of the GV4,
+		// US1B and US1A panels) stand in one PanelTypeInfo row per account; each family reads and writes it.
+		public void GetEzInfo(string sGUID) { LoadPanelTypeInfo(sGUID); }
+		public void GetEzInfo_Net(string sGUID) { LoadPanelTypeInfo(sGUID); }
+		public void GetGV4Step4Info(string sGUID) { LoadPanelTypeInfo(sGUID); }
+		public void GetUS1BInfo(string sGUID) { LoadPanelTypeInfo(sGUID); }
+		public void GetUS1B_V2Info(string sGUID) { LoadPanelTypeInfo(sGUID); }
+		public void GetUS1AInfo(string sGUID) { LoadPanelTypeInfo(sGUID); }
+		public void UpdateEzInfo(string sGUID) { SavePanelTypeInfo(sGUID); }
+		public void UpdateEzInfo_Net(string sGUID) { SavePanelTypeInfo(sGUID); }
+		public void UpdateGV4Step4Info(string sGUID) { SavePanelTypeInfo(sGUID); }
+		public void UpdateUS1BInfo(string sGUID, ref DataTable dtPanels) { SavePanelTypeInfo(sGUID); }
+		public void UpdateUS1B_V2Info(string sGUID, ref DataTable dtPanels) { SavePanelTypeInfo(sGUID); }
+		public void UpdateUS1AInfo(string sGUID, ref DataTable dtPanels) { SavePanelTypeInfo(sGUID); }
+
+		/// <summary>An account without a row keeps the values it has.</summary>
+		private void LoadPanelTypeInfo(string sGUID)
+		{
+			using (SqlConnection oConnection = new SqlConnection(CGlobalSettings.GetServerDBConnectString()))
+			{
+				oConnection.Open();
+				SqlCommand oCommand = new SqlCommand("SELECT * FROM PanelTypeInfo WHERE PanelGUID = @GUID", oConnection);
+				oCommand.Parameters.AddWithValue("@GUID", sGUID);
+				using (SqlDataReader oReader = oCommand.ExecuteReader())
+				{
+					if (!oReader.Read())
+						return;
+					CountryCode = Convert.ToInt32(oReader["CountryCode"]);
+					WSNSystem = Convert.ToInt32(oReader["WSNSystem"]);
+					AutoSyncEnable = Convert.ToBoolean(oReader["AutoSyncEnable"]);
+					Ack1 = Convert.ToInt32(oReader["Ack1"]);
+					Ack2 = Convert.ToInt32(oReader["Ack2"]);
+					CharTimeOut = Convert.ToInt32(oReader["CharTimeOut"]);
+					HoursUTC = Convert.ToInt32(oReader["HoursUTC"]);
+					MinsUTC = Convert.ToInt32(oReader["MinsUTC"]);
+					IsDaylightSaving = Convert.ToBoolean(oReader["IsDaylightSaving"]);
+					iDayLightSavingTime = Convert.ToInt32(oReader["DayLightSavingTime"]);
+					FirstLanguage = Convert.ToInt32(oReader["FirstLanguage"]);
+					SecondLanguage = Convert.ToInt32(oReader["SecondLanguage"]);
+				}
+			}
+		}
+
+		private void SavePanelTypeInfo(string sGUID)
+		{
+			using (SqlConnection oConnection = new SqlConnection(CGlobalSettings.GetServerDBConnectString()))
+			{
+				oConnection.Open();
+				SqlCommand oCommand = new SqlCommand("DELETE FROM PanelTypeInfo WHERE PanelGUID = @GUID; "
+					+ "INSERT INTO PanelTypeInfo (PanelGUID, CountryCode, WSNSystem, AutoSyncEnable, Ack1, Ack2, CharTimeOut, HoursUTC, MinsUTC, "
+					+ "IsDaylightSaving, DayLightSavingTime, FirstLanguage, SecondLanguage) VALUES (@GUID, @CountryCode, @WSNSystem, "
+					+ "@AutoSyncEnable, @Ack1, @Ack2, @CharTimeOut, @HoursUTC, @MinsUTC, @IsDaylightSaving, @DayLightSavingTime, "
+					+ "@FirstLanguage, @SecondLanguage)", oConnection);
+				oCommand.Parameters.AddWithValue("@GUID", sGUID);
+				oCommand.Parameters.AddWithValue("@CountryCode", CountryCode);
+				oCommand.Parameters.AddWithValue("@WSNSystem", WSNSystem);
+				oCommand.Parameters.AddWithValue("@AutoSyncEnable", AutoSyncEnable);
+				oCommand.Parameters.AddWithValue("@Ack1", Ack1);
+				oCommand.Parameters.AddWithValue("@Ack2", Ack2);
+				oCommand.Parameters.AddWithValue("@CharTimeOut", CharTimeOut);
+				oCommand.Parameters.AddWithValue("@HoursUTC", Convert.ToInt32(HoursUTC));
+				oCommand.Parameters.AddWithValue("@MinsUTC", MinsUTC);
+				oCommand.Parameters.AddWithValue("@IsDaylightSaving", IsDaylightSaving);
+				oCommand.Parameters.AddWithValue("@DayLightSavingTime", iDayLightSavingTime);
+				oCommand.Parameters.AddWithValue("@FirstLanguage", FirstLanguage);
+				oCommand.Parameters.AddWithValue("@SecondLanguage", SecondLanguage);
+				oCommand.ExecuteNonQuery();
+			}
+		}
 
 		#endregion
 

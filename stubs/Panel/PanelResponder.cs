@@ -7,7 +7,9 @@
 //              sub-protocol the client asked for.
 // It tells TLS (first byte 0x16) and WebSocket (an HTTP GET) from plain TCP by the first byte a
 // connection sends. It knows nothing of the panel's own protocol: it only echoes.
-// Run: mono stubs/Panel/bin/Debug/Panel.exe [port]   (port 7700 when none is given)
+// Received tells what came in over UDP, TCP and TLS (a copy of each read), so a test can check what arrived;
+// given a file as its second argument, the program appends it there.
+// Run: mono stubs/Panel/bin/Debug/Panel.exe [port] [file]   (port 7700 when none is given)
 namespace Panel
 {
     using System;
@@ -36,9 +38,13 @@ namespace Panel
 
         public int Port { get; private set; }
 
+        public event Action<byte[]> Received;
+
         public static void Main(string[] args)
         {
             PanelResponder panel = new PanelResponder();
+            if (args.Length > 1)
+                panel.Received += data => { using (FileStream file = new FileStream(args[1], FileMode.Append)) file.Write(data, 0, data.Length); };
             panel.Start(args.Length > 0 ? Int32.Parse(args[0]) : 7700);
             Console.WriteLine("Panel stand-in on 127.0.0.1:" + panel.Port + " (UDP, TCP, TLS, WebSocket); Ctrl+C ends it");
             Thread.Sleep(Timeout.Infinite);
@@ -80,6 +86,7 @@ namespace Panel
                     IPEndPoint from = null;
                     byte[] packet = m_udp.Receive(ref from);
                     Console.WriteLine("UDP from " + from + ": " + packet.Length + " bytes");
+                    Tell(packet, packet.Length);
                     m_udp.Send(packet, packet.Length, from);
                 }
             }
@@ -138,13 +145,25 @@ namespace Panel
             }
         }
 
-        private static void Echo(Stream stream, string what)
+        private void Tell(byte[] data, int count)
+        {
+            Action<byte[]> received = Received;
+            if (received != null)
+            {
+                byte[] copy = new byte[count];
+                Array.Copy(data, copy, count);
+                received(copy);
+            }
+        }
+
+        private void Echo(Stream stream, string what)
         {
             byte[] buffer = new byte[8192];
             int count;
             while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
             {
                 Console.WriteLine(what + ": " + count + " bytes");
+                Tell(buffer, count);
                 stream.Write(buffer, 0, count);
             }
         }

@@ -7,6 +7,7 @@ namespace RAMV
 	public class CResourceManger
 	{
 		private static CResourceManger sm_oInstance;
+		private static Languages sm_eLanguage = Languages.English;
 
 		private CResourceManger()
 		{
@@ -15,6 +16,14 @@ namespace RAMV
 		public static CResourceManger Instance
 		{
 			get { return GetInstance(); }
+		}
+
+		/// <summary>
+		/// The language the texts are given in (set before GetInstance); the texts of every language are missing.
+		/// </summary>
+		public static void LanguageSupport(Languages eLanguage)
+		{
+			sm_eLanguage = eLanguage;
 		}
 
 		public static CResourceManger GetInstance()
@@ -41,6 +50,15 @@ namespace RAMV
 		{
 			return GetResourceString(sResourceID);
 		}
+	}
+
+	/// <summary>
+	/// The languages of the installation (LangId in RPS.sys names one).
+	/// </summary>
+	public enum Languages
+	{
+		English, German, French, Spanish, Italian, Dutch, Portuguese, Danish, Swedish, Norwegian, Polish, Czech,
+		Hungarian, Greek, Russian, Turkish
 	}
 
 	/// <summary>
