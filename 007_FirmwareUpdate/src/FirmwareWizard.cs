@@ -1,4 +1,3 @@
-using OnlineServiceIntegration;
 using RAMV;
 using RAMV.GlobalSettings;
 using RAMVDataLogger;
@@ -6,6 +5,7 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -189,11 +189,12 @@ namespace FirmwareUpdate
             // chosen language.
             CResourceManger.LanguageSupport((Languages)Enum.Parse(typeof(Languages), sData1));
             m_oResourceManger = CResourceManger.GetInstance();
-            string text = CGlobalSettings.GetResourcesFolder() + "\\fdownload.png";
+            // Path.Combine: the image loader (GDI+ under Mono) does not take a backslash as a folder separator.
+            string text = Path.Combine(CGlobalSettings.GetResourcesFolder(), "fdownload.png");
             // Image.FromFile keeps the file locked until the image is disposed and throws if the
             // file is missing.
             pbFileDownload.Image = Image.FromFile(text);
-            text = CGlobalSettings.GetResourcesFolder() + "\\FW.bmp";
+            text = Path.Combine(CGlobalSettings.GetResourcesFolder(), "FW.bmp");
             pbleft.Image = Image.FromFile(text);
             m_bConfirmedExit = false;
             m_bReqAuthLoaded = false;
