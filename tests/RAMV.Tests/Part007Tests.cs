@@ -35,8 +35,7 @@ namespace RAMV.Tests
             m_panel.Start(0);
             // A GV4 panel (type 72) on firmware 1.10; the firmware file is version 2.00 of module group 7, which is kept
             // for types 72 and 83.
-            Sql("INSERT INTO PanelTypes (PanelTypeID, Name, PanelSource, GroupID) VALUES (72, N'GV4', N'1', 1)",
-                "INSERT INTO Module_Details (Module_ID, Firmware_Type, Firmware_Sub_Type, Module_Name) VALUES (N'7', N'Panel', N'Main', N'Main board')",
+            Sql("INSERT INTO Module_Details (Module_ID, Firmware_Type, Firmware_Sub_Type, Module_Name) VALUES (N'7', N'Panel', N'Main', N'Main board')",
                 "INSERT INTO Panel_Module_ID_Grouping (PanelID, ModuleID) VALUES (72, N'7')",
                 "INSERT INTO Panel_Module_ID_Grouping (PanelID, ModuleID) VALUES (83, N'7')",
                 "INSERT INTO LocalFirmwares (GUID, FileName, GroupID, Version) VALUES (N'{F1}', N'" + Path.GetFileName(m_firmware) + "', N'7', N'2.00')");
