@@ -20,19 +20,15 @@ namespace RAMV.Tests
     [Collection("Part002")]
     public class Part002Tests : IDisposable
     {
-        readonly TestDatabase m_tdb = new TestDatabase("p002");
+        readonly TestDatabase m_database = new TestDatabase();
         readonly CDatabaseManager m_db;
 
         public Part002Tests()
         {
-            m_tdb.Execute("RPS", "INSERT INTO PanelTypes (PanelTypeID, Name, PanelSource, GroupID) VALUES (83, N'B6512', N'1', 1)");
-            m_db = m_tdb.Db;
+            m_db = m_database.Use();
         }
 
-        public void Dispose()
-        {
-            m_tdb.Dispose();
-        }
+        public void Dispose() { m_database.Dispose(); }
 
         static ArrayList Keys(params object[] keys) { return new ArrayList(keys); }
 
@@ -84,7 +80,7 @@ namespace RAMV.Tests
             m_db.InsertRecord(DataType.AuditLog, log);
 
             // The OleDb stand-in the audit log was written through has set up SQLite for the process.
-            using (var c = new SqliteConnection("Data Source=" + Path.Combine(m_tdb.Dir, "db", "RPSAuditLog.sqlite")))
+            using (var c = new SqliteConnection("Data Source=" + Path.Combine(m_database.Dir, "db", "RPSAuditLog.sqlite")))
             {
                 c.Open();
                 var cmd = c.CreateCommand();
