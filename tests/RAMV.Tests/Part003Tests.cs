@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using RAMV.Archive;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
@@ -27,7 +28,7 @@ namespace RAMV.Tests
         TestDatabase m_empty;
         CDatabaseManager m_db;
         readonly SynchronizationContext m_oldContext = SynchronizationContext.Current;
-        readonly string m_sVersion = CGlobalSettings.GetFolderValue(FolderType.PRODUCT_VERSION);
+        readonly object m_oVersion = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath).GetValue(FolderType.VERSION.ToString());
 
         // Every imported or restored account takes its data file's number from tblLottery, whose columns
         // CLottery.LoadData names only through hidden strings (README, "Hidden strings"). These pass once they load.
@@ -44,7 +45,8 @@ namespace RAMV.Tests
 
         public void Dispose()
         {
-            CGlobalSettings.SetFolderValue(FolderType.PRODUCT_VERSION, m_sVersion);
+            using (RegistryKey oKey = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
+                if (m_oVersion == null) oKey.DeleteValue(FolderType.VERSION.ToString(), false); else oKey.SetValue(FolderType.VERSION.ToString(), m_oVersion);
             SynchronizationContext.SetSynchronizationContext(m_oldContext);
             if (m_empty != null)
                 m_empty.Dispose();
@@ -101,10 +103,13 @@ namespace RAMV.Tests
         {
             DataRow oRow = m_db.GetDataTable(TableType.AllAccounts).Select("Name = '" + sName + "'").Single();
             string sGUID = oRow["GUID"].ToString();
+            string sFile = new DatFileOperations().CreateTempDat(sGUID, "check.dat");
+            byte[] abData = File.ReadAllBytes(sFile);
+            File.Delete(sFile);
             return string.Join("|", new[] { "PanelType", "Name", "Description", "Category", "AccountID", "TempPassCode", "CreateDate" }.Select(c => oRow[c]))
                 + " " + string.Join(",", m_db.GetDataTable(TableType.PanelAccounts).Select("PanelGUID = '" + sGUID + "'").Select(r => r["AccountID"] + "/" + r["AreaNumber"]))
                 + " " + string.Join(",", m_db.GetDataTable(TableType.PanelNotes).Select("PanelGUID = '" + sGUID + "'").Select(r => r["NoteTypeID"] + "/" + r["NoteHeader"] + "/" + r["Memo"]))
-                + " " + BitConverter.ToString(File.ReadAllBytes(new DatFileOperations().CreateTempDat(sGUID, "check.dat")));
+                + " " + BitConverter.ToString(abData);
         }
 
         // The rows a backup carries, without the keys a restore gives anew.
