@@ -25,7 +25,8 @@ namespace RAMV.GlobalSettings
 		GV4PHIN = 131,
 		PRS17 = 132,
 		PRS26 = 133,
-		RP1250 = 134,
+		// The panel whose data file is named after it: the XML import names that type 48.
+		RP1250 = 48,
 		VISTA128BP = 135,
 		VISTA128BPIEM = 136,
 		VISTA128BP_I = 137,

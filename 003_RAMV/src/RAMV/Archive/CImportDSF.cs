@@ -476,8 +476,7 @@ namespace RAMV.Archive
             CDatabaseManager.GetInstance().SetRecord(DataType.Lottery, oLotteryData);
 
             sPanelGUID = CUtility.GetGUID();
-            // RP1250 (type 48): its data file is named after the panel, as the XML import names it.
-            if (short.Parse(sPanelData[1]) == 48)
+            if (short.Parse(sPanelData[1]) == (short)GlobalSettings.PanelType.RP1250)
             {
                 sPifFileName = sPanelData[2] + ".xml";
             }
