@@ -28,7 +28,7 @@ namespace RAMV.Tests
         TestDatabase m_empty;
         CDatabaseManager m_db;
         readonly SynchronizationContext m_oldContext = SynchronizationContext.Current;
-        readonly object m_oVersion = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath).GetValue(FolderType.VERSION.ToString());
+        readonly object m_oVersion = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath).GetValue("VERSION");
 
         // Every imported or restored account takes its data file's number from tblLottery, whose columns
         // CLottery.LoadData names only through hidden strings (README, "Hidden strings"). These pass once they load.
@@ -46,7 +46,7 @@ namespace RAMV.Tests
         public void Dispose()
         {
             using (RegistryKey oKey = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
-                if (m_oVersion == null) oKey.DeleteValue(FolderType.VERSION.ToString(), false); else oKey.SetValue(FolderType.VERSION.ToString(), m_oVersion);
+                if (m_oVersion == null) oKey.DeleteValue("VERSION", false); else oKey.SetValue("VERSION", m_oVersion);
             SynchronizationContext.SetSynchronizationContext(m_oldContext);
             if (m_empty != null)
                 m_empty.Dispose();
