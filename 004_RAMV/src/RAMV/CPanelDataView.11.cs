@@ -166,7 +166,7 @@ namespace RAMV {
                 try {
                     // A missing window record is handled the same as a null result: unattended
                     // mode is disabled below.
-                    oTimeWindowData = (RAMV.DataStorage.CTimeWindowData)oDatabaseManager.GetRecord(DataBaseManager.DataType.AcctTimeWindowA, oWindow.ToString());
+                    oTimeWindowData = (RAMV.DataStorage.CTimeWindowData)oDatabaseManager.GetRecord(DataBaseManager.DataType.TimeWindow, oWindow.ToString());
                 }
                 catch (NoRecordException) {
 
@@ -349,9 +349,9 @@ namespace RAMV {
                     mMinPortNumber = 1024;
                 }
 
-                DataBaseManager.TableType oType = DataBaseManager.TableType.Panel;
+                DataBaseManager.TableType oType = DataBaseManager.TableType.PanelAccount;
                 if (m_oPanelData.PanelType == (short)eDatabasePanelType.FIRE_PANEL) {
-                    oType = DataBaseManager.TableType.FireAccount;
+                    oType = DataBaseManager.TableType.AllAccounts;
                 }
 
                 // When editing, the duplicate check is skipped if the name only differs in case or
@@ -535,7 +535,7 @@ namespace RAMV {
                 fromExisting = true;
                 // The record is loaded from the chosen account and becomes m_oPanelData. Its
                 // identity fields are cleared further down so it can be saved as a new account.
-                m_oPanelData = (RAMV.DataStorage.CAccountData)CDatabaseManager.GetInstance().GetRecord(DataType.Panel, oDlg.SelectedPanel);
+                m_oPanelData = (RAMV.DataStorage.CAccountData)CDatabaseManager.GetInstance().GetRecord(DataType.Account, oDlg.SelectedPanel);
                 
                 // FPP5000 and FPE5000 load their extra settings through separate calls, one for
                 // each type.
@@ -546,7 +546,7 @@ namespace RAMV {
                     m_oPanelData.GetEzInfo_Net(m_oPanelData.GUID);
                 }
                 // Get Is Remote User Support for EZ
-                DataTable oDatTable = CDatabaseManager.GetInstance().GetDataTable(TableType.TBL_FIRE_EZM_Main_Config, ConditionType.PanelGUID, m_oPanelData.GUID);
+                DataTable oDatTable = CDatabaseManager.GetInstance().GetDataTable(TableType.RemoteAccessSupport, ConditionType.Key, m_oPanelData.GUID);
                 // Only the first config row is read. With no rows, the flag keeps the value it
                 // had.
                 if (oDatTable != null && oDatTable.Rows.Count > 0) {
@@ -576,11 +576,11 @@ namespace RAMV {
                 }
 
                 // if selected panel reads any cellular settings like any hardware changes then we have to cancel 
-                DataTable oDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType, ConditionType.PanelGUID, m_oPanelData.PanelType);
+                DataTable oDataTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType, ConditionType.Key, m_oPanelData.PanelType);
                 // The DBNull checks come before Convert.ToBoolean, which throws on DBNull.
                 if (oDataTable != null && (object)oDataTable.Rows != null && oDataTable.Rows.Count > 0) {
                     if ((object)oDataTable.Rows[0][Constants.IS_CELLULAR_SUPPORT_COL] != (object)DBNull.Value && Convert.ToBoolean(oDataTable.Rows[0][Constants.IS_CELLULAR_SUPPORT_COL])) {
-                        DataTable oCelllularTable = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.AccountCellularOption, m_oPanelData.GUID);                        
+                        DataTable oCelllularTable = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.PanelCellularData, m_oPanelData.GUID);                        
                         if (oCelllularTable != null && oCelllularTable.Rows.Count > 0) {
                             foreach (DataRow item in oCelllularTable.Rows) {
                                 CCellularData oCellularData = new CCellularData();
@@ -594,7 +594,7 @@ namespace RAMV {
 
                     if ((object)oDataTable.Rows[0][Constants.HAS_CELLULAR_RADIO_COL] != (object)DBNull.Value && Convert.ToBoolean(oDataTable.Rows[0][Constants.HAS_CELLULAR_RADIO_COL])) {
                         // Try to read from database.
-                        DataTable oAcctCellTable = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.AccountCellularData, m_oPanelData.GUID);
+                        DataTable oAcctCellTable = (DataTable)CDatabaseManager.GetInstance().GetRecord(DataType.PanelCellularData, m_oPanelData.GUID);
 
                         if (oAcctCellTable != null && oAcctCellTable.Rows != null && oAcctCellTable.Rows.Count > 0) {
                             DataRow dr = oAcctCellTable.Rows[0];
@@ -896,7 +896,7 @@ namespace RAMV {
             // held; only the connection fields below are filled.
             if (this.grpUnattendedMode.Enabled == true)
             {
-                DataTable oList = CDatabaseManager.GetInstance().GetDataTable(TableType.TIME_WINDOW_TABLE);
+                DataTable oList = CDatabaseManager.GetInstance().GetDataTable(TableType.TimeWindow);
 
                 // m_oWindowList is rebuilt in step with cmbTimeWindow. Entry 0 is the placeholder
                 // cWIZARD, and entry i holds the GUID of combo item i. If the stored assignment is

@@ -81,7 +81,7 @@ namespace RAMV
             SPanelType oPanelType;
             // This assumes the panel type table has a row for nNewPanelTypeId. With no match,
             // searchRow[0] throws IndexOutOfRangeException.
-            DataRow[] searchRow = CDatabaseManager.GetInstance().GetDataTable(TableType.ePANEL_TYPE).Select("PanelTypeId = " + nNewPanelTypeId);
+            DataRow[] searchRow = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType).Select("PanelTypeId = " + nNewPanelTypeId);
             oPanelType.nPanelTypeId = System.Int16.Parse(searchRow[0]["PanelTypeId"].ToString());
             oPanelType.sPifDataFile = searchRow[0]["PifFileName"].ToString();
             oPanelType.sPanelTypeName = searchRow[0]["PanelName"].ToString();
@@ -158,7 +158,7 @@ namespace RAMV
         private string GetUniquePanelName(string pnlName, int count)
         {
             DataTable accountTable = null;
-            accountTable = CDatabaseManager.GetInstance().GetDataTable(TableType.eACCOUNTS);
+            accountTable = CDatabaseManager.GetInstance().GetDataTable(TableType.AllAccounts);
             String uniquePanelName = string.Empty;
             DataRow[] searchRows = null;
             if (!pnlName.Contains(BACKUP))
@@ -386,7 +386,7 @@ namespace RAMV
 
             try
             {
-                oUOMData = (CUOMData)oDBManager.GetRecord(DataType.eUOMDATA, oUOMData.GUID.ToString());
+                oUOMData = (CUOMData)oDBManager.GetRecord(DataType.UOM_PanelSettings, oUOMData.GUID.ToString());
                 nActionMask = oUOMData.ActionMask;
             }
 
@@ -629,13 +629,13 @@ namespace RAMV
 
             try
             {
-                oDBManager.GetRecord(DataType.eUOMDATA, oUOMData.GUID.ToString());
+                oDBManager.GetRecord(DataType.UOM_PanelSettings, oUOMData.GUID.ToString());
             }
             catch (NoRecordException)
             {
-                oDBManager.InsertRecord(DataType.eUOMDATA, oUOMData);
+                oDBManager.InsertRecord(DataType.UOM_PanelSettings, oUOMData);
             }
-            oDBManager.SetRecord(DataType.eUOMDATA, oUOMData);
+            oDBManager.SetRecord(DataType.UOM_PanelSettings, oUOMData);
         }
 
         /// <summary>

@@ -421,8 +421,8 @@ namespace RAMV
                             dr1["SMSMax"] = CellularData1.SMSMax;
                             dr1["CellularDescription"] = CellularData1.CellularDescription;
                             m_oPanelData.IsCellularSupport = true;
-                            RAMV.DataBaseManager.CDatabaseManager.GetInstance().InsertRecord(RAMV.DataBaseManager.DataType.DTCellularData, dr1); //This is for primary data
-                            RAMV.DataBaseManager.CDatabaseManager.GetInstance().InsertRecord(RAMV.DataBaseManager.DataType.DTCellularData, dr1); //This is for secondary data
+                            RAMV.DataBaseManager.CDatabaseManager.GetInstance().InsertRecord(RAMV.DataBaseManager.DataType.PanelCellularData, dr1); //This is for primary data
+                            RAMV.DataBaseManager.CDatabaseManager.GetInstance().InsertRecord(RAMV.DataBaseManager.DataType.PanelCellularData, dr1); //This is for secondary data
                         }
                         // Types 66 to 73 get one cellular row if they have none. Types 77 and 78
                         // get a second row when they have exactly one. After a move from 49 to 51
@@ -458,7 +458,7 @@ namespace RAMV
                             dr1["SMSMax"] = CellularData1.SMSMax;
                             dr1["CellularDescription"] = CellularData1.CellularDescription;
                             m_oPanelData.IsCellularSupport = true;
-                            RAMV.DataBaseManager.CDatabaseManager.GetInstance().InsertRecord(RAMV.DataBaseManager.DataType.DTCellularData, dr1);
+                            RAMV.DataBaseManager.CDatabaseManager.GetInstance().InsertRecord(RAMV.DataBaseManager.DataType.PanelCellularData, dr1);
                         }
                         // Any move from the 49 to 51 or 63 to 76 ranges into 77 to 82 needs a
                         // fresh account-to-panel mapping row with default values. Types 52 to 62
@@ -482,7 +482,7 @@ namespace RAMV
                             dr["IsConnected"] = AccountPanelMapping.IsConnected;
                             dr["LicenseExpire"] = AccountPanelMapping.LicenseExpire;
                             dr["LastStatusDateTime"] = AccountPanelMapping.LastStatusDateTime;
-                            CDatabaseManager.GetInstance().InsertRecord(RAMV.DataBaseManager.DataType.DTAccountPanelMapping, dr);
+                            CDatabaseManager.GetInstance().InsertRecord(RAMV.DataBaseManager.DataType.AccountPanelMapping, dr);
                         }
                         // These four types store encryption type 1 with key index 0 and get an
                         // upgraded account ID.

@@ -329,7 +329,7 @@ namespace RAMV
                                                 // stays unsaved.
                                                 if (m_oPanelData.AccountPanelMappingData.PanelID != ProStarConstant.InvalidState)
                                                 {
-                                                    int bResult = CDatabaseManager.GetInstance().SetRecord(DataType.CBSMapping, m_oPanelData.AccountPanelMappingData);
+                                                    int bResult = CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
                                                 }
                                                 return;
                                             }
@@ -393,7 +393,7 @@ namespace RAMV
                                             btnMobileRegister.Text = m_oResourceManger.GetResourceString("PANELDATA_REGISTER_MOBILE_PIN"); //UI String
                                             if (m_oPanelData.AccountPanelMappingData.PanelID != ProStarConstant.InvalidState && m_oPanelData.AccountPanelMappingData.RSCToken == null)
                                             {
-                                                int bResult = CDatabaseManager.GetInstance().SetRecord(DataType.CBSMapping, m_oPanelData.AccountPanelMappingData);
+                                                int bResult = CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
                                             }
                                             return;
                                         }
@@ -485,7 +485,7 @@ namespace RAMV
                         // panel ID is valid.
                         if (m_oPanelData.AccountPanelMappingData.PanelID != ProStarConstant.InvalidState)
                         {
-                            int bResult = CDatabaseManager.GetInstance().SetRecord(DataType.CBSMapping, m_oPanelData.AccountPanelMappingData);
+                            int bResult = CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
                         }
                     }
                     else if (btnMobileRegister.Text == m_oResourceManger.GetResourceString("PANELDATA_UNREGISTER_MOBILE_PIN"))
@@ -521,7 +521,7 @@ namespace RAMV
                             // token is already null.
                             if (m_oPanelData.AccountPanelMappingData.PanelID != ProStarConstant.InvalidState && m_oPanelData.AccountPanelMappingData.RSCToken == null)
                             {
-                                int bResult = CDatabaseManager.GetInstance().SetRecord(DataType.CBSMapping, m_oPanelData.AccountPanelMappingData);
+                                int bResult = CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
                             }
                         }
                     }
@@ -603,7 +603,7 @@ namespace RAMV
                                             btnMobileRegister.Text = m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.UNREGISTER);
 
                                             if (m_oPanelData.AccountPanelMappingData.PanelID != LWDataBaseConstants.INVALIDID)
-                                                DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+                                                DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
 
                                             return ret;
                                         }
@@ -663,7 +663,7 @@ namespace RAMV
                                         // test always passes here and only the PanelID check
                                         // decides.
                                         if (m_oPanelData.AccountPanelMappingData.PanelID != LWDataBaseConstants.INVALIDID && m_oPanelData.AccountPanelMappingData.RSCToken == null)
-                                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+                                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
 
                                         return ret;
                                     }
@@ -754,7 +754,7 @@ namespace RAMV
                     // differs from INVALIDID is written; otherwise the token stays in m_oPanelData
                     // only.
                     if (m_oPanelData.AccountPanelMappingData.PanelID != LWDataBaseConstants.INVALIDID)
-                        DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+                        DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
                 }
                 else if (btnMobileRegister.Text != m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.UNREGISTER))
                 {
@@ -787,7 +787,7 @@ namespace RAMV
                         // null at this point. A delete that leaves a token in place does not reach
                         // the database.
                         if (m_oPanelData.AccountPanelMappingData.PanelID != LWDataBaseConstants.INVALIDID && m_oPanelData.AccountPanelMappingData.RSCToken == null)
-                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
                     }
                 }
             }
@@ -840,7 +840,7 @@ namespace RAMV
                         }
 
                         if (m_oPanelData.AccountPanelMappingData.PanelID != LWDataBaseConstants.INVALIDID)
-                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+                            DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
                     }
                     else if (btnMobileRegister.Text != m_oResourceManger.GetResourceString(LWDataBaseConstants.MOBILESERVICES, LWDataBaseConstants.UNREGISTER))
                     {
@@ -870,7 +870,7 @@ namespace RAMV
                             }
 
                             if (m_oPanelData.AccountPanelMappingData.PanelID != LWDataBaseConstants.INVALIDID && m_oPanelData.AccountPanelMappingData.RSCToken == null)
-                                DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+                                DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
                         }
                     }
                 }

@@ -180,7 +180,7 @@ namespace RAMV
                 CDatabaseManager dbm = CDatabaseManager.GetInstance();
                 // The double cast compiles whatever type GetRecord declares. It throws at runtime
                 // if the object is not a DataRow, and the catch below handles that.
-                DataRow record = (DataRow)(object)dbm.GetRecord(DataType.SYSTEM_TABLE, spanelGUID);
+                DataRow record = (DataRow)(object)dbm.GetRecord(DataType.GetPanelNameByGuid, spanelGUID);
                 sPanelProductId = record[DatabaseConstant.PRODUCT_ID].ToString();
             }
             catch (Exception ex)
@@ -325,7 +325,7 @@ namespace RAMV
                                 // placeholder.
                                 m_oPanelData.AccountPanelMappingData.RSCToken = null;
                                 if (m_oPanelData.AccountPanelMappingData.PanelID != CGlobalSettings.sNAREPLACE)
-                                    CDatabaseManager.GetInstance().SetRecord(DataType.PANEL_MAPPING_TABLE, m_oPanelData.AccountPanelMappingData);
+                                    CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
                                 btnMobileRegister.Enabled = false;
                             }
                             
@@ -356,7 +356,7 @@ namespace RAMV
                         {
                             m_oPanelData.AccountPanelMappingData.RSCToken = null;
                             if (m_oPanelData.AccountPanelMappingData.PanelID != CGlobalSettings.sNAREPLACE)
-                                CDatabaseManager.GetInstance().SetRecord(DataType.PANEL_MAPPING_TABLE, m_oPanelData.AccountPanelMappingData);
+                                CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
                             btnMobileRegister.Enabled = false;
 
                         }
@@ -581,7 +581,7 @@ namespace RAMV
 
                 filterconditions.Add(m_oPanelData.RomRevision);
                 DataTable dataTable = new DataTable();
-                DataTable dt = (DataTable)CDatabaseManager.GetInstance().GetDataTable(TableType.OstFirmwareVersion, ConditionType.RomReversion, filterconditions);
+                DataTable dt = (DataTable)CDatabaseManager.GetInstance().GetDataTable(TableType.LocalFirmwares, ConditionType.Key, filterconditions);
                 // The default-selection row is inserted at index 0 so it becomes the first combo
                 // entry. Only its display column is filled.
                 System.Data.DataRow dr = dt.NewRow();
@@ -618,7 +618,7 @@ namespace RAMV
                 // rethrown.
                 if (!string.IsNullOrEmpty(m_oPanelData.GUID))
                 {
-                    CDatabaseManager.GetInstance().SetRecord(DataType.AccountFirmwareData, m_oPanelData);
+                    CDatabaseManager.GetInstance().SetRecord(DataType.FirmwareUpdateOverUnattended, m_oPanelData);
                 }
 
             }

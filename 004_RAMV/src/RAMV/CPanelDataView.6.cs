@@ -546,7 +546,7 @@ namespace RAMV
                     return false;
 
                 var allPanels = CDatabaseManager.GetInstance()
-                                    .GetDataTable(TableType.PanelTable)
+                                    .GetDataTable(TableType.AllAccountPanelMapping)
                                     .AsEnumerable();
 
                 IEnumerable<DataRow> duplicates;
@@ -611,7 +611,7 @@ namespace RAMV
                         // the ID and the current GUID, and then accepts the ID.
                         var cloudData = Tuple.Create(cloudId, m_oPanelData.GUID);
                         CDatabaseManager.GetInstance()
-                            .SetRecord(DataType.DeleteRAMVDuplicatedPanel, cloudData);
+                            .SetRecord(DataType.AccountPanelLink, cloudData);
                         return true;
                     }
                 }
@@ -985,7 +985,7 @@ namespace RAMV
                                             }
                                             else
                                             {
-                                                CDatabaseManager.GetInstance().SetRecord(DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+                                                CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
                                             }
                                         }
                                         else

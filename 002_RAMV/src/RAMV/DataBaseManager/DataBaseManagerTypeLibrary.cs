@@ -386,16 +386,8 @@ namespace RAMV.DataBaseManager
         /// </summary>
         FirmwareUpdateStatusData = 147,
 
-        // Other names the panel view uses for the members above.
-        Panel = PanelAccount,
-        FireAccount = AllAccounts,
-        eACCOUNTS = AllAccounts,
-        ePANEL_TYPE = PanelType,
-        OstFirmwareVersion = LocalFirmwares,
-        PanelTable = AllAccountPanelMapping,
-        tblPanel = AccountPanelMapping,
-        TBL_FIRE_EZM_Main_Config = RemoteAccessSupport,
-        TIME_WINDOW_TABLE = TimeWindow
+        // Another name the panel backup's rename dialog uses for the member above.
+        Panel = PanelAccount
 
     }
 

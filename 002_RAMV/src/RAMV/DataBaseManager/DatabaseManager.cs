@@ -139,20 +139,8 @@ namespace RAMV.DataBaseManager
         AccountPanelLink = 117,
         BulkPanelFWUpdate = 118,
 
-        // Other names the panel view uses for the members above.
-        ACCOUNTPANELMAPPING = AccountPanelMapping,
-        CBSMapping = AccountPanelMapping,
-        DTAccountPanelMapping = AccountPanelMapping,
-        PANEL_MAPPING_TABLE = AccountPanelMapping,
-        AccountCellularData = PanelCellularData,
-        AccountCellularOption = PanelCellularData,
-        DTCellularData = PanelCellularData,
-        AccountFirmwareData = FirmwareUpdateOverUnattended,
-        AcctTimeWindowA = TimeWindow,
-        DeleteRAMVDuplicatedPanel = AccountPanelLink,
+        // Another name the template view uses for the member above.
         Panel = Account,
-        SYSTEM_TABLE = GetPanelNameByGuid,
-        eUOMDATA = UOM_PanelSettings,
     }
 
     /// <summary>
@@ -162,11 +150,6 @@ namespace RAMV.DataBaseManager
     {
         Key = 0,
         List = 1,
-
-        // Other names the panel view uses for Key.
-        ConditionByPanelID = Key,
-        PanelGUID = Key,
-        RomReversion = Key,
     }
 
     public partial class CDatabaseManager
