@@ -88,6 +88,7 @@ namespace RAMV.DataStorage
 			TargetFwVersion = CConstants.EMPTYSTRING;
 			PanelProductID = CConstants.EMPTYSTRING;
 			OrigName = CConstants.EMPTYSTRING;
+			PanelDestination = CConstants.EMPTYSTRING;
 			CellularData = new List<CCellularData>();
 			AccountPanelMappingData = AccountPanelMapping.Create();
 		}
@@ -196,6 +197,8 @@ namespace RAMV.DataStorage
 				m_iLocked = Convert.ToInt32(oDataRow[CConstants.LOCKED]);
 			if (oColumns.Contains(CConstants.CONNECTIONTYPE) && oDataRow[CConstants.CONNECTIONTYPE] != DBNull.Value)
 				m_iConnectionType = Int32.Parse(oDataRow[CConstants.CONNECTIONTYPE].ToString());
+			if (oColumns.Contains(DESTINATIONPATH) && oDataRow[DESTINATIONPATH] != DBNull.Value)
+				PanelDestination = oDataRow[DESTINATIONPATH].ToString();
 		}
 
 		#region Panel
@@ -311,7 +314,7 @@ namespace RAMV.DataStorage
 			set { if (m_sAccountID != value) { m_bDirty = true; m_dtLastModified = DateTime.Now; m_sAccountID = value; } }
 		}
 
-		/// <summary>The panel's network address and port, "address,port".</summary>
+		/// <summary>The panel's network address, port and time-out, "address,port,timeout".</summary>
 		public string TempPassCode
 		{
 			get { return m_sTempPassCode; }
@@ -460,6 +463,12 @@ namespace RAMV.DataStorage
 		/// <summary>The name the account had when it was loaded, to tell a rename.</summary>
 		public string OrigName { get; private set; }
 
+		/// <summary>The Panel column the cloud registration takes the panel's destination from.</summary>
+		private const string DESTINATIONPATH = "Destinationpath1";
+
+		/// <summary>The panel's destination (Destinationpath1) as the cloud registration sends it.</summary>
+		public string PanelDestination { get; private set; }
+
 		#region Set by the views
 
 		public bool IsCellularSupport { get; set; }
@@ -474,21 +483,39 @@ namespace RAMV.DataStorage
 		public string TargetFwVersion { get; set; }
 		public int FwUpdateOverUnattendedStatus { get; set; }
 		public bool IsFwUpdateOverUnattendedConfigured { get; set; }
-		public string IPAddress { get; set; }
-		public string PanelPort { get; set; }
-		public string TimeOut { get; set; }
+		/// <summary>The address part of TempPassCode; setting it rewrites TempPassCode.</summary>
+		public string IPAddress
+		{
+			get { return GetPassCodePart(0); }
+			set { SetPassCodePart(0, value); }
+		}
+
+		/// <summary>The port part of TempPassCode; setting it rewrites TempPassCode.</summary>
+		public string PanelPort
+		{
+			get { return GetPassCodePart(1); }
+			set { SetPassCodePart(1, value); }
+		}
+
+		/// <summary>The time-out part of TempPassCode; setting it rewrites TempPassCode.</summary>
+		public string TimeOut
+		{
+			get { return GetPassCodePart(2); }
+			set { SetPassCodePart(2, value); }
+		}
+
 		public int CharTimeOut { get; set; }
 		public int Ack1 { get; set; }
 		public int Ack2 { get; set; }
 		public bool AutoSyncEnable { get; set; }
 		public int CellularCount { get; set; }
-		public string Country { get; set; }
+		public int Country { get; set; }
 		public int CountryCode { get; set; }
 		public int FirstLanguage { get; set; }
 		public int SecondLanguage { get; set; }
-		public string FirstLanguageCustomText { get; set; }
-		public string SecondLanguageCustomText { get; set; }
-		public int HoursUTC { get; set; }
+		public int FirstLanguageCustomText { get; set; }
+		public int SecondLanguageCustomText { get; set; }
+		public double HoursUTC { get; set; }
 		public int MinsUTC { get; set; }
 		public bool IsDaylightSaving { get; set; }
 		public bool UpdateDaylightSaving { get; set; }
@@ -505,6 +532,25 @@ namespace RAMV.DataStorage
 		{
 			get { return m_bDirty; }
 			set { m_bDirty = value; }
+		}
+
+		/// <summary>
+		/// The trimmed part of TempPassCode at the index (address 0, port 1, time-out 2); a part
+		/// TempPassCode lacks reads as an empty string.
+		/// </summary>
+		private string GetPassCodePart(int iIndex)
+		{
+			string[] sParts = m_sTempPassCode.Split(',');
+			return iIndex < sParts.Length ? sParts[iIndex].Trim() : CConstants.EMPTYSTRING;
+		}
+
+		private void SetPassCodePart(int iIndex, string sValue)
+		{
+			string[] sParts = new string[3];
+			for (int i = 0; i < sParts.Length; i++)
+				sParts[i] = GetPassCodePart(i);
+			sParts[iIndex] = (sValue ?? CConstants.EMPTYSTRING).Trim();
+			TempPassCode = string.Join(",", sParts);
 		}
 	}
 }
