@@ -1,4 +1,3 @@
-using RAMV.Archive;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
 using System;
@@ -88,7 +87,7 @@ namespace RAMV
             // database record when a table comes back, then cleared for a panel created from an
             // existing one. The clear must stay last so it wins over both sources.
             txtPanelProductID.Text = this.m_oPanelData.PanelProductID;
-            DataTable dt = CDatabaseManager.GetInstance().GetDataTable(TableType.tblPanel, ConditionType.ConditionByPanelID, (object)this.m_oPanelData.GUID);
+            DataTable dt = CDatabaseManager.GetInstance().GetDataTable(TableType.AccountPanelMapping, ConditionType.Key, (object)this.m_oPanelData.GUID);
             if (null != dt)
             {
                 txtPanelProductID.Text = dt.Rows[0][Being.ValueDependency.dp.cjs()].ToString();
@@ -223,19 +222,19 @@ namespace RAMV
 
                 //*********************************************
                 //* Alpha 4 2 16-Jan-08
-                if (this.m_oPanelData.PanelType == (int)PanelTypes.IPP4505 || this.m_oPanelData.PanelType == (int)PanelTypes.B6512)
+                if (this.m_oPanelData.PanelType == (int)PanelType.IPP4505 || this.m_oPanelData.PanelType == (int)PanelType.B6512)
                 {
                     // Disable if Mobile Download is OFF or ON already
-                    if ((cmbUnattendedMode.SelectedIndex == (int)CPanelData.UnattendedMode.BothOn ||
-                        cmbUnattendedMode.SelectedIndex == (int)CPanelData.UnattendedMode.ProgramOn) && m_bAllowDataEdit)
+                    if ((cmbUnattendedMode.SelectedIndex == (int)eUnattended.CELLULAR_INTERACTIVE_ENABLED ||
+                        cmbUnattendedMode.SelectedIndex == (int)eUnattended.CELLULAR) && m_bAllowDataEdit)
                     {
                         cmbVPN.Enabled = chkUseVPN.Checked;
                     }
                 }
-                else if (this.m_oPanelData.PanelType >= (int)PanelTypes.B5Series && this.m_oPanelData.PanelType <= (int)PanelTypes.B9Series)
+                else if (this.m_oPanelData.PanelType >= (int)PanelType.B5Series && this.m_oPanelData.PanelType <= (int)PanelType.B9Series)
                 {
                     // Disable if Mobile Download is ON
-                    if (cmbUnattendedMode.SelectedIndex == (int)CPanelData.UnattendedMode.ProgramOn && m_bAllowDataEdit)
+                    if (cmbUnattendedMode.SelectedIndex == (int)eUnattended.CELLULAR && m_bAllowDataEdit)
                     {
                         cmbVPN.Enabled = chkUseVPN.Checked;
                     }
@@ -243,8 +242,8 @@ namespace RAMV
                 else
                 {
                     // Disable if Mobile Download is OFF or ON already
-                    if (cmbUnattendedMode.SelectedIndex == (int)CPanelData.UnattendedMode.BothOn ||
-                        cmbUnattendedMode.SelectedIndex == (int)CPanelData.UnattendedMode.ProgramOn)
+                    if (cmbUnattendedMode.SelectedIndex == (int)eUnattended.CELLULAR_INTERACTIVE_ENABLED ||
+                        cmbUnattendedMode.SelectedIndex == (int)eUnattended.CELLULAR)
                     {
                         if (m_bAllowDataEdit)
                         {
