@@ -96,6 +96,9 @@ namespace RAMV
 		public const string EXCLUSIONSTRING = "\"'\\/:*?<>|,";
 		public const string DEFAULT_PANEL_PORT = "7700";
 		public const string DEFAULT_PANEL_TIMEOUT = "15";
+		// A panel's cloud ID (its product ID): letters, digits and hyphens; the views match it
+		// against the text as typed, so spaces around it pass.
+		public const string ProductId_Valid_RegEx = @"^\s*[A-Za-z0-9][A-Za-z0-9-]*\s*$";
 		public const string vbs_MINUS = " - ";
 		public const string cstrTimeOnlyFormater = "HH:mm:ss";
 		// The time window list's placeholder entry, which names no window.

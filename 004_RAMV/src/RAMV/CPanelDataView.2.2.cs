@@ -10,7 +10,6 @@ using RAMV.UTIL;
 using System.Drawing;
 using Microsoft.Win32;
 using RAMV.DatFileIntegration;
-using Convert;
 using System.IO;
 using RAMV.GlobalSettings;
 using RAMVMain;
@@ -83,14 +82,14 @@ namespace RAMV
             // searchRow[0] throws IndexOutOfRangeException.
             DataRow[] searchRow = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType).Select("PanelTypeId = " + nNewPanelTypeId);
             oPanelType.nPanelTypeId = System.Int16.Parse(searchRow[0]["PanelTypeId"].ToString());
-            oPanelType.sPifDataFile = searchRow[0]["PifFileName"].ToString();
-            oPanelType.sPanelTypeName = searchRow[0]["PanelName"].ToString();
+            oPanelType.sPifDataFile = searchRow[0]["PIFDataFile"].ToString();
+            oPanelType.sPanelTypeName = searchRow[0]["PanelTypeName"].ToString();
             // The source file path is built from the PIF file name of the new panel type's row,
             // inside the temp DAT folder.
             sOldPIFDataFile = CGlobalSettings.GetTempDATFolder() + oPanelType.sPifDataFile;
             DatFileIntegration.DatFileOperations oDATFileOPerations = new DatFileOperations();
             sNewPIFDataFile = oDATFileOPerations.CreateTempDat(this.m_oPanelData.GUID, "panelchange");
-            Convert.clsConvertMainClass oConvertObject = new Convert.clsConvertMainClass();
+            PanelConvert.clsConvertMainClass oConvertObject = new PanelConvert.clsConvertMainClass();
             this.Cursor = Cursors.WaitCursor;
             string strDLSourceLocation = CGlobalSettings.GetFolderValue(FolderType.DOWNLOADLOCATION);
             // Conversion goes from the current panel type to the new one. The result is written to

@@ -572,11 +572,11 @@ namespace RAMV
                 // revision alone.
                 if (m_oPanelData.PanelType == (ushort)PanelType.B8512GIP || m_oPanelData.PanelType == (ushort)PanelType.B8512GIP_EU)
                 {
-                    filterconditions.Add((short)RamVTypeLib.Bold_Dealer_Values.PanelTypeCategory.PanelType);
+                    filterconditions.Add((short)RAMVTypeLib.Bold_Dealer_Values.PanelTypeCategory.PanelType);
                 }
                 else if (m_oPanelData.PanelType == (ushort)PanelType.B9512_EU || m_oPanelData.PanelType == (ushort)PanelType.B9512G || m_oPanelData.PanelType == (ushort)PanelType.B9512G_EU || m_oPanelData.PanelType == (ushort)PanelType.B9512G_CS)
                 {
-                    filterconditions.Add((short)RamVTypeLib.Bold_Dealer_Values.PanelTypeCategory.Category);
+                    filterconditions.Add((short)RAMVTypeLib.Bold_Dealer_Values.PanelTypeCategory.Category);
                 }
 
                 filterconditions.Add(m_oPanelData.RomRevision);

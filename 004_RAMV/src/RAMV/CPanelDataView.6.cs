@@ -520,7 +520,7 @@ namespace RAMV
             // the untrimmed text, so surrounding spaces must be allowed by the pattern.
             if (txtPanelProductID.Text.Trim() != string.Empty)
             {
-                if (System.Text.RegularExpressions.Regex.Match(txtPanelProductID.Text, UtilitiesConstants.CLOUD_ID_PATTERN).Success == false)
+                if (System.Text.RegularExpressions.Regex.Match(txtPanelProductID.Text, Constants.ProductId_Valid_RegEx).Success == false)
                 {
                     CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_VALIDATE_CLOUD_ID"), m_oResourceManger.GetResourceString("IDS_CLOUD_ID_INCORRECT"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     txtPanelProductID.Focus();

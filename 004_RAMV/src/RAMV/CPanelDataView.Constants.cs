@@ -191,6 +191,15 @@ namespace RAMV
         }
 
         /// <summary>
+        /// The wireless systems of cmbWSNSystem, in combo order (the value is the combo index).
+        /// </summary>
+        private enum WSNSystem
+        {
+            WSNSYSTEMNORTHAMERICA = 0,
+            WSNSYSTEMEMEAPACIFIC = 1
+        }
+
+        /// <summary>
         /// Bits of the UOM action mask: the panel sync, history, time, arming and reset choices of
         /// the modem tab, added together.
         /// </summary>
