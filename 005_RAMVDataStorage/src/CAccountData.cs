@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using RAMV.DatFileIntegration;
+using RAMV.GlobalSettings;
 using RAMV.RAMVTypeLib;
 
 namespace RAMV.DataStorage
@@ -533,6 +538,85 @@ namespace RAMV.DataStorage
 			get { return m_bDirty; }
 			set { m_bDirty = value; }
 		}
+
+		#region Panel settings in the programming data
+
+		// The settings of the newer panel types that the views edit beside the Panel row: the account
+		// keeps them in its programming data (the DAT table's Data under its GUID), one "name value"
+		// line each, so they travel with the data when it is copied or exported.
+		private static readonly string[] EZ_SETTINGS = { "Country", "CountryCode", "AutoSyncEnable", "Ack1", "Ack2", "CharTimeOut", "HoursUTC", "MinsUTC" };
+		private static readonly string[] EZ_NET_SETTINGS = { "Country", "CountryCode", "WSNSystem", "AutoSyncEnable", "Ack1", "Ack2", "CharTimeOut", "HoursUTC", "MinsUTC" };
+		private static readonly string[] STEP4_SETTINGS = { "Country", "HoursUTC", "MinsUTC", "IsDaylightSaving", "iDayLightSavingTime" };
+		private static readonly string[] US1_SETTINGS = { "Country", "HoursUTC", "MinsUTC", "IsDaylightSaving", "iDayLightSavingTime", "FirstLanguage", "SecondLanguage", "FirstLanguageCustomText", "SecondLanguageCustomText" };
+
+		/// <summary>The fire panel's country, wireless, acknowledge and time settings.</summary>
+		public void GetEzInfo(string sGUID) { LoadPanelSettings(sGUID, EZ_SETTINGS); }
+		public void UpdateEzInfo(string sGUID) { StorePanelSettings(sGUID, EZ_SETTINGS); }
+
+		/// <summary>As GetEzInfo, with the wireless system of the networked fire panel.</summary>
+		public void GetEzInfo_Net(string sGUID) { LoadPanelSettings(sGUID, EZ_NET_SETTINGS); }
+		public void UpdateEzInfo_Net(string sGUID) { StorePanelSettings(sGUID, EZ_NET_SETTINGS); }
+
+		/// <summary>The time zone and daylight saving of the GV4 V2 panels.</summary>
+		public void GetGV4Step4Info(string sGUID) { LoadPanelSettings(sGUID, STEP4_SETTINGS); }
+		public void UpdateGV4Step4Info(string sGUID) { StorePanelSettings(sGUID, STEP4_SETTINGS); }
+
+		/// <summary>The time zone, daylight saving and languages of the US1 panels.</summary>
+		public void GetUS1AInfo(string sGUID) { LoadPanelSettings(sGUID, US1_SETTINGS); }
+		public void UpdateUS1AInfo(string sGUID, ref DataTable oAccounts) { StorePanelSettings(sGUID, US1_SETTINGS); }
+		public void GetUS1BInfo(string sGUID) { LoadPanelSettings(sGUID, US1_SETTINGS); }
+		public void UpdateUS1BInfo(string sGUID, ref DataTable oAccounts) { StorePanelSettings(sGUID, US1_SETTINGS); }
+		public void GetUS1B_V2Info(string sGUID) { LoadPanelSettings(sGUID, US1_SETTINGS); }
+		public void UpdateUS1B_V2Info(string sGUID, ref DataTable oAccounts) { StorePanelSettings(sGUID, US1_SETTINGS); }
+
+		/// <summary>
+		/// The account ID of a panel moved to AES encryption: the account number, the empty field and
+		/// the passcode stay; the parts after them (the keys of the former encryption) go.
+		/// </summary>
+		public void UpgradeAccountID(int nPanelType)
+		{
+			string[] sParts = m_sAccountID.Split(',');
+			if (sParts.Length > 3)
+				AccountID = string.Join(",", sParts, 0, 3);
+		}
+
+		private void LoadPanelSettings(string sGUID, string[] asNames)
+		{
+			List<string> oLines = ReadProgrammingData(sGUID);
+			foreach (string sLine in oLines)
+			{
+				string[] sParts = sLine.Split(new[] { ' ' }, 2);
+				if (sParts.Length == 2 && Array.IndexOf(asNames, sParts[0]) >= 0)
+				{
+					PropertyInfo oProperty = GetType().GetProperty(sParts[0]);
+					oProperty.SetValue(this, System.Convert.ChangeType(sParts[1], oProperty.PropertyType, CultureInfo.InvariantCulture), null);
+				}
+			}
+		}
+
+		private void StorePanelSettings(string sGUID, string[] asNames)
+		{
+			List<string> oLines = ReadProgrammingData(sGUID);
+			oLines.RemoveAll(sLine => Array.IndexOf(asNames, sLine.Split(' ')[0]) >= 0);
+			foreach (string sName in asNames)
+				oLines.Add(sName + " " + System.Convert.ToString(GetType().GetProperty(sName).GetValue(this, null), CultureInfo.InvariantCulture));
+			string sFileName = sGUID + ".settings";
+			File.WriteAllLines(CGlobalSettings.GetTempDATFolder() + sFileName, oLines);
+			DatFileOperations oDatFile = new DatFileOperations();
+			oDatFile.UpdateDATFileInDatabase(sGUID, sFileName);
+			oDatFile.DeleteTempDatFile(sFileName);
+		}
+
+		private static List<string> ReadProgrammingData(string sGUID)
+		{
+			string sFileName = sGUID + ".settings";
+			DatFileOperations oDatFile = new DatFileOperations();
+			List<string> oLines = new List<string>(File.ReadAllLines(oDatFile.CreateTempDat(sGUID, sFileName)));
+			oDatFile.DeleteTempDatFile(sFileName);
+			return oLines;
+		}
+
+		#endregion
 
 		/// <summary>
 		/// The trimmed part of TempPassCode at the index (address 0, port 1, time-out 2); a part

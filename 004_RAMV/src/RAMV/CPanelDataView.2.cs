@@ -697,9 +697,13 @@ namespace RAMV
 
         }
 
-        public async void UpdatePanelDetailstoCBS()
+        /// <summary>
+        /// Sends the panel's name and account number to the cloud service (Refresh, which does so
+        /// when the cloud holds other values).
+        /// </summary>
+        public void UpdatePanelDetailstoCBS()
         {
-            await CRPSCloudSyncHelper.GetInstance().PushPanelDatatoCloud();
+            Refresh();
         }
     }
 }
