@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
-using System.IO;
-using System.Reflection;
-using RAMV.DatFileIntegration;
+using System.Data.SqlClient;
 using RAMV.GlobalSettings;
 using RAMV.RAMVTypeLib;
 
@@ -533,41 +530,86 @@ namespace RAMV.DataStorage
 
 		#endregion
 
+		#region Panel-type settings
+
+		// The settings the panel view keeps for some panel families (the EZ panels' country, wireless system,
+		// acknowledgements and character time-out; the time zone, daylight saving and languages of the GV4,
+		// US1B and US1A panels) stand in one PanelTypeInfo row per account; each family reads and writes it.
+		public void GetEzInfo(string sGUID) { LoadPanelTypeInfo(sGUID); }
+		public void GetEzInfo_Net(string sGUID) { LoadPanelTypeInfo(sGUID); }
+		public void GetGV4Step4Info(string sGUID) { LoadPanelTypeInfo(sGUID); }
+		public void GetUS1BInfo(string sGUID) { LoadPanelTypeInfo(sGUID); }
+		public void GetUS1B_V2Info(string sGUID) { LoadPanelTypeInfo(sGUID); }
+		public void GetUS1AInfo(string sGUID) { LoadPanelTypeInfo(sGUID); }
+		public void UpdateEzInfo(string sGUID) { SavePanelTypeInfo(sGUID); }
+		public void UpdateEzInfo_Net(string sGUID) { SavePanelTypeInfo(sGUID); }
+		public void UpdateGV4Step4Info(string sGUID) { SavePanelTypeInfo(sGUID); }
+		public void UpdateUS1BInfo(string sGUID, ref DataTable dtPanels) { SavePanelTypeInfo(sGUID); }
+		public void UpdateUS1B_V2Info(string sGUID, ref DataTable dtPanels) { SavePanelTypeInfo(sGUID); }
+		public void UpdateUS1AInfo(string sGUID, ref DataTable dtPanels) { SavePanelTypeInfo(sGUID); }
+
+		/// <summary>An account without a row keeps the values it has.</summary>
+		private void LoadPanelTypeInfo(string sGUID)
+		{
+			using (SqlConnection oConnection = new SqlConnection(CGlobalSettings.GetServerDBConnectString()))
+			{
+				oConnection.Open();
+				SqlCommand oCommand = new SqlCommand("SELECT * FROM PanelTypeInfo WHERE PanelGUID = @GUID", oConnection);
+				oCommand.Parameters.AddWithValue("@GUID", sGUID);
+				using (SqlDataReader oReader = oCommand.ExecuteReader())
+				{
+					if (!oReader.Read())
+						return;
+					CountryCode = Convert.ToInt32(oReader["CountryCode"]);
+					WSNSystem = Convert.ToInt32(oReader["WSNSystem"]);
+					AutoSyncEnable = Convert.ToBoolean(oReader["AutoSyncEnable"]);
+					Ack1 = Convert.ToInt32(oReader["Ack1"]);
+					Ack2 = Convert.ToInt32(oReader["Ack2"]);
+					CharTimeOut = Convert.ToInt32(oReader["CharTimeOut"]);
+					HoursUTC = Convert.ToInt32(oReader["HoursUTC"]);
+					MinsUTC = Convert.ToInt32(oReader["MinsUTC"]);
+					IsDaylightSaving = Convert.ToBoolean(oReader["IsDaylightSaving"]);
+					iDayLightSavingTime = Convert.ToInt32(oReader["DayLightSavingTime"]);
+					FirstLanguage = Convert.ToInt32(oReader["FirstLanguage"]);
+					SecondLanguage = Convert.ToInt32(oReader["SecondLanguage"]);
+				}
+			}
+		}
+
+		private void SavePanelTypeInfo(string sGUID)
+		{
+			using (SqlConnection oConnection = new SqlConnection(CGlobalSettings.GetServerDBConnectString()))
+			{
+				oConnection.Open();
+				SqlCommand oCommand = new SqlCommand("DELETE FROM PanelTypeInfo WHERE PanelGUID = @GUID; "
+					+ "INSERT INTO PanelTypeInfo (PanelGUID, CountryCode, WSNSystem, AutoSyncEnable, Ack1, Ack2, CharTimeOut, HoursUTC, MinsUTC, "
+					+ "IsDaylightSaving, DayLightSavingTime, FirstLanguage, SecondLanguage) VALUES (@GUID, @CountryCode, @WSNSystem, "
+					+ "@AutoSyncEnable, @Ack1, @Ack2, @CharTimeOut, @HoursUTC, @MinsUTC, @IsDaylightSaving, @DayLightSavingTime, "
+					+ "@FirstLanguage, @SecondLanguage)", oConnection);
+				oCommand.Parameters.AddWithValue("@GUID", sGUID);
+				oCommand.Parameters.AddWithValue("@CountryCode", CountryCode);
+				oCommand.Parameters.AddWithValue("@WSNSystem", WSNSystem);
+				oCommand.Parameters.AddWithValue("@AutoSyncEnable", AutoSyncEnable);
+				oCommand.Parameters.AddWithValue("@Ack1", Ack1);
+				oCommand.Parameters.AddWithValue("@Ack2", Ack2);
+				oCommand.Parameters.AddWithValue("@CharTimeOut", CharTimeOut);
+				oCommand.Parameters.AddWithValue("@HoursUTC", Convert.ToInt32(HoursUTC));
+				oCommand.Parameters.AddWithValue("@MinsUTC", MinsUTC);
+				oCommand.Parameters.AddWithValue("@IsDaylightSaving", IsDaylightSaving);
+				oCommand.Parameters.AddWithValue("@DayLightSavingTime", iDayLightSavingTime);
+				oCommand.Parameters.AddWithValue("@FirstLanguage", FirstLanguage);
+				oCommand.Parameters.AddWithValue("@SecondLanguage", SecondLanguage);
+				oCommand.ExecuteNonQuery();
+			}
+		}
+
+		#endregion
+
 		public bool Dirty
 		{
 			get { return m_bDirty; }
 			set { m_bDirty = value; }
 		}
-
-		#region Panel settings in the programming data
-
-		// The settings of the newer panel types that the views edit beside the Panel row: the account
-		// keeps them in its programming data (the DAT table's Data under its GUID), one "name value"
-		// line each, so they travel with the data when it is copied or exported.
-		private static readonly string[] EZ_SETTINGS = { "Country", "CountryCode", "AutoSyncEnable", "Ack1", "Ack2", "CharTimeOut", "HoursUTC", "MinsUTC" };
-		private static readonly string[] EZ_NET_SETTINGS = { "Country", "CountryCode", "WSNSystem", "AutoSyncEnable", "Ack1", "Ack2", "CharTimeOut", "HoursUTC", "MinsUTC" };
-		private static readonly string[] STEP4_SETTINGS = { "Country", "HoursUTC", "MinsUTC", "IsDaylightSaving", "iDayLightSavingTime" };
-		private static readonly string[] US1_SETTINGS = { "Country", "HoursUTC", "MinsUTC", "IsDaylightSaving", "iDayLightSavingTime", "FirstLanguage", "SecondLanguage", "FirstLanguageCustomText", "SecondLanguageCustomText" };
-
-		/// <summary>The fire panel's country, wireless, acknowledge and time settings.</summary>
-		public void GetEzInfo(string sGUID) { LoadPanelSettings(sGUID, EZ_SETTINGS); }
-		public void UpdateEzInfo(string sGUID) { StorePanelSettings(sGUID, EZ_SETTINGS); }
-
-		/// <summary>As GetEzInfo, with the wireless system of the networked fire panel.</summary>
-		public void GetEzInfo_Net(string sGUID) { LoadPanelSettings(sGUID, EZ_NET_SETTINGS); }
-		public void UpdateEzInfo_Net(string sGUID) { StorePanelSettings(sGUID, EZ_NET_SETTINGS); }
-
-		/// <summary>The time zone and daylight saving of the GV4 V2 panels.</summary>
-		public void GetGV4Step4Info(string sGUID) { LoadPanelSettings(sGUID, STEP4_SETTINGS); }
-		public void UpdateGV4Step4Info(string sGUID) { StorePanelSettings(sGUID, STEP4_SETTINGS); }
-
-		/// <summary>The time zone, daylight saving and languages of the US1 panels.</summary>
-		public void GetUS1AInfo(string sGUID) { LoadPanelSettings(sGUID, US1_SETTINGS); }
-		public void UpdateUS1AInfo(string sGUID, ref DataTable oAccounts) { StorePanelSettings(sGUID, US1_SETTINGS); }
-		public void GetUS1BInfo(string sGUID) { LoadPanelSettings(sGUID, US1_SETTINGS); }
-		public void UpdateUS1BInfo(string sGUID, ref DataTable oAccounts) { StorePanelSettings(sGUID, US1_SETTINGS); }
-		public void GetUS1B_V2Info(string sGUID) { LoadPanelSettings(sGUID, US1_SETTINGS); }
-		public void UpdateUS1B_V2Info(string sGUID, ref DataTable oAccounts) { StorePanelSettings(sGUID, US1_SETTINGS); }
 
 		/// <summary>
 		/// The account ID of a panel moved to AES encryption: the account number, the empty field and
@@ -579,44 +621,6 @@ namespace RAMV.DataStorage
 			if (sParts.Length > 3)
 				AccountID = string.Join(",", sParts, 0, 3);
 		}
-
-		private void LoadPanelSettings(string sGUID, string[] asNames)
-		{
-			List<string> oLines = ReadProgrammingData(sGUID);
-			foreach (string sLine in oLines)
-			{
-				string[] sParts = sLine.Split(new[] { ' ' }, 2);
-				if (sParts.Length == 2 && Array.IndexOf(asNames, sParts[0]) >= 0)
-				{
-					PropertyInfo oProperty = GetType().GetProperty(sParts[0]);
-					oProperty.SetValue(this, System.Convert.ChangeType(sParts[1], oProperty.PropertyType, CultureInfo.InvariantCulture), null);
-				}
-			}
-		}
-
-		private void StorePanelSettings(string sGUID, string[] asNames)
-		{
-			List<string> oLines = ReadProgrammingData(sGUID);
-			oLines.RemoveAll(sLine => Array.IndexOf(asNames, sLine.Split(' ')[0]) >= 0);
-			foreach (string sName in asNames)
-				oLines.Add(sName + " " + System.Convert.ToString(GetType().GetProperty(sName).GetValue(this, null), CultureInfo.InvariantCulture));
-			string sFileName = sGUID + ".settings";
-			File.WriteAllLines(CGlobalSettings.GetTempDATFolder() + sFileName, oLines);
-			DatFileOperations oDatFile = new DatFileOperations();
-			oDatFile.UpdateDATFileInDatabase(sGUID, sFileName);
-			oDatFile.DeleteTempDatFile(sFileName);
-		}
-
-		private static List<string> ReadProgrammingData(string sGUID)
-		{
-			string sFileName = sGUID + ".settings";
-			DatFileOperations oDatFile = new DatFileOperations();
-			List<string> oLines = new List<string>(File.ReadAllLines(oDatFile.CreateTempDat(sGUID, sFileName)));
-			oDatFile.DeleteTempDatFile(sFileName);
-			return oLines;
-		}
-
-		#endregion
 
 		/// <summary>
 		/// The trimmed part of TempPassCode at the index (address 0, port 1, time-out 2); a part

@@ -2,28 +2,29 @@ using System.Collections.Generic;
 using System.Data;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
-using RAMV.RAMVTypeLib;
 
 namespace RAMV.ConfigurationSettings
 {
 	/// <summary>
-	/// The data locks (tblDataLock) in the order of their IDs; Items counts from 1, as the combo
-	/// boxes that list them after an empty first entry do.
+	/// The datalock codes (tblDataLock rows) by their ID; the configuration dialog edits them and the
+	/// data views offer them for a panel.
 	/// </summary>
 	public class CDatalockSettings
 	{
 		private static CDatalockSettings sm_oInstance;
 
-		private readonly List<CDatalock> m_oItems = new List<CDatalock>();
+		private readonly SortedDictionary<short, CDatalock> m_oItems = new SortedDictionary<short, CDatalock>();
+
+		/// <summary>The operator who changes the settings.</summary>
+		public string LoggedUser;
 
 		private CDatalockSettings()
 		{
-			DataTable oTable = CDatabaseManager.GetInstance().GetDataTable(TableType.DatalockSettings);
-			foreach (DataRow oRow in oTable.Select(string.Empty, FieldNames.FIELD_NAME_DATALOCK_ID))
+			foreach (DataRow oRow in CDatabaseManager.GetInstance().GetDataTable(TableType.DatalockSettings).Rows)
 			{
 				CDatalock oDatalock = CDatalock.Create();
 				oDatalock.LoadData(oRow);
-				m_oItems.Add(oDatalock);
+				m_oItems[oDatalock.ID] = oDatalock;
 			}
 		}
 
@@ -34,15 +35,39 @@ namespace RAMV.ConfigurationSettings
 			return sm_oInstance;
 		}
 
+		/// <summary>Reads the datalocks again from the database, for instance after a restore.</summary>
+		public static void ReloadData()
+		{
+			sm_oInstance = new CDatalockSettings();
+		}
+
 		public int Count
 		{
 			get { return m_oItems.Count; }
 		}
 
-		/// <summary>The data lock at the position, 1 to Count.</summary>
-		public CDatalock Items(short nPosition)
+		/// <summary>The datalock IDs, in order.</summary>
+		public ICollection<short> Keys
 		{
-			return m_oItems[nPosition - 1];
+			get { return m_oItems.Keys; }
+		}
+
+		public CDatalock Items(short iID)
+		{
+			return m_oItems[iID];
+		}
+
+		/// <summary>Saves the datalocks that were changed.</summary>
+		public void Update()
+		{
+			foreach (CDatalock oDatalock in m_oItems.Values)
+			{
+				if (oDatalock.Dirty)
+				{
+					CDatabaseManager.GetInstance().SetRecord(DataType.Datalock, oDatalock);
+					oDatalock.Dirty = false;
+				}
+			}
 		}
 	}
 }

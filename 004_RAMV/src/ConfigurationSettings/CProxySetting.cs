@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System.Collections;
 using System.Data;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
@@ -6,11 +6,14 @@ using RAMV.DataStorage;
 namespace RAMV.ConfigurationSettings
 {
 	/// <summary>
-	/// The proxy server the program's web requests go through (the Proxy table).
+	/// The proxy the program reaches the online services through (the Proxy table's row).
 	/// </summary>
 	public class CProxySetting
 	{
-		private readonly List<CProxyData> m_oItems = new List<CProxyData>();
+		private static CProxySetting sm_oInstance;
+
+		/// <summary>The proxy rows (CProxyData); the main window refills it after a change.</summary>
+		public ArrayList m_oProxySetting = new ArrayList();
 
 		private CProxySetting()
 		{
@@ -19,27 +22,41 @@ namespace RAMV.ConfigurationSettings
 				return;
 			foreach (DataRow oRow in oTable.Rows)
 			{
-				CProxyData oProxy = CProxyData.Create();
-				oProxy.LoadData(oRow);
-				m_oItems.Add(oProxy);
+				CProxyData oData = CProxyData.Create();
+				oData.LoadData(oRow);
+				m_oProxySetting.Add(oData);
 			}
 		}
 
-		/// <summary>The settings as the database holds them now.</summary>
 		public static CProxySetting GetInstance()
 		{
-			return new CProxySetting();
+			if (sm_oInstance == null)
+				sm_oInstance = new CProxySetting();
+			return sm_oInstance;
 		}
 
 		public int Count
 		{
-			get { return m_oItems.Count; }
+			get { return m_oProxySetting.Count; }
 		}
 
-		/// <summary>The proxy (the first row), null when there is none.</summary>
+		/// <summary>The proxy row, else null.</summary>
 		public CProxyData GetData()
 		{
-			return m_oItems.Count > 0 ? m_oItems[0] : null;
+			return m_oProxySetting.Count > 0 ? (CProxyData)m_oProxySetting[0] : null;
+		}
+
+		/// <summary>A row created by the caller joins the settings (UpdateData stores it).</summary>
+		public void AddData(CProxyData oData)
+		{
+			m_oProxySetting.Add(oData);
+		}
+
+		/// <summary>Stores the row (inserted or updated by its ID).</summary>
+		public void UpdateData(CProxyData oData)
+		{
+			CDatabaseManager.GetInstance().SetRecord(DataType.Proxy, oData);
+			oData.Dirty = false;
 		}
 	}
 }

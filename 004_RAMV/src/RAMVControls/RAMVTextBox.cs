@@ -2,10 +2,16 @@ using System.Windows.Forms;
 
 namespace RAMV.RAMVControls
 {
-    /// <summary>
-    /// The text box the data views enter an account's name in.
-    /// </summary>
-    public class RAMVTextBox : TextBox
-    {
-    }
+	/// <summary>A text box that refuses the characters NotAllowedCharecters lists as they are typed.</summary>
+	public class RAMVTextBox : TextBox
+	{
+		public string NotAllowedCharecters { get; set; }
+
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			if (!char.IsControl(e.KeyChar) && !string.IsNullOrEmpty(NotAllowedCharecters) && NotAllowedCharecters.IndexOf(e.KeyChar) >= 0)
+				e.Handled = true;
+			base.OnKeyPress(e);
+		}
+	}
 }
