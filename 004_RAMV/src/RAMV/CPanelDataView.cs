@@ -222,7 +222,7 @@ namespace RAMV
 
                 //*********************************************
                 //* Alpha 4 2 16-Jan-08
-                if (this.m_oPanelData.PanelType == (int)PanelType.IPP4505 || this.m_oPanelData.PanelType == (int)PanelType.B6512)
+                if (this.m_oPanelData.PanelType == (int)PanelTypes.IPP4505 || this.m_oPanelData.PanelType == (int)PanelTypes.B6512)
                 {
                     // Disable if Mobile Download is OFF or ON already
                     if ((cmbUnattendedMode.SelectedIndex == (int)eUnattended.CELLULAR_INTERACTIVE_ENABLED ||
@@ -231,7 +231,7 @@ namespace RAMV
                         cmbVPN.Enabled = chkUseVPN.Checked;
                     }
                 }
-                else if (this.m_oPanelData.PanelType >= (int)PanelType.B5Series && this.m_oPanelData.PanelType <= (int)PanelType.B9Series)
+                else if (this.m_oPanelData.PanelType >= (int)PanelTypes.B5Series && this.m_oPanelData.PanelType <= (int)PanelTypes.B9Series)
                 {
                     // Disable if Mobile Download is ON
                     if (cmbUnattendedMode.SelectedIndex == (int)eUnattended.CELLULAR && m_bAllowDataEdit)
