@@ -1,69 +1,35 @@
 using System;
 using System.Collections;
-using System.Data.SqlClient;
-using System.IO;
+using System.Data;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
-using RAMV.Encryption;
 using RAMV.ExceptionHandler;
-using RAMV.GlobalSettings;
 using Xunit;
 
 namespace RAMV.Tests
 {
-    // The panel view as the main window opens it (New, then View of the selected account), on the SQL Server
-    // stand-in set up as in Part002Tests; a person's answers are given by a timer on the test's own thread.
+    // The panel view as the main window opens it (New, then View of the selected account), on the SQL Server stand-in
+    // (TestDatabase) with one more panel type, one the view compares with no number; a person's answers are given by
+    // a timer on the test's own thread.
     public class PanelDataViewTests : IDisposable
     {
-        static readonly string[] Settings = { "SQLServerName", "DatabaseName", "UserName", "Password", "AuthenticationMode", "DatabaseType", "Database" };
-        readonly string m_dir = Path.Combine(Path.GetTempPath(), "p17-" + Guid.NewGuid().ToString("N"));
-        readonly SqlServerStandIn.Server m_server;
-        readonly object[] m_saved;
+        const int PlainType = 30;
+        readonly TestDatabase m_db = new TestDatabase();
 
         public PanelDataViewTests()
         {
-            m_server = new SqlServerStandIn.Server(Path.Combine(m_dir, "sql"), "sa", "secret");
-            int port = m_server.Start(0);
-            using (var c = new SqlConnection("Data Source=127.0.0.1," + port + ";User ID=sa;Password=secret;Pooling=false"))
-            {
-                c.Open();
-                new SqlCommand("CREATE DATABASE [RPS]", c).ExecuteNonQuery();
-                c.ChangeDatabase("RPS");
-                string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "IxdalinRPSConfig.sql"));
-                foreach (string batch in new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase).Split(script))
-                    if (batch.Trim().Length > 0) new SqlCommand(batch, c).ExecuteNonQuery();
-                new SqlCommand("IF NOT EXISTS (SELECT 1 FROM ModemGroup WHERE GroupID = 1) INSERT INTO ModemGroup (GroupID, Name, [Order]) VALUES (1, N'Group', 1)", c).ExecuteNonQuery();
-                new SqlCommand("IF NOT EXISTS (SELECT 1 FROM PanelTypes WHERE PanelTypeID = 30) INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID) VALUES (30, N'Plain', N'plain.pif', N'1', 1)", c).ExecuteNonQuery();
-            }
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
-                m_saved = Array.ConvertAll(Settings, s => k.GetValue(s));
-            CGlobalSettings.SetFolderValue(FolderType.SQLServerName, "127.0.0.1," + port);
-            CGlobalSettings.SetFolderValue(FolderType.DatabaseName, "RPS");
-            CGlobalSettings.SetFolderValue(FolderType.UserName, "sa");
-            CGlobalSettings.SetFolderValue(FolderType.Password, new CCrypt().EncryptString("secret"));
-            CGlobalSettings.SetFolderValue(FolderType.AuthenticationMode, CGlobalSettings.SQL_AUTHENTICATION_MODE);
-            CGlobalSettings.SetFolderValue(FolderType.DatabaseType, "SQL");
-            CGlobalSettings.SetFolderValue(FolderType.Database, Path.Combine(m_dir, "db"));
+            m_db.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID) VALUES (" + PlainType + ", N'Plain', N'30.dat', 2, 1)");
+            m_db.Use();
         }
 
-        public void Dispose()
-        {
-            CDatabaseManager.GetInstance().CloseConnection();
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
-                for (int i = 0; i < Settings.Length; i++)
-                    if (m_saved[i] == null) k.DeleteValue(Settings[i], false); else k.SetValue(Settings[i], m_saved[i]);
-            m_server.Stop();
-            Directory.Delete(m_dir, true);
-        }
+        public void Dispose() { m_db.Dispose(); }
 
         static Control Find(Form form, string name) { return form.Controls.Find(name, true)[0]; }
 
         // Shows the view as the main window does, while a timer hands each window that comes up to the person once:
-        // the type list gets the first panel type; the view gets `person`; a message box is counted and closed.
+        // the type list gets the plain panel type; the view gets `person`; a message box is counted and closed.
         static CAccountData Show(CPanelDataView view, Action<Form> person, Action<string> box = null)
         {
             using (Timer timer = new Timer { Interval = 100 })
@@ -77,7 +43,8 @@ namespace RAMV.Tests
                         handled = form;
                         if (form is CPanelTypeList)
                         {
-                            ((ListBox)Find(form, "lstPanelTypes")).SelectedIndex = 0;
+                            ListBox types = (ListBox)Find(form, "lstPanelTypes");
+                            types.SelectedIndex = types.Items.Cast<DataRowView>().ToList().FindIndex(row => (int)row["PanelTypeID"] == PlainType);
                             form.BeginInvoke((Action)((Button)Find(form, "btnOk")).PerformClick);
                         }
                         else if (form is CPanelDataView)
