@@ -89,7 +89,7 @@ namespace RAMV
             sOldPIFDataFile = CGlobalSettings.GetTempDATFolder() + oPanelType.sPifDataFile;
             DatFileIntegration.DatFileOperations oDATFileOPerations = new DatFileOperations();
             sNewPIFDataFile = oDATFileOPerations.CreateTempDat(this.m_oPanelData.GUID, "panelchange");
-            PanelConvert.clsConvertMainClass oConvertObject = new PanelConvert.clsConvertMainClass();
+            PIFConvert.clsConvertMainClass oConvertObject = new PIFConvert.clsConvertMainClass();
             this.Cursor = Cursors.WaitCursor;
             string strDLSourceLocation = CGlobalSettings.GetFolderValue(FolderType.DOWNLOADLOCATION);
             // Conversion goes from the current panel type to the new one. The result is written to

@@ -1,12 +1,11 @@
-// Stand-in for the panel-data converter (a vendor COM library the panel view imports as namespace
-// Convert; here PanelConvert, since a namespace named Convert would hide System.Convert from the whole
-// program): it converts an account's panel data from one panel type to another. Panel data here is the
+// Stand-in for the converter library "Convert" (see Converters.cs): the converter the panel view's panel-type
+// change runs, from an account's panel data for one panel type to data for another. Panel data here is the
 // text the PIF stand-in reads (stubs/RpsTLB: one "parameter item field value" line each). The converted
 // data is the new type's default data, each parameter taking the value the account already holds for it.
 using System.Collections.Generic;
 using System.IO;
 
-namespace PanelConvert
+namespace PIFConvert
 {
     public class clsConvertMainClass
     {
