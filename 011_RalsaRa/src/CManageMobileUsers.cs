@@ -12,8 +12,6 @@ using RAMV.DataStorage;
 using RAMV.DataBaseManager;
 using RAMV.GlobalSettings;
 using RAMV.UTIL;
-using RPSService;
-using RSUL12.CfgData;
 
 namespace RalsaRa
 {

@@ -15,13 +15,10 @@ using System.Net;
 using System.IO;
 using RAMV.UTIL;
 using System.Windows.Forms;
-using GraphQL.Client.Http;
 using GraphQL;
 using System.Threading.Tasks;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using RPSCellular.GraphQLModel.WPAWebsite;
-using RPSCellular.GraphQLModelWrapper;
 
 using Newtonsoft.Json;
 using System.Net.Mime;

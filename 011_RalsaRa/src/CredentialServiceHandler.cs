@@ -1,8 +1,8 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using BRATEZA.DataStorage;
-using BRATEZA.Encryption;
-using BRATEZA.GlobalSettings;
+using RAMV.DataStorage;
+using RAMV.Encryption;
+using RAMV.GlobalSettings;
 using System;
 using System.Collections.Generic;
 using System.IO;

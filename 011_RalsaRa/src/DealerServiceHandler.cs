@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using LogFile;
 using RAMV;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;

@@ -9,10 +9,9 @@ using System.Xml.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.ComponentModel;
-using BRATEZA;
-using BRATEZA.RPS;
-using BRATEZA.UTIL;
-using graphQLApi;
+using RAMV;
+using RAMV.GlobalSettings;
+using RAMV.UTIL;
 
 namespace RalsaRa
 {
@@ -87,7 +86,7 @@ namespace RalsaRa
             }
             catch (Exception ex)
             {
-                logInfo.WriteExceptionLog(ex, GlobalSettings.BlankString, RPSOnlineServiceConstants.RPSONLINESERVICE_EXCEPTION);
+                logInfo.WriteExceptionLog(ex, CGlobalSettings.BlankString, RPSOnlineServiceConstants.RPSONLINESERVICE_EXCEPTION);
                 DeviceServiceInput = string.Empty;
             }
             return DeviceServiceInput;
@@ -108,13 +107,13 @@ namespace RalsaRa
             try
             {
                 // Collect all Customer and Device info; to be sent in this service
-                GetPanelData();
+                DeviceInfo();
 
                 // GetPanelData runs before this check, so panel data is collected even when the
                 // method returns here for lack of a network.
                 if (!NetworkTest.CheckInternetavailability())
                 {
-                    logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.UPLODREFSETTING_METHOD_CALLER, RPSOnlineServiceConstants.NONETWORK);
+                    logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.UPLODREFSETTING_METHOD_CALLER, RPSOnlineServiceConstants.NONETWORK);
                     return sReturnValue = m_oResourceManger.GetResourceString(RPSConstants.XGR_COMM_LAN_WAN_FAILURE_TITLE, RPSConstants.XGR_COMM_COMMUNICATION_FAILURE_AFFIRMATION_MESSAGE);
                 }
 
@@ -139,7 +138,7 @@ namespace RalsaRa
                     {
                         // The PING_INVITE_ERROR marker is stripped so only the service's own text
                         // reaches the user.
-                        sReturnValue = sReturnValue + Environment.NewLine + (ex.InnerException.Message).Replace(RPSOnlineServiceConstants.PING_INVITE_ERROR, GlobalSettings.BlankString);
+                        sReturnValue = sReturnValue + Environment.NewLine + (ex.InnerException.Message).Replace(RPSOnlineServiceConstants.PING_INVITE_ERROR, CGlobalSettings.BlankString);
                         return sReturnValue;
                     }
                 }
@@ -152,13 +151,13 @@ namespace RalsaRa
                     {
                         try
                         {
-                            logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.UPLODREFSETTING_METHOD_CALLER, "Device doesnt have a GUID. Registering device first");
+                            logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.UPLODREFSETTING_METHOD_CALLER, "Device doesnt have a GUID. Registering device first");
                             // The ping/invite must succeed before publishing. The publish and
                             // update calls below are never made without it.
                             if (!PingInviteGraphqlApi())
                             {
-                                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.UPLODREFSETTING_METHOD_CALLER, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR);
-                                BRATEZA.UTIL.CMessageBox.Show(m_oResourceManger.GetResourceString(BRATEZA.UTIL.UtilConstants.QP_XGR_GRAPH_API_PING_INVITE_SERVICE_ERROR_TITLE, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR), GlobalSettings.ApplicationName);
+                                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.UPLODREFSETTING_METHOD_CALLER, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR);
+                                RAMV.UTIL.CMessageBox.Show(m_oResourceManger.GetResourceString(RAMV.UTIL.UtilConstants.QP_XGR_GRAPH_API_PING_INVITE_SERVICE_ERROR_TITLE, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR), CGlobalSettings.ApplicationName);
                                 // This returns null, not a message, because the error was already
                                 // shown in a message box. The update branch returns the text
                                 // instead.
@@ -171,7 +170,7 @@ namespace RalsaRa
                             tempDeviceID = m_DeviceID;
                             if (string.IsNullOrEmpty(tempDeviceID))
                             {
-                                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.UPLODREFSETTING_METHOD_CALLER, RPSOnlineServiceConstants.PING_INVITE_ERROR);
+                                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.UPLODREFSETTING_METHOD_CALLER, RPSOnlineServiceConstants.PING_INVITE_ERROR);
 
                                 return sReturnValue = m_oResourceManger.GetResourceString(RPSConstants.DRSVRDEVDTLS_ERR_CPMMUNICATION_INTERRUPT_HEADERMSG, RPSConstants.DRSVRDEVDTLS_ERR_COMMUNICATION_INTERRUPTED_MSG);
                             }
@@ -180,7 +179,7 @@ namespace RalsaRa
                         {
                             // Any failure during registration is reported as an interrupted
                             // communication, not with its own message.
-                            logInfo.WriteExceptionLog(exp, GlobalSettings.BlankString, RPSOnlineServiceConstants.UPLODREFSETTING_METHOD_CALLER);
+                            logInfo.WriteExceptionLog(exp, CGlobalSettings.BlankString, RPSOnlineServiceConstants.UPLODREFSETTING_METHOD_CALLER);
                             return sReturnValue = m_oResourceManger.GetResourceString(RPSConstants.DRSVRDEVDTLS_ERR_CPMMUNICATION_INTERRUPT_HEADERMSG, RPSConstants.DRSVRDEVDTLS_ERR_COMMUNICATION_INTERRUPTED_MSG);
 
                         }
@@ -194,8 +193,8 @@ namespace RalsaRa
                             // unlike the register branch.
                             if (!PingInviteGraphqlApi())
                             {
-                                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.UPLODREFSETTING_METHOD_CALLER, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR);
-                                return sReturnValue = m_oResourceManger.GetResourceString(BRATEZA.UTIL.UtilConstants.QP_XGR_GRAPH_API_PING_INVITE_SERVICE_ERROR_TITLE, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR);
+                                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.UPLODREFSETTING_METHOD_CALLER, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR);
+                                return sReturnValue = m_oResourceManger.GetResourceString(RAMV.UTIL.UtilConstants.QP_XGR_GRAPH_API_PING_INVITE_SERVICE_ERROR_TITLE, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR);
                             }
 
                             UpdateDeviceInfoByGraphApi();
@@ -211,7 +210,7 @@ namespace RalsaRa
                             {
                                 // Here the inner message is appended whether or not it contains
                                 // the marker. The lookup catch above requires the marker.
-                                sReturnValue = sReturnValue + Environment.NewLine + (exp.InnerException.Message).Replace(RPSOnlineServiceConstants.PING_INVITE_ERROR, GlobalSettings.BlankString);
+                                sReturnValue = sReturnValue + Environment.NewLine + (exp.InnerException.Message).Replace(RPSOnlineServiceConstants.PING_INVITE_ERROR, CGlobalSettings.BlankString);
                             }
 
                             return sReturnValue;
@@ -244,12 +243,12 @@ namespace RalsaRa
             HttpWebResponse httpWebResponse = null;//To Read response from api
             try
             {
-                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RPSSERVCICE_METHOD_START);
+                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RPSSERVCICE_METHOD_START);
 
                 // A fresh Guid is appended to every request, so no two delete URLs are identical.
                 string requrl = url + RPSOnlineServiceConstants.b2bMU_API_URL + DeviceID + RPSOnlineServiceConstants.b2bConfig_APIKey + Guid.NewGuid();
 
-                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.URI_PARAMETER + requrl);
+                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.URI_PARAMETER + requrl);
 
                 // The proxy is set before the token request and the delete call, so both go
                 // through it.
@@ -281,32 +280,32 @@ namespace RalsaRa
                 // below sees only non-success codes that do not throw.
                 httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
 
-                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RESPONSE_STATUS_CODE + httpWebResponse.StatusCode.ToString());
+                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RESPONSE_STATUS_CODE + httpWebResponse.StatusCode.ToString());
 
                 if (objRPSOnlineServiceHandler.IsWithinSuccessRange((int)httpWebResponse.StatusCode))
                 {
-                    logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RESPONSE_STATUS_DELETE);
+                    logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RESPONSE_STATUS_DELETE);
                     bReturnValue = true;
                 }
                 else
                 {
                     // On a non-success status the payload is logged and false is returned. No
                     // exception is thrown.
-                    logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.ONLINE_SERVICE_INPUT + m_sServiceInput);
+                    logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.ONLINE_SERVICE_INPUT + m_sServiceInput);
                 }
 
                 return bReturnValue;
             }
             catch (RPSOnlineServiceException ex)
             {
-                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.ONLINE_SERVICE_INPUT + m_sServiceInput);
+                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.ONLINE_SERVICE_INPUT + m_sServiceInput);
 
                 throw ex;
             }
             catch (Exception ex)
             {
-                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.ONLINE_SERVICE_INPUT + m_sServiceInput);
-                logInfo.WriteExceptionLog(ex, GlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER);
+                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.ONLINE_SERVICE_INPUT + m_sServiceInput);
+                logInfo.WriteExceptionLog(ex, CGlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER);
 
                 // Every other failure, including WebException from error statuses, is wrapped into
                 // RPSOnlineServiceException with a localized message.
@@ -320,7 +319,7 @@ namespace RalsaRa
 
                     httpWebResponse.Close();
                 }
-                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RPSSERVICE_METHOD_END);
+                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.REMOVEMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RPSSERVICE_METHOD_END);
             }
         }
 
@@ -333,7 +332,7 @@ namespace RalsaRa
         {
             try
             {
-                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.GETMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RPSSERVCICE_METHOD_START);
+                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.GETMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RPSSERVCICE_METHOD_START);
 
                 // The empty list is returned when the status is not a success or the body has no
                 // Data. It is replaced only by a deserialized list, which may itself be null.
@@ -341,7 +340,7 @@ namespace RalsaRa
                 // No proxy is set up here. The proxy from an earlier call may still be in effect.
                 String URL = url + RPSOnlineServiceConstants.b2bMU_API_URL + deviceId + RPSOnlineServiceConstants.b2bMU_Getmobile_APIKey;
 
-                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.GETMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.URI_PARAMETER + URL);
+                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.GETMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.URI_PARAMETER + URL);
                 String AccessToken = string.Empty;
                 AccessToken = objRPSOnlineServiceHandler.getAccessToken(resource, client_id, client_secret, azure_url);
 
@@ -355,7 +354,7 @@ namespace RalsaRa
                 HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 HttpStatusCode httpStatusCode = httpWebResponse.StatusCode;
 
-                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.GETMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RESPONSE_STATUS_CODE + httpWebResponse.StatusCode.ToString());
+                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.GETMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RESPONSE_STATUS_CODE + httpWebResponse.StatusCode.ToString());
 
                 MobileUsersList mobileUsersList = new MobileUsersList();
 
@@ -395,7 +394,7 @@ namespace RalsaRa
             }
             catch (Exception ex)
             {
-                logInfo.WriteExceptionLog(ex, GlobalSettings.BlankString, RPSOnlineServiceConstants.GETMOBILEUSER_METHOD_CALLER);
+                logInfo.WriteExceptionLog(ex, CGlobalSettings.BlankString, RPSOnlineServiceConstants.GETMOBILEUSER_METHOD_CALLER);
 
                 // All failures, including network, auth and parse errors, reach the caller as one
                 // RPSOnlineServiceException.
@@ -403,7 +402,7 @@ namespace RalsaRa
             }
             finally
             {
-                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.GETMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RPSSERVICE_METHOD_END);
+                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.GETMOBILEUSER_METHOD_CALLER, RPSOnlineServiceConstants.RPSSERVICE_METHOD_END);
             }
         }
         #endregion
@@ -421,11 +420,11 @@ namespace RalsaRa
             try
             {
                 // Collect all Customer and Device info; to be sent in this service
-                GetPanelData();
+                DeviceInfo();
 
                 if (!NetworkTest.CheckInternetavailability())
                 {
-                    logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.PUSHCUSTOMERDEVICEDETAILS_METHOD_CALLER, RPSOnlineServiceConstants.NONETWORK);
+                    logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.PUSHCUSTOMERDEVICEDETAILS_METHOD_CALLER, RPSOnlineServiceConstants.NONETWORK);
                     return sReturnValue = m_oResourceManger.GetResourceString(RPSConstants.XGR_COMM_LAN_WAN_FAILURE_TITLE, RPSConstants.XGR_COMM_COMMUNICATION_FAILURE_AFFIRMATION_MESSAGE);
                 }
 
@@ -444,7 +443,7 @@ namespace RalsaRa
                     // empty. The registration path then proceeds with no carried-over message.
                     if (ex.InnerException != null && ex.InnerException.Message.Contains(RPSOnlineServiceConstants.PING_INVITE_ERROR))
                     {
-                        sReturnValue = ex.Message + Environment.NewLine + (ex.InnerException.Message).Replace(RPSOnlineServiceConstants.PING_INVITE_ERROR, GlobalSettings.BlankString);
+                        sReturnValue = ex.Message + Environment.NewLine + (ex.InnerException.Message).Replace(RPSOnlineServiceConstants.PING_INVITE_ERROR, CGlobalSettings.BlankString);
                         return sReturnValue;
                     }
                 }
@@ -457,11 +456,11 @@ namespace RalsaRa
                     {
                         try
                         {
-                            logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.PUSHCUSTOMERDEVICEDETAILS_METHOD_CALLER, "Device doesnt have a GUID. Registering device first");
+                            logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.PUSHCUSTOMERDEVICEDETAILS_METHOD_CALLER, "Device doesnt have a GUID. Registering device first");
                             if (!PingInviteGraphqlApi())
                             {
-                                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.PUSHCUSTOMERDEVICEDETAILS_METHOD_CALLER, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR);
-                                BRATEZA.UTIL.CMessageBox.Show(m_oResourceManger.GetResourceString(BRATEZA.UTIL.UtilConstants.QP_XGR_GRAPH_API_PING_INVITE_SERVICE_ERROR_TITLE, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR), GlobalSettings.ApplicationName);
+                                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.PUSHCUSTOMERDEVICEDETAILS_METHOD_CALLER, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR);
+                                RAMV.UTIL.CMessageBox.Show(m_oResourceManger.GetResourceString(RAMV.UTIL.UtilConstants.QP_XGR_GRAPH_API_PING_INVITE_SERVICE_ERROR_TITLE, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR), CGlobalSettings.ApplicationName);
                                 // null signals that the failure was already shown in a message
                                 // box.
                                 return null;
@@ -471,14 +470,14 @@ namespace RalsaRa
                             tempDeviceID = m_DeviceID;
                             if (string.IsNullOrEmpty(tempDeviceID))
                             {
-                                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.PUSHCUSTOMERDEVICEDETAILS_METHOD_CALLER, RPSOnlineServiceConstants.PING_INVITE_ERROR);
+                                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.PUSHCUSTOMERDEVICEDETAILS_METHOD_CALLER, RPSOnlineServiceConstants.PING_INVITE_ERROR);
 
                                 return sReturnValue = m_oResourceManger.GetResourceString(RPSConstants.DRSVRDEVDTLS_ERR_CPMMUNICATION_INTERRUPT_HEADERMSG, RPSConstants.DRSVRDEVDTLS_ERR_COMMUNICATION_INTERRUPTED_MSG);
                             }
                         }
                         catch (Exception exp)
                         {
-                            logInfo.WriteExceptionLog(exp, GlobalSettings.BlankString, RPSOnlineServiceConstants.PUSHCUSTOMERDEVICEDETAILS_METHOD_CALLER);
+                            logInfo.WriteExceptionLog(exp, CGlobalSettings.BlankString, RPSOnlineServiceConstants.PUSHCUSTOMERDEVICEDETAILS_METHOD_CALLER);
                             return sReturnValue = m_oResourceManger.GetResourceString(RPSConstants.DRSVRDEVDTLS_ERR_CPMMUNICATION_INTERRUPT_HEADERMSG, RPSConstants.DRSVRDEVDTLS_ERR_COMMUNICATION_INTERRUPTED_MSG);
 
                         }
@@ -499,8 +498,8 @@ namespace RalsaRa
                             // the limited update.
                             if (!PingInviteGraphqlApi())
                             {
-                                logInfo.WriteLog(GlobalSettings.BlankString, RPSOnlineServiceConstants.PUSHCUSTOMERDEVICEDETAILS_METHOD_CALLER, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR);
-                                return sReturnValue = m_oResourceManger.GetResourceString(BRATEZA.UTIL.UtilConstants.QP_XGR_GRAPH_API_PING_INVITE_SERVICE_ERROR_TITLE, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR);
+                                logInfo.WriteLog(CGlobalSettings.BlankString, RPSOnlineServiceConstants.PUSHCUSTOMERDEVICEDETAILS_METHOD_CALLER, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR);
+                                return sReturnValue = m_oResourceManger.GetResourceString(RAMV.UTIL.UtilConstants.QP_XGR_GRAPH_API_PING_INVITE_SERVICE_ERROR_TITLE, RPSOnlineServiceConstants.PING_INVITE_FAILED_ERROR);
                             }
                             UpdateLimitedDeviceInfoByGraphApi();
                         }
@@ -513,7 +512,7 @@ namespace RalsaRa
                             sReturnValue = exp.Message;
                             if (exp.InnerException != null)
                             {
-                                sReturnValue = sReturnValue + Environment.NewLine + (exp.InnerException.Message).Replace(RPSOnlineServiceConstants.PING_INVITE_ERROR, GlobalSettings.BlankString);
+                                sReturnValue = sReturnValue + Environment.NewLine + (exp.InnerException.Message).Replace(RPSOnlineServiceConstants.PING_INVITE_ERROR, CGlobalSettings.BlankString);
                             }
 
                             return sReturnValue;

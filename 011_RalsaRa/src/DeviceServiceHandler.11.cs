@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using BRATEZA.DataBaseManager;
-using BRATEZA.DataStorage;
+using RAMV.DataBaseManager;
+using RAMV.DataStorage;
 using GraphQL.Client;
 using GraphQL.Common.Request;
 using GraphQL.Common.Response;
@@ -31,7 +31,7 @@ namespace RalsaRa
                 NetworkTest.SetUpProxy(UseProxy, ProxyURL, ProxyPort, true, string.Empty, string.Empty, string.Empty);
 
                 #region Prepare panelConnector input params for createPanel API
-                panelConnector limitedDeviceInfo = LoadDeviceInfo();
+                panelConnector limitedDeviceInfo = DeviceInfo();
                 // Rebuilds the object so that only these fields are serialized. Customer and
                 // passcodes are cut down to CustomerId and RemoteApp. Both must be non-null in the
                 // loaded info, or this throws and surfaces as message 1005.
@@ -128,14 +128,14 @@ namespace RalsaRa
                                 {
                                     // Strips the full JSON input out of the service text so it
                                     // does not get into the inner exception message.
-                                    errorMessage = errorMessage.Replace(m_sFullJsonInput, string.Empty);
+                                    errorMessage = errorMessage.Replace(m_sServiceInput, string.Empty);
                                     throw new RPSOnlineServiceException(m_oResourceManger.GetResourceString("cMessage.txt", "2007"), new Exception(errorMessage));
 
                                 }
                             }
                         }
                         // Same stripping as above, applied to the whole serialized error list.
-                        m_sServiceOutput= m_sServiceOutput.Replace(m_sFullJsonInput, string.Empty);
+                        m_sServiceOutput= m_sServiceOutput.Replace(m_sServiceInput, string.Empty);
                         throw new RPSOnlineServiceException(m_oResourceManger.GetResourceString("cMessage.txt", "1005"), new Exception(m_sServiceOutput));
                     }
                     catch(RPSOnlineServiceException ex)

@@ -5,10 +5,6 @@ using GraphQL.Common.Request;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Linq;
-using DatabaseAccess;
-using UTIL;
-using GRAPHAPI;
-using GlobalSettings;
 using GraphQL.Common.Response;
 
 namespace RalsaRa
@@ -34,7 +30,7 @@ namespace RalsaRa
                 // Access token for the webservice
                 string access_token = DeclareCL.empty;
 
-                panelConnector objPanelInfo = LoadDeviceInfo();
+                panelConnector objPanelInfo = DeviceInfo();
                 panelConnectorUpdate objPanelConnectorUpdate = new panelConnectorUpdate();
                 objPanelConnectorUpdate.firmwareVersion = objPanelInfo.firmwareVersion;
                 objPanelConnectorUpdate.panelType = objPanelInfo.panelType;
@@ -81,7 +77,7 @@ namespace RalsaRa
                 };
 
                 // Assign device server input for which location it is getting updated.
-                string strServiceInput = DeviceServiceInput(objPanelConnectorUpdate, AllowRPSUploadtoService);
+                string strServiceInput = DeviceServiceInputData(objPanelConnectorUpdate, AllowRPSUploadtoService);
                 // When the prepared input is empty, or is not valid JSON, the update object itself
                 // is sent as the variable.
                 if (!string.IsNullOrEmpty(strServiceInput))

@@ -1,14 +1,8 @@
-using RPSTL;
-using RPS_Cellular.Utilities.JsonObjects;
-using RPS_Cellular.Utilities;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using GraphQL.Client;
 using GraphQL.Common.Request;
 using System.Security.Cryptography;
-using GlobalSettings;
-using Encryption;
-using ConfigurationSettings;
 using System.Dynamic;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;

@@ -23,7 +23,7 @@ namespace RalsaRa
             {
                 NetworkTest.SetUpProxy(UseProxy, ProxyURL, ProxyPort, true, String.Empty, String.Empty, String.Empty);
                 string accessToken = string.Empty;
-                accessToken = this.objVALMEMEXOnlineServiceHandler.getAccessToken(this.resource, this.client_id, this.client_secret, this.azure_url);
+                accessToken = this.objRPSOnlineServiceHandler.getAccessToken(this.resource, this.client_id, this.client_secret, this.azure_url);
                 HttpWebRequest _oHttpWebRequest = (HttpWebRequest)HttpWebRequest.Create(DataURL);
                 _oHttpWebRequest.Method = Constants.WEB_METHOD;
                 _oHttpWebRequest.ContentType = Constants.CONTENT_TYPE;
@@ -31,7 +31,7 @@ namespace RalsaRa
                 _oHttpWebRequest.Headers.Add("Authorization", "Bearer " + accessToken);
                 HttpWebResponse _oHttpWebResponse = (HttpWebResponse)_oHttpWebRequest.GetResponse();
                 logInfo.WriteLog(Level.INFO, "GetDeviceIDByProductID", "WebResponse status is" + _oHttpWebResponse.StatusCode);
-                if (this.objVALMEMEXOnlineServiceHandler.IsWithinSuccessRange((int)_oHttpWebResponse.StatusCode))
+                if (this.objRPSOnlineServiceHandler.IsWithinSuccessRange((int)_oHttpWebResponse.StatusCode))
                 {
                     Encoding _oEncodingType = Encoding.GetEncoding(Constants.CHARACTER_SET);
                     StreamReader _oStreamReader = new StreamReader(_oHttpWebResponse.GetResponseStream(), _oEncodingType);
@@ -46,14 +46,14 @@ namespace RalsaRa
                 _oHttpWebResponse.Close();
                 logInfo.WriteLog(Level.INFO, "GetDeviceIDByProductID", "Device ID is" + _sDeviceID);
             }
-            catch (VALMEMEXOnlineServiceException e)
+            catch (RPSOnlineServiceException e)
             {
                 throw e;
             }
             catch (Exception _excException)
             {
                 logInfo.WriteExceptionLog(_excException, Constants.DEVICE_MANAGER, Constants.LOG_METHOD);
-                throw new VALMEMEXOnlineServiceException(m_oResourceManger.GetResourceString(RIDNO.strEX_NETWORK_ERROR, RIDNO.NETWORK_ERROR_EN));
+                throw new RPSOnlineServiceException(m_oResourceManger.GetResourceString(RIDNO.strEX_NETWORK_ERROR, RIDNO.NETWORK_ERROR_EN));
             }
             return _sDeviceID;
         }

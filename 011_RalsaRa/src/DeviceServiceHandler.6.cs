@@ -62,7 +62,7 @@ namespace RalsaRa
                     {
                             sCustomerID = oDealerData.CustomerID;
                             //Set the GUID to database as well for later use
-                            var dbCustomerData = DataStorage.CRASDealerInfoData.Create();
+                            var dbCustomerData = RAMV.DataStorage.CRASDealerInfoData.Create();
                             dbCustomerData.CustomerID = oDealerData.CustomerID;
                             // The record ID comes from oTable, the table checked above. When
                             // oTable is null this throws, and the catch below reports it as a

@@ -4,16 +4,10 @@ using Newtonsoft.Json;
 using System.Net;
 using System.Xml;
 using Newtonsoft.Json.Linq;
-using DatExchangeSLR;
-using ResourceHandler;
-using RPS;
-using RpsCellularHandlerLib;
 using System.Runtime.Serialization.Json;
-using Encrypt;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Linq;
-using Database.DataStorageManager;
 using GraphQL;
 using GraphQL.Common.Request;
 using GraphQL.Common.Response;
@@ -22,7 +16,6 @@ namespace RalsaRa
 {
     public partial class DeviceServiceHandler
     {
-        private string m_sServiceInput = string.Empty;
         /// <summary>
         /// Resolves the device ID for SelectedPanelInfo.panelProductId into m_DeviceID, which stays
         /// empty unless the response carries a result with a device ID. Throws

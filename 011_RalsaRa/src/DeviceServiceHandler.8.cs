@@ -1,6 +1,5 @@
-using BRATEZA.DataBaseManager;
-using BRATEZA.DataStorage;
-using RalsaRa.Resources;
+using RAMV.DataBaseManager;
+using RAMV.DataStorage;
 using System;
 using System.Linq;
 using Newtonsoft.Json;

@@ -1,15 +1,9 @@
 using System;
-using DatabaseManager;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ConfigSettings;
-using ResourceHandler;
-using RPSCellular.cs;
 using GraphQL.Client;
 using GraphQL.Common.Request;
 using GraphQL.Common.Response;
-using Encryption;
-using DataStorage;
 using System.Linq;
 
 

@@ -136,7 +136,7 @@ namespace RalsaRa
                 m_oEncrypt = new RAMV.Encryption.CCrypt();
                 // Goes up four levels from the per-user application data folder to reach the
                 // shared AllUsers settings file.
-                string sSettingsFilePath = GlblSetting.GetFolderValue(GlblSetting.FolderType.APPDATA) + "\\..\\..\\..\\..\\AllUsers\\Appdata\\RPSSelfServiceSettings.ini";
+                string sSettingsFilePath = GlblSetting.GetFolderValue(RAMV.GlobalSettings.FolderType.APPDATA) + "\\..\\..\\..\\..\\AllUsers\\Appdata\\RPSSelfServiceSettings.ini";
                 if (File.Exists(sSettingsFilePath))
                 {
                     Dictionary<string, string> dicCredential = ReadConfigSection(sSettingsFilePath, "API Credentials"); // No I18N

@@ -244,7 +244,7 @@ namespace RalsaRa
         /// <param name="proxyUser"></param>
         /// <param name="proxyPassword"></param>
         /// <param name="proxyDomain"></param>
-        public static void SetUpProxy(bool useProxy, string proxyURL, string proxyPort, bool useDefaultCredentials, string proxyUser, string proxyPassword, string proxyDomain)
+        public static void SetUpProxy(bool useProxy, string proxyURL, string proxyPort, bool useDefaultCredentials = true, string proxyUser = "", string proxyPassword = "", string proxyDomain = "")
         {
             if (useProxy)
             {

@@ -15,7 +15,6 @@ using System.IO;
 using System.Windows;
 using System.Runtime.InteropServices;
 using System.IO.MemoryMappedFiles;
-using RalsaRa.Client;
 
 namespace RalsaRa
 {
@@ -115,11 +114,11 @@ namespace RalsaRa
             {
                 if (!string.IsNullOrEmpty(sInstallerServiceKey) && sInstallerServiceKey.Length > 256)
                 {
-                    if (!string.IsNullOrEmpty(RAMV.DataStorage.CredentialServiceHandler.dynamic_client_id) && !string.IsNullOrEmpty(RAMV.DataStorage.CredentialServiceHandler.dynamic_client_secret) && !string.IsNullOrEmpty(RAMV.DataStorage.CredentialServiceHandler.dynamic_azure_url))
+                    if (!string.IsNullOrEmpty(CredentialServiceHandler.dynamic_client_id) && !string.IsNullOrEmpty(CredentialServiceHandler.dynamic_client_secret) && !string.IsNullOrEmpty(CredentialServiceHandler.dynamic_azure_url))
                     {
-                        client_id = RAMV.DataStorage.CredentialServiceHandler.dynamic_client_id;
-                        client_secret = RAMV.DataStorage.CredentialServiceHandler.dynamic_client_secret;
-                        azure_url = RAMV.DataStorage.CredentialServiceHandler.dynamic_azure_url;
+                        client_id = CredentialServiceHandler.dynamic_client_id;
+                        client_secret = CredentialServiceHandler.dynamic_client_secret;
+                        azure_url = CredentialServiceHandler.dynamic_azure_url;
                     }
                     else
                     {

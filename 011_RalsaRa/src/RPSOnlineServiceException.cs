@@ -1,5 +1,4 @@
 using System;
-using RalsaRa.Client;
 using System.Windows;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

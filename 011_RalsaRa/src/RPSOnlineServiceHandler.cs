@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.IO;
 using System.IO.MemoryMappedFiles;
-using DatabaseManager;
 
 namespace RalsaRa
 {

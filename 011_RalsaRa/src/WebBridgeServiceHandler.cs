@@ -7,11 +7,11 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using BRATEZA.DataStorage;
-using BRATEZA.Encryption;
+using RAMV.DataStorage;
+using RAMV.Encryption;
 using System.Data;
-using BRATEZA.DataBaseManager;
-using BRATEZA.GlobalSettings;
+using RAMV.DataBaseManager;
+using RAMV.GlobalSettings;
 using System.IO.MemoryMappedFiles;
 using System.Runtime.InteropServices;
 

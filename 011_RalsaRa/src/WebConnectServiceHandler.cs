@@ -21,7 +21,6 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Windows.Forms;
-using UTIL;
 using RAMV.GlobalSettings;
 
 namespace RalsaRa

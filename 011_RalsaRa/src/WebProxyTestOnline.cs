@@ -13,7 +13,7 @@ namespace RalsaRa
     public class WebProxyTestOnline
     {
         #region Private Memebers
-        private BRATEZA.CResourceManger m_oResourceManger;
+        private RAMV.CResourceManger m_oResourceManger;
         #endregion
 
         #region Public Members
@@ -44,7 +44,7 @@ namespace RalsaRa
         public ProxyConnectionStatus TestProxyConnection(bool throwExceptions, bool useProxy, string proxyURL, string proxyPort, bool useDefaultCredentials, string proxyUser, string proxyPassword, string proxyDomain)
         {
             ProxyConnectionStatus retConnStatus = ProxyConnectionStatus.OK;
-            m_oResourceManger = BRATEZA.CResourceManger.GetInstance();
+            m_oResourceManger = RAMV.CResourceManger.GetInstance();
             string siteToTestURL = StringResources.TestSiteUrl();
             string detail = string.Empty;
 

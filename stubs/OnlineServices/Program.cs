@@ -29,6 +29,7 @@ namespace OnlineServices
         public static OnlineServer Start(int port, Dictionary<string, string> options)
         {
             OnlineServer server = new OnlineServer(port);
+            new RalsaRaService(options).Register(server);
             new CloudService(options).Register(server);
             server.Start();
             return server;

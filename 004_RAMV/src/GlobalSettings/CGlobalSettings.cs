@@ -19,6 +19,13 @@ namespace RAMV.GlobalSettings
 		public const string RegistryFolderPath = REGISTRY_ROOT + @"\Setup";
 		public const string CONFIGDIALOG_REGISTRYKEY_PATH = RegistryFolderPath;
 		public const string BACK_SLASH_SEPERATOR = @"\";
+		public const string BlankString = "";
+
+		/// <summary>The program's name, as message boxes carry it.</summary>
+		public static string ApplicationName
+		{
+			get { return System.Windows.Forms.Application.ProductName; }
+		}
 
 		// Pieces of a SQL Server connection string, as the configuration dialog puts them together.
 		public const string SQL_CONNECTION_STRING_SERVER = "Data Source=";
