@@ -17,6 +17,11 @@ namespace RalsaRa
         {
         }
 
+        public static CLogFileManager Instance
+        {
+            get { return GetInstance(); }
+        }
+
         public static CLogFileManager GetInstance()
         {
             // Not locked, so two threads calling this at the same time could each create an

@@ -32,7 +32,9 @@ namespace RalsaRa
         {
             Invite,
             Remove,
-            RemoveFromDealerView
+            RemoveFromDealerView,
+            // The name the program's mobile-user management removes a user under.
+            REMOVE_USER = Remove
         }
         #endregion
 

@@ -294,6 +294,31 @@ namespace RalsaRa
             }
         }
 
+        /// <summary>The ping under the names the configuration dialog calls it by.</summary>
+        public bool PingCustomerManagement()
+        {
+            return PingCustomerManagerSVC();
+        }
+
+        public bool Ping()
+        {
+            return PingCustomerManagerSVC();
+        }
+
+        /// <summary>
+        /// The server's record of the dealer the configuration dialog edits, looked up by its SAP customer
+        /// id as the service takes it (GetDealerInfoByDealerID); null when the server has none.
+        /// </summary>
+        public CRASDealerInfoData GetDealerInfo(CRASDealerInfoData dealer)
+        {
+            return GetServerDealerInfo(dealer.SapCustomerID);
+        }
+
+        public CRASDealerInfoData GetServerDealerInfo(string sapCustomerID)
+        {
+            return GetDealerInfoByDealerID(sapCustomerID);
+        }
+
         /// <summary>
         /// Creates the dealer record on the server with a POST to /api/DealerInformation. The reply
         /// overwrites objDealer's fields and is stored as ClosedChannelDealerInfo. Returns true

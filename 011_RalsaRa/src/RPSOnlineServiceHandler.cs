@@ -22,6 +22,7 @@ namespace RalsaRa
         public string groupId { get; set; }
         public string companyId { get; set; }
         public string serviceId { get; set; }
+        public string licenseExpDate { get; set; }
     }
 
     /// <summary>

@@ -29,6 +29,8 @@ namespace RalsaRa
         {
             INVALID_CREDENTIALS = -1,
             OK = 0,
+            // The name the data views read a successful status under.
+            Success = OK,
             UN_KNOWN = 1,
             USER_NOT_ACTIVATED = 2,
             CONNECTION_FAILED_INTERNET = 3,
@@ -347,6 +349,14 @@ namespace RalsaRa
                 logInfo.WriteLog("WebBridgeServiceHandler", "PingSVC", "Method Exit");
             }
             return retVal;
+        }
+
+        /// <summary>
+        /// The panel's cloud registration status, waited for (the template view calls it off the UI thread).
+        /// </summary>
+        public WebbridgeCloudStatus GetPanelCloudRegistrationStatus(string CloudID)
+        {
+            return GetCloudPanelDetails(CloudID).Result;
         }
 
         /// <summary>
