@@ -55,7 +55,7 @@ namespace RalsaRa
 		public const string CONTENT_TYPE = "application/json";
 		public const string CHARACTER_SET = "utf-8";
 		public const string CONNECTION_ID = RAMV.Constants.COLUMN_CONNECTIONID;
-		public const string ID_COUNTRYTABLE = "CustomerID";
+		public const string ID_COUNTRYTABLE = RAMV.RAMVTypeLib.DBConstants.fnDealerTable_CustomerID;
 
 		// Texts
 		public static readonly string NEW_LINE = System.Environment.NewLine;

@@ -167,7 +167,7 @@ namespace RalsaRa
                             oPanelData.GUID = PanelGuid;
                             // Links the service's device ID to this panel's local GUID. A failed
                             // save is only logged and does not fail the publish.
-                            oDatabase.SetRecord(DataType.PanelDeviceData, oPanelData);
+                            oDatabase.SetRecord(DataType.PanelProductID, oPanelData);
                         }
                         else
                         {

@@ -164,7 +164,7 @@ namespace RalsaRa
                             cpdPanelDeviceData.GUID = PanelGuid;
                             // The record links the returned device id to this panel's GUID in the
                             // local database.
-                            oDatabase.SetRecord(DataType.PANELDEVICEDATA, cpdPanelDeviceData);
+                            oDatabase.SetRecord(DataType.PanelProductID, cpdPanelDeviceData);
                         }
                         else
                         {

@@ -126,7 +126,7 @@ namespace RalsaRa
 		public const string ID = "client_id";
 		public const string IDKEY_EXCEPTION_STRING = "IDKEY_EXCEPTION_STRING";
 		public const string INVALID_VALUE_MESSAGE = "INVALID_VALUE_MESSAGE";
-		public const string PANEL_PRODUCT_ID_COLUMN = "PanelProductID";
+		public const string PANEL_PRODUCT_ID_COLUMN = "ProductID";
 		public const string SERVICE_CLASS_NAME = "SERVICE_CLASS_NAME";
 		public const string GRAPHQL_PING_PATH = "/ping";
 		public const string ONLINE_REGISTRY_KEY = RAMV.GlobalSettings.CGlobalSettings.RegistryFolderPath;
@@ -202,10 +202,10 @@ namespace RalsaRa
 	/// <summary>Panels of a signed-in user (GraphQL) and the customer id: request, columns and log labels.</summary>
 	public static class CommonConstants
 	{
-		public const string C_COLUMN_CUSTOMERID = "CustomerID";
+		public const string C_COLUMN_CUSTOMERID = RAMV.RAMVTypeLib.DBConstants.fnDealerTable_CustomerID;
 		public const string C_STR_RPSONLINESERVICE_MANAGER = "C_STR_RPSONLINESERVICE_MANAGER";
 		public const string C_STR_SERVICE_NOTREADY = "C_STR_SERVICE_NOTREADY";
-		public const string C_COLUMN_ID = "ID";
+		public const string C_COLUMN_ID = RAMV.RAMVTypeLib.DBConstants.fnDealerTable_ID;
 		public const string C_STR_METHOD_ENTRY = "C_STR_METHOD_ENTRY";
 		public const string C_EMPTY_STR = "";
 		public const string C_QUERY_GETPANELINFOBYBOSCHGLOBALID = "query panelConnector($ixdalin_global_id: String!) { panelConnector(ixdalinGlobalId: $ixdalin_global_id) { deviceId cloudId panelName panelType } }";
