@@ -172,6 +172,9 @@ namespace RalsaRa
                     WebRequest.DefaultWebProxy = myproxy;
 
                 }
+                // The request goes through the proxy just set up (Mono fixes a request's proxy when
+                // the request is made).
+                webReq.Proxy = WebRequest.DefaultWebProxy;
                 using (HttpWebResponse webResp = webReq.GetResponse() as HttpWebResponse)
                 {
                     // A response other than 200 restores the saved proxy and then throws. The

@@ -82,7 +82,7 @@ namespace OnlineServices
             server.Map("POST", "/graphql", Signed(c => Change(c, GraphQL)));
 
             server.Map("GET", "/connector/v1/ping", c => new Reply(200, "true"));
-            server.Map("GET", "/connector/v1/Connection/(?<id>[^/]+)", Signed(c => Connections(c, x => (string)x["ConnectionID"] == c["id"])));
+            server.Map("GET", "/connector/v1/Connection/(?<id>[^/]+)", Signed(c => Connections(c, x => (string)x["ConnectionID"] == Uri.UnescapeDataString(c["id"]))));
             server.Map("GET", "/connector/v1/Connection", Signed(c => Connections(c, x => (string)x["DealerID"] == c.Query("DealerID")
                 && (c.Query("MEID") != null ? (string)x["MEID"] == c.Query("MEID") : (string)x["DealerPublicIPAddress"] == c.Query("ClientIPAddress")))));
             server.Map("PUT", "/connector/v1/Connection/(?<id>[^/]+)", Signed(c => Change(c, UpdatePort)));
@@ -248,7 +248,7 @@ namespace OnlineServices
         /// <summary>The settings of the service key an RPS installation is paired with.</summary>
         private Reply AppSettings(Call call)
         {
-            JToken installation = List("installations").FirstOrDefault(i => (string)i["rpsGuid"] == call["guid"]);
+            JToken installation = List("installations").FirstOrDefault(i => (string)i["rpsGuid"] == Uri.UnescapeDataString(call["guid"]));
             JToken key = installation == null ? null : List("keys").FirstOrDefault(k => (string)k["key"] == (string)installation["key"]);
             if (key == null)
                 return new Reply(404);
@@ -288,6 +288,7 @@ namespace OnlineServices
 
         private JObject Device(string deviceId)
         {
+            deviceId = Uri.UnescapeDataString(deviceId);
             return (JObject)List("devices").FirstOrDefault(d => (string)d["deviceId"] == deviceId);
         }
 
@@ -385,7 +386,7 @@ namespace OnlineServices
 
         private Reply UpdatePort(Call call)
         {
-            JToken connection = List("connections").FirstOrDefault(x => (string)x["ConnectionID"] == call["id"]);
+            JToken connection = List("connections").FirstOrDefault(x => (string)x["ConnectionID"] == Uri.UnescapeDataString(call["id"]));
             if (connection == null)
                 return new Reply(404);
             connection["PortNumber"] = JObject.Parse(call.Body)["port"];
