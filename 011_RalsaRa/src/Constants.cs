@@ -8,7 +8,7 @@ namespace RalsaRa
 	public static class Constants
 	{
 		// Files the dialogs load, grid columns and the properties they show
-		public const string SMALL_BLACK_OVERLAY_LOADING_GIF_FILE = @"\SmallBlackOverlayLoading.gif";
+		public static readonly string SMALL_BLACK_OVERLAY_LOADING_GIF_FILE = System.IO.Path.DirectorySeparatorChar + "SmallBlackOverlayLoading.gif";
 		public const string dgvUserInvite_FIRST_NAME = "dgvUserInvite_FIRST_NAME";
 		public const string dgvUserInvite_LAST_NAME = "dgvUserInvite_LAST_NAME";
 		public const string dgvUserInvite_EMAIL = "dgvUserInvite_EMAIL";
