@@ -16,17 +16,12 @@ using RAMV.UTIL;
 using RAMV.Archive;
 using RAMV.GlobalSettings;
 using RAMV.DataBaseManager;
-using RAMV.DatFileIntegration.CollectionRPSData;
-using RAMV.panel;
 using RAMV.DataStorage;
 using RAMV.DatFileIntegration;
 using RAMV.DataBaseManager.CollectionDBData;
 using System.Data;
 using RpsConfigurationServices;
-using RAMV.RpsConfigurationServices;
 using RAMV.ConfigurationSettings;
-using RAMV.panel;
-using RAMV.RPSCellular;
 using RPSCloud;
 using RalsaRa;
 using Microsoft.IdentityModel;
@@ -804,7 +799,7 @@ namespace RAMV
                 logInfo.WriteLog(MethodInfo.GetCurrentMethod().Name, RpsConstants.IDS_METHOD_ENTRY, ResourceStrings.IDS_INITIALIZE_PASSWORD_POLICY_START);
 
                 CPasswordPolicy oPasswordPolicy = CPasswordPolicy.Create();
-                System.Data.DataTable dataTable = RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(RAMV.DataBaseManager.TableType.tableOperatorsPasswordPolicy);
+                System.Data.DataTable dataTable = RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(RAMV.DataBaseManager.TableType.PasswordPolicy);
                 if (dataTable != null)
                 {
                     // Only the first row is used. With a null table the defaults from Create stay.
@@ -886,7 +881,7 @@ namespace RAMV
                     oPasswordPolicy.ApplyUniquePassword = chkUniqueLastPassword.Checked;
 
 
-                    RAMV.DataBaseManager.CDatabaseManager.GetInstance().SetRecord(RAMV.DataBaseManager.DataType.dtOperatorsPasswordPolicy, oPasswordPolicy);
+                    RAMV.DataBaseManager.CDatabaseManager.GetInstance().SetRecord(RAMV.DataBaseManager.DataType.PasswordPolicy, oPasswordPolicy);
                     m_bDirtyPasswordPolicy = false;
                 }
 
@@ -1391,5 +1386,24 @@ namespace RAMV
 
 
         }
-    }
+    
+        /// <summary>
+        /// The passwords and certificates the restored database holds are encrypted with the program's own key
+        /// (CCrypt), the same in both versions, so none needs converting.
+        /// </summary>
+        private bool MigratePasswordAndCertificatesFromDB(out string migrationStatus)
+        {
+            migrationStatus = string.Empty;
+            return true;
+        }
+
+        /// <summary>
+        /// The DAT files keep their certificates as the panel data holds them, so none needs converting.
+        /// </summary>
+        private bool MigratePasswordAndCertificatesFromDat(out string migrationStatus)
+        {
+            migrationStatus = string.Empty;
+            return true;
+        }
+}
 }

@@ -14,25 +14,8 @@ using RAMVMain;
 using RAMV.DataStorage;
 using RAMV.DataBaseManager;
 using RAMV.UTIL;
-using RPS;
-using RPS.Fastech;
-using RPS.UpdateMonitoring;
-using RPSAutomation;
 using RPSCloud;
-using RPSCloud.DataV2.Model;
-using RPSCloud.DataV2.Repository;
-using RPSCloud.Hardware;
-using RPSCloud.Models;
-using RPSCloud.Models.Agent;
-using RPSCloud.Models.AgentSiteInstaller;
-using RPSCloud.Models.IxdalinOidcClient;
-using RPSCloud.Models.System_Management;
-using RPSCloud.Notification;
-using RPSCloud.RemoteViewer;
-using RPSCloud.Repositories;
-using RPSCloud.Services;
 using RPSLicensing;
-using static RPS.RASHandler;
 
 /****************************************************
 *
@@ -590,7 +573,7 @@ namespace RAMV
         {
             try
             {                
-                if (CDatabaseManager.GetInstance().GetRowCount(TableType.Table_panel_firmware_mapping) > 0)
+                if (CDatabaseManager.GetInstance().GetRowCount(TableType.Panel_RowCount) > 0)
                 {
                     // The count comes from the last firmware grid click, so a row must be clicked
                     // before this button can show the bulk dialog.

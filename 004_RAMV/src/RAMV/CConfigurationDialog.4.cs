@@ -20,24 +20,17 @@ using System.Timers;
 using System.Net.Http;
 using System.Data.SqlTypes;
 using Ixdalin.Libraries.CIAMLibrary;
-using RAMV.GUI.CIAMIntegration;
 using RPSCloud;
-using RPSCloud.RpsCloudConnect;
+using RPSLicensing;
 using Ixdalin.PanelConfig.Interfaces;
-using RAMV.Helpers.Configware.Interfaces;
-using RAMV.Interfaces;
 using Interop.RPSReport;
 using Microsoft.Win32;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
 using RAMV.ConfigurationSettings;
-using RAMV.GCC.GUI;
-using RAMV.Helpers.Configware.Implementations;
 using RAMV.UTIL;
-using RAMVExceptionHandler;
 using ActivityLog;
 using System.Windows.Forms;
-using RAMV.Helpers.FTAPI;
 using Newtonsoft.Json;
 using Microsoft.SqlServer.Server;
 
@@ -759,7 +752,7 @@ namespace RAMV
             {
                 DataTable oTable =
                               CDatabaseManager.GetInstance().GetDataTable(
-                                  TableType.TabCIAMOnlineServicesRPS);
+                                  TableType.RPSManager);
                 // This reads the first row only. With an empty table the exception is caught
                 // silently below, so the key fields stay as they were and m_bDirtyOnlineServices
                 // is not reset.

@@ -16,24 +16,15 @@ using Bosch.AccountAssistant;
 using Bosch.CertMakerComponent.CustomControl;
 #endregion
 #region Using RAMV
-using RAMV.Log;
-using RAMV.Installer;
 using RAMV.DataStorage;
 using RAMV.ConfigurationSettings;
 using RAMV.RAMVControls;
-using RAMV.ViperGateway;
 using RAMV.DataBaseManager;
-using RAMV.Security;
-using RAMV.RPS;
 using RPSCloud;
-using RAMV.ExceptionHandling;
 using RAMV.Encryption;
-using RAMV.DataStructuresAndEnums;
 using RalsaRa;
-using RAMV.AppSettings;
 using RPSLicensing;
 using System.Threading.Tasks;
-using CustomUI.Manager;
 using ActivityLog;
 #endregion
 #endregion
@@ -232,7 +223,7 @@ namespace RAMV
 						foreach ( DataRow dataRow in ((DataView)dgModem.DataSource).Table.Rows )
 						{
 							// see if the modem option matches the selected modem
-							DataTable availableModems = CDatabaseManager.GetInstance().GetDataTable( TableType.ModemOptions, ConditionType.PanelTypeID, dataRow[CStringTable.AccessPanelID] );
+							DataTable availableModems = CDatabaseManager.GetInstance().GetDataTable( TableType.ModemStrings, ConditionType.Key, dataRow[CStringTable.AccessPanelID] );
 
 							if ( (availableModems.Rows.Count > 0) )
 							{
@@ -727,7 +718,7 @@ namespace RAMV
 
 								// The record saved is the local data with the SAP IDs applied
 								// above, not the server data.
-								CDatabaseManager.GetInstance().SetRecord(DataType.DealerInfo, objClsParallelOperation.dealerInfoDB);
+								CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, objClsParallelOperation.dealerInfoDB);
 
 								objLog.WriteLog(CStringTable.CategoryConfigurationUI, CStringTable.IDFillDealerInfoDataFromService, CStringTable.MsgUpdateLocalDB);
 
@@ -927,7 +918,7 @@ namespace RAMV
 			if (oWSCredentialSettings.Count != 0)
 			{
 				// Get the credentaisl for cellualr talbe alone 
-				oCellulardata = oWSCredentialSettings.GetServiceTypeData(WebserviceType.Cellular );
+				oCellulardata = oWSCredentialSettings.GetServiceTypeData(WebserviceType.Wyless );
 
 				if (oCellulardata != null)
 				{

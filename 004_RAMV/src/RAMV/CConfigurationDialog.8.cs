@@ -11,33 +11,13 @@ using System.Linq;
 using System.Resources;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using RAMV.ActivityLog;
 using RAMV.Archive;
-using RAMV.Bosch.AccountAssistant;
-using RAMV.CefResourceHandler;
 using RAMV.ConfigurationSettings;
-using RAMV.Cryptography;
-using RAMV.CustomUI;
-using RAMV.DatabaseConnection;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
-using RAMV.DataUpgradation;
-using RAMV.DataUpgradation.Version_1_0_Data;
-using RAMV.DataUpgradation.Version_1_1_Data;
-using RAMV.DataUpgradation.Version_1_2_Data;
-using RAMV.DataUpgradation.Version_1_3_Data;
 using RAMV.Encryption;
 using RAMV.GlobalSettings;
-using RAMV.GuideLinesAndRules;
-using RAMV.Messages;
-using RAMV.Migration;
-using RAMV.RAMVCloud;
 using RAMV.RAMVControls;
-using RAMV.ResourceStrings;
-using RAMV.UIServices.AfterMarketConfiguration_Skin1_0;
-using RAMV.UIServices.GlobalControls;
-using RAMV.UIServices.ManageUser;
-using RAMV.Util;
 using RalsaRa;
 using RPSLicensing;
 using RPSReport;
@@ -314,7 +294,7 @@ namespace RAMV
 		/// </summary>
 		private void FillFirmwareData()
 		{
-            DataTable oDT = CDatabaseManager.GetInstance().GetDataTable(TableType.SettingsTable_Firmware);
+            DataTable oDT = CDatabaseManager.GetInstance().GetDataTable(TableType.LocalFirmwares);
 			DataRow oNewFirmwareRow;
             foreach (DataRow oModemRow in oDT.Rows)
 			{
@@ -859,5 +839,24 @@ namespace RAMV
         }
 
         #endregion
-    }
+
+        private bool m_bShowCloudConnectivity;
+    
+        /// <summary>
+        /// Shows the software licence's state and its activation and expiry dates on the licensing tab.
+        /// </summary>
+        private void ShowLicenseStatus(string sLicenseState, DateTime dtActivation, DateTime dtValidUntil)
+        {
+            MethodInvoker oShow = () => lblLicenseAvailable.Text = sLicenseState + " (" + dtActivation.ToShortDateString()
+                + " - " + dtValidUntil.ToShortDateString() + ")";
+            if (InvokeRequired)
+            {
+                Invoke(oShow);
+            }
+            else
+            {
+                oShow();
+            }
+        }
+}
 }

@@ -13,8 +13,6 @@ using RAMV.DatFileIntegration;
 using Convert;
 using System.IO;
 using RAMV.GlobalSettings;
-using CommonPanel;
-using RPSConfigurationServices;
 using RAMVMain;
 
 namespace RAMV
@@ -216,11 +214,11 @@ namespace RAMV
             RequestInfo(m_oPanelData.PanelType, ref arrControlsInfo);
             // RequestInfo fills arrControlsInfo with per-attribute flags for the panel type. Each
             // flag is indexed by PanelAttribute and cast to bool.
-            bool bAttributeValue = (bool)arrControlsInfo.GetValue((int)PanelAttribute.DataLock);
+            bool bAttributeValue = (bool)arrControlsInfo.GetValue((int)eInfo.eDataLockSupported);
 
             cmbDataLock.Visible = bAttributeValue;
             lblDataLock.Visible = bAttributeValue;
-            bAttributeValue = (bool)arrControlsInfo.GetValue((int)PanelAttribute.Encryption);
+            bAttributeValue = (bool)arrControlsInfo.GetValue((int)eInfo.eWLSSEncryptionSupported);
 
             cmbEncryption.Visible = bAttributeValue;
             lblEncryption.Visible = bAttributeValue;

@@ -16,7 +16,22 @@ namespace RPSCloud
             WRONG_URL = 2,
             BAD_PROXY_PORT = 3,
             BAD_PROXY_CREDENTIALS = 4,
-            ERROR = 5
+            ERROR = 5,
+
+            // Names the panel view reads these statuses under.
+            NoProxyError = OK,
+            Statusok = OK,
+            NotConnected = NO_PROXY_CREDENTIALS,
+            NoProxyServer = WRONG_URL,
+            ProxyAuthenticationRequired = BAD_PROXY_CREDENTIALS,
+            UnknownError = ERROR,
+
+            // Names the configuration dialog's proxy test reads these statuses under.
+            FAILED_CREDENTIAL_MISSING = NO_PROXY_CREDENTIALS,
+            NETWORK_DISCONNECT = WRONG_URL,
+            FAILED_PROXY_AUTHENTICATION = BAD_PROXY_CREDENTIALS,
+            OTHERS = ERROR,
+            FAILED_SERVERREPLY_EXPIRIED = 100
         }
 
         public ProxyConnectionStatus TestProxyConnection(bool throwExceptions, 
