@@ -449,7 +449,9 @@ namespace RAMV.DataBaseManager
                     break;
 
                 case TableType.RPSManager:
-                    oStr = "select * from [RPSManager] ";
+                    // The SAP company id the installation's credentials gave is kept as its CustomerID;
+                    // the web bridge reads it under its own name.
+                    oStr = "select *, CustomerID AS SAPCompanyID from [RPSManager] ";
                     break;
 
                 case TableType.Proxy:

@@ -1,0 +1,379 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.IO.MemoryMappedFiles;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Newtonsoft.Json.Linq;
+using OnlineServices;
+using RalsaRa;
+using RAMV.DataBaseManager;
+using RAMV.DataStorage;
+using RAMV.Encryption;
+using RAMV.GlobalSettings;
+using Xunit;
+
+namespace RAMV.Tests
+{
+    [CollectionDefinition("Part011", DisableParallelization = true)]
+    public class Part011Collection { }
+
+    // Part 011's handlers against the stand-ins, set up as an installation has them: the database on the SQL Server
+    // stand-in, the online services on stubs/OnlineServices (also the dealer's proxy to the internet), the folder
+    // settings and INI files pointing at them, the signed-in user's token in shared memory.
+    public class Part011Fixture : IDisposable
+    {
+        public const string UserToken = "eyJhbGciOiJub25lIn0.eyJvaWQiOiJVLTEifQ.", Customer = "CUST-1", SapCompany = "SAP-9", Dealer = "D-77", Key = "OSK-1", Device = "DEV-1";
+        public const string Panel = "{5C1E2D3F-4A5B-4C6D-8E7F-90A1B2C3D4E5}", RpsGuid = "{0F1E2D3C-4B5A-4968-8776-A5B4C3D2E1F0}";
+        static readonly string[] Settings = { "SQLServerName", "DatabaseName", "UserName", "Password", "ApplicationData", "Configuration", "DataFolder", "Database", "TemporaryFiles", "OSKMapped" };
+        const string DatKey = @"SOFTWARE\Robert Ixdalin GmbH\RPS";
+
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "rps011-" + Guid.NewGuid().ToString("N"));
+        readonly object[] m_saved;
+        readonly object m_savedDatPath;
+        readonly SqlServerStandIn.Server m_sql;
+        readonly MemoryMappedFile m_token;
+        public readonly OnlineServer Online;
+        public readonly RalsaRaService Services;
+        public readonly string Db;
+        public readonly int ProxyPort;
+
+        static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public Part011Fixture()
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
+                m_saved = Settings.Select(s => key.GetValue(s)).ToArray();
+            m_sql = new SqlServerStandIn.Server(Path.Combine(m_dir, "sql"), "sa", "secret");
+            string master = "Data Source=127.0.0.1," + m_sql.Start(0) + ";User ID=sa;Password=secret;Pooling=false";
+            using (var c = new SqlConnection(master)) { c.Open(); new SqlCommand("CREATE DATABASE [RPS]", c).ExecuteNonQuery(); }
+            Db = master + ";Initial Catalog=RPS";
+            foreach (string batch in new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase)
+                         .Split(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "IxdalinRPSConfig.sql"))))
+                if (batch.Trim().Length > 0) Sql(batch);
+
+            ProxyPort = FreePort();
+            string data = Path.Combine(m_dir, "online.json");
+            File.WriteAllText(data, new JObject
+            {
+                ["customers"] = new JArray(new JObject { ["customerId"] = Customer, ["sapCompanyId"] = SapCompany, ["clientId"] = "cust-client", ["clientSecret"] = "cust-secret" }),
+                ["keys"] = new JArray(new JObject { ["key"] = Key, ["dealerId"] = Dealer, ["settingData"] = new JObject { ["AllowRPSUploadPanelInfo"] = "true",
+                    ["ServicePortalOnboarded"] = "true", ["endpoints"] = new JObject { ["ServicePortalURL"] = "portal.example" } } }),
+                ["devices"] = new JArray(new JObject { ["deviceId"] = Device, ["panelProductId"] = "PID-1", ["mobileUsers"] = new JArray(
+                    new JObject { ["ixdalinGlobalId"] = "U-1", ["firstName"] = "Ann", ["email"] = "ann@example.com" },
+                    new JObject { ["ixdalinGlobalId"] = "U-2", ["firstName"] = "Bo", ["email"] = "bo@example.com" }) }),
+                ["cloudPanels"] = new JArray(new JObject { ["cloudId"] = "CL-1", ["companyId"] = SapCompany, ["onlineStatus"] = "Online", ["licenseExpDate"] = "2030-01-01" }),
+            }.ToString());
+            Online = new OnlineServer(FreePort());
+            Services = new RalsaRaService(new Dictionary<string, string> { { "online-data", data }, { "service-client", "svc" }, { "service-secret", "pw" }, { "proxy-port", ProxyPort.ToString() } });
+            Services.Register(Online);
+            Online.Start();
+
+            var sql = new SqlConnectionStringBuilder(master);
+            Setting("SQLServerName", sql.DataSource);
+            Setting("DatabaseName", "RPS");
+            Setting("UserName", "sa");
+            Setting("Password", new CCrypt().EncryptString("secret"));
+            foreach (string folder in new[] { "ApplicationData", "Configuration", "DataFolder", "Database", "TemporaryFiles" })
+                Setting(folder, Directory.CreateDirectory(Path.Combine(m_dir, folder)).FullName);
+            Setting("OSKMapped", "True");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(DatKey))
+            {
+                m_savedDatPath = key.GetValue("RpsDatPath");
+                key.SetValue("RpsDatPath", m_dir);
+            }
+
+            Sql("UPDATE Proxy SET UseProxy = 1, URL = N'127.0.0.1', Port = " + ProxyPort + " WHERE ID = 1");
+            Sql("INSERT INTO RPSManager (RPSGUID, AllowRPSUploadPanelInfo, OnlineServiceKey, CustomerID) VALUES (N'" + RpsGuid + "', 1, N'" + Key + "', N'" + SapCompany + "')");
+
+            // Every handler finds its service and the token endpoint in its INI file, with the service client's
+            // encrypted id and secret.
+            CCrypt crypt = new CCrypt();
+            string b = Online.BaseUrl, id = crypt.EncryptString("svc"), pw = crypt.EncryptString("pw"), token = b + "/online/token";
+            Ini("ApplicationData/OnlineServiceConfig.ini", "APPSETTING", "url=" + b + "/credential", "Endpoint_URL=" + b + "/online/.well-known/openid-configuration",
+                "client_id=" + id, "client_secret=" + pw);
+            Ini("ApplicationData/CRASError.txt", "Error", "DealerServiceURL=" + b + "/dealer", "DealerAdfsUrl=" + token, "DealerClientId=" + id, "DealerClientSecret=" + pw);
+            Ini("Configuration/Ixdalin/RPSManager/config.ini", "RPSManager", "Prod=" + b + "/rpsmanager/", "Azure=" + token, "ClientId=" + id, "ClientSecret=" + pw);
+            Ini("DataFolderServerCred.ini", "Credentials", "Url=" + b + "/webbridge", "AzureURL=" + token, "ClientID=" + id, "ServerPass=" + pw);
+            Ini("Configuration/DeviceService.ini", "DeviceService", "url=" + b + "/devices", "graphql_url=" + b + "/graphql", "azure_url=" + token,
+                "graphazure_url=" + token, "client_id=" + id, "client_secret=" + pw);
+
+            // The signed-in user's token, as the sign-in host leaves it in shared memory.
+            m_token = MemoryMappedFile.CreateOrOpen("Telematics_SharedMemory", 2 * 1024 * 1024);
+            byte[] jwt = Encoding.UTF8.GetBytes(UserToken);
+            using (var view = m_token.CreateViewAccessor())
+                view.WriteArray(54, jwt, 0, jwt.Length);
+
+            CDatabaseManager.GetDatabaseObject()?.Dispose();
+        }
+
+        void Setting(string name, string value)
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
+                key.SetValue(name, value);
+        }
+
+        void Ini(string file, string section, params string[] lines)
+        {
+            string path = Path.Combine(m_dir, file);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllLines(path, new[] { "[" + section + "]" }.Concat(lines));
+        }
+
+        public object Sql(string text)
+        {
+            using (var c = new SqlConnection(Db)) { c.Open(); return new SqlCommand(text, c).ExecuteScalar(); }
+        }
+
+        public void Dispose()
+        {
+            CDatabaseManager.GetDatabaseObject()?.Dispose();
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
+                for (int i = 0; i < Settings.Length; i++)
+                    if (m_saved[i] == null) key.DeleteValue(Settings[i], false); else key.SetValue(Settings[i], m_saved[i]);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(DatKey))
+                if (m_savedDatPath == null) key.DeleteValue("RpsDatPath", false); else key.SetValue("RpsDatPath", m_savedDatPath);
+            m_token.Dispose();
+            Online.Dispose();
+            m_sql.Stop();
+            Directory.Delete(m_dir, true);
+        }
+
+        // Runs a job on a window thread while a person closes every window it opens (message boxes, error
+        // dialogs) and notes their text; gives back what they said.
+        public static List<string> Run(Action job, Action<Form> person = null)
+        {
+            var said = new List<string>();
+            Exception failure = null;
+            Thread ui = new Thread(() =>
+            {
+                var seen = new HashSet<Form>();
+                var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (o, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                    {
+                        if (person != null && form.GetType().Namespace == "RalsaRa")
+                        {
+                            if (seen.Add(form))
+                                form.BeginInvoke(person, form);
+                            continue;
+                        }
+                        said.Add(form.Text + ": " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                try { job(); } catch (Exception e) { failure = e; }
+                timer.Stop();
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(ui.Join(TimeSpan.FromSeconds(120)), "the job did not end");
+            Assert.True(failure == null, failure?.ToString());
+            return said;
+        }
+    }
+
+    [Collection("Part011")]
+    public class Part011Tests : IClassFixture<Part011Fixture>
+    {
+        readonly Part011Fixture m_fx;
+
+        public Part011Tests(Part011Fixture fx)
+        {
+            m_fx = fx;
+        }
+
+        [Fact]
+        public void CredentialServiceGivesTheCustomersCloudCredentials()
+        {
+            string credentials = null;
+            bool reachable = false;
+            Assert.Empty(Part011Fixture.Run(() =>
+            {
+                CredentialServiceHandler handler = new CredentialServiceHandler();
+                reachable = handler.PingCredentialSVC();
+                credentials = handler.GetCredentials(Part011Fixture.Customer);
+            }));
+            Assert.True(reachable);
+            Assert.Equal("cust-client", (string)JObject.Parse(credentials).SelectToken("data.credentials.clientId"));
+            Assert.Equal(m_fx.Online.BaseUrl + "/online/token", CredentialServiceHandler.dynamic_azure_url);
+            Assert.Equal(string.Empty, new CredentialServiceHandler().GetCredentials("nobody"));
+        }
+
+        [Fact]
+        public void DealerIsPublishedThenFoundByItsSapCustomerId()
+        {
+            CRASDealerInfoData found = null;
+            string customerId = null;
+            Assert.Empty(Part011Fixture.Run(() =>
+            {
+                DealerServiceHandler handler = new DealerServiceHandler();
+                Assert.True(handler.PingCustomerManagement());
+                CRASDealerInfoData dealer = CRASDealerInfoData.Create();
+                dealer.SapDealerID = Part011Fixture.Dealer;
+                dealer.SapCustomerID = "SC-1";
+                dealer.Name = "Acme Alarms";
+                dealer.Phone = "555 0100";
+                Assert.Null(handler.GetDealerInfo(dealer));
+                Assert.True(handler.PublishDealerInfo(dealer));
+                customerId = dealer.CustomerID;
+                found = handler.GetDealerInfo(dealer);
+            }));
+            Assert.False(string.IsNullOrEmpty(customerId));
+            Assert.Equal(customerId, found.CustomerID);
+            Assert.Equal("Acme Alarms", found.Name);
+            Assert.Equal(customerId, m_fx.Sql("SELECT CustomerID FROM RSCDealerInfo"));
+        }
+
+        [Fact]
+        public void InstallationIsPairedWithItsKeyAndTakesTheKeysAppSettings()
+        {
+            Assert.Empty(Part011Fixture.Run(() =>
+            {
+                // The program keeps the installation's row in the RPSManager instance from its start.
+                RPSManager installation = RPSManager.GetInstance();
+                installation.LoadData(CDatabaseManager.GetInstance().GetDataTable(TableType.RPSManager).Rows[0]);
+                RPSManagerServiceHandler handler = new RPSManagerServiceHandler(installation.OnlineServiceKey);
+                Assert.True(handler.PingRPSManagerSVC());
+                Assert.False(handler.PairOSKwithRPSGuid(installation.RPSIdentifier, "OSK-unknown"));
+                Assert.True(handler.PairOSKwithRPSGuid(installation.RPSIdentifier, installation.OnlineServiceKey));
+                handler.GetAppSettings(installation.RPSIdentifier, installation.DealerID, "RPS", installation.OnlineServiceKey);
+            }));
+            Assert.Equal(Part011Fixture.Dealer, m_fx.Sql("SELECT DealerID FROM RPSManager"));
+            Assert.Equal("https://portal.example/", m_fx.Sql("SELECT ServicePortalURL FROM RPSManager"));
+        }
+
+        [Fact]
+        public void PanelIsPublishedToTheDeviceServiceAndItsDeviceIdStored()
+        {
+            string panel = "{1A2B3C4D-5E6F-4071-8293-A4B5C6D7E8F9}";
+            m_fx.Sql("INSERT INTO Panel (GUID, Name, PanelType, ProductID, RomRevision) VALUES (N'" + panel + "', N'Shop', 82, N'PID-9', N'3.10')");
+            m_fx.Sql("INSERT INTO DAT (GUID, Data) VALUES (N'" + panel + "', 0x" + BitConverter.ToString(Encoding.ASCII.GetBytes("3 0 63 1234\n8 0 5 Front door\n")).Replace("-", "") + ")");
+            string result = null;
+            Assert.Empty(Part011Fixture.Run(() =>
+            {
+                DeviceServiceHandler handler = new DeviceServiceHandler
+                {
+                    PanelGuid = panel,
+                    PanelName = "Shop",
+                    PanelPifFile = "solution4000.pif",
+                    SelectedPanelInfo = new panelConnector { panelProductId = "PID-9", panelType = "82", firmwareVersion = "3.10" },
+                };
+                result = handler.PushLimitedInfoToService();
+            }));
+            Assert.Equal(string.Empty, result);
+            JObject device = m_fx.Services.Data["devices"].OfType<JObject>().Single(d => (string)d["panelProductId"] == "PID-9");
+            Assert.Equal("Shop", (string)device["panelName"]);
+            Assert.Equal("1234", (string)device.SelectToken("passcodes.RemoteApp"));
+            Assert.Equal((string)device["deviceId"], m_fx.Sql("SELECT DeviceID FROM Panel WHERE GUID = N'" + panel + "'"));
+        }
+
+        [Fact]
+        public void MobileUsersAreListedAndOneIsRemoved()
+        {
+            List<string> before = null, after = null;
+            bool removed = false;
+            Assert.Empty(Part011Fixture.Run(() =>
+            {
+                DeviceServiceHandler handler = new DeviceServiceHandler();
+                string token = Part011Fixture.UserToken;
+                before = handler.GetMobileUsers(Part011Fixture.Device, token).Select(u => u.Email).ToList();
+                removed = handler.RemoveMobileUser(new RemoveRequestData { input = new RemoveUser { ixdalinGlobalId = "U-2" } }, Part011Fixture.Device, token);
+                after = handler.GetMobileUsers(Part011Fixture.Device, token).Select(u => u.Email).ToList();
+            }));
+            Assert.Equal(new[] { "ann@example.com", "bo@example.com" }, before);
+            Assert.True(removed);
+            Assert.Equal(new[] { "ann@example.com" }, after);
+        }
+
+        [Fact]
+        public void WebBridgeGivesThePanelsCloudStatusForTheInstallationsCompany()
+        {
+            WebbridgeCloudStatus found = null, unknown = null;
+            WebBridgeServiceHandler handler = null;
+            Assert.Empty(Part011Fixture.Run(() =>
+            {
+                handler = new WebBridgeServiceHandler();
+                Assert.True(handler.PingWebBridgeService());
+                unknown = handler.GetPanelCloudRegistrationStatus("CL-404");
+                Assert.Equal(WebBridgeServiceHandler.CloudConnectionStatus.PANEL_NOT_FOUND, handler.status);
+                found = handler.GetPanelCloudRegistrationStatus("CL-1");
+            }));
+            Assert.Null(unknown);
+            Assert.Equal(WebBridgeServiceHandler.CloudConnectionStatus.Success, handler.status);
+            Assert.Equal("Online", found.onlineStatus);
+            Assert.Equal("2030-01-01", found.licenseExpDate);
+        }
+
+        [Fact]
+        public void NetworkTestIsOnLineThroughTheProxyAndOffLineWithoutIt()
+        {
+            Assert.True(NetworkTest.CheckInternetavailability());
+            m_fx.Sql("UPDATE Proxy SET Port = " + (m_fx.ProxyPort == 1 ? 2 : 1));
+            try
+            {
+                Assert.False(NetworkTest.CheckInternetavailability());
+            }
+            finally
+            {
+                m_fx.Sql("UPDATE Proxy SET Port = " + m_fx.ProxyPort);
+            }
+        }
+
+        // The panel engine (host) hands its PIF object to the import; the person picks a camera file exported with
+        // a password (8 header bytes, the AES IV, then the settings encrypted) and continues.
+        [Fact]
+        public void IpCamerasImportIntoThePanelsPif()
+        {
+            string file = Path.GetTempFileName();
+            byte[] key = new byte[16];
+            using (var sha = System.Security.Cryptography.SHA1.Create())
+                Array.Copy(sha.ComputeHash(Encoding.UTF8.GetBytes("MSMSaltPad" + "pw")), key, 16);
+            const string xml = "<Cameras><Camera><CameraName>Gate</CameraName></Camera><Url>rtsp://na:admin@10.0.0.7:554</Url></Cameras>";
+            using (var aes = new System.Security.Cryptography.AesManaged())
+            using (var output = File.Create(file))
+            {
+                output.Write(new byte[8], 0, 8);
+                output.Write(aes.IV, 0, 16);
+                using (var crypto = new System.Security.Cryptography.CryptoStream(output, aes.CreateEncryptor(key, aes.IV), System.Security.Cryptography.CryptoStreamMode.Write))
+                {
+                    byte[] bytes = Encoding.UTF8.GetBytes(xml);
+                    crypto.Write(bytes, 0, bytes.Length);
+                }
+            }
+            RpsTLB.IPifDef pif = new PDUS1B_V2.clsPif();
+            bool imported = false;
+            var said = Part011Fixture.Run(() => imported = new clsImportIPCameras().DisplayImportDialog(ref pif, PanelConstants.PNLT_US1B), form =>
+            {
+                Control Field(string name) => (Control)form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                Field("txtCameraSettingsExportedFilepath").Text = file;
+                Field("txtPassword").Text = "pw";
+                ((Button)Field("btnContinue")).PerformClick();
+            });
+            Assert.True(imported, string.Join(" | ", said));
+            short camera = (short)RpsTLB.PIF.PIF_IP_CAMERA_SETTINGS, first = 0, field = (short)RpsTLB.PIFIndex.NAME;
+            object value = null;
+            pif.GetParam(ref camera, ref first, ref field, ref value);
+            Assert.Equal("Gate", value);
+            field = (short)RpsTLB.PIFIndex.IP_ADDRESS;
+            pif.GetParam(ref camera, ref first, ref field, ref value);
+            Assert.Equal("10.0.0.7", value);
+        }
+    }
+}
