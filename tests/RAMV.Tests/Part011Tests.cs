@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.IO;
 using System.IO.MemoryMappedFiles;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -32,17 +30,16 @@ namespace RAMV.Tests
     {
         public const string UserToken = "eyJhbGciOiJub25lIn0.eyJvaWQiOiJVLTEifQ.", Customer = "CUST-1", SapCompany = "SAP-9", Dealer = "D-77", Key = "OSK-1", Device = "DEV-1";
         public const string Panel = "{5C1E2D3F-4A5B-4C6D-8E7F-90A1B2C3D4E5}", RpsGuid = "{0F1E2D3C-4B5A-4968-8776-A5B4C3D2E1F0}";
-        static readonly string[] Settings = { "SQLServerName", "DatabaseName", "UserName", "Password", "ApplicationData", "Configuration", "DataFolder", "Database", "TemporaryFiles", "OSKMapped" };
+        static readonly string[] Settings = { "ApplicationData", "Configuration", "DataFolder", "TemporaryFiles", "OSKMapped" };
         const string DatKey = @"SOFTWARE\Robert Ixdalin GmbH\RPS";
 
-        readonly string m_dir = Path.Combine(Path.GetTempPath(), "rps011-" + Guid.NewGuid().ToString("N"));
+        readonly TestDatabase m_db = new TestDatabase();
+        readonly string m_dir;
         readonly object[] m_saved;
         readonly object m_savedDatPath;
-        readonly SqlServerStandIn.Server m_sql;
         readonly MemoryMappedFile m_token;
         public readonly OnlineServer Online;
         public readonly RalsaRaService Services;
-        public readonly string Db;
         public readonly int ProxyPort;
 
         static int FreePort()
@@ -56,15 +53,9 @@ namespace RAMV.Tests
 
         public Part011Fixture()
         {
+            m_dir = m_db.Dir;
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
                 m_saved = Settings.Select(s => key.GetValue(s)).ToArray();
-            m_sql = new SqlServerStandIn.Server(Path.Combine(m_dir, "sql"), "sa", "secret");
-            string master = "Data Source=127.0.0.1," + m_sql.Start(0) + ";User ID=sa;Password=secret;Pooling=false";
-            using (var c = new SqlConnection(master)) { c.Open(); new SqlCommand("CREATE DATABASE [RPS]", c).ExecuteNonQuery(); }
-            Db = master + ";Initial Catalog=RPS";
-            foreach (string batch in new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase)
-                         .Split(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "IxdalinRPSConfig.sql"))))
-                if (batch.Trim().Length > 0) Sql(batch);
 
             ProxyPort = FreePort();
             string data = Path.Combine(m_dir, "online.json");
@@ -83,12 +74,9 @@ namespace RAMV.Tests
             Services.Register(Online);
             Online.Start();
 
-            var sql = new SqlConnectionStringBuilder(master);
-            Setting("SQLServerName", sql.DataSource);
-            Setting("DatabaseName", "RPS");
-            Setting("UserName", "sa");
-            Setting("Password", new CCrypt().EncryptString("secret"));
-            foreach (string folder in new[] { "ApplicationData", "Configuration", "DataFolder", "Database", "TemporaryFiles" })
+            CDatabaseManager.GetDatabaseObject()?.Dispose();
+            m_db.Use();
+            foreach (string folder in new[] { "ApplicationData", "Configuration", "DataFolder", "TemporaryFiles" })
                 Setting(folder, Directory.CreateDirectory(Path.Combine(m_dir, folder)).FullName);
             Setting("OSKMapped", "True");
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(DatKey))
@@ -117,8 +105,6 @@ namespace RAMV.Tests
             byte[] jwt = Encoding.UTF8.GetBytes(UserToken);
             using (var view = m_token.CreateViewAccessor())
                 view.WriteArray(54, jwt, 0, jwt.Length);
-
-            CDatabaseManager.GetDatabaseObject()?.Dispose();
         }
 
         void Setting(string name, string value)
@@ -136,12 +122,11 @@ namespace RAMV.Tests
 
         public object Sql(string text)
         {
-            using (var c = new SqlConnection(Db)) { c.Open(); return new SqlCommand(text, c).ExecuteScalar(); }
+            return m_db.Scalar(text);
         }
 
         public void Dispose()
         {
-            CDatabaseManager.GetDatabaseObject()?.Dispose();
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
                 for (int i = 0; i < Settings.Length; i++)
                     if (m_saved[i] == null) key.DeleteValue(Settings[i], false); else key.SetValue(Settings[i], m_saved[i]);
@@ -149,8 +134,7 @@ namespace RAMV.Tests
                 if (m_savedDatPath == null) key.DeleteValue("RpsDatPath", false); else key.SetValue("RpsDatPath", m_savedDatPath);
             m_token.Dispose();
             Online.Dispose();
-            m_sql.Stop();
-            Directory.Delete(m_dir, true);
+            m_db.Dispose();
         }
 
         // Runs a job on a window thread while a person closes every window it opens (message boxes, error
