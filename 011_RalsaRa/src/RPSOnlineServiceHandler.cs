@@ -9,7 +9,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.IO;
 using System.IO.MemoryMappedFiles;
-using DatabaseManager;
 
 namespace RalsaRa
 {
@@ -23,6 +22,7 @@ namespace RalsaRa
         public string groupId { get; set; }
         public string companyId { get; set; }
         public string serviceId { get; set; }
+        public string licenseExpDate { get; set; }
     }
 
     /// <summary>
