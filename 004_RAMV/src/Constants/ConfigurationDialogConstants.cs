@@ -640,6 +640,9 @@ namespace RAMV
 	{
 		public const string AUTO_CALLOUT_CONFIG_CAPTION = "AUTO_CALLOUT_CONFIG_CAPTION";
 		public const string AUTO_CALLOUT_CONFIG_CAPTION_DEF = "AUTO_CALLOUT_CONFIG_CAPTION_DEF";
+		// The EzConfig prompt's caption (CEzConf).
+		public const string CONF_CAPTION = "CONF_CAPTION";
+		public const string CONF_CAPTION_DEF = "CONF_CAPTION_DEF";
 	}
 
 	public static class ReleaseTimeCalinSettings

@@ -115,5 +115,71 @@ namespace RAMV
 		// A type that keeps a cloud mapping row (AccountPanelMapping).
 		public const string HAS_CELLULAR_RADIO_COL = "IsCloudSupported";
 		public const string _Col_IsRemoteUserSupport_ = CConstants.ISREMOTEUSERSUPPORTED;
+
+
+		// The main window's locate (CCruxDialog.Locate): resource ids and texts hold their own names; the columns
+		// and filter pieces are those of the lists' tables (the operator row by its KeyValue, the column that
+		// names the operator's default panel viewer, 1 the account assistant).
+		public const string BIND_CONTROL_TEXT = "BIND_CONTROL_TEXT";
+		public const string CAPTION_NOTE = "CAPTION_NOTE";
+		public const string CAPTION_TEXT = "CAPTION_TEXT";
+		public const string CELLULAR_COMMUNICATOR = "CELLULAR_COMMUNICATOR";
+		public const string CELL_COMM_LIST = "CELL_COMM_LIST";
+		public const string CLOSE_QUOTES = "'";
+		public const string COL_ACCOUNT = "COL_ACCOUNT";
+		public const string COL_ACCOUNT_ID = "COL_ACCOUNT_ID";
+		public const string COL_ACTION_RESULT = "COL_ACTION_RESULT";
+		public const string COL_ADVANCEDDCS_MEID = "COL_ADVANCEDDCS_MEID";
+		public const string COL_ANNUNCIATOR_MEID = "COL_ANNUNCIATOR_MEID";
+		public const string COL_CONNECTION_TYPE = "COL_CONNECTION_TYPE";
+		public const string COL_ENDUSERWEB_MEID = "COL_ENDUSERWEB_MEID";
+		public const string COL_ID = "ID";
+		public const string COL_KEY_NAME = "KeyValue";
+		public const string COL_LINE_DRIVER = "COL_LINE_DRIVER";
+		public const string COL_MACHINE_CONNECTION_IN_PROGRESS = "COL_MACHINE_CONNECTION_IN_PROGRESS";
+		public const string COL_MACHINE_IN_QUEUE = "COL_MACHINE_IN_QUEUE";
+		public const string COL_MACHINE_IP = "COL_MACHINE_IP";
+		public const string COL_MACHINE_NAME = "COL_MACHINE_NAME";
+		public const string COL_MACHINE_STATUS = "COL_MACHINE_STATUS";
+		public const string COL_MACHINE_STATUS_ABORTED = "COL_MACHINE_STATUS_ABORTED";
+		public const string COL_MACHINE_STATUS_CANCELLED = "COL_MACHINE_STATUS_CANCELLED";
+		public const string COL_MACHINE_STATUS_FAILURE = "COL_MACHINE_STATUS_FAILURE";
+		public const string COL_MACHINE_STATUS_IN_PROGRESS = "COL_MACHINE_STATUS_IN_PROGRESS";
+		public const string COL_MACHINE_STATUS_NOT_SUPPORTED = "COL_MACHINE_STATUS_NOT_SUPPORTED";
+		public const string COL_MACHINE_STATUS_STOPPED = "COL_MACHINE_STATUS_STOPPED";
+		public const string COL_MACHINE_STATUS_SUCCESS = "COL_MACHINE_STATUS_SUCCESS";
+		public const string COL_MACHINE_STATUS_WARNING = "COL_MACHINE_STATUS_WARNING";
+		public const string COL_MODULE = "COL_MODULE";
+		public const string COL_MODULE_ID = "COL_MODULE_ID";
+		public const string COL_MODULE_IP = "COL_MODULE_IP";
+		public const string COL_MODULE_PORT = "COL_MODULE_PORT";
+		public const string COL_NEW_MEID = "COL_NEW_MEID";
+		public const string COL_PARAMETER_NAMES = "COL_PARAMETER_NAMES";
+		public const string COL_REQUEST_USER = "COL_REQUEST_USER";
+		public const string COL_TASK_ID = "COL_TASK_ID";
+		public const string COL_TASK_NAME = "COL_TASK_NAME";
+		public const string COL_USER_NAME = "COL_USER_NAME";
+		public const string COMMUNICATION_ACCESS_PERMISSION = "DefaultPanelViewerID";
+		public const string CONTACT_WITH_ADMIN_ACCESS = "CONTACT_WITH_ADMIN_ACCESS";
+		public const string ContextPrefix = "ContextPrefix";
+		public const string DISPLAY_SEPARATOR = " - ";
+		public const string EQUALS = " = '";
+		public const string GRID_DATA = "GRID_DATA";
+		public const string GUID_EQUALS = "KeyValue = '";
+		public const string MESSAGE_TEXT = "MESSAGE_TEXT";
+		public const string NO_DEVICE = "NO_DEVICE";
+		public const string NULL_STRING = "";
+		public const string OPERATORSECURITYTEXT = "OPERATORSECURITYTEXT";
+		public const string OPERATOR_TABLE = "Operator";
+		public const string TASK_NAME_EQUALS = "Name = '";
+		public const string TASK_NAME_LIKE = "Name LIKE ";
+		public const string TREE_NODE_TEXT = "TREE_NODE_TEXT";
+		public const string TXT_ANALOG = "TXT_ANALOG";
+		public const string TXT_DIGITAL = "TXT_DIGITAL";
+		public const string TXT_MACHINE_STATUS_FAILURE = "TXT_MACHINE_STATUS_FAILURE";
+		public const string TXT_MACHINE_STATUS_PROGRESS = "TXT_MACHINE_STATUS_PROGRESS";
+		public const string TXT_MACHINE_STATUS_STOPPED = "TXT_MACHINE_STATUS_STOPPED";
+		public const string TXT_MACHINE_STATUS_SUCCESS = "TXT_MACHINE_STATUS_SUCCESS";
+		public const string USER_HAS_NO = "USER_HAS_NO";
 	}
 }

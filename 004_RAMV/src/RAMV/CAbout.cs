@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using RAMV.DataStorage;
 using RAMV.GlobalSettings;
 using RAMV.DataBaseManager;
-using ActivityLog;
 using RAMV.Archive;
 
 namespace RAMV

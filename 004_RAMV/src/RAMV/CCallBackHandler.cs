@@ -1,5 +1,4 @@
 using Bosch.CertMakerComponent.Api;
-using Bosch.PanelConfig.Interfaces;
 using Bosch.RpsSystemData.Interfaces;
 using RAMV.GlobalSettings;
 using System.Windows.Forms;

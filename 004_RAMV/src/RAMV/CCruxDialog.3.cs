@@ -12,7 +12,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Bosch.AccountAssistant.Model;
-using Bosch.PanelConfig.Interfaces.SystemInformation;
 using Microsoft.Win32;
 using NET_ViperLegacy;
 using RAMV.ConfigurationSettings;
@@ -23,7 +22,6 @@ using RAMV.GlobalSettings;
 using RAMV.RAMVTypeLib;
 using RPSCloud;
 using RalsaRa;
-using RalsaRa.Model;
 using ViperTLB;
 using System.DirectoryServices;
 

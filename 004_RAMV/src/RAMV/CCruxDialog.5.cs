@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.Collections;
-using Ixdalin.PanelConfig.Interfaces;
 using System.Text.RegularExpressions;
 using System.Data.SqlTypes;
 using RAMV.ConfigurationSettings;
@@ -16,7 +15,6 @@ using NET_ViperLegacy;
 using Ixdalin.RpsSystemData.Interfaces;
 using Ixdalin.AccountAssistant.Model;
 using Ixdalin.AccountAssistant;
-using ActivityLog;
 using Ixdalin.CertMakerComponent.Api;
 
 namespace RAMV

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Collections;
 using ViperTLB;
-using Ixdalin.RPS.TermSec;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
 using RAMV.RAMVControls;
@@ -13,7 +12,6 @@ using System.Threading;
 using RAMV.GlobalSettings;
 using RAMV.ExceptionHandler;
 using RAMV.UTIL;
-using RAMV.SettingsRW;
 
 namespace RAMV
 {

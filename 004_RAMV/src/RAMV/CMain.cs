@@ -16,7 +16,6 @@ using RAMV.DataBaseManager;
 using RAMV.UTIL;
 using RAMV.ConfigurationSettings;
 using RAMV.GlobalSettings;
-using RAMVMain.DataBaseManager;
 using System.Text;
 
 namespace RAMV

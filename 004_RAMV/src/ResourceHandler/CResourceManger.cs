@@ -44,6 +44,22 @@ namespace RAMV
 		}
 
 		/// <summary>
+		/// A text of a resource kind (ResourceType): the id itself.
+		/// </summary>
+		public string GetResourceString(string sResourceID, ResourceType eType)
+		{
+			return sResourceID;
+		}
+
+		/// <summary>
+		/// A text of the sign-in dialog's resources (IxdalinResourceID): the default the caller passes, else the id's name.
+		/// </summary>
+		public string GetResourceString(IxdalinResourceID eResourceID, string sDefaultText)
+		{
+			return GetResourceString(eResourceID.ToString(), sDefaultText);
+		}
+
+		/// <summary>
 		/// The panel view's translator reads its texts under this name.
 		/// </summary>
 		public string GetString(string sResourceID)
@@ -58,7 +74,44 @@ namespace RAMV
 	public enum Languages
 	{
 		English, German, French, Spanish, Italian, Dutch, Portuguese, Danish, Swedish, Norwegian, Polish, Czech,
-		Hungarian, Greek, Russian, Turkish
+		Hungarian, Greek, Russian, Turkish,
+		// The names the main window's language menu and the sign-in dialog use.
+		ENGLISH = English, GERMAN = German, FRENCH = French, SPANISH = Spanish, ITALIAN = Italian, DUTCH = Dutch,
+		PORTUGUESE = Portuguese, DANISH = Danish, SWEDISH = Swedish, NORWEGIAN = Norwegian, POLISH = Polish, CZECH = Czech,
+		HUNGARIAN = Hungarian, GREEK = Greek, RUSSIAN = Russian, TURKISH = Turkish,
+		Spanish_Spain = Spanish, Polish_Standard = Polish, Portuguese_Portugal = Portuguese
+	}
+
+	/// <summary>
+	/// The kinds of resource the start names its texts by (CMain).
+	/// </summary>
+	public enum ResourceType
+	{
+		APPNAME,
+		MESSAGE
+	}
+
+	/// <summary>
+	/// The sign-in dialog's resource ids (CLoginDialog); CResourceId names some of them by number.
+	/// </summary>
+	public enum IxdalinResourceID
+	{
+		Cancel_Btn,
+		Color_ColorCode_Ok,
+		ExceptionHander_CredentialsNotMatch,
+		ExceptionHander_InvalidPassword,
+		ExceptionHander_InvalidUserName,
+		General_LoggedInString,
+		IxdalinResource_EmptyUserName_Tooltip,
+		Label_LoginFreePass_Name,
+		Label_TextChanged_Text,
+		MButton_Password_Label,
+		Menu_UserAccountSettings,
+		Message_Information,
+		Ok_Btn,
+		TabPage_Authentication_Name,
+		User_Name,
+		Window_Login_Name
 	}
 
 	/// <summary>
