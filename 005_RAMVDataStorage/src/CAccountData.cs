@@ -14,6 +14,9 @@ namespace RAMV.DataStorage
 	/// </summary>
 	public class CAccountData : IData
 	{
+		/// <summary>The note type of the system note (PanelNotes.NoteTypeID), as the notes tables are filtered by it.</summary>
+		public const string BKEY_WHERECLAUSE_ARRIVALCOD = "1";
+
 		private string m_sGUID;
 		private string m_sName;
 		private string m_sPifDataFile;

@@ -104,6 +104,22 @@ namespace RAMV.DataStorage
         /// Summary for GetInstance       
         /// This methods Returns Instance of this class
         /// </summary>
+        /// <summary>
+        /// The manager of the web services the program reaches (the manager itself: GetWebServicesInterface).
+        /// </summary>
+        public RPSManager InterfaceServiceManager
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// The web services the program reaches: the WebServices rows (ID, Name, URL, ...), cellular 1, cloud 2, RSC 3.
+        /// </summary>
+        public DataTable GetWebServicesInterface()
+        {
+            return RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetDataTable(RAMV.DataBaseManager.TableType.WebServices);
+        }
+
         public static RPSManager GetInstance()
         {
             // GetInstance sets the defaults only when the instance is first created. Later calls

@@ -151,6 +151,8 @@ namespace RAMV
 
 		// Resource ids of the lock and unlock messages (the texts are missing: each gives its id).
 		public const string RESOURCE_DB_FILE_PATH_SUFFIX_DB = "RESOURCE_DB_FILE_PATH_SUFFIX_DB";
+		// The end of the lock messages' resource ids (CLock_UnLock puts their number before it).
+		public const string SUFFIX_DB = "_DB";
 		public const string RESOURCE_DB_CAPTION_RAMV = "RESOURCE_DB_CAPTION_RAMV";
 		public const string RESOURCE_DB_FUNCTION_NAME_UNKNOWN = "RESOURCE_DB_FUNCTION_NAME_UNKNOWN";
 		public const string RESOURCE_DB_FUNCTION_NAME_UNLOCK_PANEL = "RESOURCE_DB_FUNCTION_NAME_UNLOCK_PANEL";

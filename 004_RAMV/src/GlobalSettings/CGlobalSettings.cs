@@ -104,9 +104,15 @@ namespace RAMV.GlobalSettings
 			get { return GetFolderValue(FolderType.DatabaseType) != "Access"; }
 		}
 
+		private static string sm_sHelpNamespace;
+
+		/// <summary>
+		/// The help file: the one the main window names (in its language's folder), else the resources folder's.
+		/// </summary>
 		public static string HelpNamespace
 		{
-			get { return Path.Combine(GetResourcesFolder(), HELP_FILE); }
+			get { return sm_sHelpNamespace ?? Path.Combine(GetResourcesFolder(), HELP_FILE); }
+			set { sm_sHelpNamespace = value; }
 		}
 
 		/// <summary>

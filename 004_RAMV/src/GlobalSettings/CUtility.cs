@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
@@ -156,6 +157,90 @@ namespace RAMV.GlobalSettings
 		{
 			return sText.Replace('\u2018', '\'').Replace('\u2019', '\'').Replace('\u201C', '"').Replace('\u201D', '"')
 				.Replace('\u2013', '-').Replace('\u2014', '-');
+		}
+	
+
+		/// <summary>
+		/// True when the SQL Server the settings name answers with the settings' login (the database itself need not
+		/// exist yet). The start asks this before it looks for the database.
+		/// </summary>
+		public static bool CheckSQLSettings()
+		{
+			try
+			{
+				using (SqlConnection oConnection = new SqlConnection(CGlobalSettings.GetServerDBConnectString(
+					CGlobalSettings.GetFolderValue(FolderType.SQLServerName), string.Empty, CGlobalSettings.GetFolderValue(FolderType.UserName),
+					new RAMV.Encryption.CCrypt().DecryptString(CGlobalSettings.GetFolderValue(FolderType.Password)),
+					CGlobalSettings.GetFolderValue(FolderType.AuthenticationMode))))
+				{
+					oConnection.Open();
+					return true;
+				}
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// True when the server holds the database the settings name.
+		/// </summary>
+		public static bool CheckDBExists()
+		{
+			try
+			{
+				using (SqlConnection oConnection = new SqlConnection(CGlobalSettings.GetServerDBConnectString(
+					CGlobalSettings.GetFolderValue(FolderType.SQLServerName), string.Empty, CGlobalSettings.GetFolderValue(FolderType.UserName),
+					new RAMV.Encryption.CCrypt().DecryptString(CGlobalSettings.GetFolderValue(FolderType.Password)),
+					CGlobalSettings.GetFolderValue(FolderType.AuthenticationMode))))
+				using (SqlCommand oCommand = new SqlCommand("SELECT DB_ID(@name)", oConnection))
+				{
+					oCommand.Parameters.AddWithValue("@name", CGlobalSettings.GetFolderValue(FolderType.DatabaseName));
+					oConnection.Open();
+					object oID = oCommand.ExecuteScalar();
+					return oID != null && oID != DBNull.Value;
+				}
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
+		private static object ScalarOnDatabase(string sSQL, params object[] aoValues)
+		{
+			using (SqlConnection oConnection = new SqlConnection(CGlobalSettings.GetServerDBConnectString()))
+			using (SqlCommand oCommand = new SqlCommand(sSQL, oConnection))
+			{
+				for (int i = 0; i < aoValues.Length; i++)
+					oCommand.Parameters.AddWithValue("@p" + i, aoValues[i]);
+				oConnection.Open();
+				return oCommand.ExecuteScalar();
+			}
+		}
+
+		/// <summary>
+		/// Whether the panel's lock stands in the operator's way (LockPanel): held by another operator, or held by
+		/// this operator while another operator's unlock request (UnlockPanel) waits for its answer. The lock is
+		/// the operator's wherever it was taken, so the machine makes no difference.
+		/// </summary>
+		public static bool IsPanelLocked(string sPanelGUID, string sOperatorGUID, string sMachineName)
+		{
+			int iOthers = Convert.ToInt32(ScalarOnDatabase("SELECT COUNT(*) FROM LockPanel WHERE PanelGUID = @p0 AND OperatorGUID <> @p1", sPanelGUID, sOperatorGUID));
+			if (iOthers > 0)
+				return true;
+			int iMine = Convert.ToInt32(ScalarOnDatabase("SELECT COUNT(*) FROM LockPanel WHERE PanelGUID = @p0 AND OperatorGUID = @p1", sPanelGUID, sOperatorGUID));
+			return iMine > 0 && Convert.ToInt32(ScalarOnDatabase("SELECT COUNT(*) FROM UnlockPanel WHERE PanelGUID = @p0 AND OperatorGUID <> @p1", sPanelGUID, sOperatorGUID)) > 0;
+		}
+
+		/// <summary>
+		/// Whether an unlock request for the panel went unanswered: it waits longer than the minute an
+		/// administrator waits for the holder's answer, so the holder no longer polls for it.
+		/// </summary>
+		public static bool IsUnlockFalse(string sPanelGUID)
+		{
+			return Convert.ToInt32(ScalarOnDatabase("SELECT COUNT(*) FROM UnlockPanel WHERE PanelGUID = @p0 AND [Date] < @p1", sPanelGUID, DateTime.Now.AddMinutes(-1))) > 0;
 		}
 	}
 }

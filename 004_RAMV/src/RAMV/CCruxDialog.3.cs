@@ -16,6 +16,7 @@ using Microsoft.Win32;
 using NET_ViperLegacy;
 using RAMV.ConfigurationSettings;
 using RAMV.DataBaseManager;
+using RAMV.UTIL;
 using RAMV.DataStorage;
 using RAMV.ExceptionHandler;
 using RAMV.GlobalSettings;
@@ -794,16 +795,16 @@ namespace RAMV
                 {
                     if (RAMV.ConfigurationSettings.CSecuritySettings.GetInstance().OperationAllowed(RAMV.ConfigurationSettings.SecuredOperations.AccountAssistant))
                     {
-                        Bosch.AccountAssistant.Model.ExitActions eExitAction = OpenAccountAssistant(SelectedKey);
+                        Ixdalin.AccountAssistant.Model.ExitActions eExitAction = OpenAccountAssistant(SelectedKey);
                         // The list is refreshed before any expert view opens, so changes made in
                         // Account Assistant show up.
                         RefreshList();
 
-                        if (eExitAction == Bosch.AccountAssistant.Model.ExitActions.OpenExpert)
+                        if (eExitAction == Ixdalin.AccountAssistant.Model.ExitActions.OpenExpert)
                         {
                             Open(SelectedKey, RAMVConstants.STRING_EMPTY);
                         }
-                        else if (eExitAction == Bosch.AccountAssistant.Model.ExitActions.OpenExpertConnectRegistry)
+                        else if (eExitAction == Ixdalin.AccountAssistant.Model.ExitActions.OpenExpertConnectRegistry)
                         {
                             // Set just before opening so the expert view starts at the connect
                             // registry.

@@ -474,12 +474,12 @@ public partial class CCruxDialog : Form
     {
         // Cleared first, so the flag is set only when an account was selected in the assistant.
         Globals.SetNavigateToConnectRegistory(false);
-        ExitActions exitActions = OpenAccountAssistant(SelectedKey);
-        if (exitActions == ExitActions.EditAccount)
+        Ixdalin.AccountAssistant.Model.ExitActions exitActions = OpenAccountAssistant(SelectedKey);
+        if (exitActions == Ixdalin.AccountAssistant.Model.ExitActions.EditAccount)
         {
             Open(SelectedKey, "Account");
         }
-        else if (exitActions == ExitActions.SelectedAccount)
+        else if (exitActions == Ixdalin.AccountAssistant.Model.ExitActions.SelectedAccount)
         {
             Globals.SetNavigateToConnectRegistory(true);
             Open(SelectedKey, "Account");

@@ -8,6 +8,7 @@ using RAMV.ConfigurationSettings;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
 using RAMV.ExceptionHandler;
+using RAMV.GlobalSettings;
 using RAMV.RAMVTypeLib;
 using RAMV.UTIL;
 using RPSCloud;
@@ -571,74 +572,12 @@ namespace RAMV
                 CMessageBox.Show(errorMessage.ToString(), EW_PRODUCT_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
-        /// <summary>
-        /// Acts only while CIAM is enabled, not disabled, and a security token is present. Until
-        /// the switch to the user hub, it refreshes the service-portal OTP details; afterwards it
-        /// fetches the user-portal access token instead.
-        /// </summary>
-        private async void tmrCIAMToken_Tick(object sender, EventArgs e)
+        private async void TimerToken_Tick(object sender, EventArgs e)
         {
-            //Enable check CIAM Login based on website portal configurations
-            if (RPSManager.GetInstance().CIAMEnabled & !RPSManager.GetInstance().DisableCiamlogin && CIAMLogin.CIAMSecurityToken != AzureDevOpsConfig.Constants.EmptyString)
-            {
-
-                //Lets generate and store OTP token for ServicePortalUI.
-  
-                if (!CCruxDialog.CIAMSwitchtoUserHub)
-                {
-                
-                try
-                {
-                   
-                    //Lets get the user OTP details for PPS
-                    UI.UIDelegates.CIAMLoginDelegate ciamDelegateFunction = new UI.UIDelegates.CIAMLoginDelegate(ServicePortalUI.SetInfoForServicePortal);
-                    // Both handlers run in order with the same ID; if the first one throws, the
-                    // second is skipped and the catch below runs.
-                    ciamDelegateFunction += ServicePortalUI.DecryptandExtractUserOTPInformation;                 
-                    ciamDelegateFunction(CIAMLogin.CIAMBosUUID );
-                    // Added for getting the OTP for PPS ENDS                    
-                }
-                                catch(Exception ez)
-                {
-                    //Lets Log the Info
-                    string loggedinBosUID = "Logged in BosUID is:" + CIAMLogin.CIAMBosUUID;                 
-					
-					// The logging is guarded separately because an exception leaving this async
-					// void handler has no caller to catch it.
-					try
-                    {
-
-						if(CIAMLogin._objLoginResult!=null)
-						{
-						  loggedinBosUID = "Logged in BosUID is:" + CIAMLogin._objLoginResult.User.FindFirst(AzureDevOpsConfig.Constants.LoggedInBosUID)?.Value;
-						  CErrorLog.GetInstance().ShowMessage(new RAMVException(AzureDevOpsConfig.Constants.LoggedInBosUID+"nocontext_OTP Extraction timer",new Exception(loggedinBosUID)));
-						}
-						else
-							{
-									loggedinBosUID = "Logged in BosUID is:00000000-0000-0000-0000-000000000000";
-									 CErrorLog.GetInstance().ShowMessage(new RAMVException(AzureDevOpsConfig.Constants.LoggedInBosUID+"nocontext_OTP Extraction timer",new Exception(loggedinBosUID)));
-							}
-						//Lets log the error to the Custom events API
-						object[] parms;
-						parms = new object[] { CIAMLogin.CIAMBosUUID, RPSManager.GetInstance().UserName };                         
-						LogEvent(AzureDevOpsConfig.Constants.ErrorinRetrievingOTP, parms, true, true);
-
-
-
-                    }
-					catch(Exception otpex)
-					{
-						string Exceptionmessage = "Error:"+otpex.Message;
-						CErrorLog.GetInstance().ShowMessage(new RAMVException(otpex.StackTrace+" nocontext_OTP Extraction timer",new Exception(Exceptionmessage)));
-					}
-                }
-                }
-                else
-                {
-                     ServicePortalUI.GetUserPortalInfoAccessToken();
-                }
-            }
-            //Enable Check CIAM Login based on Website portal configurations ENDS
+            // The refresh uses the static refresh token and is skipped while no login instance
+            // exists.
+            if (ciamlogin != null)
+                await ciamlogin.GetCIAMAccessTokenFromRefreshToken(CIAMLogin.CiamRefreshToken);
         }
 
 
@@ -765,6 +704,21 @@ namespace RAMV
 
 
         CIAMLogin ciamlogin;
+
+        /// <summary>
+        /// Load CIAM Login.
+        /// </summary>
+        /// <returns> bool </returns>
+        private async System.Threading.Tasks.Task<bool> LoadCIAMLogin()
+        {
+        	// A new login object replaces the field each time, so any state from a previous
+        	// sign-in attempt is dropped.
+        	ciamlogin = new CIAMLogin();
+
+        	var CIAMLoginResult = await ciamlogin.PerformCIAMLogin();
+
+        	return CIAMLoginResult;
+        }
 
 		/// <summary>
 		/// Startup code to kick off CRUX RAMV UI.

@@ -1,3 +1,4 @@
+using RAMV.DataBaseManager;
 using RAMV.GlobalSettings;
 
 namespace RAMV
@@ -436,5 +437,123 @@ namespace RAMV
 				public const string ErrorinRetrievingOTP = "ErrorinRetrievingOTP";
 			}
 		}
+	
+
+		/// <summary>The window's settings (HKEY_CURRENT_USER, under the program's key): group and value names.</summary>
+		private static class KeyType
+		{
+			public const string KeyRAMV = "RAMV";
+		}
+
+		/// <summary>Values of the window's settings: bounds ("X,Y,Width,Height"), window state, and a list's column widths.</summary>
+		private static class ValueType
+		{
+			public const string ValueBounds = "Bounds";
+			public const string ValueWindowState = "WindowState";
+			public const string ValueColumnWidths = "ColumnWidths";
+		}
+
+		/// <summary>Columns of the dealer's row (RSCDealerInfo) the dealer publication needs.</summary>
+		private static class Schema
+		{
+			public const string COMPANY = RAMVTypeLib.DBConstants.fnDealerTable_Name;
+			public const string CONTACTNAME = RAMVTypeLib.DBConstants.fnDealerTable_ContactName;
+		}
+
+		/// <summary>The caption of the security manager's messages.</summary>
+		private static class RPSVersion
+		{
+			public const string PRODUCT_NAME = "PRODUCT_NAME";
+		}
+
+		/// <summary>The status bar's message ids.</summary>
+		private static class StatusBarMessage
+		{
+			public const string ONLINE_OFFLINE_MODE_RAMV_USER_CHANGE = "ONLINE_OFFLINE_MODE_RAMV_USER_CHANGE";
+		}
+
+		/// <summary>The operator row the locate's Open reads (by KeyValue) and its column naming the default panel
+		/// viewer: "1", the account assistant.</summary>
+		private static class CMultiDeviceConnectionHelper
+		{
+			public const string OPERATOR_SELECTION = "Operator";
+			public const string operator_panelID = "KeyValue = '";
+			public const string display_selection_dialog = "DefaultPanelViewerID";
+		}
+
+		/// <summary>The operator rows the locate reads.</summary>
+		private const TableType takeTenLines = TableType.OperatorDetails;
+
+		/// <summary>The program file of the console folder whose presence shows the unattended items.</summary>
+		private static class DBmanage
+		{
+			public const string sByRAPFileName = "\\RAMV.exe";
+		}
+
+		/// <summary>An account's unattended state as UnAttendedStatus reads it from the account's UnattendedStatus
+		/// (eUnattendedStatus): Enabled is unattended mode available and switched off, EnabledActual switched on;
+		/// the synchronising states are the cellular ones.</summary>
+		private enum UnAttendedMode
+		{
+			NA = eUnattendedStatus.usNotApplicable,
+			EnabledActual = eUnattendedStatus.usEnabled,
+			Enabled = eUnattendedStatus.usDisabled,
+			EnabledSynchronizedinProgress = eUnattendedStatus.usCellular,
+			EnabledActualSynchronisationinProgress = eUnattendedStatus.usCellular1,
+			DorminantActual,
+			DisabledSynchronizedinProgress
+		}
+
+		/// <summary>The authority level from which an operator gets the administrative alerts (the built-in
+		/// operator's).</summary>
+		private enum OperatorLevel : byte
+		{
+			Administrator = 15
+		}
+
+		/// <summary>The advanced locate's search range: Frame searches the rows already shown.</summary>
+		private enum SearchCriterioSearch
+		{
+			Database = 0,
+			Frame = 1
+		}
+
+		// Resource ids and captions the cloud sign-in, service portal and status bar name; the operator columns
+		// the sign-in reads back (CIAMOperator: UserName, Password); the space of the activity entry.
+		private const string IDS_S_ST_W_PANELCOONECTION_TEXT = "IDS_S_ST_W_PANELCOONECTION_TEXT";
+		private const string IDS_S_ST_W_PANELCOONECTION_ERROR_TEXT = "IDS_S_ST_W_PANELCOONECTION_ERROR_TEXT";
+		private const string IDS_S_ST_E_EXPIREDCERTIFICATE = "IDS_S_ST_E_EXPIREDCERTIFICATE";
+		private const string IDS_S_ST_E_EXPIREDCERTIFICATE_MSG = "IDS_S_ST_E_EXPIREDCERTIFICATE_MSG";
+		private const string IDS_S_ST_E_DBCHANGE_TEXT = "IDS_S_ST_E_DBCHANGE_TEXT";
+		private const string IDS_S_ST_E_DBCHANGE_DATA_TEXT = "IDS_S_ST_E_DBCHANGE_DATA_TEXT";
+		private const string IDS_S_ST_O_SSO_TLS_Version_Differs = "IDS_S_ST_O_SSO_TLS_Version_Differs";
+		private const string IDS_S_ST_O_SSO_TLS_Version_Differs_Message = "IDS_S_ST_O_SSO_TLS_Version_Differs_Message";
+		private const string IDS_S_MI_LOGOUT = "IDS_S_MI_LOGOUT";
+		private const string IDS_S_MI_LOGOUT_DETAILS = "IDS_S_MI_LOGOUT_DETAILS";
+		private const string IDS_S_HT_MYPROFILE = "IDS_S_HT_MYPROFILE";
+		private const string IDS_S_HT_MYPROFILE_DETAIL = "IDS_S_HT_MYPROFILE_DETAIL";
+		private const string IDS_S_HT_MANAGEONLINEACCOUNT = "IDS_S_HT_MANAGEONLINEACCOUNT";
+		private const string IDS_S_HT_MANAGEONLINEACCOUNT_DETAIL = "IDS_S_HT_MANAGEONLINEACCOUNT_DETAIL";
+		private const string LBL_S_SD_ISNOTCONFIGURED = "LBL_S_SD_ISNOTCONFIGURED";
+		private const string EW_PRODUCT_NAME = "EW_PRODUCT_NAME";
+		private const string Caption = "Caption";
+		private const string ApplicationName_RemoveWhiteSpace = "ApplicationName_RemoveWhiteSpace";
+		private const string SslLoadError = "SslLoadError";
+		private const string RPS_USER_CHANGE = "RPS_USER_CHANGE";
+		private const string RPSONLINE = "RPSONLINE";
+		private const string USER = "USER";
+		private const string NETWORKISNOTAVAIABKE = "NETWORKISNOTAVAIABKE";
+		private const string FAILED_TO_LOGIN = "FAILED_TO_LOGIN";
+		private const string FAILED_TO_LOGOUT = "FAILED_TO_LOGOUT";
+		private const string TRY_AGAIN_CONNECT_TO_VPN = "TRY_AGAIN_CONNECT_TO_VPN";
+		private const string TRY_AGAIN_RECONNECT_TO_VPN = "TRY_AGAIN_RECONNECT_TO_VPN";
+		private const string WELCOME_USERNAME = "UserName";
+		private const string CFGPASSWORD = "Password";
+		private const string Space = " ";
+		private const string BlankString = "";
+		// The memory-mapped files the cloud credentials are handed on in (read by the program's other processes).
+		private const string MemoryMappedFileNameForClientId = "MemoryMappedFileNameForClientId";
+		private const string MemoryMappedFileNameForClientSecret = "MemoryMappedFileNameForClientSecret";
+		private const string MemoryMappedFileNameForAzureUrl = "MemoryMappedFileNameForAzureUrl";
 	}
 }

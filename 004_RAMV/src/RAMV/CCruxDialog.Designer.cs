@@ -354,6 +354,7 @@ namespace RAMV
 			this.oMIOperations.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMINew, this.oMIView, this.oMIDelete, this.oMILocate, this.oMIOpen, this.oMIOpenAccountAssistant, this.oMISaveTemplate, this.oMIFilter, this.oMIDeleteView, this.oMIMakeLink, this.oMIEnterpriseSoln, this.oMIBuildRSCCertificate, this.oMIManageIxdalinSecurityManager, this.oMICloud, this.oMISeparatorUnAttended, this.oMIEnableUnAttended, this.oMIDisableUnattended, this.oMIOperationsSeperator3, this.oMIHistoryExport });
 			this.oMIReports.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMISystemNoteReport, this.oMIAccountNoteReport, this.oMIPanelReport });
 			this.oMIUnattended.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIStart, this.oMIStartUp, this.oMIStop });
+			this.m_oContextRemoveLinkMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.m_oMenuItemRemoveLink });
 			this.oMILogo.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIChangeLogo, this.oMIUseIxdalinLogo });
 			this.oMILanguages.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIEnglish, this.oMISpanish, this.oMISwedish, this.oMIFrench, this.oMIGerman, this.oMIItalian, this.oMIGreek, this.oMIRussian, this.oMIPolish, this.oMIPortuguese, this.oMICzech, this.oMIDanish, this.oMIHungarian, this.oMIDutch, this.oMITurkish, this.oMINorwegian });
 			this.oMIConfig.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIChangePassword, this.oMISystemConfig, this.oMIUnattended, this.oMIStartUOM, this.oMIStopUOM, this.oMILogo, this.oMICustomText, this.oMILanguages, this.oMIAdvancedSetting, this.oMIOpenConfigAssistant });
@@ -361,6 +362,17 @@ namespace RAMV
 			this.oMIListsSeparator.Text = "-";
 			this.oMIOperationsSeperator3.Text = "-";
 			this.oMISeparatorUnAttended.Text = "-";
+			this.oMIImport.Click += new System.EventHandler(this.oMIImport_Click);
+			this.oMIBackup.Click += new System.EventHandler(this.oMIBackup_Click);
+			this.oMIRestore.Click += new System.EventHandler(this.oMIRestore_Click);
+			this.oMIHistoryExportAll.Click += new System.EventHandler(this.oMIHistoryExportAll_Click);
+			this.oMIHistoryExportView.Click += new System.EventHandler(this.oMIHistoryExportView_Click);
+			this.oMIEnableUnAttended.Click += new System.EventHandler(this.oMIEnableUnAttended_Click);
+			this.oMIDisableUnattended.Click += new System.EventHandler(this.oMIDisableUnattended_Click);
+			this.oMIStart.Click += new System.EventHandler(this.oMIStart_Click);
+			this.oMIStartUp.Click += new System.EventHandler(this.oMIStartUp_Click);
+			this.oMIStop.Click += new System.EventHandler(this.oMIStop_Click);
+			this.m_oMenuItemRemoveLink.Click += new System.EventHandler(this.m_oMenuItemRemoveLink_Click);
 			this.oMIExportAll.Click += new System.EventHandler(this.oMIExportAll_Click);
 			this.oMIExportSelection.Click += new System.EventHandler(this.oMIExportSelection_Click);
 			this.oMISystemNote.Click += new System.EventHandler(this.oMISystemNote_Click);
@@ -492,6 +504,8 @@ namespace RAMV
 			this.tbLists.ShowToolTips = true;
 			this.tbLists.Size = new System.Drawing.Size(400, 28);
 			this.tbLists.ContextMenu = this.m_oContextRemoveLinkMenu;
+			this.tbLists.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.tbLists_ButtonClick);
+			this.tbLists.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tbLists_MouseDown);
 			this.sbLinks.Location = new System.Drawing.Point(418, 4);
 			this.sbLinks.Name = "sbLinks";
 			this.sbLinks.Size = new System.Drawing.Size(40, 17);
@@ -526,6 +540,7 @@ namespace RAMV
 			this.dgList.Name = "dgList";
 			this.dgList.ReadOnly = true;
 			this.dgList.DoubleClick += new System.EventHandler(this.dgList_DoubleClick);
+			this.dgList.Click += new System.EventHandler(this.dglist_Clicked);
 			this.dgList.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.dgList_KeyPress);
 			this.dgList.KeyUp += new System.Windows.Forms.KeyEventHandler(this.dgList_KeyUp);
 			this.dgList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dgList_MouseDown);
@@ -581,7 +596,7 @@ namespace RAMV
 			// 
 			this.tmrCloudStatus.Tick += new System.EventHandler(this.tmrCloudStatus_Tick);
 			this.tmrCIAMToken.Interval = 60000;
-			this.tmrCIAMToken.Tick += new System.EventHandler(this.tmrCIAMToken_Tick);
+			this.tmrCIAMToken.Tick += new System.EventHandler(this.TimerToken_Tick);
 			this.bgworkerCloud.WorkerSupportsCancellation = true;
 			this.bgworkerCloud.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bgworkerCloud_DoWork);
 			// 

@@ -1,6 +1,7 @@
 using IdentityModel.OidcClient;
 using Newtonsoft.Json.Linq;
 using RAMV.Encryption;
+using RalsaRa;
 using System;
 using System.Collections.Generic;
 using System.IdentityModel.Tokens.Jwt;
@@ -38,6 +39,18 @@ namespace RAMV
         public static string Preferred_CaimGlobalGUID = "";
 
         public static string CIAMUserEmailAddress = "";
+
+        /// <summary>
+        /// The signed-in identity has no operator of this database yet (no operator is mapped to its global ID).
+        /// </summary>
+        public static bool New_User
+        {
+            get
+            {
+                return !string.IsNullOrEmpty(CaimGlobalGUID)
+                    && RAMV.DataBaseManager.CDatabaseManager.GetInstance().GetRowCount(RAMV.DataBaseManager.TableType.CIAMSoftmappingstatus, CaimGlobalGUID) == 0;
+            }
+        }
         public static string Ciamidoken = "";
 
         public static HttpMessageHandler Refreshtokenhandler;

@@ -96,7 +96,7 @@ namespace RAMV
 					{
 						DialogResult drAnswer = CMessageBox.Show(this.m_oResourceManager.GetResourceString(CConstants.RESOURCE_DB_FILE_PATH_SUFFIX_DB,CConstants.RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE).Trim()
 							+CConstants.NEW_LINE+sLockedOperatorName+"."
-							+this.m_oResourceManager.GetResourceString(CConstants.RESOURCE_DB_FILE_PATH_SUFFIX_DB,20+RAMV.UTIL.CConstants.SUFFIX_DB).Trim()
+							+this.m_oResourceManager.GetResourceString(CConstants.RESOURCE_DB_FILE_PATH_SUFFIX_DB,20+CConstants.SUFFIX_DB).Trim()
 							+CConstants.NEW_LINE+sLockedOperatorName+"."
 							+this.m_oResourceManager.GetResourceString(CConstants.RESOURCE_DB_FILE_PATH_SUFFIX_DB,CConstants.RESOURCE_DB_STRING_OVERRIDE_LOCK_MESSAGE3).Trim()
 							+CConstants.NEW_LINE+sLockedOperatorName+"."

@@ -296,6 +296,15 @@ namespace RAMV
 		}
 
         /// <summary>
+        /// The protocol version the program names itself with to the cloud service (the application
+        /// settings' ApplicationRPSVersion, as the main window's cloud calls give it).
+        /// </summary>
+        public static string GetProtocolVersion()
+        {
+            return RpsConfigurationServices.GetAppConfig.ApplicationRPSVersion();
+        }
+
+        /// <summary>
         /// Returns the path of the log file from registry
         /// </summary>
         /// <returns></returns>

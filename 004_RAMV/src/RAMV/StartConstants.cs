@@ -145,4 +145,24 @@ namespace RAMV
 		public const string INFORMATION = "INFORMATION";
 		public const string INFORMATION_DEF = "INFORMATION_DEF";
 	}
+
+	/// <summary>The authority level of the system administrator, who may ask a panel's holder to release it
+	/// (the built-in operator's level).</summary>
+	public enum EAuthorityLevel
+	{
+		SystemAdminstrator = 15
+	}
+
+	/// <summary>Why a panel engine is asked to release its account: another operator asks for the lock.</summary>
+	public enum ENotifyMode
+	{
+		MODE_LOCK = 1
+	}
+
+	/// <summary>Separators of the panel-unlock message.</summary>
+	public static class INIT_CONSTANTS
+	{
+		public const string NEW_LINE = "\r\n";
+		public const string SPACE = " ";
+	}
 }

@@ -248,6 +248,13 @@ namespace RPSCloud
             UnhandledException = ERROR,
             Unknown = UN_KNOWN,
             UnknownError = UN_KNOWN,
+            // Names the main window reads these statuses under: a connection not tested yet, the cloud
+            // status test's outcomes, and a password the service reports expired (its own status; no reply
+            // of the service the program calls gives it).
+            ArgumentIssues = UN_KNOWN,
+            CBS_STATUS_OK = OK,
+            CBS_ERROR_INVALID_PRODUCTKEY = INVALID_CREDENTIALS,
+            PasswordExpired = 16,
             AlreadyRegistered = PANEL_ASSIGNED_TO_OTHERCOMPANY,
             MaximumRegistrationExceeded = NO_FREE_LICENSE_AVAILABLE,
             Forbidden = RPSUSER_NOT_AUTHORIZED,

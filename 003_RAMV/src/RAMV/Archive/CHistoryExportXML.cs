@@ -6,13 +6,13 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO;
 
-using BRATEZA.DataBaseManager;
-using BRATEZA.GlobalSettings;
-using BRATEZA.UTIL;
-using BRATEZA.BRATEZAControls;
-using BRATEZA.ExceptionHandler;
+using RAMV.DataBaseManager;
+using RAMV.GlobalSettings;
+using RAMV.UTIL;
+using RAMV.RAMVControls;
+using RAMV.ExceptionHandler;
 
-namespace BRATEZA.Archive
+namespace RAMV.Archive
 {
     /// <summary>
     /// Runs the history export on a BackgroundWorker and writes XML or CSV depending on the file
@@ -244,7 +244,7 @@ namespace BRATEZA.Archive
                 {
                     m_sFilterString = "Where " + m_sFilterString;
                 }
-                System.Data.DataRow[] dRows = CDatabaseManager.GetInstance().GetDataTable(BRATEZA.DataBaseManager.TableType.DB_HISTORY, ConditionType.CSVExport, m_sFilterString).Select("");
+                System.Data.DataRow[] dRows = CDatabaseManager.GetInstance().GetDataTable(RAMV.DataBaseManager.TableType.DB_HISTORY, ConditionType.CSVExport, m_sFilterString).Select("");
 
                 if (dRows.Length == 0)
                 {
