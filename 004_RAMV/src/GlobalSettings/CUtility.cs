@@ -37,6 +37,26 @@ namespace RAMV.GlobalSettings
 			return oFormat.ShortDatePattern + " " + oFormat.LongTimePattern;
 		}
 
+		/// <summary>The machine's time of day without seconds (history export).</summary>
+		public static string GetTimeFormatWithoutSec()
+		{
+			return CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
+		}
+
+		/// <summary>The machine's date and time without seconds.</summary>
+		public static string GetDateTimeFormatWithoutSec()
+		{
+			DateTimeFormatInfo oFormat = CultureInfo.CurrentCulture.DateTimeFormat;
+			return oFormat.ShortDatePattern + " " + oFormat.ShortTimePattern;
+		}
+
+		/// <summary>The machine's month and day and time without seconds (panels that keep no year).</summary>
+		public static string GetDateTimeFormatWithoutYearAndSec()
+		{
+			DateTimeFormatInfo oFormat = CultureInfo.CurrentCulture.DateTimeFormat;
+			return oFormat.MonthDayPattern + " " + oFormat.ShortTimePattern;
+		}
+
 		/// <summary>
 		/// The date written in the given pattern whatever the machine's culture; an unset date
 		/// (DateTime.MinValue) gives an empty string.

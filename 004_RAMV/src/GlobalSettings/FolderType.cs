@@ -57,7 +57,7 @@ namespace RAMV.GlobalSettings
 		DATABASE_FOLDER = Database, CataLog = Database,
 		Configuration,
 		CONFIG = Configuration, CONFIGURATION = Configuration, ConfigFolder = Configuration, CfgFilePath = Configuration,
-		Init = Configuration, APPSETTING_FOLDER = Configuration, UserSettingDateRegistry = Configuration,
+		Init = Configuration, APPSETTING_FOLDER = Configuration, UserSettingDateRegistry = Configuration, FT_CONFIG = Configuration,
 		ApplicationData,
 		APPDATA = ApplicationData, LOCALAPPDATA = ApplicationData, CommonAppDataDirectory = ApplicationData,
 		SYSTEM_ARGH = ApplicationData, INTERNAL = ApplicationData, CERTIFICATES = ApplicationData,

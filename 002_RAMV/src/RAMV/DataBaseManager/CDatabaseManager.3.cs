@@ -28,6 +28,10 @@ namespace RAMV.DataBaseManager
                     case TableType.Enterprise:
                         strQuery = "SELECT Enterprise.* FROM Enterprise Where EntId Not IN(Select EntId from Panel) AND EntID<>0";
                         break;
+                    case TableType.DB_HISTORY:
+                        // The condition is the history filter's "Where ..." text, or empty for every event.
+                        strQuery = "SELECT History.EventDate, History.EventTime, History.PanelName, History.AccountNum, History.EventName, History.Details, Panel.PanelType FROM History LEFT JOIN Panel ON History.PanelGUID = Panel.GUID " + oCondition + " ORDER BY History.EventDate";
+                        break;
                     case TableType.EnterpriseSelection:
                         strQuery = "SELECT Enterprise.* FROM Enterprise Where EntId = " + (string)oCondition;
                         break;

@@ -387,7 +387,10 @@ namespace RAMV.DataBaseManager
         FirmwareUpdateStatusData = 147,
 
         // Another name the panel backup's rename dialog uses for the member above.
-        Panel = PanelAccount
+        Panel = PanelAccount,
+
+        // The history export's rows: date, time, panel, account, event, details and the panel's type.
+        DB_HISTORY = 148
 
     }
 

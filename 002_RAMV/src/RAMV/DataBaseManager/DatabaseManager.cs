@@ -150,6 +150,9 @@ namespace RAMV.DataBaseManager
     {
         Key = 0,
         List = 1,
+        // The condition names the history export passes (its filter text).
+        NoCondition = Key,
+        CSVExport = Key,
     }
 
     public partial class CDatabaseManager

@@ -78,7 +78,7 @@ namespace RAMV.Archive
         /// Takes the condition text without the leading Where keyword, because each export method
         /// adds that keyword itself.
         /// </summary>
-        public override string FilterString
+        public string FilterString
         {
             set { m_sFilterString = value;}
         }
@@ -367,7 +367,7 @@ namespace RAMV.Archive
                 e.Result = DialogResult.Cancel;
                 // An exception thrown out of DoWork is caught by the BackgroundWorker and handed
                 // to RunWorkerCompleted as e.Error.
-                throw new BRATEZAGeneralException(m_oResourceManager.GetResourceString("R5M_HIST_EXPORT_2", "Cannot Export the History data into XML file"), Ex);
+                throw new RAMVGeneralException(m_oResourceManager.GetResourceString("R5M_HIST_EXPORT_2", "Cannot Export the History data into XML file"), Ex);
             }
         }
 
