@@ -37,24 +37,29 @@ namespace RAMV.GlobalSettings
 			return oFormat.ShortDatePattern + " " + oFormat.LongTimePattern;
 		}
 
-		/// <summary>The machine's time of day without seconds (history export).</summary>
+		/// <summary>
+		/// The machine's time pattern without seconds.
+		/// </summary>
 		public static string GetTimeFormatWithoutSec()
 		{
 			return CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
 		}
 
-		/// <summary>The machine's date and time without seconds.</summary>
+		/// <summary>
+		/// The machine's short date and time patterns, without seconds.
+		/// </summary>
 		public static string GetDateTimeFormatWithoutSec()
 		{
-			DateTimeFormatInfo oFormat = CultureInfo.CurrentCulture.DateTimeFormat;
-			return oFormat.ShortDatePattern + " " + oFormat.ShortTimePattern;
+			return CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + GetTimeFormatWithoutSec();
 		}
 
-		/// <summary>The machine's month and day and time without seconds (panels that keep no year).</summary>
+		/// <summary>
+		/// As GetDateTimeFormatWithoutSec, with the year and its separator taken out of the date ("M/d/yyyy" gives "M/d").
+		/// </summary>
 		public static string GetDateTimeFormatWithoutYearAndSec()
 		{
-			DateTimeFormatInfo oFormat = CultureInfo.CurrentCulture.DateTimeFormat;
-			return oFormat.MonthDayPattern + " " + oFormat.ShortTimePattern;
+			string sDate = System.Text.RegularExpressions.Regex.Replace(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern, "^y+[^dM]*|[^dM]*y+", "");
+			return sDate + " " + GetTimeFormatWithoutSec();
 		}
 
 		/// <summary>
