@@ -428,7 +428,7 @@ namespace RAMV
             lblCopyright.Text = oResMgr.GetResourceString(ResourceConstants.COPYRIGHT_TEXT, ResourceConstants.COPYRIGHT_TEXT_TEXT);
             // Image.FromFile keeps the file open while the image is in use and throws if the file
             // is absent, which would stop the rest of this setup.
-            picAbout.Image = Image.FromFile(CGlobalSettings.GetResourcesFolder() + @"\frmAboutBg1.JPG");
+            picAbout.Image = Image.FromFile(Path.Combine(CGlobalSettings.GetResourcesFolder(), "frmAboutBg1.JPG"));
             szAppInstallPath = CGlobalSettings.GetFolderValue(FolderType.InstallRoot);
             // Row 0 is the header row; its blue background is also painted in
             // tblComponentVersionList_CellPaint so the whole cell is filled, not only the label.

@@ -473,38 +473,37 @@ namespace RAMV
 			string sText = cmbLists.Text;
 			int iIndex = -1;
 			// The caption is matched against the localized resource text, and the index is then
-			// cast to Lists in RefreshList. These numbers must equal the Lists values, not the
-			// combo order: windows is 3 and operators is 2.
+			// cast to Lists in RefreshList, so it is the list's Lists value.
 			if (m_oResourceManger.GetResourceString(RAMV.Res.RCaptions.RCPanelListCaption, RAMV.Res.RCaptions.RCPanelListCaptionDef) == sText)
 			{
-				iIndex = 0;
+				iIndex = (int)Lists.PanelAccountList;
 			}
 			else if (m_oResourceManger.GetResourceString(RAMV.Res.RCaptions.RCTemplateListCaption, RAMV.Res.RCaptions.RCTemplateListCaptionDef) == sText)
 			{
-				iIndex = 1;
+				iIndex = (int)Lists.TemplateAccountList;
 			}
 			else if (m_oResourceManger.GetResourceString(RAMV.Res.RCaptions.RCWindowsList, RAMV.Res.RCaptions.RCWindowsListDef) == sText)
 			{
-				iIndex = 3;
+				iIndex = (int)Lists.TimeWindowList;
 			}
 			else if (m_oResourceManger.GetResourceString(RAMV.Res.RCaptions.RCOperatorListCaption, RAMV.Res.RCaptions.RCOperatorListCaptionDef) == sText)
 			{
-				iIndex = 2;
+				iIndex = (int)Lists.OperatorList;
 			}
 			else if (m_oResourceManger.GetResourceString(RAMV.Res.RCaptions.RCActivityListCaption, RAMV.Res.RCaptions.RCActivityListCaptionDef) == sText)
 			{
-				iIndex = 4;
+				iIndex = (int)Lists.ActivityList;
 			}
 			//for VSTS item 13311
 			else if (m_oResourceManger.GetResourceString(RAMV.Res.RCaptions.RCHistoryListCaption, RAMV.Res.RCaptions.RCHistoryListCaptionDef) == sText)
 			{
-				iIndex = 5;
+				iIndex = (int)Lists.HistoryList;
 			}
 
-            // Only the panel list (0) takes its View/Open captions from RAMV.Res.RMenus. Every
+            // Only the panel list takes its View/Open captions from RAMV.Res.RMenus. Every
             // other index, including -1 for unmatched text, uses RPSRMenus. The captions are
             // updated even when no list change follows.
-            if (iIndex == 0)
+            if (iIndex == (int)Lists.PanelAccountList)
             {
                 oMIView.Text = m_oResourceManger.GetResourceString(RAMV.Res.RMenus.RMVIView, RAMV.Res.RMenus.RMVIViewDef);
                 oMIOpen.Text = m_oResourceManger.GetResourceString(RAMV.Res.RMenus.RMVIOpen, RAMV.Res.RMenus.RMVIOpenDef);

@@ -552,9 +552,10 @@ namespace RAMV
 		{
 			try
 			{
-			// The unattended items depend on exactly one account being selected in the activity
-			// list. Any other selection disables them, together with Make Link.
-			if (m_eLists == Lists.ActivityList && (SelectedKeys(DeleteItems.SelectedItems)).Count == 1)
+			// The unattended items depend on exactly one account being selected in the panel list
+			// (the account is read as a CAccountData below). Any other selection disables them,
+			// together with Make Link.
+			if (m_eLists == Lists.PanelAccountList && (SelectedKeys(DeleteItems.SelectedItems)).Count == 1)
 			{
 					oMIMakeLink.Enabled = true;
 				
