@@ -305,10 +305,11 @@ namespace RAMV
             btnSysInfo.Text = oResMgr.GetResourceString(ResourceConstants.ABOUT_SYSTEM_INFO, ResourceConstants.ABOUT_SYSTEM_INFO_TEXT);
             lblAppTitle.Text = oResMgr.GetResourceString(ResourceConstants.RAP_INDEX, ResourceConstants.RAP_NAME);
             lblVersion.Text = oResMgr.GetResourceString(ResourceConstants.ABOUT_VERSION, ResourceConstants.ABOUT_VERSION_TEXT);
-            // The release folder name is expected to carry a suffix after its last underscore;
-            // only the part before it goes into the version text below. With no underscore the
-            // index is -1 and the Substring call further down throws.
+            // A release name may carry a suffix after its last underscore; only the part before it
+            // goes into the version text below. With no underscore the whole name is taken.
             int nQualityIndex = CGlobalSettings.GetFolderValue(FolderType.ProductRelease).LastIndexOf("_");
+            if (nQualityIndex < 0)
+                nQualityIndex = CGlobalSettings.GetFolderValue(FolderType.ProductRelease).Length;
             string szQualityType = string.Empty;
             try
             {
@@ -360,7 +361,7 @@ namespace RAMV
                 txtRef.Text = CGlobalSettings.GetFolderValue(FolderType.ProductRelease) + LogConstants.BACKSLASH;
             }
             
-            DataTable dtPanelCategory = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
+            DataTable dtPanelCategory = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelCategory);
           
             string szSearch = "Ischecked = 1";
 			// Every checked category is listed first; the supported panel types found in the loop
@@ -376,7 +377,7 @@ namespace RAMV
 			szSearch = "Type = 'Panel'";
 			DataRow[] dRows = dtPanelCategory.Select(szSearch);
             DataTable dtPanelType = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
-            DataTable dtSupportedPanelCategory = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
+            DataTable dtSupportedPanelCategory = CDatabaseManager.GetInstance().GetDataTable(TableType.SupportedPanelType);
             TreeNode objPanelSupportTree = new TreeNode(oResMgr.GetResourceString(ResourceConstants.PANEL_SUPPORT_TEXT,ResourceConstants.PANEL_SUPPORT_TEXT_TEXT).Replace(ResourceConstants.PANEL_SUPPORT_VERSION, string.Empty));
             treeView1.Nodes.Add(objPanelSupportTree);
             foreach (DataRow dr in dtSupportedPanelCategory.Rows)

@@ -506,6 +506,14 @@ namespace RAMV.DataBaseManager
                     oStr = "Select ServerProperty('Collation') as Collation";
                     break;
 
+                case TableType.PanelCategory:
+                    oStr = "SELECT GroupID, Name, 0 AS Ischecked, 'Group' AS Type FROM ModemGroup";
+                    break;
+
+                case TableType.SupportedPanelType:
+                    oStr = "SELECT PanelTypeID, GroupID AS Category FROM PanelTypes";
+                    break;
+
                 case TableType.ServerProperty:
                     oStr = "SELECT @@VERSION, SERVERPROPERTY('ComputerNamePhysicalNetBIOS') AS MachineName, CONNECTIONPROPERTY('local_net_address') AS local_net_address";
                     break;

@@ -379,9 +379,9 @@ namespace RAMV.DataBaseManager
         BulkPanelFWUpdate = 145,
         FirmwarePanelFilter = 146,
         /// <summary>
-        /// This is the highest value. A new member takes the next number, 148, and no existing
-        /// value should be renumbered or reused, because a cast or an int comparison sees only the
-        /// integer, not the name. Values run from 1 to 147 with no gaps, so Enum.IsDefined is true
+        /// A new member takes the next free number (DB_HISTORY took 148), and no existing value
+        /// should be renumbered or reused, because a cast or an int comparison sees only the
+        /// integer, not the name. Values run from 1 to 150 with no gaps, so Enum.IsDefined is true
         /// for every int in that range and false for every int outside it.
         /// </summary>
         FirmwareUpdateStatusData = 147,
@@ -390,7 +390,11 @@ namespace RAMV.DataBaseManager
         Panel = PanelAccount,
 
         // The history export's rows: date, time, panel, account, event, details and the panel's type.
-        DB_HISTORY = 148
+        DB_HISTORY = 148,
+        // The About box's panel categories (the modem groups: none is checked, none a panel) and the panel types
+        // by category.
+        PanelCategory = 149,
+        SupportedPanelType = 150
 
     }
 
