@@ -529,6 +529,10 @@ GO
 -- ------------------------------------------------------------------ rows a new database needs
 INSERT INTO [dbo].[tblVersion] ([ID], [Version]) VALUES (1, N'6.14.001')
 GO
+-- the installation's online-service row (RPSManager): the program reads it at every start and only updates it; its
+-- RPSGUID identifies the installation to the online services.
+INSERT INTO [dbo].[RPSManager] ([RPSGUID]) VALUES (NEWID())
+GO
 -- the built-in operator, the unattended user (GUID as CLoginDialog names it): user name Admin, administrator level
 -- 15; its password is AppResources.UnattendedKey and its check sum EncryptString(UserName + Password + level), both
 -- encrypted with RAMV.Encryption.CCrypt as COperatorData reads them. The sign-in's free-access link (user Admin,
