@@ -699,7 +699,7 @@ namespace RAMV
             DataTable MainRegistration;
             DataTable MButtonTable;
             // Get the main registration and MButton Access tables
-			MainRegistration = m_oDatabase.GetDataTable(TableType.Operator);
+			MainRegistration = m_oDatabase.GetDataTable(TableType.OperatorDetails);
             
             MButtonTable = m_oDatabase.GetDataTable(TableType.Activity);
    
@@ -711,7 +711,7 @@ namespace RAMV
             else
             {
                 string strGUID = AppResources.UnattendedUser;
-                DataRow[] EmptyRow = MainRegistration.Select("GUID = '" + strGUID + "'");
+                DataRow[] EmptyRow = MainRegistration.Select("KeyValue = '" + strGUID + "'");
                 if(m_oEncryption.DecryptString(EmptyRow[0]["Password"].ToString()) == AppResources.UnattendedKey)
                 {
                     return true;

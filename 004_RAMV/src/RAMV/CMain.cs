@@ -188,14 +188,15 @@ namespace RAMV
                 else
                 {
                     // This branch runs when this process owns the mutex or runs in CMS elevated
-                    // mode. Every other process with the plain name is killed, and failures to
-                    // kill are ignored.
+                    // mode. Every other process with the plain name is killed (this one carries the
+                    // name too), and failures to kill are ignored.
                     runingProcess = Process.GetProcessesByName("RAMV");
                     foreach (Process process in runingProcess)
                     {
                         try
                         {
-                            process.Kill();
+                            if (process.Id != Process.GetCurrentProcess().Id)
+                                process.Kill();
                         }
                         catch
                         {

@@ -22,6 +22,16 @@ namespace RAMV.RAMVControls
 			get { return VertScrollBar.Visible ? VertScrollBar.Value : 0; }
 		}
 
+		/// <summary>
+		/// Deselects the row. A row the grid does not hold is left alone: Mono's grid keeps row 0 current while it
+		/// has no rows, and its UnSelect of that row throws.
+		/// </summary>
+		public new void UnSelect(int iRow)
+		{
+			if (ListManager != null && iRow >= 0 && iRow < ListManager.Count)
+				base.UnSelect(iRow);
+		}
+
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			HitTestType eType = HitTest(e.X, e.Y).Type;
