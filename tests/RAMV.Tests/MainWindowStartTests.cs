@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using RAMV.GlobalSettings;
+using Xunit;
+
+namespace RAMV.Tests
+{
+    // The program as CMain.Main starts it, on a database of the SQL Server stand-in: the start's database check,
+    // the operator sign-in and the main window. A person at the screen is a timer on the same thread: it answers
+    // the message boxes, signs in and reads the main window.
+    public class MainWindowStartTests : IDisposable
+    {
+        const string AppService = @"SYSTEM\CurrentControlSet\Services\Service 3.0";
+        readonly TestDatabase m_tdb = new TestDatabase();
+
+        public MainWindowStartTests()
+        {
+            m_tdb.Use();
+            // The sign-in dialog starts the program's application service, which the installation registers.
+            Registry.LocalMachine.CreateSubKey(AppService).SetValue("Status", "Stopped");
+        }
+
+        public void Dispose()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(AppService, false);
+            m_tdb.Dispose();
+        }
+
+        static T Field<T>(object oForm, string sName)
+        {
+            return (T)oForm.GetType().GetField(sName, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(oForm);
+        }
+
+        // Runs CMain.Main while fAct acts on what is on the screen (it is given each window shown); gives back
+        // the texts of the message boxes the person closed.
+        static List<string> Run(Func<Form, bool> fAct)
+        {
+            List<string> oBoxes = new List<string>();
+            using (Timer oPerson = new Timer { Interval = 100 })
+            {
+                oPerson.Tick += (s, e) =>
+                {
+                    foreach (Form oForm in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                    {
+                        if (fAct(oForm))
+                            return;
+                        if (oForm.Modal && !(oForm is CLoginDialog))
+                        {
+                            oBoxes.Add(string.Join(" ", oForm.Controls.Cast<Control>().Select(c => c.Text)));
+                            Button oYes = oForm.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>()
+                                .FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.DialogResult == DialogResult.OK);
+                            if (oYes != null) oYes.PerformClick(); else oForm.Close();
+                            return;
+                        }
+                    }
+                };
+                oPerson.Start();
+                CMain.Main(new string[0]);
+            }
+            return oBoxes;
+        }
+
+        static bool SignIn(Form oForm, string sPassword)
+        {
+            if (!(oForm is CLoginDialog) || !oForm.Modal)
+                return false;
+            oForm.Controls.Find("txtUserName", true)[0].Text = "Admin";
+            oForm.Controls.Find("txtPassword", true)[0].Text = sPassword;
+            ((Button)oForm.Controls.Find("btnOk", true)[0]).PerformClick();
+            return true;
+        }
+
+        // A valid database: the operator signs in (the built-in operator) and the main window shows the panel list
+        // with the database's account and the operator in the status bar.
+        [Fact]
+        public void ASignedInOperatorSeesThePanelList()
+        {
+            m_tdb.Scalar("INSERT INTO Panel (GUID, Name, PanelType, Category) VALUES ('" + CUtility.GetGUID() + "', N'Shop', 83, 'U')");
+            string sUser = null;
+            List<string> asPanels = null;
+            Run(oForm =>
+            {
+                if (SignIn(oForm, "Admin"))
+                    return true;
+                CCruxDialog oCrux = oForm as CCruxDialog;
+                if (oCrux == null || asPanels != null)
+                    return false;
+                DataView oList = Field<DataGrid>(oCrux, "dgList").DataSource as DataView;
+                if (oList == null)
+                    return false;
+                asPanels = oList.Cast<DataRowView>().Select(r => r["Name"].ToString()).ToList();
+                sUser = Field<StatusBarPanel>(oCrux, "sbpUser").Text;
+                oCrux.Close();
+                return true;
+            });
+            Assert.Equal(new[] { "Shop" }, asPanels);
+            Assert.Equal("Admin", sUser);
+        }
+
+        // Three wrong passwords: each is refused, then the program tells it is ending and ends without its window.
+        [Fact]
+        public void ThreeWrongPasswordsEndTheProgram()
+        {
+            bool bWindowShown = false;
+            List<string> asBoxes = Run(oForm =>
+            {
+                bWindowShown |= oForm is CCruxDialog && Application.MessageLoop && !(Application.OpenForms.Cast<Form>().Any(f => f is CLoginDialog));
+                return SignIn(oForm, "wrong");
+            });
+            Assert.False(bWindowShown);
+            Assert.True(CCruxDialog.ExitApplication);
+            Assert.Equal(3, asBoxes.Count(b => b.Contains("EXCEPTION_CREDENTIAL_NOT_MATCH")));
+            Assert.Contains(asBoxes, b => b.Contains("cAPP_MULTIPLE_LOGIN_FAILED_WARNING"));
+        }
+
+        // File > System Note: the note typed is kept and comes back the next time.
+        [Fact]
+        public void TheSystemNoteIsKept()
+        {
+            bool bAsked = false;
+            Run(oForm =>
+            {
+                if (SignIn(oForm, "Admin"))
+                    return true;
+                if (oForm is CSystemNotes)
+                {
+                    oForm.Controls.Find("txtNote", true)[0].Text = "Keys at the front desk";
+                    ((Button)oForm.Controls.Find("btnOk", true)[0]).PerformClick();
+                    return true;
+                }
+                CCruxDialog oCrux = oForm as CCruxDialog;
+                if (oCrux == null || !Application.MessageLoop)
+                    return false;
+                if (!bAsked)
+                {
+                    bAsked = true;
+                    Field<MenuItem>(oCrux, "oMISystemNote").PerformClick();
+                }
+                else
+                {
+                    oCrux.Close();
+                }
+                return true;
+            });
+            Assert.Equal("Keys at the front desk", m_tdb.Scalar("SELECT Memo FROM PanelNotes WHERE PanelGUID = '" + CSystemNotes.SYSTEM_GUID + "'"));
+        }
+    }
+}
