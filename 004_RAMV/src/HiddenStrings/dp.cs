@@ -7,6 +7,36 @@ namespace f
     public static class dp
     {
         public static string aak() { return string.Empty; }
+        public static string aeb() { return string.Empty; }
+        public static string aec() { return string.Empty; }
+        public static string aed() { return string.Empty; }
+        public static string aee() { return string.Empty; }
+        public static string aef() { return string.Empty; }
+        public static string aeg() { return string.Empty; }
+        public static string aeh() { return string.Empty; }
+        public static string aei() { return string.Empty; }
+        public static string aej() { return string.Empty; }
+        public static string aek() { return string.Empty; }
+        public static string ael() { return string.Empty; }
+        public static string aem() { return string.Empty; }
+        public static string aen() { return string.Empty; }
+        public static string aeo() { return string.Empty; }
+        public static string aep() { return string.Empty; }
+        public static string aeq() { return string.Empty; }
+        public static string aer() { return string.Empty; }
+        public static string aes() { return string.Empty; }
+        public static string aet() { return string.Empty; }
+        public static string aeu() { return string.Empty; }
+        public static string aev() { return string.Empty; }
+        public static string aew() { return string.Empty; }
+        public static string aex() { return string.Empty; }
+        public static string aey() { return string.Empty; }
+        public static string aez() { return string.Empty; }
+        public static string afa() { return string.Empty; }
+        public static string afb() { return string.Empty; }
+        public static string afc() { return string.Empty; }
+        public static string afd() { return string.Empty; }
+        public static string afe() { return string.Empty; }
         public static string air() { return string.Empty; }
         public static string akl() { return string.Empty; }
         public static string aph() { return string.Empty; }
@@ -93,5 +123,7 @@ namespace f
         public static string zc() { return string.Empty; }
         public static string zd() { return string.Empty; }
         public static string ze() { return string.Empty; }
+        public static string zk() { return string.Empty; }
+        public static string zp() { return string.Empty; }
     }
 }
