@@ -135,7 +135,7 @@ namespace RAMV.GlobalSettings
 				case FolderType.DBVersion:
 					return typeof(CGlobalSettings).Assembly.GetName().Version.ToString();
 				case FolderType.AppFolder: return sAppFolder;
-				case FolderType.Resources: return Path.Combine(sAppFolder, "Resources");
+				case FolderType.Resources: return Path.Combine(sAppFolder, "Resources") + Path.DirectorySeparatorChar;
 				case FolderType.Templates: return Path.Combine(sAppFolder, "Templates");
 				case FolderType.DatabaseSchemaPath: return Path.Combine(sAppFolder, "Database");
 				case FolderType.DataFolder: return Path.Combine(sDataRoot, "Data");
@@ -205,6 +205,7 @@ namespace RAMV.GlobalSettings
 			return sFolder + Path.DirectorySeparatorChar;
 		}
 
+		/// <summary>The program's pictures and help; ends in a separator, as its callers add a file name to it.</summary>
 		public static string GetResourcesFolder()
 		{
 			return GetFolderValue(FolderType.Resources);

@@ -1,4 +1,3 @@
-using Ixdalin.Utility.DataCommunication;
 using RAMV;
 using RAMV.DataBaseManager;
 using RAMV.GlobalSettings;

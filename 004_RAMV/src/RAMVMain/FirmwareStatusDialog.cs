@@ -5,14 +5,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Data;
-using RAMVControls;
 using System.ComponentModel;
-using RPSDataSetTableAdapters;
 using RAMV.GlobalSettings;
-using RAMV.DatabaseManager.DAO.DataModel;
-using RAMV.Global.Settings;
-using RAMV.Global.Operations;
-using RAMVGlobalOperation;
 
 namespace RAMVMain
 {

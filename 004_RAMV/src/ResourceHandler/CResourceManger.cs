@@ -41,6 +41,19 @@ namespace RAMV
 		{
 			return GetResourceString(sResourceID);
 		}
+
+		/// <summary>
+		/// The text of an id kept as an enum member (the firmware status dialog's): its name.
+		/// </summary>
+		public static string GetString(System.Enum eStringID)
+		{
+			return eStringID.ToString();
+		}
+
+		public static string GetSpecialString(System.Enum eStringID, bool bMnemonic, System.Enum eResourceType)
+		{
+			return GetString(eStringID);
+		}
 	}
 
 	/// <summary>
