@@ -523,14 +523,19 @@ INSERT INTO [dbo].[tblEncryptionKey] ([ID], [Name], [Value], [KeySize]) VALUES (
 GO
 INSERT INTO [dbo].[Proxy] ([ID], [Name], [UseProxy], [URL], [Port]) VALUES (1, N'Proxy', 0, N'', 0)
 GO
--- web service 2 is the cloud (010_RPSCloud reads its URL)
-INSERT INTO [dbo].[WebServiceTypes] ([ID], [Name]) VALUES (1, N'RSC')
+-- web services by WebserviceType: 1 cellular, 2 the cloud (010_RPSCloud reads its URL), 3 RSC; Advanced Settings
+-- edits the three URLs
+INSERT INTO [dbo].[WebServiceTypes] ([ID], [Name]) VALUES (1, N'Cellular')
 GO
 INSERT INTO [dbo].[WebServiceTypes] ([ID], [Name]) VALUES (2, N'Cloud')
 GO
-INSERT INTO [dbo].[WebServices] ([ID], [Name], [URL], [DefaultURL]) VALUES (1, N'RSC', N'', N'')
+INSERT INTO [dbo].[WebServiceTypes] ([ID], [Name]) VALUES (3, N'RSC')
+GO
+INSERT INTO [dbo].[WebServices] ([ID], [Name], [URL], [DefaultURL]) VALUES (1, N'Cellular', N'', N'')
 GO
 INSERT INTO [dbo].[WebServices] ([ID], [Name], [URL], [DefaultURL]) VALUES (2, N'Cloud', N'', N'')
+GO
+INSERT INTO [dbo].[WebServices] ([ID], [Name], [URL], [DefaultURL]) VALUES (3, N'RSC', N'', N'')
 GO
 INSERT INTO [dbo].[PNoteTypes] ([NoteTypeID], [Name]) VALUES (1, N'Notes')
 GO
