@@ -71,6 +71,8 @@ CREATE TABLE [dbo].[Panel] (
     [CurrentPanelFirmware] nvarchar(50) NULL,
     [TargetPanelFirmware] nvarchar(50) NULL,
     [FirmwareUpdateResult] int NOT NULL DEFAULT 0,
+    -- the panel's id at the unattended-update service, where that service knows it (firmware status dialog)
+    [known_automation_panel_id] nvarchar(50) NULL,
     PRIMARY KEY ([GUID])
 )
 GO

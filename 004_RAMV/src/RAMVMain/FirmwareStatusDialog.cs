@@ -225,23 +225,25 @@ namespace RAMVMain
                 oFirmwareStatusTable = ovjbulkpanelOperation.GetPanelFWStatusData(sSerchCondition);
                 foreach (DataRow row in oFirmwareStatusTable.Rows)
                 {
-                    // Maps the exact, case-sensitive Status text to the enum. An empty or
-                    // unrecognised Status leaves FirmwareStatus as the query returned it.
-                    if (row["Status"].ToString() != "")
+                    // The status is stored as its number (FirmwareUpdateResult); its name in capitals
+                    // is mapped to the enum. A status without a text here (none yet) leaves
+                    // FirmwareStatus as the query returned it.
+                    string sStatus = ((FwOverUnattendedStatus)Convert.ToInt32(row["FirmwareUpdateResult"])).ToString().ToUpper();
+                    if (sStatus != "")
                     {
-                        if (row["Status"].ToString() == "SCHEDULED")
+                        if (sStatus == "SCHEDULED")
                         {
                             row["FirmwareStatus"] = FwOverUnattendedStatus.Scheduled;
                         }
-                        else if (row["Status"].ToString() == "SUCCESSFUL")
+                        else if (sStatus == "SUCCESSFUL")
                         {
                             row["FirmwareStatus"] = FwOverUnattendedStatus.Successful;
                         }
-                        else if (row["Status"].ToString() == "FAILED")
+                        else if (sStatus == "FAILED")
                         {
                             row["FirmwareStatus"] = FwOverUnattendedStatus.Failed;
                         }
-                        else if (row["Status"].ToString() == "SKIPPED")
+                        else if (sStatus == "SKIPPED")
                         {
                             row["FirmwareStatus"] = FwOverUnattendedStatus.Skipped;
                         }
@@ -251,10 +253,9 @@ namespace RAMVMain
                 grdViewFirmwareUpdate.DataSource = oFirmwareStatusTable;
                 btnUnattenStausSearch.Enabled = false;
                 btnClear.Enabled = false;
-                // The Status column is generated from the returned table and is hidden because
-                // FirmwareStatus shows the same state. If the result has no Status column, the
-                // lookup is null and the exception is logged after the grid is bound.
-                grdViewFirmwareUpdate.Columns["Status"].Visible = false;
+                // The FirmwareUpdateResult column is generated from the returned table and is hidden
+                // because FirmwareStatus shows the same state.
+                grdViewFirmwareUpdate.Columns["FirmwareUpdateResult"].Visible = false;
                 grdViewFirmwareUpdate.AllowUserToAddRows = false;
             }
             catch (Exception exp)
