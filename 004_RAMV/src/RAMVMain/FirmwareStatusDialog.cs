@@ -145,10 +145,10 @@ namespace RAMVMain
                 if (sFWStausindex > 0)
                 {
                     // Filters on the combo index itself, not on the bound enum value. For example,
-                    // index 3 becomes "FirmwareStatus=3". This matches stored values only while
-                    // the enum members, in the order Enum.GetValues returns them, have underlying
-                    // values equal to their positions.
-                    conditions.Add($"FirmwareStatus={sFWStausindex}");
+                    // index 3 becomes "FirmwareUpdateResult=3", the stored status. This matches stored
+                    // values only while the enum members, in the order Enum.GetValues returns them,
+                    // have underlying values equal to their positions.
+                    conditions.Add($"FirmwareUpdateResult={sFWStausindex}");
                 }
 
                 // Always filter panels with non-empty known_automation_panel_id
