@@ -10,7 +10,7 @@ namespace RAMV.DataStorage
 	/// list entry and its account notes, as the database manager's account query joins them. Every
 	/// tracked setter marks the record dirty only when the value actually changes.
 	/// </summary>
-	public class CAccountData : IData
+	public partial class CAccountData : IData
 	{
 		private string m_sGUID;
 		private string m_sName;

@@ -84,6 +84,11 @@ namespace RAMV.DataStorage
 			bForceChangePassword = false;
 		}
 
+		// Resource ids of the operator list's user-level-type and last-logout columns; each holds its
+		// own name (the texts are missing).
+		public static readonly string sm_sUSER_LEVEL_TYPE = "USER_LEVEL_TYPE";
+		public static readonly string sm_sLAST_LOGOUT = "LAST_LOGOUT";
+
 		public static COperatorData Create()
 		{
 			COperatorData	oData = new COperatorData();

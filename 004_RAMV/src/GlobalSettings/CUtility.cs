@@ -15,6 +15,12 @@ namespace RAMV.GlobalSettings
 
 		private const string UNICODE_FONT_NAME = "Arial Unicode MS";
 
+		// Pieces the lists join their texts with.
+		public const string DOT = ".";
+		public const string C_SPACE = " ";
+		public const string TAB = "\t";
+		public const string NEW_LINE = "\r\n";
+
 		private CUtility()
 		{
 		}
@@ -34,6 +40,34 @@ namespace RAMV.GlobalSettings
 		{
 			DateTimeFormatInfo oFormat = CultureInfo.CurrentCulture.DateTimeFormat;
 			return oFormat.ShortDatePattern + " " + oFormat.LongTimePattern;
+		}
+
+		/// <summary>
+		/// The machine's time pattern without seconds (short time).
+		/// </summary>
+		public static string GetTimeFormatWithoutSec()
+		{
+			return CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
+		}
+
+		/// <summary>
+		/// The machine's date-and-time pattern without seconds (short date, short time).
+		/// </summary>
+		public static string GetDateTimeFormatWithoutSec()
+		{
+			DateTimeFormatInfo oFormat = CultureInfo.CurrentCulture.DateTimeFormat;
+			return oFormat.ShortDatePattern + " " + oFormat.ShortTimePattern;
+		}
+
+		/// <summary>
+		/// As GetDateTimeFormatWithoutSec, with the year taken out of the short date ("M/d/yyyy"
+		/// gives "M/d").
+		/// </summary>
+		public static string GetDateTimeFormatWithoutYearAndSec()
+		{
+			DateTimeFormatInfo oFormat = CultureInfo.CurrentCulture.DateTimeFormat;
+			string sDate = oFormat.ShortDatePattern.Replace("y", string.Empty);
+			return sDate.Trim(' ', '/', '-', '.', ',') + " " + oFormat.ShortTimePattern;
 		}
 
 		/// <summary>

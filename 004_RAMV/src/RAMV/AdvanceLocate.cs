@@ -4,13 +4,12 @@ using RAMV.GlobalSettings;
 using RAMV.DataStorage;
 using System.Data;
 using System.Collections;
-using RAMV.Reports.Constants;
 namespace RAMV
 {
 	/// <summary>
 	/// Summary description for AdvanceLocate.
 	/// </summary>
-	public class AdvanceLocate : System.Windows.Forms.Form
+	public partial class AdvanceLocate : System.Windows.Forms.Form
 	{
 		private System.ComponentModel.IContainer components;
         private Button cmdLocate;

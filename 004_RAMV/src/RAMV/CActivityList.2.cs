@@ -44,7 +44,9 @@ namespace RAMV
 			oListDetail.PrintDisplay = false;
 			m_oListDetails.Add(oListDetail);
 
-			oListDetail.DatabaseFieldName = AppResources.TimeStamp;
+			// The shown date is the text copy of the date the query returns; the hidden entry
+			// below is the date itself (two columns of one name cannot stand in one table).
+			oListDetail.DatabaseFieldName = AppResources.TimeStampString;
 			oListDetail.DisplayFieldName = AppResources.eventDateTime;
 			oListDetail.PrintStatusFlag = true;
 			oListDetail.LocateDisplay = true;
@@ -477,9 +479,9 @@ namespace RAMV
 					{
 						string sColumnName;
 						sColumnName = ((SListDetails)m_oListDetails[i]).DatabaseFieldName;
-						// TimeStamp is listed twice, so both entries get the same text from
+						// The date and its text copy both get the same text from
 						// DateTime.ToString() in the current culture.
-						if(sColumnName==AppResources.TimeStamp)
+						if(sColumnName==AppResources.TimeStamp || sColumnName==AppResources.TimeStampString)
 						{
 							oRow[sColumnName]=((DateTime)oTableRow[sColumnName]).ToString();
 						}

@@ -12,7 +12,7 @@ namespace RAMV
     /// <summary>
     /// Summary description for CFilterDialog.
     /// </summary>
-    public class CFilterDialog : System.Windows.Forms.Form
+    public partial class CFilterDialog : System.Windows.Forms.Form
     {
 		CResourceManger m_oResourceManger = CResourceManger.GetInstance();
 

@@ -14,7 +14,7 @@ namespace RAMV
 	/// <summary>
 	/// Provides the data structure required for the history table.
 	/// </summary>
-	public class CHistoryList : CBaseList
+	public partial class CHistoryList : CBaseList
 	{
 		#region [-----INTERNAL VARIABLES-----]
 		private string m_sFilterSQL = d.dk.ys();

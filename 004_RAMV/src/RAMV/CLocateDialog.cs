@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
 using System.Data;
-using RAMV.Log;
 using RAMV.DataBaseManager;
 
 namespace RAMV

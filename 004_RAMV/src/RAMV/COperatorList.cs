@@ -672,20 +672,22 @@ namespace RAMV
     // Indexes of m_bOperationsSupport.
     enum eToolBarItems { NEW, VIEW, EDIT, DELETE }
 
-    // The operator table and the columns of its rows as the database manager reads them.
+    // The operator table and the columns of its rows as the database manager reads them
+    // (TableType.Operator). That row holds no middle initial, last name, access level, status,
+    // level type or logout and login times: those entries show the row's other columns.
     const string OPERATOR_TABLE = "Operator";
     const string UID = "KeyValue";
     const string USER_NAME = "UserName";
     const string FIRST_NAME = "Name";
     const string LEVEL = "AuthorityLevel";
     const string USER_LEVEL = "AuthorityLevelString";
-    const string MIDDLE_INITIAL = "MiddleInitial";
-    const string LAST_NAME = "LastName";
-    const string ACCESS_LEVEL = "AccessLevel";
-    const string USER_STATUS = "UserStatus";
-    const string USER_LEVEL_TYPE = "UserLevelType";
-    const string LAST_LOGOUT = "LastLogout";
-    const string LAST_LOGIN = "LastLogin";
+    const string MIDDLE_INITIAL = "Description";
+    const string LAST_NAME = "Phone";
+    const string ACCESS_LEVEL = "Address";
+    const string USER_STATUS = "EnableCloudRefresh";
+    const string USER_LEVEL_TYPE = "DefaultPanelViewerID";
+    const string LAST_LOGOUT = "LastModified";
+    const string LAST_LOGIN = "CreateDate";
     // The built-in operator whose row the list never shows.
     const string CATCUDB_OPERATOR_UID = "";
     const string CATSYSTEM_STRING = "System.String";

@@ -15,11 +15,8 @@ namespace RAMV
     using RAMV.DataBaseManager;
     using RAMV.UTIL;
     using RAMV.ConfigurationSettings;
-    using RAMV.ViperLegacyAdapterService;
     using RAMV.RAMVControls;
-    using RAMV.HTTPComm;
     using RAMV.GlobalSettings;
-    using RAMV.Controls;
 
     /// <summary>
     /// Summary description for CTemplateList.
@@ -65,7 +62,7 @@ namespace RAMV
 
         public override string New(object oObjectData)
         {
-            ((RAMV.DataStorage.CAccountData)oObjectData).Category = "2";
+            ((RAMV.DataStorage.CAccountData)oObjectData).Category = "T";
             string strRetGUID = base.New(oObjectData);
             string strActivity = (m_oResourceManger.GetResourceString("IDPI_MENU_TEMPLATE_ACTIVITY", "Template")) + " "
                 + "\"" + ((RAMV.DataStorage.CAccountData)oObjectData).Name + "\"";
@@ -563,16 +560,8 @@ namespace RAMV
                 // Renamed so the table matches the grid style's mapping name "tblTemplate".
                 tableTemplateList.TableName = "tblTemplate";
 
-                // Get the account table
-                System.Data.DataTable tableAccounts = oDatabaseManager.GetDataTable(TableType.PanelAccountAll);
-
-                // Get the settings for our active accounts
-                String szSelect = "(Category=1";
-                foreach (DataRow drAccounts in tableAccounts.Rows)
-                {
-                    szSelect = szSelect + " or GUID='" + drAccounts["GUID"].ToString().Replace("'", "''") + "'";
-                }
-                szSelect = szSelect + ")";
+                // Templates are the panel rows of category T (the panel accounts are U).
+                String szSelect = "(Category='T')";
 
                 foreach (DataRow drTable in tableTemplateList.Select(szSelect))
                 {

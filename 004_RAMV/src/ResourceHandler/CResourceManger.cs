@@ -4,7 +4,7 @@ namespace RAMV
 	/// Gives the program's texts by resource id. The resource texts are missing, so a text is the
 	/// default the caller passes, else the id itself.
 	/// </summary>
-	public class CResourceManger
+	public partial class CResourceManger
 	{
 		private static CResourceManger sm_oInstance;
 
@@ -46,7 +46,7 @@ namespace RAMV
 	/// <summary>
 	/// Resource ids used as they are (the texts are missing).
 	/// </summary>
-	public static class CResourceKeys
+	public static partial class CResourceKeys
 	{
 		public const string Error_Title = "Error_Title";
 		public const string Yes = "Yes";
