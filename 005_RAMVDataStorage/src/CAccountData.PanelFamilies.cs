@@ -1,18 +1,14 @@
-using System.Data;
-
 namespace RAMV.DataStorage
 {
 	/// <summary>
-	/// What the account list (CAccountList) asks of an account of its own panel families and
-	/// sources. Their panel type IDs and source numbers are not in the program's files or in the
-	/// database it creates (see RAMV.DataBaseManager.PanelTypes), so no account is taken for one,
-	/// and the family settings these load and save are described nowhere in the program: they
-	/// keep nothing.
+	/// What the account list (CAccountList) asks of an account that no other file holds.
 	/// </summary>
 	public partial class CAccountData
 	{
 		/// <summary>
-		/// Sources of an account that name its panel data file otherwise (CAccountList.New, Update).
+		/// Sources of an account whose panel data file the account list names otherwise (New,
+		/// Update). Their numbers are not in the program's files or in the database it creates, so
+		/// each holds one no panel type's PanelSource takes.
 		/// </summary>
 		public enum PANEL_SOURCE
 		{
@@ -21,55 +17,12 @@ namespace RAMV.DataStorage
 			IMPORTED = -3
 		}
 
-		public void GetEzInfo(string sGUID)
-		{
-		}
-
-		public void UpdateEzInfo(string sGUID)
-		{
-		}
-
-		public void GetEzInfo_Net(string sGUID)
-		{
-		}
-
-		public void UpdateEzInfo_Net(string sGUID)
-		{
-		}
-
+		/// <summary>
+		/// Stores a new remote-app passcode of the account list's newer panel families. Nothing sets
+		/// IsRemotePasswordNew, and the program's files do not say where the passcode goes: it keeps
+		/// nothing.
+		/// </summary>
 		public void UpdateRemoteAppPasscode(string sGUID, short iPanelType)
-		{
-		}
-
-		public void GetGV4Step4Info(string sGUID)
-		{
-		}
-
-		public void UpdateGV4Step4Info(string sGUID)
-		{
-		}
-
-		public void GetUS1BInfo(string sGUID)
-		{
-		}
-
-		public void UpdateUS1BInfo(string sGUID, ref DataTable oPanels)
-		{
-		}
-
-		public void GetUS1B_V2Info(string sGUID)
-		{
-		}
-
-		public void UpdateUS1B_V2Info(string sGUID, ref DataTable oPanels)
-		{
-		}
-
-		public void GetUS1AInfo(string sGUID)
-		{
-		}
-
-		public void UpdateUS1AInfo(string sGUID, ref DataTable oPanels)
 		{
 		}
 	}

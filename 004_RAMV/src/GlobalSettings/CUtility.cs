@@ -43,7 +43,7 @@ namespace RAMV.GlobalSettings
 		}
 
 		/// <summary>
-		/// The machine's time pattern without seconds (short time).
+		/// The machine's time pattern without seconds.
 		/// </summary>
 		public static string GetTimeFormatWithoutSec()
 		{
@@ -51,23 +51,20 @@ namespace RAMV.GlobalSettings
 		}
 
 		/// <summary>
-		/// The machine's date-and-time pattern without seconds (short date, short time).
+		/// The machine's short date and time patterns, without seconds.
 		/// </summary>
 		public static string GetDateTimeFormatWithoutSec()
 		{
-			DateTimeFormatInfo oFormat = CultureInfo.CurrentCulture.DateTimeFormat;
-			return oFormat.ShortDatePattern + " " + oFormat.ShortTimePattern;
+			return CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + GetTimeFormatWithoutSec();
 		}
 
 		/// <summary>
-		/// As GetDateTimeFormatWithoutSec, with the year taken out of the short date ("M/d/yyyy"
-		/// gives "M/d").
+		/// As GetDateTimeFormatWithoutSec, with the year and its separator taken out of the date ("M/d/yyyy" gives "M/d").
 		/// </summary>
 		public static string GetDateTimeFormatWithoutYearAndSec()
 		{
-			DateTimeFormatInfo oFormat = CultureInfo.CurrentCulture.DateTimeFormat;
-			string sDate = oFormat.ShortDatePattern.Replace("y", string.Empty);
-			return sDate.Trim(' ', '/', '-', '.', ',') + " " + oFormat.ShortTimePattern;
+			string sDate = System.Text.RegularExpressions.Regex.Replace(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern, "^y+[^dM]*|[^dM]*y+", "");
+			return sDate + " " + GetTimeFormatWithoutSec();
 		}
 
 		/// <summary>
