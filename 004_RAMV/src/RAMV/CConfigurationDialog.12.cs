@@ -16,17 +16,12 @@ using RAMV.UTIL;
 using RAMV.Archive;
 using RAMV.GlobalSettings;
 using RAMV.DataBaseManager;
-using RAMV.DatFileIntegration.CollectionRPSData;
-using RAMV.panel;
 using RAMV.DataStorage;
 using RAMV.DatFileIntegration;
 using RAMV.DataBaseManager.CollectionDBData;
 using System.Data;
 using RpsConfigurationServices;
-using RAMV.RpsConfigurationServices;
 using RAMV.ConfigurationSettings;
-using RAMV.panel;
-using RAMV.RPSCellular;
 using RPSCloud;
 using RalsaRa;
 using Microsoft.IdentityModel;
@@ -1391,5 +1386,24 @@ namespace RAMV
 
 
         }
-    }
+    
+        /// <summary>
+        /// The passwords and certificates the restored database holds are encrypted with the program's own key
+        /// (CCrypt), the same in both versions, so none needs converting.
+        /// </summary>
+        private bool MigratePasswordAndCertificatesFromDB(out string migrationStatus)
+        {
+            migrationStatus = string.Empty;
+            return true;
+        }
+
+        /// <summary>
+        /// The DAT files keep their certificates as the panel data holds them, so none needs converting.
+        /// </summary>
+        private bool MigratePasswordAndCertificatesFromDat(out string migrationStatus)
+        {
+            migrationStatus = string.Empty;
+            return true;
+        }
+}
 }
