@@ -45,7 +45,8 @@ namespace RAMV
         public const string RTITLE_EVENT_ACTIVITY = "RTITLE_EVENT_ACTIVITY";
         public const string RTITLE_EVENT_HISTORY = "RTITLE_EVENT_HISTORY";
 
-        // The time both ends of the range start from (that of a new CFilterData's start).
-        public const string CAPTION_FIRST_TIME = "12:00:00 AM";
+        // The time both ends of the range start from (that of a new CFilterData's start), in the
+        // machine's pattern.
+        public static readonly string CAPTION_FIRST_TIME = System.DateTime.MinValue.ToLongTimeString();
     }
 }

@@ -10,19 +10,19 @@ namespace RAMV
     [Serializable]
     public class CFilterDataPanel
     {
-        //default date range: 1/1/2000 - 12/31/9999
+        //default date range: 1/1/2000 - 12/31/9998 (the last day the filter dialog's date pickers take)
         public CFilterDataPanel()
         {
             // InvariantCulture makes "1/1/2000" parse as month/day/year on any machine; under a
-            // day-first culture "12/31/9999" would throw FormatException.
+            // day-first culture "12/31/9998" would throw FormatException.
             m_dtDateStart = DateTime.Parse("1/1/2000", CultureInfo.InvariantCulture);
-            m_dtDateEnd = DateTime.Parse("12/31/9999", CultureInfo.InvariantCulture);
+            m_dtDateEnd = DateTime.Parse("12/31/9998", CultureInfo.InvariantCulture);
         }
         DateTime m_dtDateStart;
         int m_iDateFilter;
         /// <summary>
         /// The DateTime.Now initializer runs before the constructor body, which always overwrites
-        /// it, so DateEnd defaults to 12/31/9999 and never to the current time.
+        /// it, so DateEnd defaults to 12/31/9998 and never to the current time.
         /// </summary>
         DateTime m_dtDateEnd = DateTime.Now;
         int m_iMatchCondition;

@@ -38,10 +38,11 @@ namespace RAMV
             public const string FILTER_LBL_GROUPS = "lblGroups";
             public const string FILTER_C_FILTER_DIALOG = "CFilterDialog";
 
-            // Empty text boxes and date formats; the default range is that of a new CFilterData.
+            // Empty text boxes and date formats; the default range is that of a new CFilterData,
+            // written in the machine's pattern as the date pickers read it.
             public const string INTENDED_NO_STRING = "";
-            public const string CAPTION_FIRST_DATE = "1/1/1900";
-            public const string CAPTION_LAST_DATE = "1/1/2039";
+            public static readonly string CAPTION_FIRST_DATE = new System.DateTime(1900, 1, 1).ToShortDateString();
+            public static readonly string CAPTION_LAST_DATE = new System.DateTime(2039, 1, 1).ToShortDateString();
 
             // Columns of the panel names and account numbers the database manager reads
             // (TableType.HistoryFilter_PanelName, ActivityFilter_AcctNo, ...).

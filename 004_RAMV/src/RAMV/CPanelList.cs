@@ -111,6 +111,12 @@ namespace RAMV
             {
                 Cursor.Current = Cursors.WaitCursor;
                 CDatabaseManager oDatabaseManager = CDatabaseManager.GetInstance();
+                // Logged while the accounts are still there: the log entry names each one's panel.
+                foreach (object oKey in oKeys)
+                {
+                    CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.RECORD_DELETED, m_oLoggedInOperatorData.UserName,
+                        m_oResourceManger.GetResourceString("IDS_PANEL_DELETED") + " \"" + oKey.ToString() + "\"", oKey.ToString());
+                }
                 foreach (object oKey in oKeys)
                 {
                     ArrayList oKey1 = new ArrayList();
@@ -120,11 +126,6 @@ namespace RAMV
                 oDatabaseManager.DeleteRecord(DataType.PanelNotes, oKeys);
                 oDatabaseManager.DeleteRecord(DataType.PnlActs, oKeys);
                 oDatabaseManager.DeleteRecord(DataType.Account, oKeys);
-                foreach (object oKey in oKeys)
-                {
-                    CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.RECORD_DELETED, m_oLoggedInOperatorData.UserName,
-                        m_oResourceManger.GetResourceString("IDS_PANEL_DELETED") + " \"" + oKey.ToString() + "\"", oKey.ToString());
-                }
             }
             finally
             {

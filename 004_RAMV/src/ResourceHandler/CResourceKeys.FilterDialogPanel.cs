@@ -62,14 +62,13 @@ namespace RAMV
 		public const string MESSAGEBOX_INFORMAT_CAPTION = "MESSAGEBOX_INFORMAT_CAPTION";
 		public const string MESSAGEBOX_INFORMAT_CAPTION_DEAFULT = "MESSAGEBOX_INFORMAT_CAPTION";
 
-		// The dialog's empty text, its default range (that of a new CFilterDataPanel, ending on the last
-		// day a date picker takes) and the columns
-		// of the database manager's panel rows (TableType.PanelFilter_PanelName, PanelFilter_AcctNo,
-		// PanelType) it reads.
+		// The dialog's empty text, its default range (that of a new CFilterDataPanel, written in the
+		// machine's patterns as its date pickers read them) and the columns of the database manager's
+		// panel rows (TableType.PanelFilter_PanelName, PanelFilter_AcctNo, PanelType) it reads.
 		public const string STRING_NULL = "";
-		public const string FILTERDIALOG_DATESTARTDEFAULT = "1/1/2000";
-		public const string FILTERDIALOG_DATEENDDEFAULT = "12/31/9998";
-		public const string FILTERDIALOG_TIMEDEFAULT = "12:00:00 AM";
+		public static readonly string FILTERDIALOG_DATESTARTDEFAULT = new System.DateTime(2000, 1, 1).ToShortDateString();
+		public static readonly string FILTERDIALOG_DATEENDDEFAULT = new System.DateTime(9998, 12, 31).ToShortDateString();
+		public static readonly string FILTERDIALOG_TIMEDEFAULT = System.DateTime.MinValue.ToLongTimeString();
 		public const string COLUMN_PANEL_NAME = "Name";
 		public const string COLUMN_PANEL_ACC_NO = "AccountID";
 		public const string COLUMN_DRIVER_DIRECTORY_NAME = "PanelTypeID";
