@@ -2,11 +2,8 @@ using System.Windows.Forms;
 
 namespace RAMV.RAMVControls
 {
-    /// <summary>
-    /// A text column of the main window's list grids and the configuration dialog's grids: the
-    /// cell the operator clicks shows its text box, as a DataGridTextBoxColumn does.
-    /// </summary>
-    public class RAMVDataGridActiveCellColumn : DataGridTextBoxColumn
-    {
-    }
+	/// <summary>A text column of RAMVDataGrid whose cell opens for editing when clicked.</summary>
+	public class RAMVDataGridActiveCellColumn : DataGridTextBoxColumn
+	{
+	}
 }
