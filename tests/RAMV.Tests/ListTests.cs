@@ -4,51 +4,60 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using RAMV.DataBaseManager;
 using RAMV.DataStorage;
 using RAMV.GlobalSettings;
 using Xunit;
 
 namespace RAMV.Tests
 {
-    // The main window's lists on the SQL Server stand-in, filled from rows made here, sorted, narrowed and searched as
-    // the main window does it; the locate dialog worked through its own controls.
+    // The main window's panel list on the SQL Server stand-in: filled from accounts made here, sorted and narrowed
+    // as the main window does it, its locate and filter dialogs worked through their own controls.
     public class ListTests : IDisposable
     {
         readonly TestDatabase m_base = new TestDatabase();
-        readonly CTimeWindowList m_list;
-        // The sort order and the locate dialog's last choices the tests change (the user's settings).
-        static readonly string[][] UserSettings = { new[] { "Lists", "TimeWindowsViewSortFieldValue" }, new[] { "Lists", "TimeWindowsViewSortBy" },
-            new[] { "Locate", "TimeWi" }, new[] { "Locate", "TimeWiMatch" }, new[] { "Locate", "TimeWiSearch" } };
+        readonly CPanelList m_list;
+        // The sort order and the locate dialog's last choices the test changes (the user's settings).
+        static readonly string[][] UserSettings = { new[] { "Lists", "PanelsViewSortFieldValue" }, new[] { "Lists", "PanelsViewSortBy" },
+            new[] { "Locate", "Pane" }, new[] { "Locate", "PaneMatch" }, new[] { "Locate", "PaneSearch" } };
         readonly string[] m_saved;
-        static readonly DateTime DayEnd = new DateTime(2026, 1, 2, 18, 0, 0);
 
         public ListTests()
         {
-            m_base.Use();
-            m_saved = UserSettings.Select(k => CGlobalSettings.ReadUserConfigRegKey(k[0], k[1], null)).ToArray();
-            m_list = CTimeWindowList.GetInstance();
-            m_list.OperatorData = COperatorData.Create();
-            foreach (string sName in new[] { "Night", "Weekend", "Day" })
+            CDatabaseManager oDB = m_base.Use();
+            foreach (string[] a in new[] { new[] { "Shop", "1234" }, new[] { "Bakery", "5678" }, new[] { "Apex", "9012" } })
             {
-                CTimeWindowData oWindow = CTimeWindowData.Create();
-                oWindow.WindowName = sName;
-                oWindow.StartTime = new DateTime(2026, 1, 1, 22, 0, 0);
-                oWindow.EndTime = sName == "Day" ? DayEnd : new DateTime(2026, 1, 2, 6, 0, 0);
-                m_list.New(oWindow);
+                CAccountData oAccount = CAccountData.Create();
+                oAccount.GUID = CUtility.GetGUID();
+                oAccount.Name = a[0];
+                oAccount.Category = "U";
+                oAccount.PanelType = 83;
+                oAccount.PifDataFile = a[0] + ".dat";
+                oAccount.TempPassCode = "127.0.0.1, 7700";
+                oDB.InsertRecord(DataType.Account, oAccount);
+                CPnlAcctsData oPnlAccount = CPnlAcctsData.Create();
+                oPnlAccount.PanelGUID = oAccount.GUID;
+                oPnlAccount.AccountID = a[1];
+                oPnlAccount.AreaNumber = 1;
+                oDB.InsertRecord(DataType.PnlActs, oPnlAccount);
             }
+            m_saved = UserSettings.Select(k => CGlobalSettings.ReadUserConfigRegKey(k[0], k[1], null)).ToArray();
+            m_list = CPanelList.GetInstance();
+            m_list.OperatorData = COperatorData.Create();
         }
 
         public void Dispose()
         {
+            m_list.Filter(new CFilterDataPanel());
             for (int i = 0; i < UserSettings.Length; i++)
                 using (RegistryKey k = Registry.CurrentUser.CreateSubKey(CGlobalSettings.REGISTRY_ROOT + "\\" + UserSettings[i][0]))
                     if (m_saved[i] == null) k.DeleteValue(UserSettings[i][1], false); else k.SetValue(UserSettings[i][1], m_saved[i]);
             m_base.Dispose();
         }
 
-        static string[] Column(DataTable oTable, string sColumn)
+        static string[] Names(DataTable oTable)
         {
-            return oTable.Rows.Cast<DataRow>().Select(r => r[sColumn].ToString()).ToArray();
+            return oTable.Rows.Cast<DataRow>().Select(r => r["Name"].ToString()).ToArray();
         }
 
         // Shows a dialog of the program on this thread; a timer on it works the dialog's controls once it is up.
@@ -69,42 +78,51 @@ namespace RAMV.Tests
         static Control Find(Form oForm, string sName) { return oForm.Controls.Find(sName, true)[0]; }
 
         [Fact]
-        public void ListFillsSortsAndDeletesTheSelectedRow()
+        public void PanelListFillsSortsAndDeletesTheSelectedAccount()
         {
             DataTable oTable = m_list.TableData;
-            Assert.Equal(new[] { "Night", "Weekend", "Day" }, Column(oTable, "Name"));
+            Assert.Equal(new[] { "Shop", "Bakery", "Apex" }, Names(oTable));
 
-            // Shown sorted as last chosen; a click on the name column's header sorts by it, a second click turns the
-            // order round.
-            Assert.InRange(m_list.SortField, 0, oTable.Columns.Count - 1);
+            // A click on the name column's header sorts by it; a second click turns the order round.
             m_list.SortField = 2;
             m_list.SortField = 1;
             DataView oView = new DataView(oTable) { Sort = oTable.Columns[m_list.SortField] + " " + m_list.SortBy };
-            Assert.Equal("Day", oView[0]["Name"]);
+            Assert.Equal("Apex", oView[0]["Name"]);
             m_list.SortField = 1;
             oView.Sort = oTable.Columns[m_list.SortField] + " " + m_list.SortBy;
-            Assert.Equal("Weekend", oView[0]["Name"]);
+            Assert.Equal("Shop", oView[0]["Name"]);
 
-            string sNight = oTable.Select("Name = 'Night'")[0][m_list.KeyName].ToString();
-            Shown(() => { m_list.Delete(new ArrayList { sNight }); return 0; },
+            string sApex = oTable.Select("Name = 'Apex'")[0][m_list.KeyName].ToString();
+            Shown(() => { m_list.Delete(new ArrayList { sApex }); return 0; },
                 f => f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick());
-            Assert.Equal(new[] { "Weekend", "Day" }, Column(m_list.TableData, "Name"));
+            Assert.Equal(new[] { "Shop", "Bakery" }, Names(m_list.TableData));
         }
 
         [Fact]
-        public void FilterNarrowsTheActivityListAndAnEmptyFilterShowsAll()
+        public void FilterNarrowsThePanelListAndAnEmptyFilterShowsAll()
         {
-            // Each new time window was logged; the filter keeps the entries whose details begin with the text.
-            CActivityList oActivities = CActivityList.GetInstance();
-            CFilterData oFilter = new CFilterData { Details = CResourceManger.ADDED_TIME_WINDOW_MSG + "Week" };
-            oActivities.Filter(oFilter);
-            Assert.Equal(new[] { CResourceManger.ADDED_TIME_WINDOW_MSG + "Weekend." }, Column(oActivities.TableData, "Details"));
-            oActivities.Filter(new CFilterData());
-            Assert.Equal(3, oActivities.TableData.Rows.Count);
+            CFilterDataPanel oFilter = new CFilterDataPanel();
+            CFilterDialogPanel oDialog = new CFilterDialogPanel(Lists.PanelAccountList) { FilterData = oFilter };
+            Assert.Equal(DialogResult.OK, Shown(oDialog.DisplayDialog, f =>
+            {
+                Find(f, "cmbPanelName").Text = "Bak";
+                ((Button)Find(f, "cmdOK")).PerformClick();
+            }));
+            Assert.Equal(1, m_list.Filter(oFilter));
+            Assert.Equal(new[] { "Bakery" }, Names(m_list.TableData));
+
+            oDialog = new CFilterDialogPanel(Lists.PanelAccountList) { FilterData = oFilter };
+            Shown(oDialog.DisplayDialog, f =>
+            {
+                ((Button)Find(f, "cmdClear")).PerformClick();
+                ((Button)Find(f, "cmdOK")).PerformClick();
+            });
+            Assert.False(oFilter.IsFileterON);
+            Assert.Equal(3, m_list.Filter(oFilter));
         }
 
         // The main window's locate: the dialog gives the field, the match and the text; the list finds the rows.
-        DataTable Locate(string sField, int iMatch, string sText)
+        DataTable Locate(string sField, string sText)
         {
             DataTable oGrid = m_list.TableData;
             CLocateDialog oDialog = new CLocateDialog
@@ -121,7 +139,7 @@ namespace RAMV.Tests
             {
                 ComboBox oFields = (ComboBox)Find(f, "cmbSearchIn");
                 oFields.SelectedItem = oFields.Items.Cast<SListDetails>().First(d => d.DatabaseFieldName == sField);
-                ((ComboBox)Find(f, "cmbMatchIf")).SelectedIndex = iMatch;
+                ((ComboBox)Find(f, "cmbMatchIf")).SelectedIndex = 0;
                 Find(f, "cboLocateWhat").Text = sText;
                 ((Button)Find(f, "btnLocate")).PerformClick();
             }));
@@ -129,12 +147,11 @@ namespace RAMV.Tests
         }
 
         [Fact]
-        public void LocateFindsARowByNameOrByAnotherFieldAndNothingForAMiss()
+        public void LocateFindsAnAccountByNameOrAccountNumberAndNothingForAMiss()
         {
-            Assert.Equal(new[] { "Weekend" }, Column(Locate("Name", 0, "We"), "Name"));
-            // A time window keeps its times of day: the Day window is the one that ends at six in the evening.
-            Assert.Equal(new[] { "Day" }, Column(Locate("StopTime", 2, DayEnd.ToLongTimeString()), "Name"));
-            Assert.Empty(Locate("Name", 0, "Zoo").Rows);
+            Assert.Equal(new[] { "Shop" }, Names(Locate("Name", "Sh")));
+            Assert.Equal(new[] { "Bakery" }, Names(Locate("AccountID", "5678")));
+            Assert.Empty(Locate("Name", "Zoo").Rows);
         }
     }
 }

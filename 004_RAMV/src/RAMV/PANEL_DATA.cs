@@ -11,6 +11,6 @@ namespace RAMV
 		MODEL2024 = 5,
 		IS_LEK_SUPPORTED = 6,
 		IS_IP_EZSETUP_SUPPORTED = 7,
-		IS_CLOUD_SUPPORTED = 17 // CPanelDataView.eInfo.eCloudSupported
+		IS_CLOUD_SUPPORTED = (int)CPanelDataView.eInfo.eCloudSupported
 	}
 }
