@@ -30,6 +30,7 @@ namespace OnlineServices
         public static OnlineServer Start(int port, Dictionary<string, string> options)
         {
             OnlineServer server = new OnlineServer(port);
+            new RalsaRaService(options).Register(server);
             new CloudService(options).Register(server);
             if (options.ContainsKey("signin-user"))
                 new SignInService(options).Register(server);

@@ -15,6 +15,12 @@ namespace RAMV.GlobalSettings
 
 		private const string UNICODE_FONT_NAME = "Arial Unicode MS";
 
+		// Pieces the lists join their texts with.
+		public const string DOT = ".";
+		public const string C_SPACE = " ";
+		public const string TAB = "\t";
+		public const string NEW_LINE = "\r\n";
+
 		private CUtility()
 		{
 		}
@@ -34,6 +40,31 @@ namespace RAMV.GlobalSettings
 		{
 			DateTimeFormatInfo oFormat = CultureInfo.CurrentCulture.DateTimeFormat;
 			return oFormat.ShortDatePattern + " " + oFormat.LongTimePattern;
+		}
+
+		/// <summary>
+		/// The machine's time pattern without seconds.
+		/// </summary>
+		public static string GetTimeFormatWithoutSec()
+		{
+			return CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
+		}
+
+		/// <summary>
+		/// The machine's short date and time patterns, without seconds.
+		/// </summary>
+		public static string GetDateTimeFormatWithoutSec()
+		{
+			return CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + GetTimeFormatWithoutSec();
+		}
+
+		/// <summary>
+		/// As GetDateTimeFormatWithoutSec, with the year and its separator taken out of the date ("M/d/yyyy" gives "M/d").
+		/// </summary>
+		public static string GetDateTimeFormatWithoutYearAndSec()
+		{
+			string sDate = System.Text.RegularExpressions.Regex.Replace(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern, "^y+[^dM]*|[^dM]*y+", "");
+			return sDate + " " + GetTimeFormatWithoutSec();
 		}
 
 		/// <summary>

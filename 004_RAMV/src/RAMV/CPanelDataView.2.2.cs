@@ -10,7 +10,6 @@ using RAMV.UTIL;
 using System.Drawing;
 using Microsoft.Win32;
 using RAMV.DatFileIntegration;
-using Convert;
 using System.IO;
 using RAMV.GlobalSettings;
 using RAMVMain;
@@ -81,16 +80,16 @@ namespace RAMV
             SPanelType oPanelType;
             // This assumes the panel type table has a row for nNewPanelTypeId. With no match,
             // searchRow[0] throws IndexOutOfRangeException.
-            DataRow[] searchRow = CDatabaseManager.GetInstance().GetDataTable(TableType.ePANEL_TYPE).Select("PanelTypeId = " + nNewPanelTypeId);
+            DataRow[] searchRow = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType).Select("PanelTypeId = " + nNewPanelTypeId);
             oPanelType.nPanelTypeId = System.Int16.Parse(searchRow[0]["PanelTypeId"].ToString());
-            oPanelType.sPifDataFile = searchRow[0]["PifFileName"].ToString();
-            oPanelType.sPanelTypeName = searchRow[0]["PanelName"].ToString();
+            oPanelType.sPifDataFile = searchRow[0]["PIFDataFile"].ToString();
+            oPanelType.sPanelTypeName = searchRow[0]["PanelTypeName"].ToString();
             // The source file path is built from the PIF file name of the new panel type's row,
             // inside the temp DAT folder.
             sOldPIFDataFile = CGlobalSettings.GetTempDATFolder() + oPanelType.sPifDataFile;
             DatFileIntegration.DatFileOperations oDATFileOPerations = new DatFileOperations();
             sNewPIFDataFile = oDATFileOPerations.CreateTempDat(this.m_oPanelData.GUID, "panelchange");
-            Convert.clsConvertMainClass oConvertObject = new Convert.clsConvertMainClass();
+            PIFConvert.clsConvertMainClass oConvertObject = new PIFConvert.clsConvertMainClass();
             this.Cursor = Cursors.WaitCursor;
             string strDLSourceLocation = CGlobalSettings.GetFolderValue(FolderType.DOWNLOADLOCATION);
             // Conversion goes from the current panel type to the new one. The result is written to
@@ -158,7 +157,7 @@ namespace RAMV
         private string GetUniquePanelName(string pnlName, int count)
         {
             DataTable accountTable = null;
-            accountTable = CDatabaseManager.GetInstance().GetDataTable(TableType.eACCOUNTS);
+            accountTable = CDatabaseManager.GetInstance().GetDataTable(TableType.AllAccounts);
             String uniquePanelName = string.Empty;
             DataRow[] searchRows = null;
             if (!pnlName.Contains(BACKUP))
@@ -386,7 +385,7 @@ namespace RAMV
 
             try
             {
-                oUOMData = (CUOMData)oDBManager.GetRecord(DataType.eUOMDATA, oUOMData.GUID.ToString());
+                oUOMData = (CUOMData)oDBManager.GetRecord(DataType.UOM_PanelSettings, oUOMData.GUID.ToString());
                 nActionMask = oUOMData.ActionMask;
             }
 
@@ -629,13 +628,13 @@ namespace RAMV
 
             try
             {
-                oDBManager.GetRecord(DataType.eUOMDATA, oUOMData.GUID.ToString());
+                oDBManager.GetRecord(DataType.UOM_PanelSettings, oUOMData.GUID.ToString());
             }
             catch (NoRecordException)
             {
-                oDBManager.InsertRecord(DataType.eUOMDATA, oUOMData);
+                oDBManager.InsertRecord(DataType.UOM_PanelSettings, oUOMData);
             }
-            oDBManager.SetRecord(DataType.eUOMDATA, oUOMData);
+            oDBManager.SetRecord(DataType.UOM_PanelSettings, oUOMData);
         }
 
         /// <summary>

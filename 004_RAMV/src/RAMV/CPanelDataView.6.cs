@@ -520,7 +520,7 @@ namespace RAMV
             // the untrimmed text, so surrounding spaces must be allowed by the pattern.
             if (txtPanelProductID.Text.Trim() != string.Empty)
             {
-                if (System.Text.RegularExpressions.Regex.Match(txtPanelProductID.Text, UtilitiesConstants.CLOUD_ID_PATTERN).Success == false)
+                if (System.Text.RegularExpressions.Regex.Match(txtPanelProductID.Text, Constants.ProductId_Valid_RegEx).Success == false)
                 {
                     CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_VALIDATE_CLOUD_ID"), m_oResourceManger.GetResourceString("IDS_CLOUD_ID_INCORRECT"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     txtPanelProductID.Focus();
@@ -546,7 +546,7 @@ namespace RAMV
                     return false;
 
                 var allPanels = CDatabaseManager.GetInstance()
-                                    .GetDataTable(TableType.PanelTable)
+                                    .GetDataTable(TableType.AllAccountPanelMapping)
                                     .AsEnumerable();
 
                 IEnumerable<DataRow> duplicates;
@@ -611,7 +611,7 @@ namespace RAMV
                         // the ID and the current GUID, and then accepts the ID.
                         var cloudData = Tuple.Create(cloudId, m_oPanelData.GUID);
                         CDatabaseManager.GetInstance()
-                            .SetRecord(DataType.DeleteRAMVDuplicatedPanel, cloudData);
+                            .SetRecord(DataType.AccountPanelLink, cloudData);
                         return true;
                     }
                 }
@@ -985,7 +985,7 @@ namespace RAMV
                                             }
                                             else
                                             {
-                                                CDatabaseManager.GetInstance().SetRecord(DataType.ACCOUNTPANELMAPPING, m_oPanelData.AccountPanelMappingData);
+                                                CDatabaseManager.GetInstance().SetRecord(DataType.AccountPanelMapping, m_oPanelData.AccountPanelMappingData);
                                             }
                                         }
                                         else

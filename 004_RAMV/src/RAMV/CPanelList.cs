@@ -11,16 +11,6 @@ namespace RAMV
     using RAMV.RAMVControls;
 
     /// <summary>
-    /// Columns of the panel list that the advanced locate dialog reads from the list's rows.
-    /// </summary>
-    public static class PANEL_LIST
-    {
-        public const string PANEL_NAME = "Name";
-        public const string ACCOUNT_NUMBER = "AccountID";
-        public const string PANEL_TYPE = "PanelType";
-    }
-
-    /// <summary>
     /// The panel accounts list of the main window.
     /// </summary>
     public class CPanelList : CAccountList
@@ -121,6 +111,12 @@ namespace RAMV
             {
                 Cursor.Current = Cursors.WaitCursor;
                 CDatabaseManager oDatabaseManager = CDatabaseManager.GetInstance();
+                // Logged while the accounts are still there: the log entry names each one's panel.
+                foreach (object oKey in oKeys)
+                {
+                    CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.RECORD_DELETED, m_oLoggedInOperatorData.UserName,
+                        m_oResourceManger.GetResourceString("IDS_PANEL_DELETED") + " \"" + oKey.ToString() + "\"", oKey.ToString());
+                }
                 foreach (object oKey in oKeys)
                 {
                     ArrayList oKey1 = new ArrayList();
@@ -130,11 +126,6 @@ namespace RAMV
                 oDatabaseManager.DeleteRecord(DataType.PanelNotes, oKeys);
                 oDatabaseManager.DeleteRecord(DataType.PnlActs, oKeys);
                 oDatabaseManager.DeleteRecord(DataType.Account, oKeys);
-                foreach (object oKey in oKeys)
-                {
-                    CActivityTypeSettings.GetInstance().WriteToActivity(eActivityTypesID.RECORD_DELETED, m_oLoggedInOperatorData.UserName,
-                        m_oResourceManger.GetResourceString("IDS_PANEL_DELETED") + " \"" + oKey.ToString() + "\"", oKey.ToString());
-                }
             }
             finally
             {
