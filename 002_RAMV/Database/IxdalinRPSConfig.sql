@@ -569,6 +569,10 @@ INSERT INTO [dbo].[WebServices] ([ID], [Name], [URL], [DefaultURL]) VALUES (2, N
 GO
 INSERT INTO [dbo].[WebServices] ([ID], [Name], [URL], [DefaultURL]) VALUES (3, N'RSC', N'', N'')
 GO
+-- the one reporting-destination instruction, which the configuration dialog updates in place (its reset state: all-zero
+-- addresses, port 7700, supervision 3, no AES key, not active)
+INSERT INTO [dbo].[ReportingDestinationInstruction] ([InstructionSetId], [SourceNetworkAddress], [SourcePortNUmber], [SourceSupervisionID], [NetworkAddressToReplace], [PortNumberToReplace], [SupervisionIDToReplace], [AESKeyToReplace]) VALUES (0, N'0.0.0.0', 7700, 3, N'0.0.0.0', 7700, 3, N'None')
+GO
 INSERT INTO [dbo].[PNoteTypes] ([NoteTypeID], [Name]) VALUES (1, N'Notes')
 GO
 INSERT INTO [dbo].[PNoteTypes] ([NoteTypeID], [Name]) VALUES (2, N'System Notes')

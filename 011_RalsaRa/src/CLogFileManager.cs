@@ -81,6 +81,22 @@ namespace RalsaRa
         }
 
         /// <summary>
+        /// A line stamped with the given time and naming its kind; like WriteLog, failures are swallowed.
+        /// </summary>
+        public void WriteLog(DateTime dtLogTime, CLogFileData.MessageLogIdEnum eMessageLogId, string slogText)
+        {
+            try
+            {
+                sWriter = new StreamWriter(m_sLogFileName, true);
+                sWriter.WriteLine(dtLogTime.ToString() + "|" + eMessageLogId + "|" + slogText);
+                sWriter.Close();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
         /// The class and function go on one line and the message and stack trace each go on their
         /// own line. If the class is empty the first line gets no time stamp.
         /// </summary>

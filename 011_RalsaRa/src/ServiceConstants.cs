@@ -44,6 +44,8 @@ namespace RalsaRa
 	/// <summary>Resource ids and log labels of the device service.</summary>
 	public static class RPSConstants
 	{
+		/// <summary>What a line break in the server's version text becomes (nothing).</summary>
+		public const string m_TwoQuotes = "";
 		public const string XGR_COMM_LAN_WAN_FAILURE_TITLE = "XGR_COMM_LAN_WAN_FAILURE_TITLE";
 		public const string XGR_COMM_COMMUNICATION_FAILURE_AFFIRMATION_MESSAGE = "XGR_COMM_COMMUNICATION_FAILURE_AFFIRMATION_MESSAGE";
 		public const string DRSVRDEVDTLS_ERR_CPMMUNICATION_INTERRUPT_HEADERMSG = "DRSVRDEVDTLS_ERR_CPMMUNICATION_INTERRUPT_HEADERMSG";

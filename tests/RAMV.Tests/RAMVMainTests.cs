@@ -1,0 +1,98 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using RAMVMain;
+using Xunit;
+
+namespace RAMV.Tests
+{
+    // The RAMVMain dialogs on the SQL Server stand-in. Their windows run on the test's own thread: a WinForms timer
+    // on it plays the user once the dialog shows, and answers any message box.
+    public class RAMVMainTests
+    {
+        /// <summary>
+        /// Shows the dialog modally and plays the user's steps on it (each step ends in true once the user is
+        /// done) until it closes; any message box over it is answered, its caption kept in Boxes.
+        /// </summary>
+        static void Show(Form dialog, Func<Form, bool> user)
+        {
+            using (Timer person = new Timer { Interval = 100 })
+            {
+                bool busy = false, done = false;
+                person.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != dialog && f.Modal && f.Visible);
+                    if (box != null)
+                    {
+                        Boxes.Add(box.Text);
+                        box.Close();
+                    }
+                    else if (!busy && !done && dialog.Visible)
+                    {
+                        // The step runs after the tick, so a message box it opens can be answered by the next one.
+                        busy = true;
+                        dialog.BeginInvoke((Action)(() => { done = user(dialog); busy = false; }));
+                    }
+                };
+                person.Start();
+                dialog.ShowDialog();
+            }
+            dialog.Dispose();
+        }
+
+        static readonly System.Collections.Generic.List<string> Boxes = new System.Collections.Generic.List<string>();
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return parent.Controls.Find(name, true).OfType<T>().First();
+        }
+
+        /// <summary>The URL group of one web service: cloud (pnlContent) or cellular (pnl); the RSC group is not shown.</summary>
+        static AdvancedSettings Group(Form dialog, string panel)
+        {
+            return (AdvancedSettings)Find<System.Windows.Forms.Panel>(dialog, panel).Controls[0];
+        }
+
+        [Fact]
+        public void DatabaseHealthCheckShowsItsFindings()
+        {
+            using (TestDatabase database = new TestDatabase())
+            {
+                database.Use();
+                string server = new System.Data.SqlClient.SqlConnectionStringBuilder(database.ConnectionString).DataSource;
+                string summary = null;
+                var shown = new System.Collections.Generic.Dictionary<string, string>();
+                bool started = false;
+                Show(new DatabaseHealthCheck(server, "RPS", "sa", "secret", RAMV.GlobalSettings.CGlobalSettings.SQL_AUTHENTICATION_MODE), dialog =>
+                {
+                    CheckBox databaseChecks = Find<CheckBox>(dialog, "chkDatabaseCheck");
+                    if (!started)
+                    {
+                        databaseChecks.Checked = true;
+                        Find<Button>(dialog, "btnCheckStatus").PerformClick();
+                        return !(started = true);
+                    }
+                    if (!databaseChecks.Enabled)
+                        return false;
+                    summary = Find<Label>(dialog, "lblProgress").Text;
+                    foreach (string icon in new[] { "pbInstance", "pbPermission", "pbUpgradePermission", "pbCollation", "pbBAKSpace", "pbOSVersion" })
+                    {
+                        PictureBox box = Find<PictureBox>(dialog, icon);
+                        shown[icon] = box.Visible ? System.IO.Path.GetFileName(box.ImageLocation) : null;
+                    }
+                    dialog.Close();
+                    return true;
+                });
+                // The stand-in is SQL Server 2019 with the CI_AS collation; sa may create and upgrade; a new database is
+                // too small to measure in GB, so the backup-space check fails with an error; the PC checks did not run.
+                Assert.Equal(RAMVMain.Resources.YellowInfo, shown["pbInstance"]);
+                Assert.Equal(RAMVMain.Resources.GreenTick, shown["pbPermission"]);
+                Assert.Equal(RAMVMain.Resources.GreenTick, shown["pbUpgradePermission"]);
+                Assert.Equal(RAMVMain.Resources.YellowInfo, shown["pbCollation"]);
+                Assert.Equal(RAMVMain.Resources.RedError, shown["pbBAKSpace"]);
+                Assert.Null(shown["pbOSVersion"]);
+                Assert.Equal("3 of 5 reports remaining", summary);
+            }
+        }
+    }
+}
