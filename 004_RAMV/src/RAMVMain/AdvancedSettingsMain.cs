@@ -54,6 +54,14 @@ namespace RAMVMain
             advsettingsRSC.btnrestore.Click += new System.EventHandler(btnrestorersc_Click);
             advsettingsRSC.btnrestore.Text = m_oResourceManger.GetResourceString(Constants.BtnReset, Constants.RId_BtnReset);
         }
+
+        /// <summary>
+        /// The main window's Advanced Settings menu opens the dialog with no tab page chosen; the page name
+        /// changes nothing it shows.
+        /// </summary>
+        public AdvancedSettingsMain(bool selectedTabPage) : this(string.Empty)
+        {
+        }
         #endregion
 
         #region Events
