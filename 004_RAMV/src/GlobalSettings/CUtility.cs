@@ -37,6 +37,31 @@ namespace RAMV.GlobalSettings
 		}
 
 		/// <summary>
+		/// The machine's time pattern without seconds.
+		/// </summary>
+		public static string GetTimeFormatWithoutSec()
+		{
+			return CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
+		}
+
+		/// <summary>
+		/// The machine's short date and time patterns, without seconds.
+		/// </summary>
+		public static string GetDateTimeFormatWithoutSec()
+		{
+			return CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + GetTimeFormatWithoutSec();
+		}
+
+		/// <summary>
+		/// As GetDateTimeFormatWithoutSec, with the year and its separator taken out of the date ("M/d/yyyy" gives "M/d").
+		/// </summary>
+		public static string GetDateTimeFormatWithoutYearAndSec()
+		{
+			string sDate = System.Text.RegularExpressions.Regex.Replace(CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern, "^y+[^dM]*|[^dM]*y+", "");
+			return sDate + " " + GetTimeFormatWithoutSec();
+		}
+
+		/// <summary>
 		/// The date written in the given pattern whatever the machine's culture; an unset date
 		/// (DateTime.MinValue) gives an empty string.
 		/// </summary>
