@@ -12,7 +12,7 @@ namespace RAMV.GlobalSettings
 	/// timeouts from); a value that is not there gives the default a new machine starts with: the
 	/// database is a SQL Server on this machine (127.0.0.1), reached with SQL Server authentication.
 	/// </summary>
-	public class CGlobalSettings
+	public partial class CGlobalSettings
 	{
 		public const string APPLICATIONREGKEY = @"Ixdalin\RPS";
 		public const string REGISTRY_ROOT = @"SOFTWARE\" + APPLICATIONREGKEY;
