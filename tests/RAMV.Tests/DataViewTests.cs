@@ -1,0 +1,204 @@
+using System;
+using System.Collections;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using RAMV.DataBaseManager;
+using RAMV.DataStorage;
+using RAMV.Encryption;
+using RAMV.ExceptionHandler;
+using RAMV.GlobalSettings;
+using Xunit;
+
+namespace RAMV.Tests
+{
+    // The data views as the main window runs them (CreateViewObject, then View/New): the view gets the operator
+    // and a record, shows itself modally, and the record it hands back goes to the database the way the lists
+    // write it. The database is the SQL Server stand-in, set up as Part002Tests sets it up. A person at the
+    // screen is a WinForms timer on the test's own thread acting on the window on top.
+    public class DataViewTests : IDisposable
+    {
+        static readonly string[] Settings = { "SQLServerName", "DatabaseName", "UserName", "Password", "AuthenticationMode", "DatabaseType", "Database" };
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "views-" + Guid.NewGuid().ToString("N"));
+        readonly SqlServerStandIn.Server m_server;
+        readonly object[] m_saved;
+        readonly CDatabaseManager m_db;
+        readonly COperatorData m_admin = COperatorData.Create();
+
+        public DataViewTests()
+        {
+            m_server = new SqlServerStandIn.Server(Path.Combine(m_dir, "sql"), "sa", "secret");
+            int port = m_server.Start(0);
+            using (var c = new SqlConnection("Data Source=127.0.0.1," + port + ";User ID=sa;Password=secret;Pooling=false"))
+            {
+                c.Open();
+                new SqlCommand("CREATE DATABASE [RPS]", c).ExecuteNonQuery();
+                c.ChangeDatabase("RPS");
+                string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "IxdalinRPSConfig.sql"));
+                foreach (string batch in new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase).Split(script))
+                    if (batch.Trim().Length > 0) new SqlCommand(batch, c).ExecuteNonQuery();
+            }
+            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
+                m_saved = Array.ConvertAll(Settings, s => k.GetValue(s));
+            CGlobalSettings.SetFolderValue(FolderType.SQLServerName, "127.0.0.1," + port);
+            CGlobalSettings.SetFolderValue(FolderType.DatabaseName, "RPS");
+            CGlobalSettings.SetFolderValue(FolderType.UserName, "sa");
+            CGlobalSettings.SetFolderValue(FolderType.Password, new CCrypt().EncryptString("secret"));
+            CGlobalSettings.SetFolderValue(FolderType.AuthenticationMode, CGlobalSettings.SQL_AUTHENTICATION_MODE);
+            CGlobalSettings.SetFolderValue(FolderType.DatabaseType, "SQL");
+            CGlobalSettings.SetFolderValue(FolderType.Database, Path.Combine(m_dir, "db"));
+            m_db = CDatabaseManager.GetInstance();
+            m_admin.UserName = "ADMIN";
+            m_admin.AuthorityLevel = 15;
+        }
+
+        public void Dispose()
+        {
+            m_db.CloseConnection();
+            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
+                for (int i = 0; i < Settings.Length; i++)
+                    if (m_saved[i] == null) k.DeleteValue(Settings[i], false); else k.SetValue(Settings[i], m_saved[i]);
+            m_server.Stop();
+            Directory.Delete(m_dir, true);
+        }
+
+        // Shows the view as the main window does and lets the person take one step on each new window on top
+        // (the view, a message box, the view again ...); a window that stays on top too long is closed.
+        void Show(CBaseDataViewDialog oView, object oData, bool bEdit, params Action<Form>[] steps)
+        {
+            oView.OperatorData = m_admin;
+            oView.Data = oData;
+            oView.AllowDataEdit = bEdit;
+            int iNext = 0, iTicks = 0;
+            Form oLast = null;
+            using (Timer oPerson = new Timer { Interval = 50 })
+            {
+                oPerson.Tick += (s, e) =>
+                {
+                    Form oTop = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                    if (oTop != null && oTop != oLast && iNext < steps.Length)
+                    {
+                        oLast = oTop;
+                        iTicks = 0;
+                        // Acts after the tick (Mono runs no timer while its tick handler waits on a window).
+                        Action<Form> step = steps[iNext++];
+                        oTop.BeginInvoke((Action)(() => step(oTop)));
+                    }
+                    else if (oTop != null && ++iTicks > 100)
+                        oTop.Close();
+                };
+                oPerson.Start();
+                oView.DisplayDialog();
+            }
+            oView.DestroyDialog();
+            Assert.Equal(steps.Length, iNext);
+        }
+
+        static T Find<T>(Form oForm, string sName) where T : Control
+        {
+            return (T)oForm.Controls.Find(sName, true).Single();
+        }
+
+        static void Click(Form oForm, string sName)
+        {
+            Find<Button>(oForm, sName).PerformClick();
+        }
+
+        [Fact]
+        public void TimeWindowIsEnteredSavedShownAgainEditedAndDeleted()
+        {
+            CTimeWindowData oWindow = CTimeWindowData.Create();
+            Show(new CTimeWindowDataViewDialog(), oWindow, true, f =>
+            {
+                Find<TextBox>(f, "txtName").Text = "Nights";
+                Find<TextBox>(f, "txtDescription").Text = "after hours";
+                Find<DateTimePicker>(f, "ticStartTime").Value = new DateTime(2000, 1, 1, 22, 0, 0);
+                Find<DateTimePicker>(f, "ticEndTime").Value = new DateTime(2000, 1, 1, 6, 0, 0);
+                Find<ComboBox>(f, "cmbType").SelectedIndex = 1;
+                foreach (string sDay in new[] { "chkDayOfWeek1", "chkDayOfWeek3", "chkDayOfWeek4", "chkDayOfWeek5", "chkDayOfWeek7" })
+                    Find<CheckBox>(f, sDay).Checked = false;
+                Click(f, "cmdOk");
+            });
+            Assert.True(oWindow.Dirty);
+            oWindow.GUID = CUtility.GetGUID();
+            m_db.InsertRecord(DataType.TimeWindow, oWindow);
+
+            string sShown = null;
+            CTimeWindowData oSaved = (CTimeWindowData)m_db.GetRecord(DataType.TimeWindow, oWindow.GUID);
+            Show(new CTimeWindowDataViewDialog(), oSaved, false, f =>
+            {
+                sShown = string.Join("|", Find<TextBox>(f, "txtName").Text, Find<TextBox>(f, "txtDescription").Text,
+                    Find<DateTimePicker>(f, "ticStartTime").Value.ToString("HH:mm"), Find<DateTimePicker>(f, "ticEndTime").Value.ToString("HH:mm"),
+                    Find<ComboBox>(f, "cmbType").SelectedIndex, Find<CheckBox>(f, "chkDayOfWeek2").Checked, Find<CheckBox>(f, "chkDayOfWeek6").Checked,
+                    Find<CheckBox>(f, "chkDayOfWeek1").Checked, Find<TextBox>(f, "txtName").ReadOnly);
+                Click(f, "cmdEdit");
+                Find<TextBox>(f, "txtName").Text = "Late nights";
+                Click(f, "cmdOk");
+            });
+            Assert.Equal("Nights|after hours|22:00|06:00|1|True|True|False|True", sShown);
+            Assert.True(oSaved.Dirty);
+            m_db.SetRecord(DataType.TimeWindow, oSaved);
+            Assert.Equal("Late nights", ((CTimeWindowData)m_db.GetRecord(DataType.TimeWindow, oWindow.GUID)).WindowName);
+
+            m_db.DeleteRecord(DataType.TimeWindow, new ArrayList { oWindow.GUID });
+            Assert.Throws<NoRecordException>(() => m_db.GetRecord(DataType.TimeWindow, oWindow.GUID));
+        }
+
+        [Fact]
+        public void TimeWindowWithoutANameIsRefused()
+        {
+            string sRefusal = null;
+            CTimeWindowData oWindow = CTimeWindowData.Create();
+            Show(new CTimeWindowDataViewDialog(), oWindow, true,
+                f => { Find<TextBox>(f, "txtName").Text = "  "; Click(f, "cmdOk"); },
+                box => { sRefusal = Find<Label>(box, "lblErrorMessage").Text; box.Close(); },
+                f => Click(f, "cmdCancel"));
+            Assert.Equal("Name cannot be empty.", sRefusal);
+            Assert.False(oWindow.Dirty);
+        }
+
+        [Fact]
+        public void HistoryAndActivityEntriesOpenReadOnly()
+        {
+            CHistoryData oEvent = CHistoryData.Create();
+            oEvent.HistoryID = CUtility.GetGUID();
+            oEvent.EventName = "Alarm";
+            oEvent.AccountNum = "1234";
+            oEvent.AreaNum = "2";
+            oEvent.PanelName = "Shop";
+            oEvent.Details = "Zone 7";
+            oEvent.EventDate = new DateTime(2024, 5, 6, 7, 8, 9);
+            m_db.InsertRecord(DataType.History, oEvent);
+            string sShown = null;
+            Show(new CHistoryDataView(), m_db.GetRecord(DataType.History, oEvent.HistoryID), false, f =>
+            {
+                TextBox[] boxes = f.Controls.Find("fraHistoryInfo", false)[0].Controls.OfType<TextBox>().ToArray();
+                sShown = string.Join("|", boxes.Where(b => b.ReadOnly).Select(b => b.Text)) + "|" + boxes.Count(b => !b.ReadOnly);
+                Click(f, "cmdClose");
+            });
+            Assert.Equal("2|1234|Shop|Alarm|" + oEvent.EventDate.ToString(CUtility.GetDateTimeFormatWithoutSec()) + "|Zone 7|0", sShown);
+
+            CActivityData oActivity = CActivityData.Create();
+            oActivity.GUID = CUtility.GetGUID();
+            oActivity.ActivityTypeID = 1;
+            oActivity.CreateDate = new DateTime(2024, 5, 6, 7, 8, 9);
+            oActivity.Category = "Operator";
+            oActivity.Group = "ADMIN";
+            oActivity.Details = "Signed in.";
+            oActivity.PanelName = "Shop";
+            oActivity.AccountNum = "1234/2";
+            oActivity.PanelType = "B6512";
+            m_db.InsertRecord(DataType.Activity, oActivity);
+            Show(new CActivityDataView(), m_db.GetRecord(DataType.Activity, oActivity.GUID), false, f =>
+            {
+                TextBox[] boxes = f.Controls.Find("fraActivityInfo", false)[0].Controls.OfType<TextBox>().ToArray();
+                sShown = string.Join("|", boxes.Where(b => b.ReadOnly).Select(b => b.Text)) + "|" + boxes.Count(b => !b.ReadOnly);
+                Click(f, "cmdClose");
+            });
+            Assert.Equal("B6512|ADMIN|1234|Shop|Operator|" + CUtility.ValidateDateTime(oActivity.CreateDate, "") + "|Signed in.|0", sShown);
+        }
+    }
+}
