@@ -15,7 +15,6 @@ using RAMV.DataBaseManager;
 using RAMV.ExceptionHandler;
 using RAMV.GlobalSettings;
 using RAMV.DatFileIntegration;
-using RAMV.CellularParser;
 using RAMV.DataStorage;
 using System.Text.RegularExpressions;
 namespace RAMV

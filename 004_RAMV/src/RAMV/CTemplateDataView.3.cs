@@ -6,11 +6,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
-using RAMV.RPSCloud;
-using RamVTypeLib;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
-using RAMV.ApplicationDataModule;
 using RAMV.ConfigurationSettings;
 using RAMV.ExceptionHandler;
 

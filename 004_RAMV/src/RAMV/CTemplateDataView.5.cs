@@ -10,8 +10,6 @@ using RAMV.DataStorage;
 using RAMV.UTIL;
 using RAMV;
 using RPSCellular;
-using RAMV.ConfigurationSettings.CBSDataHelper;
-using Ixdalin.UHS.Service.CBS.CMComponent.Model.CBSInfo;
 using RPSCloud;
 using RPSCloud.JSONObjects;
 

@@ -6,36 +6,21 @@ using System.Resources;
 
 using System.Windows.Forms;
 
-using RAMV.UI;
 using RAMV.DataBaseManager;
-using RAMV.LanguageManager;
 using RAMV.UTIL;
 
-using RavMTypeLib;
-using RamCfgMgrLib;
-using BaseReportsLib;
-using VB2CS.SBE;
-using RpsSystemDataLib;
 using RPSCloud.Enums;
 using System.Text.RegularExpressions;
-using Web.Services;
-using Vi.Standard;
 using RPSCloud;
 using static RPSCloud.WebProxyTest;
 using System.Net.Http;
-using CertMaker.UI.Dialog;
 using System.Net.NetworkInformation;
-using RAMV.Enum;
 using RAMV.ConfigurationSettings;
 using RAMV.DataStorage;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using System.Runtime.InteropServices;
-using Cell;
-using RAMV.ConfigurationSharedSettings;
 using RAMV.Encryption;
-using static System.ComponentModel.Design.ObjectSelectorEditor;
 using System.Configuration;
-using RAMV.Constants.Constants;
 using CloudConnectionStatus = RPSCloud.CloudRestfulService.CloudConnectionStatus;
 
 namespace RAMV

@@ -10,7 +10,6 @@ using RAMV.DataBaseManager;
 using RAMV.DataStorage;
 using RAMV.GlobalSettings;
 using RAMV.RAMVControls;
-using RAMV.RpsSystemData.Interfaces;
 using RAMV.UTIL;
 using RpsConfigurationServices;
 using RPSCloud;

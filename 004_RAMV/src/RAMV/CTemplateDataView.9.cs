@@ -4,23 +4,13 @@ using System.Threading.Tasks;
 using System.Net.Http;
 using System.Globalization;
 
-using RAMVControls;
-using RAMVDataStorage;
-using ConfigurationServices;
 
 using RAMV.DataBaseManager;
-using RAMV.DataProcessor;
 using RAMV.UTIL;
-using RAMV.UIMessages;
 using RAMV.Resources;
-using RPSDefinitionControl;
-using RPSSecurityEncryption;
 using RalsaRa;
-using RalsaRa.WebBridgeWS;
 using RPSCloud;
 using RPSCloud.JSONObjects;
-using ConfigurationSettings;
-using RAMVControls.Command;
 using RPSLicensing;
 
 namespace RAMV
