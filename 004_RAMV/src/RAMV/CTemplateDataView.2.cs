@@ -711,9 +711,9 @@ namespace RAMV
                     DateTime lStopTime = DateTime.Now;
 
                     CUtility.CalculateStartStop(DateTime.Now, TimeSpan.Parse(oTimeWindows.StartTime.ToString(CommonString.TIME_FORMAT)),
-                                                     TimeSpan.Parse(oTimeWindows.EndTime.ToString(CommonString.TIME_FORMAT)), out lStartTime, out lStopTime);
+                                                     TimeSpan.Parse(oTimeWindows.EndTime.ToString(CommonString.TIME_FORMAT)), ref lStartTime, ref lStopTime);
 
-                    CUtility.CalculateNextProcessDate((int)oTimeWindows.Type, lStartTime.AddDays(-1), oTimeWindows.DayOfWeek, out oProcessDate);
+                    CUtility.CalculateNextProcessDate((int)oTimeWindows.Type, lStartTime.AddDays(-1), oTimeWindows.DayOfWeek, ref oProcessDate);
                 }
                 else
                 {

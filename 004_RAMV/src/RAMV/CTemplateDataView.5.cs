@@ -12,6 +12,8 @@ using RAMV;
 using RPSCellular;
 using RPSCloud;
 using RPSCloud.JSONObjects;
+using WSStateInfo = RPSCloud.WSStateInfo;
+using WSConnectionStatus = RPSCellular.Cellular.WSConnectionStatus;
 
 namespace RAMV
 {
@@ -51,14 +53,14 @@ namespace RAMV
                 {
                     // Starts as not connected so that a null service falls through to the
                     // connection error message.
-                    WSConnectionStatus cellularConn = WSConnectionStatus.CONNECT_ERROR_NOT_CONNECTED;
+                    WSConnectionStatus cellularConn = WSConnectionStatus.TestConnectionFailed;
                     if (oWylessService != null)
                     {
                         cellularConn = oWylessService.TestService(ref sFaultMessage);
                     }
 
 
-                if (oWylessService != null && cellularConn == WSConnectionStatus.CONNECT_STATUS_CONNECTED)
+                if (oWylessService != null && cellularConn == WSConnectionStatus.ConnectionOk)
                 {
 
                         
@@ -215,14 +217,14 @@ namespace RAMV
                 if (ValidateCellularService(oWylessService))
                 {
                     
-					WSConnectionStatus cellularConn = WSConnectionStatus.CONNECT_ERROR_NOT_CONNECTED;
+					WSConnectionStatus cellularConn = WSConnectionStatus.TestConnectionFailed;
                     if (oWylessService != null)
                     {
                         cellularConn = oWylessService.TestService(ref sFaultMessage);
                     }
 
                     
-                    if (oWylessService != null && cellularConn == WSConnectionStatus.CONNECT_STATUS_CONNECTED)
+                    if (oWylessService != null && cellularConn == WSConnectionStatus.ConnectionOk)
                     {
 
                         // The plan ID comes from the bound row's hidden PlanID column, not the

@@ -482,5 +482,53 @@ namespace RAMV
 
             return autoRenew;
         }
+
+        // Moved from CTemplateDataView.8.cs: called by nothing (README).
+        /// <summary>
+        /// Get the mapping information from the database that matches the cloud panel ID.
+        /// </summary>
+        /// <param name="cloudId">The panel identifier in the cloud.</param>
+        /// <returns>If matched, the <see cref="CAccountPanelMappingData"/>, else null.</returns>
+        private CAccountPanelMappingData GetMatchingAPMDataFromDB(String cloudId)
+        {
+            // Throws DuplicateCloudPanelIdException when a mapping for a different device GUID
+            // already uses cloudId. Returns null when no mapping uses it. Otherwise it returns the
+            // stored mapping loaded by the current DeviceID, not by the matching row.
+            var dtMappingData = CDatabaseManager.GetInstance().GetAllRecords(DataType.AccountPanelMapping);
+
+            CAccountPanelMappingData dbMatchingMappingData = null;
+
+            // This query will find all records with a given Cloud id, thus allowing us to determinte whether
+            // there is an existing panel by the same id.
+            var rowsets = dtMappingData.AsEnumerable()
+                                       .Where(r => string.Equals(r.Field<String>(CAccountPanelMappingData.COLUMNNAME_PANELID), cloudId, StringComparison.OrdinalIgnoreCase));
+
+            if (rowsets.Any())
+            {
+                // Rows belonging to this template's own GUID are left out, so the panel's own
+                // mapping never counts as a duplicate. For example, with rows ("abc", g1) and
+                // ("ABC", g2) and a current GUID of g1, the method throws and lists g2's account
+                // ID.
+                var otherPanels = dtMappingData.AsEnumerable()
+                                       .Where(r => string.Equals(r.Field<String>(CAccountPanelMappingData.COLUMNNAME_PANELID), cloudId, StringComparison.OrdinalIgnoreCase)
+                                                && !string.Equals(r.Field<String>(CAccountPanelMappingData.COLUMNNAME_DEVICEGUID), m_oTemplateData.GUID, StringComparison.OrdinalIgnoreCase));
+
+                if (otherPanels.Any())
+                {
+                    throw new DuplicateCloudPanelIdException(
+                        CDeviceTemplateData.GetPanelIdForLogReporting(), cloudId,
+                        mappedAccounts: otherPanels.Select(r => r.Field<string>(CAccountPanelMappingData.COLUMNNAME_ACCOUNT_ID)));
+                }
+                else
+                {
+                    dbMatchingMappingData = new CAccountPanelMappingData();
+                    dbMatchingMappingData.DeSerailizeData(CDatabaseManager.GetInstance().GetRecord(DataType.AccountPanelMapping,
+                        m_oTemplateData.AccountPanelMappingData.DeviceID), m_oTemplateData.AccountPanelMappingData.DeviceID);
+                }
+            }
+
+            return dbMatchingMappingData;
+        }
+
     }
 }

@@ -300,6 +300,24 @@ namespace RAMV
             public const string DefaultPlanValue_PlanId = Constants.CELLULAR_DATAPLANID;
             public static readonly string DefaultPlanValue_PollingFrequency = CGlobalSettings.sNAREPLACE;
         }
+        // What CustomTextField.DisplayDialog gives back when it is cancelled.
+        private enum CResultCode { RESULT_CODE_ERROR = -1 }
+
+        // The GUID of a template not saved yet (CAccountData starts with none).
+        private static class CommonDefines
+        {
+            public const string UNASSIGNEDPANELGUID = CConstants.EMPTYSTRING;
+        }
+
+        // The WebServices table's key and address columns, and the cloud service's row.
+        private static class Configuration
+        {
+            public const string CONFIG_ID = "ID";
+            public const string VALUE = "URL";
+        }
+
+        private enum CBSValue { CBSDESTINATIONURL = RAMV.DataBaseManager.WebserviceType.CBS }
+
         // The session's unique string the cloud request's client id ends with; made once, when first asked for.
         private static class RPSUniqueString
         {

@@ -2,7 +2,9 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
+using RAMV.DataBaseManager;
 using RAMV.DataStorage;
+using RAMV.GlobalSettings;
 using RPSCloud;
 
 namespace RAMV
