@@ -1,14 +1,9 @@
 using System;
 using System.Collections;
-using System.Data.SqlClient;
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
-using RAMV.Encryption;
 using RAMV.ExceptionHandler;
 using RAMV.GlobalSettings;
 using Xunit;
@@ -17,52 +12,24 @@ namespace RAMV.Tests
 {
     // The data views as the main window runs them (CreateViewObject, then View/New): the view gets the operator
     // and a record, shows itself modally, and the record it hands back goes to the database the way the lists
-    // write it. The database is the SQL Server stand-in, set up as Part002Tests sets it up. A person at the
-    // screen is a WinForms timer on the test's own thread acting on the window on top.
+    // write it. The database is the SQL Server stand-in (TestDatabase). A person at the screen is a WinForms timer
+    // on the test's own thread acting on the window on top.
     public class DataViewTests : IDisposable
     {
-        static readonly string[] Settings = { "SQLServerName", "DatabaseName", "UserName", "Password", "AuthenticationMode", "DatabaseType", "Database" };
-        readonly string m_dir = Path.Combine(Path.GetTempPath(), "views-" + Guid.NewGuid().ToString("N"));
-        readonly SqlServerStandIn.Server m_server;
-        readonly object[] m_saved;
+        readonly TestDatabase m_database = new TestDatabase();
         readonly CDatabaseManager m_db;
         readonly COperatorData m_admin = COperatorData.Create();
 
         public DataViewTests()
         {
-            m_server = new SqlServerStandIn.Server(Path.Combine(m_dir, "sql"), "sa", "secret");
-            int port = m_server.Start(0);
-            using (var c = new SqlConnection("Data Source=127.0.0.1," + port + ";User ID=sa;Password=secret;Pooling=false"))
-            {
-                c.Open();
-                new SqlCommand("CREATE DATABASE [RPS]", c).ExecuteNonQuery();
-                c.ChangeDatabase("RPS");
-                string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database", "IxdalinRPSConfig.sql"));
-                foreach (string batch in new Regex(@"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase).Split(script))
-                    if (batch.Trim().Length > 0) new SqlCommand(batch, c).ExecuteNonQuery();
-            }
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
-                m_saved = Array.ConvertAll(Settings, s => k.GetValue(s));
-            CGlobalSettings.SetFolderValue(FolderType.SQLServerName, "127.0.0.1," + port);
-            CGlobalSettings.SetFolderValue(FolderType.DatabaseName, "RPS");
-            CGlobalSettings.SetFolderValue(FolderType.UserName, "sa");
-            CGlobalSettings.SetFolderValue(FolderType.Password, new CCrypt().EncryptString("secret"));
-            CGlobalSettings.SetFolderValue(FolderType.AuthenticationMode, CGlobalSettings.SQL_AUTHENTICATION_MODE);
-            CGlobalSettings.SetFolderValue(FolderType.DatabaseType, "SQL");
-            CGlobalSettings.SetFolderValue(FolderType.Database, Path.Combine(m_dir, "db"));
-            m_db = CDatabaseManager.GetInstance();
+            m_db = m_database.Use();
             m_admin.UserName = "ADMIN";
             m_admin.AuthorityLevel = 15;
         }
 
         public void Dispose()
         {
-            m_db.CloseConnection();
-            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
-                for (int i = 0; i < Settings.Length; i++)
-                    if (m_saved[i] == null) k.DeleteValue(Settings[i], false); else k.SetValue(Settings[i], m_saved[i]);
-            m_server.Stop();
-            Directory.Delete(m_dir, true);
+            m_database.Dispose();
         }
 
         // Shows the view as the main window does and lets the person take one step on each new window on top
