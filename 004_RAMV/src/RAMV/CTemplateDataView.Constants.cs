@@ -330,19 +330,33 @@ namespace RAMV
             }
         }
 
-        // Panel types (PanelTypes.PanelTypeID; the D panels as PANEL_TYPE numbers them), the item order of the
+        // Panel types (PanelTypes.PanelTypeID, RAMV.GlobalSettings.PanelType), the item order of the
         // language, encryption, key and cellular-connector combos.
         private static class CPanel
         {
             public enum PanelTypeEnum : short
             {
-                eNone = 0,
-                eD9112 = PANEL_TYPE.D9112,
-                eD7212G = PANEL_TYPE.D7212G,
-                eD7412G = PANEL_TYPE.D7412G,
-                eD9412G = PANEL_TYPE.D9412G,
-                eD7212GV3 = 148, eD7412GV3, eD9412GV3, eD7112GV4, eD7212GV4, eD7412GV4, eD9412GV4, eD9133GV4,
-                eD9112B, eD9192, eD9192B, eD9212G, eD9132G, eD7212GUL, eD12002GPlus, eB9512G_BV
+                eNone = (short)PanelType.INVALIDPANEL,
+                eD9112 = (short)PanelType.D9112,
+                eD7212G = (short)PanelType.D7212G,
+                eD7412G = (short)PanelType.D7412G,
+                eD9412G = (short)PanelType.D9412G,
+                eD7212GV3 = (short)PanelType.D7212GV3,
+                eD7412GV3 = (short)PanelType.D7412GV3,
+                eD9412GV3 = (short)PanelType.D9412GV3,
+                eD7112GV4 = (short)PanelType.D7112GV4,
+                eD7212GV4 = (short)PanelType.D7212GV4,
+                eD7412GV4 = (short)PanelType.D7412GV4,
+                eD9412GV4 = (short)PanelType.D9412GV4,
+                eD9133GV4 = (short)PanelType.D9133GV4,
+                eD9112B = (short)PanelType.D9112B,
+                eD9192 = (short)PanelType.D9192,
+                eD9192B = (short)PanelType.D9192B,
+                eD9212G = (short)PanelType.D9212G,
+                eD9132G = (short)PanelType.D9132G,
+                eD7212GUL = (short)PanelType.D7212GUL,
+                eD12002GPlus = (short)PanelType.D12002GPlus,
+                eB9512G_BV = (short)PanelType.B9512G_BV
             }
             public enum PanelLanguageEnum { eEnglish = LanguageIndex.English, eFrench = LanguageIndex.French }
             public enum EncryptionEnum { eNoEncryption, eAesEncryption }

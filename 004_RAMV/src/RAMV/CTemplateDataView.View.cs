@@ -14,42 +14,56 @@ namespace RAMV
     public partial class CTemplateDataView
     {
         #region Panel types and list indexes
-        // Panel type ids as stored in the template's PanelType.
+        // Panel type ids as stored in the template's PanelType (PanelTypes.PanelTypeID, in the one set of ids
+        // RAMV.DataBaseManager.PanelTypes and RAMV.GlobalSettings.PanelType hold; ITS48 is the ITS).
         private static class PANEL_ID
         {
-            public const int PANEL_ID_ITS = 56;
-            public const int PANEL_ID_ITS48 = 56;
-            public const int PANEL_ID_Conettix6824 = 57;
-            public const int PANEL_ID_BG5000 = 58;
-            public const int PANEL_ID_CP077 = 63;
-            public const int PANEL_ID_FPD7024 = 64;
-            public const int PANEL_ID_CP01 = 65;
-            public const int PANEL_ID_B9512v3_6 = 66;
-            public const int PANEL_ID_B8512v3_6 = 67;
-            public const int PANEL_ID_B9512Gv3_6 = 68;
-            public const int PANEL_ID_IntegratorAP077 = 69;
-            public const int PANEL_ID_FPD5024 = 70;
-            public const int PANEL_ID_B6512 = 71;
-            public const int PANEL_ID_B3512 = 72;
-            public const int PANEL_ID_BGV134_0001 = 73;
-            public const int PANEL_ID_BGV138_0001 = 74;
-            public const int PANEL_ID_BGV155_0001 = 75;
-            public const int PANEL_ID_BGV216_0001 = 76;
-            public const int PANEL_ID_B8512G = 77;
-            public const int PANEL_ID_B8512 = 78;
-            public const int PANEL_ID_B4512 = 79;
-            public const int PANEL_ID_B4512I = 80;
-            public const int PANEL_ID_B5512 = 81;
-            public const int PANEL_ID_B9512G = 82;
-            public const int PANEL_ID_B9512Gv3_7 = 83;
+            public const int PANEL_ID_ITS = (int)PanelType.ITS;
+            public const int PANEL_ID_ITS48 = (int)PanelType.ITS;
+            public const int PANEL_ID_Conettix6824 = (int)PanelType.Conettix6824;
+            public const int PANEL_ID_BG5000 = (int)PanelType.BG5000;
+            public const int PANEL_ID_CP077 = (int)PanelType.CP077;
+            public const int PANEL_ID_FPD7024 = (int)PanelType.FPD7024;
+            public const int PANEL_ID_CP01 = (int)PanelType.CP01;
+            public const int PANEL_ID_B9512v3_6 = (int)PanelType.B9512v3_6;
+            public const int PANEL_ID_B8512v3_6 = (int)PanelType.B8512v3_6;
+            public const int PANEL_ID_B9512Gv3_6 = (int)PanelType.B9512Gv3_6;
+            public const int PANEL_ID_IntegratorAP077 = (int)PanelType.IntegratorAP077;
+            public const int PANEL_ID_FPD5024 = (int)PanelType.FPD5024;
+            public const int PANEL_ID_B6512 = (int)PanelTypes.B6512;
+            public const int PANEL_ID_B3512 = (int)PanelType.B3512;
+            public const int PANEL_ID_BGV134_0001 = (int)PanelType.BGV134_0001;
+            public const int PANEL_ID_BGV138_0001 = (int)PanelType.BGV138_0001;
+            public const int PANEL_ID_BGV155_0001 = (int)PanelType.BGV155_0001;
+            public const int PANEL_ID_BGV216_0001 = (int)PanelType.BGV216_0001;
+            public const int PANEL_ID_B8512G = (int)PanelType.B8512G;
+            public const int PANEL_ID_B8512 = (int)PanelType.B8512;
+            public const int PANEL_ID_B4512 = (int)PanelType.B4512;
+            public const int PANEL_ID_B4512I = (int)PanelType.B4512I;
+            public const int PANEL_ID_B5512 = (int)PanelType.B5512;
+            public const int PANEL_ID_B9512G = (int)PanelType.B9512G;
+            public const int PANEL_ID_B9512Gv3_7 = (int)PanelType.B9512Gv3_7;
         }
 
-        // CP01 is the PANEL_ID value; the ids of the D and AMAX panels follow the database's panel
-        // type list.
         private enum PANEL_TYPE
         {
-            D9112 = 1, D7212G, D7412G, D9412G, D8112G, D8112G2, D7412GV2, CP01 = PANEL_ID.PANEL_ID_CP01,
-            AMAX2000 = 84, AMAX2100, AMAX3000, AMAX3000I, AMAX4000, AMAX1000_RUS, AMAX2100_RUS, AMAX3000_RUS, AMAX4100_RUS
+            D9112 = (int)PanelType.D9112,
+            D7212G = (int)PanelType.D7212G,
+            D7412G = (int)PanelType.D7412G,
+            D9412G = (int)PanelType.D9412G,
+            D8112G = (int)PanelType.D8112G,
+            D8112G2 = (int)PanelType.D8112G2,
+            D7412GV2 = (int)PanelType.D7412GV2,
+            CP01 = (int)PanelType.CP01,
+            AMAX2000 = (int)PanelType.AMAX2000,
+            AMAX2100 = (int)PanelType.AMAX2100,
+            AMAX3000 = (int)PanelType.AMAX3000,
+            AMAX3000I = (int)PanelType.AMAX3000I,
+            AMAX4000 = (int)PanelType.AMAX4000,
+            AMAX1000_RUS = (int)PanelType.AMAX1000_RUS,
+            AMAX2100_RUS = (int)PanelType.AMAX2100_RUS,
+            AMAX3000_RUS = (int)PanelType.AMAX3000_RUS,
+            AMAX4100_RUS = (int)PanelType.AMAX4100_RUS
         }
 
         // Item order of cmbPanelSync, cmbHistory, cmbArmingOptions and cmbResetWarning.
