@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using LogFile;
 using RAMV;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
@@ -293,6 +292,31 @@ namespace RalsaRa
             {
                 logInfo.WriteLog("DealerServiceHandler", "PingCustomerManagerSVC", "RPSOnlineServiceHandler");
             }
+        }
+
+        /// <summary>The ping under the names the configuration dialog calls it by.</summary>
+        public bool PingCustomerManagement()
+        {
+            return PingCustomerManagerSVC();
+        }
+
+        public bool Ping()
+        {
+            return PingCustomerManagerSVC();
+        }
+
+        /// <summary>
+        /// The server's record of the dealer the configuration dialog edits, looked up by its SAP customer
+        /// id as the service takes it (GetDealerInfoByDealerID); null when the server has none.
+        /// </summary>
+        public CRASDealerInfoData GetDealerInfo(CRASDealerInfoData dealer)
+        {
+            return GetServerDealerInfo(dealer.SapCustomerID);
+        }
+
+        public CRASDealerInfoData GetServerDealerInfo(string sapCustomerID)
+        {
+            return GetDealerInfoByDealerID(sapCustomerID);
         }
 
         /// <summary>

@@ -15,6 +15,12 @@ namespace RAMV.GlobalSettings
 
 		private const string UNICODE_FONT_NAME = "Arial Unicode MS";
 
+		// Pieces the lists join their texts with.
+		public const string DOT = ".";
+		public const string C_SPACE = " ";
+		public const string TAB = "\t";
+		public const string NEW_LINE = "\r\n";
+
 		private CUtility()
 		{
 		}
