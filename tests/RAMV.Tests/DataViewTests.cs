@@ -11,9 +11,9 @@ using Xunit;
 namespace RAMV.Tests
 {
     // The data views as the main window runs them (CreateViewObject, then View/New): the view gets the operator
-    // and a record, shows itself modally, and the record it hands back goes to the database the way the lists
-    // write it. The database is the SQL Server stand-in (TestDatabase). A person at the screen is a WinForms timer
-    // on the test's own thread acting on the window on top.
+    // and a record, shows itself modally, and the record it hands back goes to the database through its list.
+    // The database is the SQL Server stand-in (TestDatabase). A person at the screen is a WinForms timer on the
+    // test's own thread acting on the window on top.
     public class DataViewTests : IDisposable
     {
         readonly TestDatabase m_database = new TestDatabase();
@@ -32,13 +32,20 @@ namespace RAMV.Tests
             m_database.Dispose();
         }
 
-        // Shows the view as the main window does and lets the person take one step on each new window on top
-        // (the view, a message box, the view again ...); a window that stays on top too long is closed.
+        // Shows the view as the main window does (operator, record, edit mode, DisplayDialog).
         void Show(CBaseDataViewDialog oView, object oData, bool bEdit, params Action<Form>[] steps)
         {
             oView.OperatorData = m_admin;
             oView.Data = oData;
             oView.AllowDataEdit = bEdit;
+            Run(oView.DisplayDialog, steps);
+            oView.DestroyDialog();
+        }
+
+        // Runs the action while the person takes one step on each new window on top (the view, a message box, the
+        // view again ...); a window that stays on top too long is closed.
+        static void Run(Action action, params Action<Form>[] steps)
+        {
             int iNext = 0, iTicks = 0;
             Form oLast = null;
             using (Timer oPerson = new Timer { Interval = 50 })
@@ -58,10 +65,14 @@ namespace RAMV.Tests
                         oTop.Close();
                 };
                 oPerson.Start();
-                oView.DisplayDialog();
+                action();
             }
-            oView.DestroyDialog();
             Assert.Equal(steps.Length, iNext);
+        }
+
+        static void Yes(Form oBox)
+        {
+            oBox.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick();
         }
 
         static T Find<T>(Form oForm, string sName) where T : Control
@@ -90,11 +101,12 @@ namespace RAMV.Tests
                 Click(f, "cmdOk");
             });
             Assert.True(oWindow.Dirty);
-            oWindow.GUID = CUtility.GetGUID();
-            m_db.InsertRecord(DataType.TimeWindow, oWindow);
+            CTimeWindowList oList = CTimeWindowList.GetInstance();
+            oList.OperatorData = m_admin;
+            string sKey = oList.New(oWindow);
 
             string sShown = null;
-            CTimeWindowData oSaved = (CTimeWindowData)m_db.GetRecord(DataType.TimeWindow, oWindow.GUID);
+            CTimeWindowData oSaved = (CTimeWindowData)oList.Select(sKey);
             Show(new CTimeWindowDataViewDialog(), oSaved, false, f =>
             {
                 sShown = string.Join("|", Find<TextBox>(f, "txtName").Text, Find<TextBox>(f, "txtDescription").Text,
@@ -107,11 +119,11 @@ namespace RAMV.Tests
             });
             Assert.Equal("Nights|after hours|22:00|06:00|1|True|True|False|True", sShown);
             Assert.True(oSaved.Dirty);
-            m_db.SetRecord(DataType.TimeWindow, oSaved);
-            Assert.Equal("Late nights", ((CTimeWindowData)m_db.GetRecord(DataType.TimeWindow, oWindow.GUID)).WindowName);
+            oList.Update(oSaved);
+            Assert.Equal("Late nights", ((CTimeWindowData)oList.Select(sKey)).WindowName);
 
-            m_db.DeleteRecord(DataType.TimeWindow, new ArrayList { oWindow.GUID });
-            Assert.Throws<NoRecordException>(() => m_db.GetRecord(DataType.TimeWindow, oWindow.GUID));
+            Run(() => oList.Delete(new ArrayList { sKey }), Yes);
+            Assert.Throws<NoRecordException>(() => oList.Select(sKey));
         }
 
         [Fact]
@@ -128,6 +140,55 @@ namespace RAMV.Tests
         }
 
         [Fact]
+        public void OperatorWithAWeakPasswordIsRefusedThenSavedShownAgainEditedAndDeleted()
+        {
+            CPasswordPolicy oPolicy = CPasswordPolicy.Create();
+            oPolicy.ApplyMinimumLength = true;
+            oPolicy.MinimumLength = 8;
+            oPolicy.ApplySingleNumericCharacter = true;
+            m_db.SetRecord(DataType.PasswordPolicy, oPolicy);
+
+            string sRefusal = null;
+            COperatorData oOperator = COperatorData.Create();
+            Show(new COperatorDataView(), oOperator, true, f =>
+            {
+                Find<TextBox>(f, "txtUserName").Text = "ann";
+                Find<TextBox>(f, "txtFullName").Text = "Ann Smith";
+                Find<NumericUpDown>(f, "txtSecurityLevel").Value = 3;
+                Find<TextBox>(f, "txtPassword").Text = Find<TextBox>(f, "txtConfirmPassword").Text = "short1";
+                Click(f, "btnOk");
+            },
+            box => { sRefusal = box.Text; box.Close(); },
+            f =>
+            {
+                Find<TextBox>(f, "txtPassword").Text = Find<TextBox>(f, "txtConfirmPassword").Text = "longer12";
+                Click(f, "btnOk");
+            });
+            Assert.Equal("PSWD_POLICY_LABEL", sRefusal);
+            Assert.True(oOperator.Dirty);
+            COperatorList oList = COperatorList.GetInstance();
+            oList.OperatorData = m_admin;
+            string sKey = oList.New(oOperator);
+
+            string sShown = null;
+            COperatorData oSaved = (COperatorData)oList.Select(sKey);
+            Show(new COperatorDataView(), oSaved, false, f =>
+            {
+                sShown = string.Join("|", Find<TextBox>(f, "txtUserName").Text, Find<TextBox>(f, "txtFullName").Text,
+                    Find<TextBox>(f, "txtPassword").Text, Find<NumericUpDown>(f, "txtSecurityLevel").Value, Find<TextBox>(f, "txtFullName").ReadOnly);
+                Click(f, "btnEdit");
+                Find<TextBox>(f, "txtFullName").Text = "Ann Jones";
+                Click(f, "btnOk");
+            });
+            Assert.Equal("ANN|Ann Smith|longer12|3|True", sShown);
+            oList.Update(oSaved);
+            Assert.Equal("Ann Jones", ((COperatorData)oList.Select(sKey)).Name);
+
+            Run(() => oList.Delete(new ArrayList { sKey }), Yes);
+            Assert.Throws<NoRecordException>(() => oList.Select(sKey));
+        }
+
+        [Fact]
         public void HistoryAndActivityEntriesOpenReadOnly()
         {
             CHistoryData oEvent = CHistoryData.Create();
@@ -140,7 +201,7 @@ namespace RAMV.Tests
             oEvent.EventDate = new DateTime(2024, 5, 6, 7, 8, 9);
             m_db.InsertRecord(DataType.History, oEvent);
             string sShown = null;
-            Show(new CHistoryDataView(), m_db.GetRecord(DataType.History, oEvent.HistoryID), false, f =>
+            Show(new CHistoryDataView(), CHistoryList.GetInstance().Select(oEvent.HistoryID), false, f =>
             {
                 TextBox[] boxes = f.Controls.Find("fraHistoryInfo", false)[0].Controls.OfType<TextBox>().ToArray();
                 sShown = string.Join("|", boxes.Where(b => b.ReadOnly).Select(b => b.Text)) + "|" + boxes.Count(b => !b.ReadOnly);
@@ -159,7 +220,7 @@ namespace RAMV.Tests
             oActivity.AccountNum = "1234/2";
             oActivity.PanelType = "B6512";
             m_db.InsertRecord(DataType.Activity, oActivity);
-            Show(new CActivityDataView(), m_db.GetRecord(DataType.Activity, oActivity.GUID), false, f =>
+            Show(new CActivityDataView(), CActivityList.GetInstance().Select(oActivity.GUID), false, f =>
             {
                 TextBox[] boxes = f.Controls.Find("fraActivityInfo", false)[0].Controls.OfType<TextBox>().ToArray();
                 sShown = string.Join("|", boxes.Where(b => b.ReadOnly).Select(b => b.Text)) + "|" + boxes.Count(b => !b.ReadOnly);
