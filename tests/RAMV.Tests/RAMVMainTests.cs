@@ -19,6 +19,7 @@ namespace RAMV.Tests
             using (Timer person = new Timer { Interval = 100 })
             {
                 bool busy = false, done = false;
+                Exception failure = null;
                 person.Tick += (s, e) =>
                 {
                     Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != dialog && f.Modal && f.Visible);
@@ -31,13 +32,20 @@ namespace RAMV.Tests
                     {
                         // The step runs after the tick, so a message box it opens can be answered by the next one.
                         busy = true;
-                        dialog.BeginInvoke((Action)(() => { done = user(dialog); busy = false; }));
+                        dialog.BeginInvoke((Action)(() =>
+                        {
+                            try { done = user(dialog); }
+                            catch (Exception e2) { failure = e2; done = true; dialog.Close(); }
+                            busy = false;
+                        }));
                     }
                 };
                 person.Start();
                 dialog.ShowDialog();
+                dialog.Dispose();
+                if (failure != null)
+                    throw failure;
             }
-            dialog.Dispose();
         }
 
         static readonly System.Collections.Generic.List<string> Boxes = new System.Collections.Generic.List<string>();
@@ -51,6 +59,41 @@ namespace RAMV.Tests
         static AdvancedSettings Group(Form dialog, string panel)
         {
             return (AdvancedSettings)Find<System.Windows.Forms.Panel>(dialog, panel).Controls[0];
+        }
+
+        [Fact]
+        public void AdvancedSettingsAreSavedAndReadBack()
+        {
+            using (TestDatabase database = new TestDatabase())
+            {
+                database.Use();
+                // As the configuration dialog's cloud tab opens it.
+                string shown = null;
+                Show(new AdvancedSettingsMain(CValues.CBS_ADVANCED_SETTINGS), dialog =>
+                {
+                    shown = Group(dialog, "pnlContent").txtCloudUrl.Text;
+                    Group(dialog, "pnlContent").txtCloudUrl.Text = "http://127.0.0.1:8090";
+                    Group(dialog, "pnl").txtCloudUrl.Text = "http://127.0.0.1:8091";
+                    Find<Button>(dialog, "btnOk").PerformClick();
+                    return true;
+                });
+                Assert.Equal(RAMVMain.Constants.launchTypeCloud, shown);
+                Assert.Equal("http://127.0.0.1:8090", database.Scalar("SELECT URL FROM WebServices WHERE ID = 2"));
+                Assert.Equal("http://127.0.0.1:8091", database.Scalar("SELECT URL FROM WebServices WHERE ID = 1"));
+
+                // Read back; the cellular URL goes back to its default.
+                string cloud = null;
+                Show(new AdvancedSettingsMain(CValues.CBS_ADVANCED_SETTINGS), dialog =>
+                {
+                    cloud = Group(dialog, "pnlContent").txtCloudUrl.Text;
+                    Group(dialog, "pnl").btnrestore.PerformClick();
+                    Find<Button>(dialog, "btnOk").PerformClick();
+                    return true;
+                });
+                Assert.Equal("http://127.0.0.1:8090", cloud);
+                Assert.Equal("", Convert.ToString(database.Scalar("SELECT URL FROM WebServices WHERE ID = 1")));
+                Assert.Equal("http://127.0.0.1:8090", database.Scalar("SELECT URL FROM WebServices WHERE ID = 2"));
+            }
         }
 
         [Fact]
