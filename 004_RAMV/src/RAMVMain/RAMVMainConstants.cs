@@ -142,7 +142,8 @@ namespace RAMVMain
 		public const string COLUMN_SELECT = "COLUMN_SELECT";
 		public const string SORT_ORDER_ASCENDING = "ASC";
 		public const string SORT_ORDER_DESCENDING = "DESC";
-		public const string DROPDOWN_DEFAULT_VALUE = "All";
+		/// <summary>The panel-type list's first entry, no type: empty, which the bulk operation's FilterData takes as no filter.</summary>
+		public const string DROPDOWN_DEFAULT_VALUE = "";
 		public const string EMPTY_QUOTE = "";
 		public const string NEWLINE_CHARACTER = "\n";
 		public const string KEYBOARD_TOP = "{TAB}";
