@@ -108,6 +108,19 @@ namespace RAMV.DataStorage
 		}
 
 
+        /// <summary>Whether the panel keeps to the micro-emissions limit, as the cloud reports it.</summary>
+        public bool Microemission
+        {
+            get { return m_bMicroemission; }
+            set
+            {
+                if(m_bMicroemission != value)
+                {
+                    m_bMicroemission = value;
+                }
+            }
+        }
+
         public bool Dirty
         {
             get { return m_bDirty; }
@@ -195,6 +208,7 @@ namespace RAMV.DataStorage
         private bool m_bIsRegistered;
         private bool m_bIsConnected;
         private DateTime? m_bLastStatusDateTime;
+        private bool m_bMicroemission;
 
 	}
 }

@@ -226,6 +226,12 @@ namespace RAMV.DataStorage
 			set { if (m_sGUID != value) { m_bDirty = true; m_sGUID = value; } }
 		}
 
+		/// <summary>An account the database holds (it has its GUID); a new one has none until it is saved.</summary>
+		public bool IsValid
+		{
+			get { return !string.IsNullOrEmpty(m_sGUID); }
+		}
+
 		public string Name
 		{
 			get { return m_sName; }

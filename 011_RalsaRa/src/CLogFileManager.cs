@@ -104,5 +104,13 @@ namespace RalsaRa
             {
             }
         }
+
+        /// <summary>
+        /// A line with a heading and its text and no class or function (the template view's).
+        /// </summary>
+        public void WriteLog(string sHeading, string slogText)
+        {
+            WriteLog(string.Empty, string.Empty, sHeading + slogText);
+        }
     }
 }

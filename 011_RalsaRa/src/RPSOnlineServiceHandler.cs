@@ -23,6 +23,10 @@ namespace RalsaRa
         public string companyId { get; set; }
         public string serviceId { get; set; }
         public string licenseExpDate { get; set; }
+        // The panel's wiring activation, micro-emissions limit and country (the template view's cloud details).
+        public bool isWiringActivated { get; set; }
+        public bool isMicroemissionsLimit { get; set; }
+        public int countryCode { get; set; }
     }
 
     /// <summary>

@@ -2,7 +2,8 @@
 // as RPSCloud.CBSRESTful calls it, keeps the panels it is given (in memory, and in the --data JSON file when
 // one is named), checks the basic (--user/--password) or bearer (--token) credentials it is configured with,
 // and has --licences licences for the dealer's panels: a panel takes one when it is first updated (412 when
-// none is free).
+// none is free). It also serves the cloud account service (/account/v1/accounts), which keeps the accounts it is
+// sent for an application whose ID and site key it is started with (--app-id, --site-key); it refuses any other.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,13 +33,14 @@ namespace OnlineServices
     public class CloudData
     {
         public List<CloudPanel> panels = new List<CloudPanel>();
+        public List<JObject> accounts = new List<JObject>();
     }
 
     public class CloudService
     {
         private const string Root = "/rest/intrusion/";
         private const string Panel = Root + "v1/panels/(?<id>[^/]+)";
-        private readonly string user, password, bearer, dataFile;
+        private readonly string user, password, bearer, dataFile, appId, siteKey;
         private readonly int licences;
         private readonly CloudData data = new CloudData();
 
@@ -48,6 +50,8 @@ namespace OnlineServices
             options.TryGetValue("password", out password);
             options.TryGetValue("token", out bearer);
             options.TryGetValue("data", out dataFile);
+            options.TryGetValue("app-id", out appId);
+            options.TryGetValue("site-key", out siteKey);
             string text;
             licences = options.TryGetValue("licences", out text) ? int.Parse(text) : 0;
             if (!string.IsNullOrEmpty(dataFile) && File.Exists(dataFile))
@@ -69,6 +73,22 @@ namespace OnlineServices
             server.Map("POST", Panel + "/token", Signed(c => WithPanel(c, IssueToken)));
             server.Map("DELETE", Panel + "/token", Signed(c => WithPanel(c, RevokeToken)));
             server.Map("POST", Panel + "/callback", Signed(c => WithPanel(c, p => CallBack(p, JObject.Parse(c.Body)))));
+            server.Map("POST", "/account/v1/accounts", c => AddOrUpdateAccount(JObject.Parse(c.Body)));
+        }
+
+        // An account of a known application replaces the one of the same product ID (the values stay as sent).
+        private Reply AddOrUpdateAccount(JObject account)
+        {
+            if (string.IsNullOrEmpty(appId) || (string)account["appId"] != appId || (string)account["siteKey"] != siteKey)
+                return new Reply(401);
+            lock (data)
+            {
+                data.accounts.RemoveAll(a => (string)a["productId"] == (string)account["productId"]);
+                data.accounts.Add(account);
+                if (!string.IsNullOrEmpty(dataFile))
+                    File.WriteAllText(dataFile, JsonConvert.SerializeObject(data, Formatting.Indented));
+            }
+            return new Reply(204);
         }
 
         private Func<Call, Reply> Signed(Func<Call, Reply> handler)
@@ -141,7 +161,9 @@ namespace OnlineServices
                 ["destination"] = p.destination,
                 ["serviceStates"] = new JArray(p.serviceStates),
                 ["connected"] = p.connected ? "true" : "false",
-                ["panelIp"] = p.panelIp
+                ["panelIp"] = p.panelIp,
+                // The dealer's subscription for the panel holds while the panel has its licence.
+                ["subscriptionStateValidated"] = p.licensed
             }.ToString();
         }
 

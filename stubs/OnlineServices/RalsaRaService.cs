@@ -281,8 +281,10 @@ namespace OnlineServices
             if ((string)panel["companyId"] != call.Query("companyId"))
                 return new Reply(403);
             JObject status = new JObject();
-            foreach (string field in new[] { "onlineStatus", "createDate", "updateDate", "deviceID", "sapCompanyID", "groupId", "companyId", "serviceId", "licenseExpDate" })
-                status[field] = panel[field];
+            foreach (string field in new[] { "onlineStatus", "createDate", "updateDate", "deviceID", "sapCompanyID", "groupId", "companyId", "serviceId", "licenseExpDate",
+                "isWiringActivated", "isMicroemissionsLimit", "countryCode" })
+                if (panel[field] != null)
+                    status[field] = panel[field];
             return Json(new JObject { ["Data"] = status });
         }
 

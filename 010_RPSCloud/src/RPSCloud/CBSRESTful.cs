@@ -176,6 +176,16 @@ namespace RPSCloud
             }   
         }
 
+        /// <summary>
+        /// Has every request carry the given bearer token (a signed-in operator's) in place of the dealer's
+        /// credentials.
+        /// </summary>
+        public void UseAccessToken(string accessToken)
+        {
+            _restClient = new RestClient(_webServiceUrl);
+            _restClient.AddDefaultParameter("Authorization", string.Format("Bearer {0}", accessToken), ParameterType.HttpHeader);
+        }
+
         public void SetupWebProxy(bool useProxy, string proxyURL, string proxyPort,
             bool useDefaultCredentials, string proxyUser, string proxyPassword, string proxyDomain)
         {

@@ -56,6 +56,20 @@ namespace RPSCloud
 
         private string m_operatorGUID = string.Empty;
 
+        /// <summary>
+        /// gets or sets the cloud domain, and the consent the signed-in operator gave and the page that edits it,
+        /// kept with the service (its requests carry none of them)
+        /// </summary>
+        public string DomainName { get; set; }
+        public string ConsentData { get; set; }
+        public string ConsentEditUrl { get; set; }
+
+        /// <summary>
+        /// gets or sets the signed-in operator's access token: when set, the requests of the service set up
+        /// by GetOnlyCBSDetails carry it in place of the dealer's credentials
+        /// </summary>
+        public string Cidm_Access_Token { get; set; }
+
         public CloudRestfulService()
         {
             _cbsREST = new CBSRESTful();
@@ -194,6 +208,8 @@ namespace RPSCloud
                 _cbsREST.SetupWebServiceOnlyCBS(this.wsInfo.WebServiceURL,
                                          this.wsInfo.WSDealerID,
                                          this.wsInfo.WSPassword, true);
+                if (!string.IsNullOrEmpty(this.Cidm_Access_Token))
+                    _cbsREST.UseAccessToken(this.Cidm_Access_Token);
             }
 
         }
@@ -293,11 +309,49 @@ namespace RPSCloud
             BadGateway = 118,
             Unavailable = 119,
             GatewayTimeout = 120,
-            EmpytId = 121
+            EmpytId = 121,
+
+            // Names the template view reads these statuses under (a status before the test, and the results it
+            // tests for), and the ones it tells apart that this service does not report.
+            NoError = OK,
+            ConnectionStatus_OK = OK,
+            CONNECT_STATUS_CONNECTED = OK,
+            InvalidCredentials = INVALID_CREDENTIALS,
+            AuthError = INVALID_CREDENTIALS,
+            CONNECT_CBS_INVALID_EMAIL = INVALID_CREDENTIALS,
+            ServerCommunicationError = ERROR,
+            NotConnected = 200,
+            UnableToConnect = NotConnected,
+            CONNECT_ERROR_NOT_CONNECTED = NotConnected,
+            ConnectionStatus_Inavlid_Script = 201,
+            None = 202,
+            SyncSucess = 203,
+            SyncFailed = 204,
+            RegisterSucess = 205,
+            FailedWithoutMessage = 206,
+            AlreadyRegisteredPS = 207,
+            InvalidInstallerID = 208,
+            ProductIDNotAvailable = 209,
+            InvalidProductId = 210,
+            InformationNotAvailable = 211,
+            PanelNotAvailableForPairing = 212,
+            NotPanelMaker = 213,
+            NotAMappedUserAccount = 214,
+            ProxyFailed = 215,
+            ProxyInvalidCredentials = 216,
+            ProxyAuthenticationFailed = 217,
+            ProxyConfigurationFileNotFound = 218,
+            ServerConnectionFailure = 219,
+            ProxyAuthenticationFailure = 220,
+            InvalidWebProxiesSettings = 221
         }
 
 
-        public void TestCloudConnection(ref string errorMessage, ref CloudConnectionStatus status)
+        /// <summary>
+        /// Tests the dealer's connection to the service; returns the dealer ID it tested when the test
+        /// succeeds, else an empty string.
+        /// </summary>
+        public string TestCloudConnection(ref string errorMessage, ref CloudConnectionStatus status)
         {
             errorMessage = string.Empty;
 
@@ -350,6 +404,40 @@ namespace RPSCloud
                         break;
                 }
             }
+            return status == CloudConnectionStatus.OK && this.wsInfo != null ? this.wsInfo.WSDealerID : string.Empty;
+        }
+
+        /// <summary>
+        /// The connection test the tree view runs: the same test of the dealer's credentials (the panel's
+        /// product ID and validation code it is given take no part in it).
+        /// </summary>
+        public void TestCloudConnection4mTreeview(string productID, string validationCode, out string errorMessage, out CloudConnectionStatus status)
+        {
+            errorMessage = string.Empty;
+            status = CloudConnectionStatus.NotConnected;
+            TestCloudConnection(ref errorMessage, ref status);
+        }
+
+        /// <summary>
+        /// The panel's cloud details as the web bridge reports them (RalsaRa.WebBridgeServiceHandler): its
+        /// service activated while the bridge gives it as ONLINE or OFFLINE, with the licence's expiry;
+        /// connected when ONLINE; its wiring, micro-emissions limit and country. Null when the bridge has no answer.
+        /// </summary>
+        public JSONPanelDetail GetOnlyCBSDetailsFromWebBridge(string panelID)
+        {
+            RalsaRa.WebbridgeCloudStatus bridgeStatus = new RalsaRa.WebBridgeServiceHandler().GetPanelCloudRegistrationStatus(panelID);
+            if (bridgeStatus == null || string.IsNullOrEmpty(bridgeStatus.onlineStatus))
+                return null;
+            string onlineStatus = bridgeStatus.onlineStatus.ToUpper();
+            return new JSONPanelDetail
+            {
+                cloudId = panelID,
+                connected = (onlineStatus == "ONLINE").ToString(),
+                serviceStates = new[] { new JSONServiceState { activated = onlineStatus == "ONLINE" || onlineStatus == "OFFLINE", expirationDate = bridgeStatus.licenseExpDate } },
+                IsWiringActivated = bridgeStatus.isWiringActivated,
+                isMicroemissionsLimit = bridgeStatus.isMicroemissionsLimit,
+                countryCode = bridgeStatus.countryCode
+            };
         }
 
         public CloudConnectionStatus GetPanelCloudConnectionStatus(string productID, ref string errorMessage)

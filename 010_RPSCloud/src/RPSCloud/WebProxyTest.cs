@@ -31,7 +31,15 @@ namespace RPSCloud
             NETWORK_DISCONNECT = WRONG_URL,
             FAILED_PROXY_AUTHENTICATION = BAD_PROXY_CREDENTIALS,
             OTHERS = ERROR,
-            FAILED_SERVERREPLY_EXPIRIED = 100
+            FAILED_SERVERREPLY_EXPIRIED = 100,
+
+            // Names the template view reads these statuses under, and the ones it tells apart that this test
+            // does not report.
+            CONNECT_STATUS_CONNECTED = OK,
+            Failed = ERROR,
+            InvalidCredentials = BAD_PROXY_CREDENTIALS,
+            AuthenticationFailed = 101,
+            ConfigurationFileNotFound = 102
         }
 
         public ProxyConnectionStatus TestProxyConnection(bool throwExceptions, 

@@ -40,7 +40,21 @@ namespace RPSCloud.Enums
             GatewayTimeout,
             NotFound,
             EmpytId,
-            CBSNotReachable
+            CBSNotReachable,
+
+            // The ones the template view tells apart that the service does not report.
+            None = 200,
+            ErrorRequest,
+            Disconnected,
+            InvalidDealerID,
+            InvalidInstallerID,
+            InvalidProductId,
+            InformationNotAvailable,
+            PanelNotAvailableForPairing,
+            NotPanelMaker,
+            RegisterSucess,
+            SyncFailed,
+            AlreadyRegisteredPS
         }
     }
 }

@@ -117,8 +117,32 @@ namespace RPSCloud.JSONObjects
             }
         }
         public string panelIp { get; set; }
+
+        // The panel's wiring activation, micro-emissions limit, country and subscription check, as the cloud reports them.
+        public bool IsWiringActivated { get; set; }
+        public bool isMicroemissionsLimit { get; set; }
+        public int countryCode { get; set; }
+        public bool subscriptionStateValidated { get; set; }
+
         public JSONPanelDetail()
         {
+        }
+
+        /// <summary>
+        /// The registration the views show: registered while the main service is activated, expired once an
+        /// activation has lapsed, else not registered (their resource texts).
+        /// </summary>
+        public string GetCBSRegistrationStatus()
+        {
+            string resourceID = Convert.ToBoolean(this.hasValidLicense) ? "IDS_CBSREGISTERED"
+                : string.IsNullOrEmpty(this.expirationDate) ? "IDS_CBSNOTREGISTER" : "IDS_CBSEXPIRED";
+            return RAMV.CResourceManger.GetInstance().GetResourceString(resourceID);
+        }
+
+        /// <summary>A panel can be registered while its main service is not activated.</summary>
+        public bool CheckIfRegisterbuttonCouldBeEnabled()
+        {
+            return !Convert.ToBoolean(this.hasValidLicense);
         }
 
 
