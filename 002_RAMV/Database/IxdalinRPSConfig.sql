@@ -72,6 +72,8 @@ CREATE TABLE [dbo].[Panel] (
     [CurrentPanelFirmware] nvarchar(50) NULL,
     [TargetPanelFirmware] nvarchar(50) NULL,
     [FirmwareUpdateResult] int NOT NULL DEFAULT 0,
+    -- the panel's id at the unattended-update service, where that service knows it (firmware status dialog)
+    [known_automation_panel_id] nvarchar(50) NULL,
     PRIMARY KEY ([GUID])
 )
 GO
@@ -553,14 +555,23 @@ INSERT INTO [dbo].[tblEncryptionKey] ([ID], [Name], [Value], [KeySize]) VALUES (
 GO
 INSERT INTO [dbo].[Proxy] ([ID], [Name], [UseProxy], [URL], [Port]) VALUES (1, N'Proxy', 0, N'', 0)
 GO
--- web service 2 is the cloud (010_RPSCloud reads its URL)
-INSERT INTO [dbo].[WebServiceTypes] ([ID], [Name]) VALUES (1, N'RSC')
+-- web services by WebserviceType: 1 cellular, 2 the cloud (010_RPSCloud reads its URL), 3 RSC; Advanced Settings
+-- edits the three URLs
+INSERT INTO [dbo].[WebServiceTypes] ([ID], [Name]) VALUES (1, N'Cellular')
 GO
 INSERT INTO [dbo].[WebServiceTypes] ([ID], [Name]) VALUES (2, N'Cloud')
 GO
-INSERT INTO [dbo].[WebServices] ([ID], [Name], [URL], [DefaultURL]) VALUES (1, N'RSC', N'', N'')
+INSERT INTO [dbo].[WebServiceTypes] ([ID], [Name]) VALUES (3, N'RSC')
+GO
+INSERT INTO [dbo].[WebServices] ([ID], [Name], [URL], [DefaultURL]) VALUES (1, N'Cellular', N'', N'')
 GO
 INSERT INTO [dbo].[WebServices] ([ID], [Name], [URL], [DefaultURL]) VALUES (2, N'Cloud', N'', N'')
+GO
+INSERT INTO [dbo].[WebServices] ([ID], [Name], [URL], [DefaultURL]) VALUES (3, N'RSC', N'', N'')
+GO
+-- the one reporting-destination instruction, which the configuration dialog updates in place (its reset state: all-zero
+-- addresses, port 7700, supervision 3, no AES key, not active)
+INSERT INTO [dbo].[ReportingDestinationInstruction] ([InstructionSetId], [SourceNetworkAddress], [SourcePortNUmber], [SourceSupervisionID], [NetworkAddressToReplace], [PortNumberToReplace], [SupervisionIDToReplace], [AESKeyToReplace]) VALUES (0, N'0.0.0.0', 7700, 3, N'0.0.0.0', 7700, 3, N'None')
 GO
 INSERT INTO [dbo].[PNoteTypes] ([NoteTypeID], [Name]) VALUES (1, N'Notes')
 GO
