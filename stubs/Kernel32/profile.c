@@ -1,5 +1,7 @@
-/* Stand-in for kernel32's GetPrivateProfileSection (Windows) where Mono runs the program: the handlers of part
- * 011 and the cloud sign-in read their INI files through it. It gives back the "key=value" lines of one section
+/* Stand-in for kernel32's GetPrivateProfileSection and GetTimeZoneInformation (Windows) where Mono runs the
+ * program: the handlers of part 011 and the cloud sign-in read their INI files through the first, the data views
+ * ask the second whether daylight saving time is in effect.
+ * GetPrivateProfileSection: It gives back the "key=value" lines of one section
  * (section names compared without case; blank and ';' comment lines left out), each ended by NUL, the list ended
  * by one more NUL, cut to the buffer's size; the number of characters copied, 0 when there is no such file or
  * section. Windows paths are taken with their backslashes as slashes. RAMV.dll.config maps the call here. */
@@ -7,6 +9,7 @@
 #include <string.h>
 #include <strings.h>
 #include <ctype.h>
+#include <time.h>
 
 static char *trim(char *s)
 {
@@ -61,4 +64,37 @@ int GetPrivateProfileSection(const char *section, char *buffer, int size, const 
     fclose(f);
     buffer[used] = '\0';
     return used;
+}
+
+/* GetTimeZoneInformation: this machine's zone as the C library knows it (TZ): the bias in minutes west of UTC and
+ * the two names (no transition dates); 2 while daylight saving time is in effect, 1 while standard time is, 0 when
+ * the zone keeps no daylight saving time. */
+typedef struct { unsigned short year, month, dayOfWeek, day, hour, minute, second, milliseconds; } SYSTEMTIME;
+typedef struct {
+    int Bias;
+    unsigned short StandardName[32];
+    SYSTEMTIME StandardDate;
+    int StandardBias;
+    unsigned short DaylightName[32];
+    SYSTEMTIME DaylightDate;
+    int DaylightBias;
+} TIME_ZONE_INFORMATION;
+
+unsigned int GetTimeZoneInformation(TIME_ZONE_INFORMATION *zone)
+{
+    time_t now = time(NULL);
+    struct tm local;
+    int i;
+
+    tzset();
+    localtime_r(&now, &local);
+    memset(zone, 0, sizeof *zone);
+    zone->Bias = (int)(timezone / 60);
+    for (i = 0; i < 31 && tzname[0][i]; i++)
+        zone->StandardName[i] = (unsigned char)tzname[0][i];
+    for (i = 0; i < 31 && tzname[1][i]; i++)
+        zone->DaylightName[i] = (unsigned char)tzname[1][i];
+    if (!daylight)
+        return 0;
+    return local.tm_isdst > 0 ? 2 : 1;
 }

@@ -14,7 +14,7 @@ namespace RAMV.Tests
     // and a record, shows itself modally, and the record it hands back goes to the database through its list.
     // The database is the SQL Server stand-in (TestDatabase). A person at the screen is a WinForms timer on the
     // test's own thread acting on the window on top.
-    public class DataViewTests : IDisposable
+    public partial class DataViewTests : IDisposable
     {
         readonly TestDatabase m_database = new TestDatabase();
         readonly CDatabaseManager m_db;

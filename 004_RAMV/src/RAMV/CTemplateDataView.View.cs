@@ -183,6 +183,8 @@ namespace RAMV
             InitializeRAMVTextBox();
             m_oResourceManger = CResourceManger.GetInstance();
             SelectedType = sType;
+            // The combos' items are in place before the caller hands in the data and the edit mode, which fill them.
+            InitalizeScreenText();
         }
 
         public override void DisplayDialog()
@@ -239,13 +241,21 @@ namespace RAMV
                 tabType = TabList.Existing;
                 m_oTemplateData = (CAccountData)CDatabaseManager.GetInstance().GetRecord(DataType.Panel, oPanelList.SelectedPanel);
             }
+            // The panel type chosen (or the copy's own) with its name and source, as the panel view takes them.
+            m_oTemplateData.PanelType = oPanelList.PanelType;
+            m_oTemplateData.PanelSource = oPanelList.PanelSource;
+            m_oTemplateData.Type = oPanelList.Type;
+            oPanelList.DismissDialog();
+            // The edit mode, set while the template had no type yet, took the network tab away; the chosen type
+            // decides again (UpdateScreenAccess).
+            if (!tbPanelData.TabPages.Contains(tpNetwork))
+                tbPanelData.TabPages.Insert(1, tpNetwork);
             Data = m_oTemplateData;
             return true;
         }
 
         private void ShowView()
         {
-            InitalizeScreenText();
             PopulateScreenWithData();
             UpdateScreenAccess();
             ShowDialog(Parent);
@@ -322,7 +332,6 @@ namespace RAMV
             txtAck1.Value = m_oTemplateData.Ack1;
             txtAck2.Value = m_oTemplateData.Ack2;
             txtCharTimeOut.Value = m_oTemplateData.CharTimeOut;
-            ReloadTimeZonesInUTC();
             if (m_oTemplateData.FirstLanguage < cboFirstLanguage.Items.Count)
                 cboFirstLanguage.SelectedIndex = m_oTemplateData.FirstLanguage;
             if (m_oTemplateData.SecondLanguage < cboSecondLanguage.Items.Count)

@@ -1,0 +1,86 @@
+using System.Collections;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using RAMV.DataBaseManager;
+using RAMV.DataStorage;
+using RAMV.ExceptionHandler;
+using RAMV.GlobalSettings;
+using Xunit;
+
+namespace RAMV.Tests
+{
+    // The template view, as the main window opens it (New with the panel type list first, then View of the saved
+    // template); out of the test build until the view comes in (RAMV.csproj, "not yet: 004 data views").
+    public partial class DataViewTests
+    {
+        // The panel type list a new template starts from: the plain panel type the test adds.
+        static void PlainType(Form oList)
+        {
+            ListBox oTypes = Find<ListBox>(oList, "lstPanelTypes");
+            oTypes.SelectedIndex = oTypes.Items.Cast<DataRowView>().ToList().FindIndex(r => (int)r["PanelTypeID"] == 30);
+            Click(oList, "btnOk");
+        }
+
+        CTemplateDataView NewTemplateView()
+        {
+            m_database.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID) VALUES (30, N'Plain', N'30.dat', 2, 1)");
+            return new CTemplateDataView("") { IsNewTemplate = true };
+        }
+
+        [Fact]
+        public void TemplateIsEnteredSavedShownAgainEditedAndDeleted()
+        {
+            CAccountData oTemplate = CAccountData.Create();
+            Show(NewTemplateView(), oTemplate, true, PlainType, f =>
+            {
+                Find<TextBox>(f, "txtPanelName").Text = "Shops";
+                Find<TextBox>(f, "txtStreet").Text = "Main";
+                Find<TextBox>(f, "txtCity").Text = "Springfield";
+                Find<TextBox>(f, "txtIpAddress").Text = "10.0.0.5";
+                Find<TextBox>(f, "txtPanelPort").Text = "7701";
+                Click(f, "btnOk");
+            });
+            Assert.True(oTemplate.Dirty);
+            // The template list's New and Select number the data file and look up the panel type through hidden
+            // strings (README); the template is stored and read back as they do it before those steps.
+            oTemplate.GUID = CUtility.GetGUID();
+            oTemplate.Category = "T";
+            m_db.InsertRecord(DataType.Account, oTemplate);
+            CTemplateList oList = CTemplateList.GetInstance();
+            oList.OperatorData = m_admin;
+            string sKey = oTemplate.GUID;
+
+            string sShown = null;
+            CAccountData oSaved = (CAccountData)m_db.GetRecord(DataType.Account, sKey);
+            Show(new CTemplateDataView(""), oSaved, false, f =>
+            {
+                sShown = string.Join("|", Find<TextBox>(f, "txtPanelName").Text, Find<TextBox>(f, "txtStreet").Text, Find<TextBox>(f, "txtCity").Text,
+                    Find<TextBox>(f, "txtIpAddress").Text, Find<TextBox>(f, "txtPanelPort").Text, Find<TextBox>(f, "txtCity").ReadOnly, oSaved.PanelType);
+                Click(f, "btnEdit");
+                Find<TextBox>(f, "txtCity").Text = "Shelbyville";
+                Click(f, "btnOk");
+            });
+            Assert.Equal("Shops|Main|Springfield|10.0.0.5|7701|True|30", sShown);
+            Assert.True(oSaved.Dirty);
+            oList.Update(oSaved);
+            Assert.Equal("Main Shelbyville  ", ((CAccountData)m_db.GetRecord(DataType.Account, sKey)).Address);
+
+            Run(() => oList.Delete(new ArrayList { sKey }), Yes);
+            Assert.Throws<NoRecordException>(() => m_db.GetRecord(DataType.Account, sKey));
+        }
+
+        [Fact]
+        public void TemplateWithoutANameIsRefused()
+        {
+            string sRefusal = null;
+            CAccountData oTemplate = CAccountData.Create();
+            Show(NewTemplateView(), oTemplate, true, PlainType,
+                f => { Find<TextBox>(f, "txtIpAddress").Text = "10.0.0.5"; Click(f, "btnOk"); },
+                box => { sRefusal = Find<Label>(box, "lblErrorMessage").Text; box.Close(); },
+                f => Click(f, "btnCancel"));
+            Assert.Equal("IDS_DEFAULT_EXCEPTION_NAME_NO_RECORDS", sRefusal);
+            Assert.False(oTemplate.Dirty);
+        }
+    }
+}
