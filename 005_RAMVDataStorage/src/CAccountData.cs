@@ -12,7 +12,7 @@ namespace RAMV.DataStorage
 	/// list entry and its account notes, as the database manager's account query joins them. Every
 	/// tracked setter marks the record dirty only when the value actually changes.
 	/// </summary>
-	public class CAccountData : IData
+	public partial class CAccountData : IData
 	{
 		/// <summary>The note type of the system note (PanelNotes.NoteTypeID), as the notes tables are filtered by it.</summary>
 		public const string BKEY_WHERECLAUSE_ARRIVALCOD = "1";
@@ -227,6 +227,12 @@ namespace RAMV.DataStorage
 		{
 			get { return m_sGUID; }
 			set { if (m_sGUID != value) { m_bDirty = true; m_sGUID = value; } }
+		}
+
+		/// <summary>An account the database holds (it has its GUID); a new one has none until it is saved.</summary>
+		public bool IsValid
+		{
+			get { return !string.IsNullOrEmpty(m_sGUID); }
 		}
 
 		public string Name

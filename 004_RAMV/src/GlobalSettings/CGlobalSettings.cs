@@ -12,7 +12,7 @@ namespace RAMV.GlobalSettings
 	/// timeouts from); a value that is not there gives the default a new machine starts with: the
 	/// database is a SQL Server on this machine (127.0.0.1), reached with SQL Server authentication.
 	/// </summary>
-	public class CGlobalSettings
+	public partial class CGlobalSettings
 	{
 		public const string APPLICATIONREGKEY = @"Ixdalin\RPS";
 		public const string REGISTRY_ROOT = @"SOFTWARE\" + APPLICATIONREGKEY;
@@ -154,7 +154,7 @@ namespace RAMV.GlobalSettings
 				case FolderType.DBVersion:
 					return PRODUCT_VERSION;
 				case FolderType.AppFolder: return sAppFolder;
-				case FolderType.Resources: return Path.Combine(sAppFolder, "Resources");
+				case FolderType.Resources: return Path.Combine(sAppFolder, "Resources") + Path.DirectorySeparatorChar;
 				case FolderType.Templates: return Path.Combine(sAppFolder, "Templates");
 				case FolderType.DatabaseSchemaPath: return Path.Combine(sAppFolder, "Database");
 				case FolderType.DataFolder: return Path.Combine(sDataRoot, "Data");
@@ -224,6 +224,7 @@ namespace RAMV.GlobalSettings
 			return sFolder + Path.DirectorySeparatorChar;
 		}
 
+		/// <summary>The program's pictures and help; ends in a separator, as its callers add a file name to it.</summary>
 		public static string GetResourcesFolder()
 		{
 			return GetFolderValue(FolderType.Resources);

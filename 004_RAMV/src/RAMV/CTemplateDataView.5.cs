@@ -10,10 +10,10 @@ using RAMV.DataStorage;
 using RAMV.UTIL;
 using RAMV;
 using RPSCellular;
-using RAMV.ConfigurationSettings.CBSDataHelper;
-using Ixdalin.UHS.Service.CBS.CMComponent.Model.CBSInfo;
 using RPSCloud;
 using RPSCloud.JSONObjects;
+using WSStateInfo = RPSCloud.WSStateInfo;
+using WSConnectionStatus = RPSCellular.Cellular.WSConnectionStatus;
 
 namespace RAMV
 {
@@ -53,14 +53,14 @@ namespace RAMV
                 {
                     // Starts as not connected so that a null service falls through to the
                     // connection error message.
-                    WSConnectionStatus cellularConn = WSConnectionStatus.CONNECT_ERROR_NOT_CONNECTED;
+                    WSConnectionStatus cellularConn = WSConnectionStatus.TestConnectionFailed;
                     if (oWylessService != null)
                     {
                         cellularConn = oWylessService.TestService(ref sFaultMessage);
                     }
 
 
-                if (oWylessService != null && cellularConn == WSConnectionStatus.CONNECT_STATUS_CONNECTED)
+                if (oWylessService != null && cellularConn == WSConnectionStatus.ConnectionOk)
                 {
 
                         
@@ -217,14 +217,14 @@ namespace RAMV
                 if (ValidateCellularService(oWylessService))
                 {
                     
-					WSConnectionStatus cellularConn = WSConnectionStatus.CONNECT_ERROR_NOT_CONNECTED;
+					WSConnectionStatus cellularConn = WSConnectionStatus.TestConnectionFailed;
                     if (oWylessService != null)
                     {
                         cellularConn = oWylessService.TestService(ref sFaultMessage);
                     }
 
                     
-                    if (oWylessService != null && cellularConn == WSConnectionStatus.CONNECT_STATUS_CONNECTED)
+                    if (oWylessService != null && cellularConn == WSConnectionStatus.ConnectionOk)
                     {
 
                         // The plan ID comes from the bound row's hidden PlanID column, not the

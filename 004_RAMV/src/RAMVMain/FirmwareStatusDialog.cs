@@ -5,14 +5,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Data;
-using RAMVControls;
 using System.ComponentModel;
-using RPSDataSetTableAdapters;
 using RAMV.GlobalSettings;
-using RAMV.DatabaseManager.DAO.DataModel;
-using RAMV.Global.Settings;
-using RAMV.Global.Operations;
-using RAMVGlobalOperation;
 
 namespace RAMVMain
 {
@@ -151,10 +145,10 @@ namespace RAMVMain
                 if (sFWStausindex > 0)
                 {
                     // Filters on the combo index itself, not on the bound enum value. For example,
-                    // index 3 becomes "FirmwareStatus=3". This matches stored values only while
-                    // the enum members, in the order Enum.GetValues returns them, have underlying
-                    // values equal to their positions.
-                    conditions.Add($"FirmwareStatus={sFWStausindex}");
+                    // index 3 becomes "FirmwareUpdateResult=3", the stored status. This matches stored
+                    // values only while the enum members, in the order Enum.GetValues returns them,
+                    // have underlying values equal to their positions.
+                    conditions.Add($"FirmwareUpdateResult={sFWStausindex}");
                 }
 
                 // Always filter panels with non-empty known_automation_panel_id
@@ -231,23 +225,25 @@ namespace RAMVMain
                 oFirmwareStatusTable = ovjbulkpanelOperation.GetPanelFWStatusData(sSerchCondition);
                 foreach (DataRow row in oFirmwareStatusTable.Rows)
                 {
-                    // Maps the exact, case-sensitive Status text to the enum. An empty or
-                    // unrecognised Status leaves FirmwareStatus as the query returned it.
-                    if (row["Status"].ToString() != "")
+                    // The status is stored as its number (FirmwareUpdateResult); its name in capitals
+                    // is mapped to the enum. A status without a text here (none yet) leaves
+                    // FirmwareStatus as the query returned it.
+                    string sStatus = ((FwOverUnattendedStatus)Convert.ToInt32(row["FirmwareUpdateResult"])).ToString().ToUpper();
+                    if (sStatus != "")
                     {
-                        if (row["Status"].ToString() == "SCHEDULED")
+                        if (sStatus == "SCHEDULED")
                         {
                             row["FirmwareStatus"] = FwOverUnattendedStatus.Scheduled;
                         }
-                        else if (row["Status"].ToString() == "SUCCESSFUL")
+                        else if (sStatus == "SUCCESSFUL")
                         {
                             row["FirmwareStatus"] = FwOverUnattendedStatus.Successful;
                         }
-                        else if (row["Status"].ToString() == "FAILED")
+                        else if (sStatus == "FAILED")
                         {
                             row["FirmwareStatus"] = FwOverUnattendedStatus.Failed;
                         }
-                        else if (row["Status"].ToString() == "SKIPPED")
+                        else if (sStatus == "SKIPPED")
                         {
                             row["FirmwareStatus"] = FwOverUnattendedStatus.Skipped;
                         }
@@ -257,10 +253,9 @@ namespace RAMVMain
                 grdViewFirmwareUpdate.DataSource = oFirmwareStatusTable;
                 btnUnattenStausSearch.Enabled = false;
                 btnClear.Enabled = false;
-                // The Status column is generated from the returned table and is hidden because
-                // FirmwareStatus shows the same state. If the result has no Status column, the
-                // lookup is null and the exception is logged after the grid is bound.
-                grdViewFirmwareUpdate.Columns["Status"].Visible = false;
+                // The FirmwareUpdateResult column is generated from the returned table and is hidden
+                // because FirmwareStatus shows the same state.
+                grdViewFirmwareUpdate.Columns["FirmwareUpdateResult"].Visible = false;
                 grdViewFirmwareUpdate.AllowUserToAddRows = false;
             }
             catch (Exception exp)
