@@ -158,6 +158,7 @@ namespace RAMV.GlobalSettings
 				case FolderType.TemporaryFiles: return Path.Combine(Path.GetTempPath(), "RPS");
 				case FolderType.LogFileLocation: return Path.Combine(sDataRoot, "Log");
 				case FolderType.ARCHIVE: return Path.Combine(sDataRoot, "Archive");
+				case FolderType.RAMVColors: return "1";
 				default: return string.Empty;
 			}
 		}

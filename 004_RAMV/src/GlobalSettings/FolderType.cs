@@ -12,7 +12,7 @@ namespace RAMV.GlobalSettings
 		DataBaseType = DatabaseType, FolderType_DatabaseType = DatabaseType, DBTYPE = DatabaseType, UserDBType = DatabaseType,
 		SQLServerName,
 		UserSQLServerName = SQLServerName, SERVERNAME = SQLServerName, DataBaseServerLocation = SQLServerName,
-		FolderType_DatabaseServer = SQLServerName, SQLServerRoot = SQLServerName,
+		FolderType_DatabaseServer = SQLServerName,
 		DatabaseName,
 		UserDatabaseName = DatabaseName, SQLDATABASENAME = DatabaseName, DataBaseName = DatabaseName,
 		FolderType_DatabaseName = DatabaseName, UserDatabase = DatabaseName,
@@ -43,11 +43,11 @@ namespace RAMV.GlobalSettings
 		DefaultFolder = AppFolder, Location = AppFolder, eFolderGlobal = AppFolder,
 		Resources,
 		ResourceFolder = Resources, HelpResources = Resources, LanguageFolder = Resources, Content = Resources,
-		eLogoFolder = Resources, RAMVColors = Resources, ShowColorsFolder = Resources, COLORINSTORAGES = Resources,
+		eLogoFolder = Resources,
 		Templates,
 		SCRP_CREATEFILESFOLDER = Templates,
 		DatabaseSchemaPath,
-		enumSQLDir = DatabaseSchemaPath,
+		enumSQLDir = DatabaseSchemaPath, SQLServerRoot = DatabaseSchemaPath,
 
 		// Folders of the program's data
 		DataFolder,
@@ -68,5 +68,9 @@ namespace RAMV.GlobalSettings
 		LogFile = LogFileLocation, DIR_ACTIVITY_LOG = LogFileLocation, m_sLogDir = LogFileLocation,
 		ARCHIVE,
 		EXPORT_XML = ARCHIVE, m_strArchivePath = ARCHIVE, BACKUP_FOLDER = ARCHIVE, RAMVBackupFolder = ARCHIVE,
+
+		// Display settings: whether the lists show their colours (1) or not (0)
+		RAMVColors,
+		ShowColorsFolder = RAMVColors, COLORINSTORAGES = RAMVColors,
 	}
 }

@@ -10,7 +10,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.ServiceProcess;
 using System.Windows.Forms.VisualStyles;
-using Encryption;
+using RAMV.Encryption;
 
 using RAMV.UTIL;
 using RAMV.Archive;
@@ -26,7 +26,6 @@ using RPSCloud;
 using RalsaRa;
 using Microsoft.IdentityModel;
 using Bosch;
-using Bosch.Account.Assistant;
 using Bosch.AccountAssistant;
 using Bosch.CertMakerComponent.Api;
 using System.Threading.Tasks;

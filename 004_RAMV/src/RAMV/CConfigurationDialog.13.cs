@@ -7,7 +7,6 @@ using System.Net.Mail;
 using System.Security.Cryptography;
 using System.Web;
 using System.Windows.Forms;
-using Ixdalin.PanelConfig;
 using Ixdalin.RpsSystemData;
 using IdentityModel.OidcClient;
 using RAMVMain;

@@ -19,17 +19,15 @@ using System.ServiceProcess;
 using System.Timers;
 using System.Net.Http;
 using System.Data.SqlTypes;
-using Ixdalin.Libraries.CIAMLibrary;
 using RPSCloud;
 using RPSLicensing;
-using Ixdalin.PanelConfig.Interfaces;
 using Interop.RPSReport;
 using Microsoft.Win32;
 using RAMV.DataBaseManager;
+using RalsaRa;
 using RAMV.DataStorage;
 using RAMV.ConfigurationSettings;
 using RAMV.UTIL;
-using ActivityLog;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Microsoft.SqlServer.Server;
@@ -557,10 +555,9 @@ namespace RAMV
             }
 
             
-            // The Configuration folder value must parse as a short, otherwise FormatException
-            // leaves this method. Only the value 1 checks Show Colors, and this overrides the true
-            // set earlier.
-            if (short.Parse(GlobalSettings.CGlobalSettings.GetFolderValue(GlobalSettings.FolderType.Configuration)) == 1)
+            // The colour setting must parse as a short, otherwise FormatException leaves this
+            // method. Only the value 1 checks Show Colors, and this overrides the true set earlier.
+            if (short.Parse(GlobalSettings.CGlobalSettings.GetFolderValue(GlobalSettings.FolderType.RAMVColors)) == 1)
             {
                 chkShowColors.Checked = true;
             }

@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Ixdalin.AccountAssistant.Network;
 using Microsoft.Win32;
 using RAMV.UTIL;
 using RAMV.ConfigurationSettings;
@@ -1109,8 +1108,6 @@ namespace RAMV
 
         #endregion
 
-        #endregion
-        #endregion
 
         /// <summary>
         /// Pairs a changed online service key with this installation's RPS identifier, then stores

@@ -23,10 +23,6 @@ using Newtonsoft.Json;
 using NET_ViperLegacy;
 using Bosch.AccountAssistant;
 using Bosch.CertMakerComponent.Api;
-using Bosch.CertMakerComponent.CustomControl.IO;
-using Bosch.CertMakerComponent.CustomControl.Resources;
-using Bosch.CertMakerComponent.CustomControl.EnrollmentCertificateRegistration.Strategies;
-using Bosch.PanelConfig.Interfaces;
 
 namespace RAMV
 {

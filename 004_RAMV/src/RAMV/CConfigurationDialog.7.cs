@@ -25,7 +25,6 @@ using RAMV.Encryption;
 using RalsaRa;
 using RPSLicensing;
 using System.Threading.Tasks;
-using ActivityLog;
 #endregion
 #endregion
 namespace RAMV

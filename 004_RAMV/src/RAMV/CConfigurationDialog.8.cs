@@ -1,7 +1,6 @@
 using Bosch.CertMakerComponent.Api;
-using Bosch.PanelConfig.Interfaces;
 using Bosch.RpsSystemData.Interfaces;
-using DatFileIntegration;
+using RAMV.DatFileIntegration;
 using System;
 using System.Collections.Generic;
 using System.Data;

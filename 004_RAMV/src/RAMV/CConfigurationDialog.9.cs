@@ -1067,7 +1067,6 @@ private void RestoreRPSDatabase(string BackupPath, string ConnectionString, stri
             }
         }
 
-        #endregion . Backup/Restore database ....
 
         //Method for Button Click of Upgrade
         private async void btnUpgrade_Click(object sender, EventArgs e)//Backup database call from button upgrade
@@ -1166,7 +1165,6 @@ private void RestoreRPSDatabase(string BackupPath, string ConnectionString, stri
                 DataBaseManager.CErrorLog.GetInstance().ShowMessage(dbUpdateExp);
             }
         }
-        #endregion
         //Button for getting Key
         private void lnkGetKey_Click(object sender, LinkLabelLinkClickedEventArgs e)
         {

@@ -1,4 +1,3 @@
-using Bosch.PanelConfig.Interfaces;
 using CefSharp;
 using RAMV;
 using RAMV.ConfigurationSettings;

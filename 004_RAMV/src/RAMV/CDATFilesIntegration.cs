@@ -15,7 +15,6 @@ using RAMV.RAMVControls;
 using Bosch.CertMakerComponent.Api;
 using RpsConfigurationServices;
 using Bosch.CertMakerComponent.CustomControl;
-using Bosch.PanelConfig.Interfaces;
 
 namespace RAMV
 {

@@ -221,7 +221,7 @@ namespace RAMV
     }
 
     /// <summary>
-    /// Picks a modem for a panel type from the modems the database lists for it (ModemOptions); the pick
+    /// Picks a modem for a panel type from the modems the database lists for it (ModemStrings); the pick
     /// gives its init and reset strings, optionally for every panel type.
     /// </summary>
     public class CSelectModemDialog : CConfigurationEditDialog
@@ -250,7 +250,7 @@ namespace RAMV
             {
                 txtPanelName.Text = PanelName;
                 chkApplyToAll.Visible = ShowApplyToAll;
-                m_dtModems = CDatabaseManager.GetInstance().GetDataTable(TableType.ModemOptions, ConditionType.PanelTypeID, PanelTypeID);
+                m_dtModems = CDatabaseManager.GetInstance().GetDataTable(TableType.ModemStrings, ConditionType.Key, PanelTypeID);
                 if (m_dtModems != null)
                 {
                     foreach (DataRow oRow in m_dtModems.Rows)

@@ -8,8 +8,6 @@ using RAMV.UTIL;
 using RAMV.DataStorage;
 using RAMV.Encryption;
 
-using RpsOnlineServices.StatusCodes;
-using RpsOnlineServices.ServiceFault;
 using RalsaRa;
 using RPSCloud;
 using Microsoft.Win32;
