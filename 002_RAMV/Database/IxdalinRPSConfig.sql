@@ -464,6 +464,33 @@ CREATE TABLE [dbo].[Module_Details] (
 GO
 CREATE TABLE [dbo].[Panel_Module_ID_Grouping] ([PanelID] int NOT NULL, [ModuleID] nvarchar(50) NOT NULL)
 GO
+-- the configuration dialog: the last database operation the installer or upgrade ran (its database tab shows the
+-- latest), the options this installation has (its tabs show by them) and the EZ accounts' automatic call-in
+CREATE TABLE [dbo].[LastActivitySummary] (
+    [OperationName] int NOT NULL,
+    [LastOpertationExecuted] datetime NULL,
+    [UpgradeScriptName] nvarchar(255) NULL,
+    [DatabaseVersion] nvarchar(20) NULL,
+    [LogPath] nvarchar(255) NULL,
+    [BackupStatus] int NULL,
+    [UpgradeScriptStatus] int NULL,
+    [ConfigAccountBeforeOperation] int NULL,
+    [ConfigAccountAfterOperation] int NULL,
+    [CreateDBStatus] int NULL,
+    [RestoreDBStatus] int NULL
+)
+GO
+CREATE TABLE [dbo].[RPS_USER_ROLES] ([roleID] int NOT NULL PRIMARY KEY, [roleName] nvarchar(100) NULL)
+GO
+CREATE TABLE [dbo].[EZAutomaticCallIn] (
+    [PanelName] nvarchar(50) NOT NULL PRIMARY KEY,
+    [DayOfWeek] int NOT NULL DEFAULT 0,
+    [CallInHour] int NOT NULL DEFAULT 0,
+    [CallInMinute] int NOT NULL DEFAULT 0,
+    [Frequency] int NOT NULL DEFAULT 0,
+    [DayOfMonth] int NOT NULL DEFAULT 0
+)
+GO
 CREATE TABLE [dbo].[LocalFirmwares] (
     [GUID] nvarchar(50) NOT NULL PRIMARY KEY,
     [FileName] nvarchar(255) NULL,
@@ -601,6 +628,12 @@ INSERT INTO [dbo].[DefaultDAT] ([PanelTypeID], [PIFDATAFILE]) VALUES
     (63, N'63.dat'), (64, N'64.dat'), (65, N'65.dat'), (66, N'66.dat'), (67, N'67.dat'), (68, N'68.dat'), (69, N'69.dat'),
     (70, N'70.dat'), (71, N'71.dat'), (72, N'72.dat'), (73, N'73.dat'), (74, N'74.dat'), (75, N'75.dat'), (76, N'76.dat'),
     (77, N'77.dat'), (78, N'78.dat'), (79, N'79.dat'), (80, N'80.dat'), (81, N'81.dat'), (82, N'82.dat'), (83, N'83.dat')
+GO
+-- the installation's options: the firmware files, the cellular library and the VPN update (the configuration
+-- dialog keeps its firmware, cellular and VPN tabs for them); each panel type is a firmware module of its own
+INSERT INTO [dbo].[RPS_USER_ROLES] ([roleID], [roleName]) VALUES (3, N'RPSImportFirmwareFiles'), (4, N'RPSCellularLibrary'), (5, N'RPS_VPNUPDATE')
+GO
+INSERT INTO [dbo].[Module_Details] ([Module_ID], [Firmware_Type], [Module_Name]) SELECT CAST([PanelTypeID] AS nvarchar(50)), N'Panel', [Name] FROM [dbo].[PanelTypes]
 GO
 -- the activity types (ActivityTypes.ID is eActivityTypesID's value, Name and DisplayCode its name, the text the
 -- resource manager shows); row 0 is the root the configuration dialog's activity list skips, the others are its

@@ -563,6 +563,28 @@ namespace RAMV.DataStorage
 		public void UpdateUS1B_V2Info(string sGUID, ref DataTable dtPanels) { SavePanelTypeInfo(sGUID); }
 		public void UpdateUS1AInfo(string sGUID, ref DataTable dtPanels) { SavePanelTypeInfo(sGUID); }
 
+		/// <summary>
+		/// The automatic call-in an EZ account is given by the unattended settings: the day of the week, the
+		/// hour and minute, the frequency and the day of the month (EZAutomaticCallIn, one row an account).
+		/// </summary>
+		public static void EZ_UpdateAutomaticCallIn(int iDayOfWeek, int iHour, int iMinute, int iFrequency, int iDayOfMonth, string sPanelName)
+		{
+			using (SqlConnection oConnection = new SqlConnection(CGlobalSettings.GetServerDBConnectString()))
+			{
+				oConnection.Open();
+				SqlCommand oCommand = new SqlCommand("DELETE FROM EZAutomaticCallIn WHERE PanelName = @Name; "
+					+ "INSERT INTO EZAutomaticCallIn (PanelName, DayOfWeek, CallInHour, CallInMinute, Frequency, DayOfMonth) "
+					+ "VALUES (@Name, @DayOfWeek, @Hour, @Minute, @Frequency, @DayOfMonth)", oConnection);
+				oCommand.Parameters.AddWithValue("@Name", sPanelName);
+				oCommand.Parameters.AddWithValue("@DayOfWeek", iDayOfWeek);
+				oCommand.Parameters.AddWithValue("@Hour", iHour);
+				oCommand.Parameters.AddWithValue("@Minute", iMinute);
+				oCommand.Parameters.AddWithValue("@Frequency", iFrequency);
+				oCommand.Parameters.AddWithValue("@DayOfMonth", iDayOfMonth);
+				oCommand.ExecuteNonQuery();
+			}
+		}
+
 		/// <summary>An account without a row keeps the values it has.</summary>
 		private void LoadPanelTypeInfo(string sGUID)
 		{

@@ -216,6 +216,10 @@ namespace RalsaRa
 		public const string C_STR_TRYCATCH = "C_STR_TRYCATCH";
 		public const string C_STR_DESERIALIZEOBJECT = "C_STR_DESERIALIZEOBJECT";
 		public const string C_STR_METHOD_EXIT = "C_STR_METHOD_EXIT";
+		// The configuration dialog's file-locations save: the drive letter of a local database folder.
+		public const string EMPTY_STRING = "";
+		public const string strDRIVE_LOCAL = "C";
+		public const string strDRIVE_DEFAULT = strDRIVE_LOCAL;
 	}
 
 	/// <summary>Method names the logs name.</summary>

@@ -33,7 +33,7 @@ namespace PIFConvert
         void Upgrade3_XXto3_02(string sTemplatePath, string sPIFPath, short nPanelType);
         void Upgrade3_02to3_03(string sTemplatePath, string sPIFPath, short nPanelType);
         void UpgradeTo_3_06(string sPIFPath, short nPanelType);
-        void UpgradeToLatestPIFDefault(string sPIFPath, short nPanelType, short nMajor, short nMinor, short nBuild);
+        bool UpgradeToLatestPIFDefault(string sPIFPath, short nPanelType, short nMajor, short nMinor, short nBuild);
     }
 
     public class US1B_V2_To_US1B_V3Class : US1B_V2_To_US1B_V3
@@ -41,7 +41,8 @@ namespace PIFConvert
         public void Upgrade3_XXto3_02(string sTemplatePath, string sPIFPath, short nPanelType) { }
         public void Upgrade3_02to3_03(string sTemplatePath, string sPIFPath, short nPanelType) { }
         public void UpgradeTo_3_06(string sPIFPath, short nPanelType) { }
-        public void UpgradeToLatestPIFDefault(string sPIFPath, short nPanelType, short nMajor, short nMinor, short nBuild) { }
+        // Done when the account's data file is there (it keeps its layout).
+        public bool UpgradeToLatestPIFDefault(string sPIFPath, short nPanelType, short nMajor, short nMinor, short nBuild) { return System.IO.File.Exists(sPIFPath); }
     }
 
     public interface clsFPD7024_Upgrade

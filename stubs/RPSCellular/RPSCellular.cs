@@ -60,8 +60,10 @@ namespace RPSCellular
             if (ini.TryGetValue(GLOBAL_SECTION, out global))
             {
                 string value;
-                GlobalIP = global.TryGetValue("Global_IP", out value) ? value : GlobalIP;
-                GlobalPort = global.TryGetValue("Global_Port", out value) ? value : GlobalPort;
+                // The program keeps them encrypted (CCrypt) in the file.
+                RAMV.Encryption.CCrypt crypt = new RAMV.Encryption.CCrypt();
+                GlobalIP = global.TryGetValue("Global_IP", out value) ? crypt.DecryptString(value) : GlobalIP;
+                GlobalPort = global.TryGetValue("Global_Port", out value) ? crypt.DecryptString(value) : GlobalPort;
             }
         }
 

@@ -4,7 +4,7 @@ namespace RAMV
 	/// Column names of the program's tables, as its own SQL text names them, and the plain values
 	/// the data classes start from. Other holders point at these where they name the same column.
 	/// </summary>
-	public static class CConstants
+	public static partial class CConstants
 	{
 		public const string EMPTYSTRING = "";
 		public const string EMPTY_STRING = EMPTYSTRING;

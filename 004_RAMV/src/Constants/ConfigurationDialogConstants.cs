@@ -8,13 +8,15 @@ namespace RAMV
 	// read the same column by, so the holders that name one column agree.
 	public static class SRConfigurationDialog
 	{
+		// The firmware grid's columns are the firmware list's own (LocalFirmwares joined with Module_Details):
+		// module name, GUID, version, file name, description and the module (panel type) it is for.
 		public const string ADDITIONAL = "ADDITIONAL";
 		public const string ADDITIONAL_SPECIFIC_SETTINGS = "ADDITIONAL_SPECIFIC_SETTINGS";
 		public const string AUTHENTIFICATION = "AUTHENTIFICATION";
 		public const string AUTHENTIFICATION_SPECIFIC_SETTINGS = "AUTHENTIFICATION_SPECIFIC_SETTINGS";
 		public const string CLOUD_HELP_SETTINGS = "CLOUD_HELP_SETTINGS";
 		public const string CLOUD_SPECIFIC_SETTINGS = "CLOUD_SPECIFIC_SETTINGS";
-		public const string CONFIGURATION = "Configuration";
+		public const string CONFIGURATION = "GroupID";
 		public const string DATALOCK_SORT_ORDER = CStringTable.DataID;
 		public const string DATALOCK_TYPE = CStringTable.DatalockType;
 		public const string DIALOGS = "DIALOGS";
@@ -27,8 +29,8 @@ namespace RAMV
 		public const string EMPTY_STRING = "";
 		public const string ENCRYPTION = "ENCRYPTION";
 		public const string ENCRYPTION_SPECIFIC_SETTINGS = "ENCRYPTION_SPECIFIC_SETTINGS";
-		public const string FIRMWARE_SORT_ORDER = "ModelName";
-		public const string FIRMWARE_VERSION = "FirmwareVersion";
+		public const string FIRMWARE_SORT_ORDER = "Module_Name";
+		public const string FIRMWARE_VERSION = "Version";
 		public const string FIRMWARE_VERSION_HEADER = "FIRMWARE_VERSION_HEADER";
 		public const string FIRMWARE_VERSION_SECTION = "FIRMWARE_VERSION_SECTION";
 		public const string GENERAL_SPECIFIC_SETTINGS = "GENERAL_SPECIFIC_SETTINGS";
@@ -39,13 +41,13 @@ namespace RAMV
 		public const string GLOBALTOLOCALCONFIG_ENCRY = "tbpCommunication";
 		public const string GLOBALTOLOCALCONFIG_GENERAL = "tbpEncryption";
 		public const string GLOBALTOLOCALCONFIG_UPDATE = "tbpInstructionSet";
-		public const string GLOBAL_APPVERSION = "AppVersion";
+		public const string GLOBAL_APPVERSION = "GUID";
 		public const string GLOBAL_DIALOGS_SPECIFIC_SETTINGS = "GLOBAL_DIALOGS_SPECIFIC_SETTINGS";
 		public const string GLOBAL_ENCRYPTION = "GLOBAL_ENCRYPTION";
 		public const string GLOBAL_ENCRYPTION_SPECIFIC_SETTINGS = "GLOBAL_ENCRYPTION_SPECIFIC_SETTINGS";
 		public const string GLOBAL_LOCAL_UPDATEHELP = "GLOBAL_LOCAL_UPDATEHELP";
 		public const string GLOBAL_WINDOWS_SPECIFIC_SETTINGS = "GLOBAL_WINDOWS_SPECIFIC_SETTINGS";
-		public const string HOST_PANEL_FIRMWARE_VERSION = "HostPanelFirmwareVersion";
+		public const string HOST_PANEL_FIRMWARE_VERSION = "FileName";
 		public const string HOST_PANEL_FIRMWARE_VERSION_SECTION = "HOST_PANEL_FIRMWARE_VERSION_SECTION";
 		public const string ICAS = "ICAS";
 		public const string ICAS_SPECIFIC_SETTINGS = "ICAS_SPECIFIC_SETTINGS";
@@ -64,11 +66,11 @@ namespace RAMV
 		public const string MASTERCONFIG_CLOUD = "tbpGlobalToAllAccounts";
 		public const string MASTERCONFIG_CLOUD_CENTRALUNIT = "tbpDealerInfo";
 		public const string MASTERCONFIG_SYSTEM = "tbpConnectivity";
-		public const string MODEL_NAME = "ModelName";
+		public const string MODEL_NAME = "Module_Name";
 		public const string MODEL_NAME_SECTION = "MODEL_NAME_SECTION";
 		public const string NAME = CStringTable.DataName;
 		public const string NONE_FILE = "None";
-		public const string OS_VERSION = "OSVersion";
+		public const string OS_VERSION = "GUID";
 		public const string OS_VERSION_HEADER = "OS_VERSION_HEADER";
 		public const string OS_VERSION_SECTION = "OS_VERSION_SECTION";
 		public const string OVERALL_SETTINGS = "OVERALL_SETTINGS";
@@ -79,7 +81,7 @@ namespace RAMV
 		public const string REFRESH_ICON = "refresh.png";
 		public const string RESET_STRING = CStringTable.ModemResetString;
 		public const string SEPERATOR = ":";
-		public const string SIZE = "Size";
+		public const string SIZE = "Description";
 		public const string SIZE_SECTION = "SIZE_SECTION";
 		public const string SPECIFIC = "SPECIFIC";
 		public const string SYSTEM_STRING = "System.String";
@@ -337,16 +339,16 @@ namespace RAMV
 		public const string CAPPLICATION_CAPTION = "CAPPLICATION_CAPTION";
 		public static readonly string CCFRR_USERCODE_QUERY = "DivisionID IN ({0}, {1})";
 		public const string CDATAMEMBER = "";
-		public const string CFIRMWARE_ID = "FirmwareID";
+		public const string CFIRMWARE_ID = "GUID";
 		public static readonly string CFRA_USERCODE_QUERY = "DivisionID IN ({0}, {1}, {2}, {3})";
 		public const string CFRM_TYPE_ADD = "Add";
 		public const string CID = "ID = ";
 		public const string CID1 = "ID";
 		public const string CMENU_EDIT = "Edit";
-		public const string CMODELID = "ModelID";
+		public const string CMODELID = "GroupID";
 		public const string CPASSWORD = "Password";
 		public const string CPASSWORDHIDDEN = "PasswordHidden";
-		public const string CPRODUCTCODE = "ProductCode";
+		public const string CPRODUCTCODE = "Module_Name";
 		public const string CURL = "URL";
 		public const string CUSERNAME = "UserName";
 		public const string CVPNCONNAME = "ConnectionName";
@@ -488,7 +490,7 @@ namespace RAMV
 
 	public static class RegKeyType
 	{
-		public const string strAuthentication = "Authentication";
+		public const string strAuthentication = "AuthenticationMode";
 		public const string strDBServerPath = "DBServer";
 		public const string strDBServerPathCount = "DBServerCount";
 		public const string strExpertMode = "ExpertMode";
@@ -769,5 +771,264 @@ namespace RAMV
 		public static string GetAllFileFilter() { return "*.*"; }
 		public static string GetAllFileFilterDescription() { return "*.*"; }
 		public static string GetFilterFormat() { return "|{0}|{1}"; }
+	}
+
+	/// <summary>
+	/// The automatic call-in dialog's resource ids and default texts (the texts are missing: each holds its own
+	/// name, which the resource manager gives back).
+	/// </summary>
+	public static partial class ControlText
+	{
+		public const string BUTTON_CANCEL = "BUTTON_CANCEL";
+		public const string BUTTON_CANCEL_DEF = "BUTTON_CANCEL_DEF";
+		public const string BUTTON_OK = "BUTTON_OK";
+		public const string BUTTON_OK_DEF = "BUTTON_OK_DEF";
+		public const string COMBOBOX_CUSTOM = "COMBOBOX_CUSTOM";
+		public const string COMBOBOX_CUSTOM_DEF = "COMBOBOX_CUSTOM_DEF";
+		public const string COMBOBOX_DAILY = "COMBOBOX_DAILY";
+		public const string COMBOBOX_DAILY_DEF = "COMBOBOX_DAILY_DEF";
+		public const string COMBOBOX_FRIDAY = "COMBOBOX_FRIDAY";
+		public const string COMBOBOX_FRIDAY_DEF = "COMBOBOX_FRIDAY_DEF";
+		public const string COMBOBOX_MODEM = "COMBOBOX_MODEM";
+		public const string COMBOBOX_MODEM_DEF = "COMBOBOX_MODEM_DEF";
+		public const string COMBOBOX_MONDAY = "COMBOBOX_MONDAY";
+		public const string COMBOBOX_MONDAY_DEF = "COMBOBOX_MONDAY_DEF";
+		public const string COMBOBOX_MONTHLY = "COMBOBOX_MONTHLY";
+		public const string COMBOBOX_MONTHLY_DEF = "COMBOBOX_MONTHLY_DEF";
+		public const string COMBOBOX_PHONE_IP_ADDRESS = "COMBOBOX_PHONE_IP_ADDRESS";
+		public const string COMBOBOX_PHONE_IP_ADDRESS_DEF = "COMBOBOX_PHONE_IP_ADDRESS_DEF";
+		public const string COMBOBOX_SATURDAY = "COMBOBOX_SATURDAY";
+		public const string COMBOBOX_SATURDAY_DEF = "COMBOBOX_SATURDAY_DEF";
+		public const string COMBOBOX_SUNDAY = "COMBOBOX_SUNDAY";
+		public const string COMBOBOX_SUNDAY_DEF = "COMBOBOX_SUNDAY_DEF";
+		public const string COMBOBOX_THURSDAY = "COMBOBOX_THURSDAY";
+		public const string COMBOBOX_THURSDAY_DEF = "COMBOBOX_THURSDAY_DEF";
+		public const string COMBOBOX_TUESDAY = "COMBOBOX_TUESDAY";
+		public const string COMBOBOX_TUESDAY_DEF = "COMBOBOX_TUESDAY_DEF";
+		public const string COMBOBOX_WEDNESDAY = "COMBOBOX_WEDNESDAY";
+		public const string COMBOBOX_WEDNESDAY_DEF = "COMBOBOX_WEDNESDAY_DEF";
+		public const string COMBOBOX_WEEKLY = "COMBOBOX_WEEKLY";
+		public const string COMBOBOX_WEEKLY_DEF = "COMBOBOX_WEEKLY_DEF";
+		public const string GROUP_AUTOMATIC_CALLOUT = "GROUP_AUTOMATIC_CALLOUT";
+		public const string GROUP_AUTOMATIC_CALLOUT_DEF = "GROUP_AUTOMATIC_CALLOUT_DEF";
+		public const string LABEL_CALLOUT_METHOD = "LABEL_CALLOUT_METHOD";
+		public const string LABEL_CALLOUT_METHOD_DEF = "LABEL_CALLOUT_METHOD_DEF";
+		public const string LABEL_DAY_OF_THE_MONTH = "LABEL_DAY_OF_THE_MONTH";
+		public const string LABEL_DAY_OF_THE_MONTH_DEF = "LABEL_DAY_OF_THE_MONTH_DEF";
+		public const string LABEL_DAY_OF_THE_WEEK = "LABEL_DAY_OF_THE_WEEK";
+		public const string LABEL_DAY_OF_THE_WEEK_DEF = "LABEL_DAY_OF_THE_WEEK_DEF";
+		public const string LABEL_MINUTE_SPACING = "LABEL_MINUTE_SPACING";
+		public const string LABEL_MINUTE_SPACING_DEF = "LABEL_MINUTE_SPACING_DEF";
+		public const string LABEL_PHONE_IP_ADDRESS = "LABEL_PHONE_IP_ADDRESS";
+		public const string LABEL_PHONE_IP_ADDRESS_DEF = "LABEL_PHONE_IP_ADDRESS_DEF";
+		public const string LABEL_START_TIME = "LABEL_START_TIME";
+		public const string LABEL_START_TIME_DEF = "LABEL_START_TIME_DEF";
+		public const string LABEL_STOP_TIME = "LABEL_STOP_TIME";
+		public const string LABEL_STOP_TIME_DEF = "LABEL_STOP_TIME_DEF";
+		public const string LBL_FREQUENCY = "LBL_FREQUENCY";
+		public const string LBL_FREQUENCY_DEF = "LBL_FREQUENCY_DEF";
+	}
+
+	/// <summary>
+	/// Resource ids and log labels of the configuration dialog's dealer-information, call-back and database
+	/// tabs (each holds its own name).
+	/// </summary>
+	public static partial class ID
+	{
+		public const string CUSTOMERMANAGEMENT_SERVICE_STATUS_FAILURE = "CUSTOMERMANAGEMENT_SERVICE_STATUS_FAILURE";
+		public const string CUSTOMERMANAGEMENT_SERVICE_STATUS_SUCESS = "CUSTOMERMANAGEMENT_SERVICE_STATUS_SUCESS";
+		public const string DATA_ADDED_SUCCESSFULLY_SERVER = "DATA_ADDED_SUCCESSFULLY_SERVER";
+		public const string DATA_AVAILABLE_IN_SERVER = "DATA_AVAILABLE_IN_SERVER";
+		public const string DATA_COULD_NOT_BE_ADDED_IN_SERVER = "DATA_COULD_NOT_BE_ADDED_IN_SERVER";
+		public const string DATA_COULD_NOT_BE_UPDATED_IN_SERVER = "DATA_COULD_NOT_BE_UPDATED_IN_SERVER";
+		public const string DATA_EXCEPTION = "DATA_EXCEPTION";
+		public const string DEALERINFO_IN_SERVER = "DEALERINFO_IN_SERVER";
+		public const string DEALERINFO_NOT_FOUND_IN_SERVER = "DEALERINFO_NOT_FOUND_IN_SERVER";
+		public const string DEALERINFO_PULL_PUSH_FAILED = "DEALERINFO_PULL_PUSH_FAILED";
+		public const string DEALERINFO_PULL_PUSH_SUCCESS = "DEALERINFO_PULL_PUSH_SUCCESS";
+		public const string DEALERINFO_SAVED_INTERNET_FAILURE_MSG = "DEALERINFO_SAVED_INTERNET_FAILURE_MSG";
+		public const string DEALERINFO_SAVED_SUCCESS_MSG = "DEALERINFO_SAVED_SUCCESS_MSG";
+		public const string DEALERINFO_UPDATED_SUCCESS_MSG = "DEALERINFO_UPDATED_SUCCESS_MSG";
+		public const string DEALERINFO_UPDATE_FAILURE_MSG = "DEALERINFO_UPDATE_FAILURE_MSG";
+		public const string DEALER_INFO_CHANGE_ACTIVITYLOG = "DEALER_INFO_CHANGE_ACTIVITYLOG";
+		public const string DEALER_INFO_FROM_SERVER_NULL = "DEALER_INFO_FROM_SERVER_NULL";
+		public const string DEALER_NAME_PHONE_REQUIRED = "DEALER_NAME_PHONE_REQUIRED";
+		public const string IMAGE_MAX_SIZE = "IMAGE_MAX_SIZE";
+		public const string INTERNET_AVAILABLE = "INTERNET_AVAILABLE";
+		public const string INTERNET_UNAVAILABLE = "INTERNET_UNAVAILABLE";
+		public const string LOGIN_DCSUPDATES_FORM = "LOGIN_DCSUPDATES_FORM";
+		public const string LOGIN_DCSUPDATES_INPROGRESS = "LOGIN_DCSUPDATES_INPROGRESS";
+		public const string LOGIN_DCSUPDATES_SECTION = "LOGIN_DCSUPDATES_SECTION";
+		public const string LOGIN_DCSUPDATES_UPDATED = "LOGIN_DCSUPDATES_UPDATED";
+		public const string MSG_DEALERINFO_NOT_FOUND = "MSG_DEALERINFO_NOT_FOUND";
+		public const string MSG_DEALERINFO_SAVED_SUCCESS = "MSG_DEALERINFO_SAVED_SUCCESS";
+		public const string MSG_DEALER_INFO_CHANGE_ACTIVITYLOG = "MSG_DEALER_INFO_CHANGE_ACTIVITYLOG";
+		public const string MSG_DEALER_NAME_PHONE_REQUIRED = "MSG_DEALER_NAME_PHONE_REQUIRED";
+		public const string MSG_IMAGE_MAX_SIZE = "MSG_IMAGE_MAX_SIZE";
+		public const string MSG_INTERNET_CONNECTION = "MSG_INTERNET_CONNECTION";
+		public const string MSG_PORT_FORMAT_INVALID = "MSG_PORT_FORMAT_INVALID";
+		public const string MSG_PULL_PUSH_BUTTON = "MSG_PULL_PUSH_BUTTON";
+		public const string MSG_RECONNECT_TO_NEW_DB = "MSG_RECONNECT_TO_NEW_DB";
+		public const string PORT_FORMAT_INVALID = "PORT_FORMAT_INVALID";
+		public const string PULL_FROM_INSTALLER = "PULL_FROM_INSTALLER";
+		public const string PULL_PUSH_BUTTON_NOT_SELECTED = "PULL_PUSH_BUTTON_NOT_SELECTED";
+		public const string PUSH_TO_INSTALLER = "PUSH_TO_INSTALLER";
+		public const string RPSONLINE_ERROR_MESSAGE = "RPSONLINE_ERROR_MESSAGE";
+		public const string STR_DEALER_SERVICE_UNAVAILABLE = "STR_DEALER_SERVICE_UNAVAILABLE";
+		public const string STR_RECONNECT_TO_NEW_DB = "STR_RECONNECT_TO_NEW_DB";
+		public const string UPDATED_RAS_DEALER_DATA = "UPDATED_RAS_DEALER_DATA";
+		public const string UPDATED_SERVER_DEALER_DATA = "UPDATED_SERVER_DEALER_DATA";
+		public const string UPDATE_DEALERINFO_FROMSERVER = "UPDATE_DEALERINFO_FROMSERVER";
+		public const string UPDATE_DEALER_DATA_FORM = "UPDATE_DEALER_DATA_FORM";
+		public const string UPDATE_DEALER_DATA_SECTION = "UPDATE_DEALER_DATA_SECTION";
+	}
+
+	/// <summary>
+	/// The bulk firmware send's log labels and the panel-type lists of its queries: the two panel types of
+	/// the first group, the four of the second, all six, and the lowest FirmwareUpdateResult of a panel
+	/// whose unattended update is set (CDatabaseManager puts them into "PanelType IN (...)" and
+	/// "FirmwareUpdateResult >= ...").
+	/// </summary>
+	public static partial class ResourceID
+	{
+		public const string BulkPanelConfigureFWSendDBOperation = "BulkPanelConfigureFWSendDBOperation";
+		public const string GetData = "GetData";
+		public const string GetPanelFWStatusData = "GetPanelFWStatusData";
+		public const string GetPanelFWConfigData = "GetPanelFWConfigData";
+		public const string FilterDataMethod = "FilterData";
+		public const string CFirmwareVersion = "CurrentPanelFirmware";
+		public const string CEmptyString = "";
+		public const string StandardDetailCondition = "{0},{1}";
+		public const string StandardIdsDetailCondition = "{0},{1},{2},{3}";
+		public const string FetchDetailCondition = "{0},{1},{2},{3},{4},{5}";
+		public const string FetchDetailCondition1 = "{0}";
+	}
+
+	/// <summary>
+	/// The panel types (PanelTypes.PanelTypeID) of the bulk firmware send's two groups, in the order its
+	/// queries list them: the first two make the first group (PanelSelectionGroup 1; the firmware tab keeps
+	/// the send open for PRS17 and PRS26), the other four the second.
+	/// </summary>
+	public enum PanelStatus : short
+	{
+		FWSTATUS_INITIATED = (short)PanelType.PRS17, FWSTATUS_INPROGRESS = (short)PanelType.PRS26,
+		FWSTATUS_SUCCESS = (short)PanelType.B8512GIP, FWSTATUS_FAILED = (short)PanelType.B8512GIP_EU,
+		FWSTATUS_ABORTINPROGRESS = (short)PanelType.B9512G, FWSTATUS_ABORTED = (short)PanelType.B9512G_EU
+	}
+
+	/// <summary>How a panel's firmware is sent: UnattendedUpdate is the FirmwareUpdateResult of a scheduled update.</summary>
+	public enum PanelSelectionType : short { UnattendedUpdate = 1 }
+
+	/// <summary>
+	/// What the configuration dialog's database, backup, reporting-destination and firmware parts name: the
+	/// database types and logins it lists, where the settings it reads stand (the values the file-locations
+	/// save writes), the SQL connection's extra parts, and log labels (each holding its own name).
+	/// </summary>
+	public static partial class Constants
+	{
+		public const string DATABASE_TYPE_XML = "XML";
+		public const string DATABASE_TYPE_SQL = "SQL";
+		public const string AUTHENTICATION_TYPE_WINDOWS = IdentifierName.InstanceAuthenticationtype;
+		public const string AUTHENTICATION_TYPE_SQL = IdentifierName.UserAuthenticationtype;
+		// The login type the save writes (the combo's index: 0 Windows, 1 SQL Server), where the database
+		// settings stand; "0" and a missing value are Windows.
+		public const string RAMVRegistry = MachineRegKeyPath.strPerfectFlowClient;
+		public const string AuthenType = RegKeyType.strAuthentication;
+		public const string ERROR_RET = "ERROR";
+		public const string No = "0";
+		public const string ZERO = "0";
+		// The installer's answers for an unattended set-up (Automation).
+		public const string ODBC_REGISTRY_KEY = CGlobalSettings.REGISTRY_ROOT + @"\ODBC";
+		public const string ODBC_SERVER = "Server";
+		public const string ODBC_DATABASE = "Database";
+		public const string ODBC_USER = "UserName";
+		public const string ODBC_PWD = "Password";
+		public const string ODBC_AUTHENTICATION = "Authentication";
+		// The servers used before, as the file-locations save lists them.
+		public const string DIP_FOLDER_PARAM = MachineRegKeyPath.strViperDatabaseKey;
+		public const string ServersListCount = RegKeyType.strDBServerPathCount;
+		public const string ServerItemPrefix = RegKeyType.strDBServerPath;
+		// Appended to a connection string that ends in ';'.
+		public const string CONNECT_TIMEOUT = "Connect Timeout=";
+		public const string REMOTE_DETAILS_SECTION = ";";
+		public const string BLOCKDB_ERROR = "BLOCKDB_ERROR {0}: ";
+		public const string BACKUP_ERROR = "BACKUP_ERROR: ";
+		public const string UNBLOCKDB_ERROR = "UNBLOCKDB_ERROR {0}: ";
+		public const string strRAMVMainform = "CConfigurationDialog";
+		public const string strLoadAction = "strLoadAction";
+		public const string strSaveAction = "strSaveAction";
+		public const string strOpenAction = "strOpenAction";
+		public const string strCallStart = "strCallStart";
+		public const string InitializationStatus = "InitializationStatus";
+		public const string IsActive = "IsActive";
+		// The reporting destination's key sizes, its "ID:Name" key entries and its unset address and port.
+		public const string EncryptionKey128Bits = "128";
+		public const string EncryptionKey192Bits = "192";
+		public const string EncryptionKey256Bits = "256";
+		public const string EncryptionKeyIDNameSeparator = SRConfigurationDialog.SEPERATOR;
+		public const string DefaultNetworkAddressValue = RpsConstants.STRING_ALLZERO_ADDRESS;
+		public const string DefaultPortNumberValue = "0";
+
+		/// <summary>The firmware grid's columns the firmware tab reads back (LocalFirmwares).</summary>
+		public static class Columns
+		{
+			public const string strfirmware_version = SRConfigurationDialog.FIRMWARE_VERSION;
+			public const string strpanel_type_group = SRConfigurationDialog.CONFIGURATION;
+		}
+
+		public static class ResourceStrings
+		{
+			public const string strBulkPanelOperation_noPanelTooltip = "strBulkPanelOperation_noPanelTooltip";
+			public const string strInformation = "strInformation";
+			public const string strRegularPanelOperationNoMatchingFirmwareFileText = "strRegularPanelOperationNoMatchingFirmwareFileText";
+			public const string strError = "strError";
+		}
+	}
+
+	/// <summary>The database creation, back-up and restore of the configuration dialog.</summary>
+	public static partial class CConstants
+	{
+		/// <summary>The panel types and their data files, written into DATF after a database is made.</summary>
+		public const string INSERT_LOGFILE_VALUES = "SELECT PanelTypeID, PIFDataFile FROM PanelTypes";
+		public const string REGISTRY_FLAG_ON = "1";
+		public const string REGISTRY_FLAG_OFF = "0";
+		public const string CONFIGDIALOG_REGISTRYKEY_INUPDB = "InUpDB";
+		// The service-status program that gives the service's account the database, and its argument.
+		public const string RPS_SERVICE_STATUS_APP = @"\RPSServiceStatus.exe";
+		public const string UPDATE_DATABASE_PERMISSIONS_ARGUMENT_STRING = "UPDATEDBPERMISSIONS";
+		// The service's local account, looked up through the machine's directory.
+		public const string DIRECTORYENTRY_PATH = "WinNT://";
+		public const string DIRECTORYENTRY_USERS = ",computer";
+		public const string DIRECTORYENTRY_USER = "user";
+		public const string RPS_SVC_USERNAME = "RPSsvc";
+		// A restore into another database name ({0} the name, {1} the backup file), or over one.
+		public const string RESTORE_RPS_DATABSE_AS = "RESTORE DATABASE [{0}] FROM DISK = N'{1}' WITH MOVE N'{2}' TO N'{3}{0}.mdf', MOVE N'{2}_log' TO N'{3}{0}_log.ldf'";
+		public const string RESTORE_RPS_DATABSE_WITHRAPLACE = "RESTORE DATABASE [{0}] FROM DISK = N'{1}' WITH REPLACE";
+		public const string SUCCESS_CHECK10 = "SUCCESS_CHECK10 ";
+		public const string FAILED_CHECK10 = "FAILED_CHECK10 ";
+		public const string RPSSVC_USERS_STRING = " RPSSVC_USERS_STRING";
+		public const string RPS_APPLICATION = "RPS_APPLICATION";
+		public const string RPSSVC_ERROR = "RPSSVC_ERROR";
+		public const string ADD_INNODE_REGISTRY = "ADD_INNODE_REGISTRY";
+		public const string BACKUP_RPS_SQL_FAILED = "BACKUP_RPS_SQL_FAILED";
+		public const string RESTORE_DB_PERMISSION_DENIED = "RESTORE_DB_PERMISSION_DENIED";
+		public const string RESTORE_DB_INSUFFICIENT_PERMISSION = "RESTORE_DB_INSUFFICIENT_PERMISSION";
+	}
+
+	/// <summary>The last-activity summary of the database tab.</summary>
+	public static class Queries
+	{
+		public const string GET_LAST_ACTIVITYSUMMARY_DETAILS = "SELECT TOP 1 * FROM LastActivitySummary ORDER BY LastOpertationExecuted DESC";
+	}
+}
+
+namespace RAMV.DataBaseManager
+{
+	/// <summary>The configuration dialog's grid keys and the dealer tab's e-mail check.</summary>
+	public static partial class CDataBaseConstants
+	{
+		public const string security_list_fld_num = RAMV.CStringTable.DataID;
+		public const string REGULAR_EXPRESSION = RalsaRa.Constants.REGEX_EMAIL;
+		public const string INVALID_MAIL_ID = "INVALID_MAIL_ID";
 	}
 }

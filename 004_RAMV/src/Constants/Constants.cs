@@ -4,7 +4,7 @@ namespace RAMV
 	/// Column names of the activity, audit-log, cellular and cloud tables, as the program's SQL text
 	/// names them; a column CConstants already names points there.
 	/// </summary>
-	public static class Constants
+	public static partial class Constants
 	{
 		// Reporting-destination instructions start with the AES key the key list shows first.
 		public const string DefaultAESKeyName = "None";

@@ -34,6 +34,8 @@ namespace RAMV.GlobalSettings
 		public const string SQL_CONNECTION_STRING_PWD = ";Password=";
 		public const string SQL_PWD_CONNECT_STRING_SUFFIX = ";";
 		public const string SQL_WINNT_CONNECT_STRING_SUFFIX = ";Integrated Security=SSPI;";
+		/// <summary>A full backup of database {0} into the file {1}.</summary>
+		public const string SQL_BACKUP_COMMAND = "BACKUP DATABASE [{0}] TO DISK = N'{1}' WITH INIT";
 
 		/// <summary>The default of a numeric user setting.</summary>
 		public const string TYPE_ZERO = "0";

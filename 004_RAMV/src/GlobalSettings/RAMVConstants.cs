@@ -16,5 +16,12 @@ namespace RAMV.GlobalSettings
 		{
 			get { return Path.Combine(CGlobalSettings.GetFolderValue(FolderType.ApplicationData), "DMConstant.ini"); }
 		}
+
+		// The reporting-destination instruction's state and the button that switches it (resource texts
+		// are missing: each holds its own name).
+		public const string strActive1 = "strActive1";
+		public const string strInactive = "strInactive";
+		public const string ActivateButtonCaption = "ActivateButtonCaption";
+		public const string DeactivateButtonCaption = "DeactivateButtonCaption";
 	}
 }

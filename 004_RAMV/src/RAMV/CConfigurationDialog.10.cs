@@ -539,7 +539,7 @@ namespace RAMV
                     ArrayList sqlParams = new ArrayList();
                     // Lists the accounts scheduled for EZ automated call-in.
                     sqlParams.Add(((int)EPanelType.E_EZ_AUTOMATED_CALLIN_MODE_EN).ToString());
-                    DataTable dtSchCallin = CDatabaseManager.GetInstance().GetDataTable(TableType.BulkPanelFWUpdate, ConditionType.List, sqlParams);
+                    DataTable dtSchCallin = CDatabaseManager.GetInstance().GetDataTable(TableType.Account, ConditionType.Key, sqlParams[0]);
 
                     int iday = ezDialog.DayOfTheWeek;
                     int iSpotmin = ezDialog.MinuteSpacing;
@@ -918,13 +918,13 @@ namespace RAMV
                 // Unknown Exceptions are handled
                 if (!string.IsNullOrEmpty(FirmwareWizard.m_sImportedFirmwareFileName))
                 {
-                    // The row index comes from a copy sorted by AGGREGATEID and is applied to the
-                    // grid. It matches only while the grid shows rows in that same order.
-                    DataTable filteredData = oFirmwareDataTable.AsEnumerable().OrderBy(row => row.Field<object>("AGGREGATEID")).CopyToDataTable();
+                    // The row index comes from a copy sorted as the grid's view is and is applied
+                    // to the grid. It matches only while the grid shows rows in that same order.
+                    DataTable filteredData = oFirmwareDataTable.AsEnumerable().OrderBy(row => row.Field<object>(SRConfigurationDialog.FIRMWARE_SORT_ORDER)).CopyToDataTable();
                     // Single quotes are doubled for the DataTable.Select expression. If no row
                     // matches, foundRows[0] throws, the empty catch below swallows it, and nothing
                     // is highlighted.
-                    DataRow[] foundRows = filteredData.Select("FILENAME = '" + FirmwareWizard.m_sImportedFirmwareFileName.Replace("'", "''") + "'");
+                    DataRow[] foundRows = filteredData.Select(SRConfigurationDialog.HOST_PANEL_FIRMWARE_VERSION + " = '" + FirmwareWizard.m_sImportedFirmwareFileName.Replace("'", "''") + "'");
                     int index = filteredData.Rows.IndexOf(foundRows[0]);
                     dgFirmwareFiles.CurrentRowIndex = index;
                     dgFirmwareFiles.Select(index);
@@ -941,7 +941,7 @@ namespace RAMV
             // The index is taken before the tab is reloaded, so the same position is selected
             // again afterwards.
             int index = dgFirmwareFiles.CurrentRowIndex;
-            EditFirmware editFirmeware = new EditFirmware((string)oRow["COMPANYNAME"], (string)oRow["AGGREGATEID"], (string)oRow["FILENAME"], (string)oRow["FIRMWAREVERSION"], (string)oRow["PLATFORM"]);
+            EditFirmware editFirmeware = new EditFirmware(oRow[GlobalSetting.CPRODUCTCODE].ToString(), oRow[GlobalSetting.CFIRMWARE_ID].ToString(), oRow[SRConfigurationDialog.HOST_PANEL_FIRMWARE_VERSION].ToString(), oRow[SRConfigurationDialog.FIRMWARE_VERSION].ToString(), oRow[SRConfigurationDialog.SIZE].ToString());
             if (editFirmeware.DisplayDialog() == DialogResult.OK)
             {
                 InitializeFirmwareTab();

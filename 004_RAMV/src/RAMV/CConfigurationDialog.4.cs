@@ -21,7 +21,6 @@ using System.Net.Http;
 using System.Data.SqlTypes;
 using RPSCloud;
 using RPSLicensing;
-using Interop.RPSReport;
 using Microsoft.Win32;
 using RAMV.DataBaseManager;
 using RalsaRa;

@@ -511,7 +511,7 @@ namespace RAMV
             if (null != oSecuritySettings)
             {
                 DataTable dtRPSUserRole = null;
-                dtRPSUserRole = CDatabaseManager.GetInstance().GetDataTable(TableType.SecuritySettings);
+                dtRPSUserRole = CDatabaseManager.GetInstance().GetDataTable(TableType.RPS_USER_ROLES);
                 DataRow[] dtRowEasySeriesRPS = dtRPSUserRole.Select("roleID = " + (short)RPSRoles.RPSEasySeriesPanelReplacementSYSTEM);
                 DataRow[] dtRow7200FRARPS = dtRPSUserRole.Select("roleID = " + (short)RPSRoles.RPSFacilityRiskAssessmentSYSTEM);
                 DataRow[] dtRowFirmwareImport = dtRPSUserRole.Select("roleID = " + (short)RPSRoles.RPSImportFirmwareFiles);

@@ -382,4 +382,184 @@ namespace RAMV
             return RAMV.UTIL.CMessageBox.Show(m_sText, m_sCaption, m_eButtons, m_eIcon);
         }
     }
+
+    /// <summary>
+    /// Imports a firmware file into the firmware list (LocalFirmwares): the file, the module (panel type) it
+    /// is for (Module_Details), its version and a description. The imported file's name is handed back.
+    /// </summary>
+    public class ImportFirmwareWizard : CConfigurationEditDialog
+    {
+        private readonly TextBox txtFile;
+        private readonly ComboBox cboModule;
+        private readonly TextBox txtVersion;
+        private readonly TextBox txtDescription;
+        private readonly DataTable m_dtModules = new DataTable();
+
+        /// <summary>The name of the file imported, empty when none was.</summary>
+        public string m_sImportedFirmwareFileName = string.Empty;
+
+        public ImportFirmwareWizard() : base("IDS_IMPORT_FIRMWARE")
+        {
+            txtFile = AddField("IDS_FIRMWARE_FILE", new TextBox { Width = 190 });
+            Button btnBrowse = new Button { Text = "...", Location = new Point(txtFile.Right + 4, txtFile.Top - 1), Width = 26 };
+            btnBrowse.Click += delegate
+            {
+                using (OpenFileDialog oOpen = new OpenFileDialog())
+                {
+                    if (oOpen.ShowDialog(this) == DialogResult.OK)
+                    {
+                        txtFile.Text = oOpen.FileName;
+                    }
+                }
+            };
+            Controls.Add(btnBrowse);
+            cboModule = AddField("IDS_FIRMWARE_MODULE", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
+            txtVersion = AddField("IDS_FIRMWARE_VERSION", new TextBox());
+            txtDescription = AddField("IDS_FIRMWARE_DESCRIPTION", new TextBox());
+            AddButtons();
+            Shown += delegate
+            {
+                using (System.Data.SqlClient.SqlConnection oConnection = new System.Data.SqlClient.SqlConnection(CGlobalSettings.GetServerDBConnectString()))
+                {
+                    new System.Data.SqlClient.SqlDataAdapter("SELECT Module_ID, Module_Name FROM Module_Details ORDER BY Module_Name", oConnection).Fill(m_dtModules);
+                }
+                foreach (DataRow oRow in m_dtModules.Rows)
+                {
+                    cboModule.Items.Add(oRow["Module_Name"].ToString());
+                }
+            };
+            foreach (Control oControl in Controls)
+            {
+                if (oControl is Button && ((Button)oControl).DialogResult == DialogResult.OK)
+                {
+                    ((Button)oControl).DialogResult = DialogResult.None;
+                }
+            }
+        }
+
+        /// <summary>Stores the file; the dialog stays open while the file or the module is missing.</summary>
+        protected override void OnOk()
+        {
+            if (!System.IO.File.Exists(txtFile.Text) || cboModule.SelectedIndex < 0)
+            {
+                RAMV.UTIL.CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_FIRMWARE_FILE_MODULE_REQUIRED"), Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            CFirmwareData oFirmware = CFirmwareData.Create();
+            oFirmware.GUID = Guid.NewGuid().ToString("B").ToUpper();
+            oFirmware.FileName = System.IO.Path.GetFileName(txtFile.Text);
+            oFirmware.ModuleID = Convert.ToInt32(m_dtModules.Rows[cboModule.SelectedIndex]["Module_ID"]);
+            oFirmware.Version = txtVersion.Text.Trim();
+            oFirmware.Description = txtDescription.Text.Trim();
+            oFirmware.data = Convert.ToBase64String(System.IO.File.ReadAllBytes(txtFile.Text));
+            CDatabaseManager.GetInstance().InsertRecord(DataType.LocalFirmwares, oFirmware);
+            m_sImportedFirmwareFileName = oFirmware.FileName;
+            DialogResult = DialogResult.OK;
+        }
+    }
+
+    /// <summary>Edits an imported firmware's file name and description (the version and module stay).</summary>
+    public class EditFirmware : CConfigurationEditDialog
+    {
+        private readonly string m_sGUID;
+        private readonly TextBox txtFileName;
+        private readonly TextBox txtDescription;
+
+        public EditFirmware(string sModuleName, string sGUID, string sFileName, string sVersion, string sDescription) : base("IDS_EDIT_FIRMWARE")
+        {
+            m_sGUID = sGUID;
+            AddField("IDS_FIRMWARE_MODULE", new TextBox { ReadOnly = true, Text = sModuleName });
+            AddField("IDS_FIRMWARE_VERSION", new TextBox { ReadOnly = true, Text = sVersion });
+            txtFileName = AddField("IDS_FIRMWARE_FILE", new TextBox { Text = sFileName });
+            txtDescription = AddField("IDS_FIRMWARE_DESCRIPTION", new TextBox { Text = sDescription });
+            AddButtons();
+        }
+
+        protected override void OnOk()
+        {
+            CFirmwareData oFirmware = CFirmwareData.Create();
+            oFirmware.GUID = m_sGUID;
+            oFirmware.FileName = txtFileName.Text.Trim();
+            oFirmware.Description = txtDescription.Text.Trim();
+            CDatabaseManager.GetInstance().SetRecord(DataType.LocalFirmwares, oFirmware);
+        }
+    }
+
+    /// <summary>
+    /// The unattended-operation settings of one panel type's accounts (UOM_PnlSettings): the actions the
+    /// unattended service may take (ActionMask) and the zone offset, written to every account of the type.
+    /// </summary>
+    public class CUOMPanelSettingsDialog : CConfigurationEditDialog
+    {
+        private readonly NumericUpDown numActionMask;
+        private readonly NumericUpDown numZoneOffset;
+        private int m_iPanelTypeID;
+
+        /// <summary>True when the accounts' settings were changed, so the panel list is read again.</summary>
+        public bool RefreshPanelList { get; private set; }
+
+        public CUOMPanelSettingsDialog() : base("IDS_UOM_PANEL_SETTINGS")
+        {
+            numActionMask = AddField("IDS_UOM_ACTIONS", new NumericUpDown { Maximum = int.MaxValue });
+            numZoneOffset = AddField("IDS_UOM_ZONE_OFFSET", new NumericUpDown { Minimum = short.MinValue, Maximum = short.MaxValue });
+            AddButtons();
+        }
+
+        /// <summary>Shows the settings the type's first account has.</summary>
+        public DialogResult DisplayDialog(short iPanelTypeID)
+        {
+            m_iPanelTypeID = iPanelTypeID;
+            DataTable oSettings = CDatabaseManager.GetInstance().GetDataTable(TableType.UOM_PanelSettings);
+            DataRow[] oRows = oSettings == null ? new DataRow[0] : oSettings.Select("PanelID = " + iPanelTypeID);
+            if (oRows.Length > 0)
+            {
+                CUOMData oData = CUOMData.Create();
+                oData.LoadData(oRows[0]);
+                numActionMask.Value = oData.ActionMask;
+                numZoneOffset.Value = oData.UOMZoneOffset;
+            }
+            return DisplayDialog();
+        }
+
+        protected override void OnOk()
+        {
+            CUOMData oData = CUOMData.Create();
+            oData.PanelID = m_iPanelTypeID;
+            oData.ActionMask = (int)numActionMask.Value;
+            oData.UOMZoneOffset = (int)numZoneOffset.Value;
+            CDatabaseManager.GetInstance().SetRecord(DataType.UOM_PanelSettingsAll, oData);
+            RefreshPanelList = true;
+        }
+    }
+
+    /// <summary>
+    /// The global unattended setting of the panel type CUOMSettings.UOM_PanelType_ID names: the time
+    /// adjustment its accounts' zone offset takes (the UOM registry's PanelTimeAdjustment), applied to
+    /// them on OK.
+    /// </summary>
+    public class CUOMGlobalSettingsDialog : CConfigurationEditDialog
+    {
+        private const string PANEL_TIME_ADJUSTMENT = "PanelTimeAdjustment";
+        private readonly NumericUpDown numTimeAdjustment;
+
+        public CUOMGlobalSettingsDialog() : base("IDS_UOM_GLOBAL_SETTINGS")
+        {
+            numTimeAdjustment = AddField("IDS_UOM_TIME_ADJUSTMENT", new NumericUpDown { Minimum = short.MinValue, Maximum = short.MaxValue });
+            AddButtons();
+            Shown += delegate
+            {
+                int iValue;
+                int.TryParse(CUOMSettings.ReadInUOMRegistry(PANEL_TIME_ADJUSTMENT, "0"), out iValue);
+                numTimeAdjustment.Value = iValue;
+            };
+        }
+
+        protected override void OnOk()
+        {
+            CUOMSettings.WriteInUOMRegistry(PANEL_TIME_ADJUSTMENT, numTimeAdjustment.Value.ToString());
+            CUOMData oData = CUOMData.Create();
+            oData.PanelID = Convert.ToInt32(CUOMSettings.UOM_PanelType_ID);
+            CDatabaseManager.GetInstance().SetRecord(DataType.UOM_PanelTimeAdjustments, oData);
+        }
+    }
 }

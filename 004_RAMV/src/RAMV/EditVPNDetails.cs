@@ -4,6 +4,7 @@ using RAMV.UTIL;
 using RPSCellular;
 using RAMV.DataStorage;
 using RAMV.GlobalSettings;
+using RAMV.ConfigurationSettings;
 
 namespace RAMV
 {

@@ -227,7 +227,7 @@ namespace RAMV
                 // With no table, nothing is upgraded, but finally still reloads from the database.
                 if (m_dtPifUpgradeFailedAccounts != null)
                 {
-                    Convert.US1B_V2_To_US1B_V3 oUpgradetoLatestPif = new Convert.US1B_V2_To_US1B_V3Class();
+                    PIFConvert.US1B_V2_To_US1B_V3 oUpgradetoLatestPif = new PIFConvert.US1B_V2_To_US1B_V3Class();
                     int panelType = 0;
                     string panelVersion = string.Empty;
                     string sPifDataFileId = string.Empty;
@@ -280,7 +280,7 @@ namespace RAMV
                             sPanelPifDataFile = datFileOperations.CreateTempDat(sPifDataFileId, sTempDatFile);
 
                             // Re-upgrade Panel PIF file data
-                            oUpgradetoLatestPif = new Convert.US1B_V2_To_US1B_V3Class();
+                            oUpgradetoLatestPif = new PIFConvert.US1B_V2_To_US1B_V3Class();
                             Task<bool> UpdateFlag = Task.Run(() =>
                             {
                                 return oUpgradetoLatestPif.UpgradeToLatestPIFDefault(sPanelPifDataFile, (short)panelType, (short)ver.Major, (short)ver.Minor, (short)ver.Build);

@@ -213,6 +213,10 @@ namespace RAMV.DataBaseManager
                     oStr = "SELECT ID, SettingName, MinLevel FROM tSecurity";
                     break;
 
+                case TableType.RPS_USER_ROLES:
+                    oStr = "SELECT roleID, roleName FROM RPS_USER_ROLES";
+                    break;
+
                 case TableType.HistoryGroupsEvent:
                     oStr = "SELECT HistoryEventGroups.* FROM HistoryEventGroups";
                     break;

@@ -379,12 +379,15 @@ namespace RAMV.DataBaseManager
         BulkPanelFWUpdate = 145,
         FirmwarePanelFilter = 146,
         /// <summary>
-        /// This is the highest value. A new member takes the next number, 148, and no existing
-        /// value should be renumbered or reused, because a cast or an int comparison sees only the
-        /// integer, not the name. Values run from 1 to 147 with no gaps, so Enum.IsDefined is true
-        /// for every int in that range and false for every int outside it.
+        /// A new member takes the next free number, and no existing value should be renumbered or
+        /// reused, because a cast or an int comparison sees only the integer, not the name. Values
+        /// run from 1 to 148 with no gaps, so Enum.IsDefined is true for every int in that range
+        /// and false for every int outside it.
         /// </summary>
         FirmwareUpdateStatusData = 147,
+
+        /// <summary>The options this installation has (RPS_USER_ROLES); the configuration dialog shows its tabs by them.</summary>
+        RPS_USER_ROLES = 148,
 
         // Another name the panel backup's rename dialog uses for the member above.
         Panel = PanelAccount
