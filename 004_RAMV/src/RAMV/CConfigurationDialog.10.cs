@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.IO;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 
 using RAMV.ExceptionHandler;
@@ -952,27 +951,5 @@ namespace RAMV
         }
         #endregion
 
-
-    private async void CConfigurationDialog_Load(object sender, EventArgs e)
-    {
-        await RunDBOperations();
-    }
-
-    /// <summary>
-    /// FillData and FillUOMModemData run on thread-pool threads, and both set control properties
-    /// directly.
-    /// </summary>
-    public async Task RunDBOperations()
-    {
-        await Task.WhenAll(Task.Run(() => FillData()), Task.Run(() => FillUOMModemData()));
-    }
-    
-    /// <summary>
-    /// The tabs' data that the load fills besides the UOM modems. InitializeTabs has filled every tab
-    /// before the dialog is shown, so nothing is left to read here.
-    /// </summary>
-    private void FillData()
-    {
-    }
 }
 }

@@ -646,40 +646,6 @@ namespace RAMV
                     // Till here RPSv6 Backup and RPSv7 Restored
                     // Existing RPSv7 Environment
 
-                    // Migration of secrects/passwords and certificates
-                    try
-                    {
-                        #region Migration of Secrets/Passwords from the database and Dat Files
-
-                        CLogFileManagerInstallationLog.GetInstance().WriteLogFileStatus(ResourceStrings.SECRET_MIGRATION_FROM_DB_DAT_STARTED);
-
-                        // A failed migration from the database is logged, yet the completion line
-                        // with migrationStatus is still written. The migration from the dat files
-                        // runs either way.
-                        if (!MigratePasswordAndCertificatesFromDB(out string migrationStatus))
-                        {
-                            CLogFileManagerInstallationLog.GetInstance().WriteLogFileStatus(ResourceStrings.SECRET_MIGRATION_FROM_DB_DAT_FAILED);
-                        }
-
-                        CLogFileManagerInstallationLog.GetInstance().WriteLogFileStatus(migrationStatus + ResourceStrings.SECRET_MIGRATED_COMPLETED);
-
-                        #endregion
-
-                        if (!MigratePasswordAndCertificatesFromDat(out migrationStatus))
-                        {
-                            CLogFileManagerInstallationLog.GetInstance().WriteLogFileStatus(ResourceStrings.CERTIFICATE_MIGRATION_FROM_DAT_FAILED);
-                        }
-
-                        CLogFileManagerInstallationLog.GetInstance().WriteLogFileStatus(migrationStatus + ResourceStrings.CERTIFICATE_MIGRATED_COMPLETED);
-                    }
-                    catch (Exception ex)
-                    {
-                        // Logged here and rethrown; the outer catch logs it again with the same
-                        // message.
-                        CLogFileManagerInstallationLog.GetInstance().WriteLogFileException(ex, MethodInfo.GetCurrentMethod().Name, ResourceStrings.PASSWORD_CERTIFICATE_MIGRATION_ERROR);
-                        throw ex;
-                    }
-
                     // After migration, the user may require every operator to change password at
                     // the next login.
                     if (ConfirmationDialog.ShowConfirmationDialog(m_oResourceManger.GetResourceString(ResourceStrings.IDS_OPER_CHANGE_PWD_REQUEST_NEXT_RPS_LOGIN), ValidationRules.CHANGE_PASSWORD))
@@ -1384,25 +1350,6 @@ namespace RAMV
             }
 
 
-        }
-    
-        /// <summary>
-        /// The passwords and certificates the restored database holds are encrypted with the program's own key
-        /// (CCrypt), the same in both versions, so none needs converting.
-        /// </summary>
-        private bool MigratePasswordAndCertificatesFromDB(out string migrationStatus)
-        {
-            migrationStatus = string.Empty;
-            return true;
-        }
-
-        /// <summary>
-        /// The DAT files keep their certificates as the panel data holds them, so none needs converting.
-        /// </summary>
-        private bool MigratePasswordAndCertificatesFromDat(out string migrationStatus)
-        {
-            migrationStatus = string.Empty;
-            return true;
         }
 }
 }

@@ -3891,7 +3891,6 @@ namespace RAMV
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Configuration";
-            this.Load += new System.EventHandler(this.CConfigurationDialog_Load);
             this.tbMasterConfig.ResumeLayout(false);
             this.tbpWorkStationSpecific.ResumeLayout(false);
             this.tbWorkStationSpecific.ResumeLayout(false);

@@ -342,7 +342,7 @@ public partial class CConfigurationDialog : Form
                 arrQuery.Add("59");
                 DataTable accountListRecordsDataTable =
                     CDatabaseManager.GetInstance()
-                        .GetDataTable(DataTableConstants.CONST_EZM_ACCOUNT_INFO, ConditionType.Key,
+                        .GetDataTable(DataTableConstants.CONST_EZM_ACCOUNT_INFO, ConditionType.SelectedRows,
                             arrQuery);
 
                 int DayOfTheWeekCompare = EZCallInSettings.DayOfTheWeek;
@@ -652,6 +652,20 @@ public partial class CConfigurationDialog : Form
         set => m_bAutomation = value;
     }
 
+    private async void CConfigurationDialog_Load(object sender, EventArgs e)
+    {
+        await RunDBOperations();
+    }
+
+    /// <summary>
+    /// FillData and FillUOMModemData run on thread-pool threads, and both set control properties
+    /// directly.
+    /// </summary>
+    public async Task RunDBOperations()
+    {
+        await Task.WhenAll(Task.Run(() => FillData()), Task.Run(() => FillUOMModemData()));
+    }
+
     private void txtEventWarningTimeout_Leave(object sender, EventArgs e)
     {
         txtEventWarningTimeout.Value = txtEventWarningTimeout.Value;
@@ -751,7 +765,7 @@ public partial class CConfigurationDialog : Form
 
             ArrayList arrQuery = [];
             arrQuery.Add(dr[FirmwareConstants.ID]);
-            CDatabaseManager.GetInstance().DeleteRecord(DataType.LocalFirmwares, arrQuery);
+            CDatabaseManager.GetInstance().DeleteRecord(DataType.Firmware, arrQuery);
             InitializeFirmwareTab();
         }
     }

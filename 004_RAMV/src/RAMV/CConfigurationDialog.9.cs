@@ -1126,9 +1126,6 @@ private void RestoreRPSDatabase(string BackupPath, string ConnectionString, stri
 
                 string OldDatabaseName = txtDatabaseName.Text;
 
-                //perform oldest IAS upgrade V2.3.5438.0 or earlier  
-                RenameOldestIAS();
-
                 //Creates a new database on the Server
                 bool bisDatabaseCreated = false;
                 CreateDatabase(true, ref bisDatabaseCreated);
@@ -1276,14 +1273,6 @@ public bool ExecuteSql(SqlConnection oSQLConn, string sScriptPath)
 private void ClearConnectionPools()
 {
     SqlConnection.ClearAllPools();
-}
-
-/// <summary>
-/// The upgrade of the oldest installations (2.3.5438.0 or earlier) renamed their database first; the
-/// databases this program creates carry their version in the database itself, so there is none to rename.
-/// </summary>
-private void RenameOldestIAS()
-{
 }
 }
 }
