@@ -9,7 +9,7 @@ namespace RAMV
 	/// <summary>
 	/// Summary description for CEzAutomaticCallinSettings.
 	/// </summary>	
-	public class CEzAutomaticCallInSettings : Form
+	public partial class CEzAutomaticCallInSettings : Form
 	{
 		#region Private Members
 

@@ -21,6 +21,11 @@ namespace RAMV
             m_oHandler = oHandler;
         }
 
+        /// <summary>The portal for no panel in particular (the configuration dialog's link to a new online-service key).</summary>
+        public ServicePortalUI() : this(new ServicePortalHandler())
+        {
+        }
+
         /// <summary>
         /// False when the portal's server answers with a certificate that does not validate; an
         /// unreachable portal or one without TLS gives no certificate to refuse.
