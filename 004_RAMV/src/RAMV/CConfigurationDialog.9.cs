@@ -208,10 +208,10 @@ public bool LogoutApp
 /// </summary>
 public bool ShowDataLockTab()
 {
-    // CreateSubKey opens the HKLM key, or creates it if it is absent. A missing value makes
-    // ToString throw, and a non-numeric value makes int.Parse throw. Any nonzero number shows the
-    // tab.
-    return ((int.Parse(Registry.LocalMachine.CreateSubKey(CGlobalSettings.CONFIGDIALOG_REGISTRYKEY_PATH).GetValue(CRPSConstants.CONFIGDIALOG_REGISTRYKEY_HIDEDRIVELOCKTAB).ToString()))) != 0 ? true : false;
+    // CreateSubKey opens the HKLM key, or creates it if it is absent. A missing value (a machine the
+    // installer has not set up) shows the tab, and a non-numeric value makes int.Parse throw. Any
+    // nonzero number shows the tab.
+    return ((int.Parse(Registry.LocalMachine.CreateSubKey(CGlobalSettings.CONFIGDIALOG_REGISTRYKEY_PATH).GetValue(CRPSConstants.CONFIGDIALOG_REGISTRYKEY_HIDEDRIVELOCKTAB, "1").ToString()))) != 0 ? true : false;
 }
 private void FileLocationsTabChanged(object sender, EventArgs e)
 {
@@ -650,11 +650,10 @@ public void CreateDatabase(bool bAutomatic, ref bool isDatabaseCreated)
                         , CRPSConstants.IDS_CREATE_DATABASE)
                     , MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            // The first character of the stored value is compared with the ON flag. If the value
-            // is missing, ToString throws. That exception, like any other from this point on, goes
-            // to the catch below, which marks creation as failed even though the database and DAT
-            // rows already exist.
-            if (Registry.LocalMachine.OpenSubKey(CGlobalSettings.CONFIGDIALOG_REGISTRYKEY_PATH, false).GetValue(CRPSConstants.CONFIGDIALOG_REGISTRYKEY_MODEM_CONNECTSTRING).ToString().Substring(0, 1).Equals(CConstants.REGISTRY_FLAG_ON))
+            // The first character of the stored value is compared with the ON flag; a missing value
+            // is OFF. An exception from this point on goes to the catch below, which marks creation
+            // as failed even though the database and DAT rows already exist.
+            if (Registry.LocalMachine.OpenSubKey(CGlobalSettings.CONFIGDIALOG_REGISTRYKEY_PATH, false).GetValue(CRPSConstants.CONFIGDIALOG_REGISTRYKEY_MODEM_CONNECTSTRING, CConstants.REGISTRY_FLAG_OFF).ToString().Substring(0, 1).Equals(CConstants.REGISTRY_FLAG_ON))
             {
                 string sResFolderStrings = CGlobalSettings.BACK_SLASH_SEPERATOR;
                 string sArguments = string.Empty;
