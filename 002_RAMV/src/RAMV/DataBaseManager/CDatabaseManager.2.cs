@@ -483,6 +483,8 @@ namespace RAMV.DataBaseManager
                     return null;
 
                 case TableType.RSCDealerInfo:
+                // The dealer information the configuration dialog shows is the same row.
+                case TableType.DealerInfo:
                     m_oSQLServerCommand = new SqlCommand("NET_GetRSCDealerInfo", m_oSQLServerConnection);
                     m_oSQLServerCommand.CommandTimeout = DBCommandTimeout;
                     m_oSQLServerCommand.CommandType = CommandType.StoredProcedure;
