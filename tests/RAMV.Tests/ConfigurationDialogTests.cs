@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RAMV.GlobalSettings;
+using Xunit;
+
+namespace RAMV.Tests
+{
+    // The system configuration dialog opened as the main window opens it (Tools > System Configuration, the built-in
+    // operator signed in), on the test's own thread, on the SQL Server stand-in. A person (a WinForms timer on this
+    // thread) does the test's work in the dialog once it shows, fills the dialogs it opens, and closes each message
+    // box, noting what it said.
+    public class ConfigurationDialogTests : IDisposable
+    {
+        const string Admin = "{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}";
+        readonly TestDatabase m_database = new TestDatabase();
+
+        public ConfigurationDialogTests()
+        {
+            m_database.Use();
+        }
+
+        public void Dispose() { m_database.Dispose(); }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+        }
+
+        // Opens the dialog, does the work in it and closes it with the button the work names (btnOk or btnCancel).
+        // A form the work's fill answers for (giving true) is filled by it; any other box is closed. Gives back
+        // what the boxes said (caption: text).
+        static List<string> Open(Func<CConfigurationDialog, string> fWork, Func<Form, bool> fFill = null)
+        {
+            List<string> oSaid = new List<string>();
+            CConfigurationDialog oDialog = new CConfigurationDialog();
+            oDialog.LoggedUser = "Admin";
+            oDialog.LoggedOperatorGUID = Admin;
+            oDialog.TabPageVisiblity = true;
+            oDialog.MigrateButtonVisiblity = true;
+            bool bWorked = false, bLate = false;
+            DateTime dtStop = DateTime.Now.AddSeconds(60);
+            using (Timer oPerson = new Timer { Interval = 50 })
+            {
+                oPerson.Tick += (s, e) =>
+                {
+                    if (DateTime.Now > dtStop)
+                    {
+                        bLate = true;
+                        foreach (Form oForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).Reverse().ToList())
+                            oForm.Close();
+                        return;
+                    }
+                    Form oBox = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && f != oDialog);
+                    if (oBox != null)
+                    {
+                        if (fFill != null && fFill(oBox))
+                            return;
+                        FieldInfo oText = oBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        oSaid.Add(oBox.Text + ": " + (oText != null ? oText.GetValue(oBox) : string.Join(" ", oBox.Controls.Cast<Control>().Where(c => c is Label).Select(c => c.Text))));
+                        oBox.Close();
+                        return;
+                    }
+                    if (bWorked || !oDialog.Visible)
+                        return;
+                    bWorked = true;
+                    // Done from the dialog's message loop, so the person answers the boxes the work shows.
+                    oDialog.BeginInvoke((Action)(() =>
+                    {
+                        string sButton = fWork(oDialog);
+                        if (oDialog.Visible)
+                            Field<Button>(oDialog, sButton).PerformClick();
+                    }));
+                };
+                oPerson.Start();
+                oDialog.DisplayDialog();
+            }
+            Assert.False(bLate, "the dialog did not end: " + string.Join(", ", oSaid));
+            return oSaid;
+        }
+
+        // The database tab shows the database the program uses; a new database name is kept and shown on reopening.
+        [Fact]
+        public void DatabaseTabSettingsAreSavedAndShownAgain()
+        {
+            string sServer = null;
+            Open(d =>
+            {
+                sServer = Field<ComboBox>(d, "cboSQLServerName").Text;
+                Field<TextBox>(d, "txtDatabaseName").Text = "RPSNEW";
+                return "btnOk";
+            });
+            Assert.Equal(CGlobalSettings.GetFolderValue(FolderType.SQLServerName), sServer);
+            Assert.Equal("RPSNEW", CGlobalSettings.GetFolderValue(FolderType.DatabaseName));
+            string sShown = null;
+            Open(d => { sShown = Field<TextBox>(d, "txtDatabaseName").Text; return "btnCancel"; });
+            Assert.Equal("RPSNEW", sShown);
+        }
+
+        // Create makes the database the tab names, with the program's tables and the rows a new database needs; a
+        // server that is not there is reported and makes nothing.
+        [Fact]
+        public void CreateMakesTheDatabaseAndAWrongServerIsReported()
+        {
+            List<string> oSaid = Open(d =>
+            {
+                Field<TextBox>(d, "txtDatabaseName").Text = "RPSNEW";
+                Field<Button>(d, "btnCreate").PerformClick();
+                return "btnCancel";
+            });
+            Assert.Contains(CRPSConstants.IDS_CREATE_DATABASE + ": " + CRPSConstants.IDS_SAT_S, oSaid);
+            using (SqlConnection c = new SqlConnection(m_database.ConnectionString.Replace("Catalog=RPS", "Catalog=RPSNEW")))
+            {
+                c.Open();
+                Assert.Equal(21, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM PanelTypes", c).ExecuteScalar()));
+            }
+
+            oSaid = Open(d =>
+            {
+                Field<ComboBox>(d, "cboSQLServerName").Text = "127.0.0.1,1";
+                Field<TextBox>(d, "txtDatabaseName").Text = "RPSOTHER";
+                Field<Button>(d, "btnCreate").PerformClick();
+                return "btnCancel";
+            });
+            Assert.DoesNotContain(CRPSConstants.IDS_CREATE_DATABASE + ": " + CRPSConstants.IDS_SAT_S, oSaid);
+            Assert.Contains(oSaid, s => s.Contains(CRPSConstants.IDS_CREATE_DATABASE_TABLES_ERROR));
+        }
+    }
+}
