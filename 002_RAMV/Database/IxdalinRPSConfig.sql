@@ -570,7 +570,8 @@ INSERT INTO [dbo].[tblActivityLogSize] ([ActivityLogSize]) VALUES (30)
 GO
 INSERT INTO [dbo].[WorkListAlert] ([Alert]) VALUES (0)
 GO
-INSERT INTO [dbo].[PasswordPolicy] ([ID]) VALUES (1)
+-- the password policy, off, with the lengths the configuration dialog starts from (4 characters, 1 day)
+INSERT INTO [dbo].[PasswordPolicy] ([ID], [MinimumLength], [ValidityPeriod]) VALUES (1, 4, 1)
 GO
 INSERT INTO [dbo].[Enterprise] ([EntId], [Name], [Description]) VALUES (0, N'', N'')
 GO

@@ -30,6 +30,12 @@ namespace RAMV.Tests
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
         }
 
+        // A click on a button of the dialog, on whichever tab it stands.
+        static void Click(CConfigurationDialog d, string sButton)
+        {
+            typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Button>(d, sButton), new object[] { EventArgs.Empty });
+        }
+
         // Opens the dialog, does the work in it and closes it with the button the work names (btnOk or btnCancel).
         // A form the work's fill answers for (giving true) is filled by it; any other box is closed. Gives back
         // what the boxes said (caption: text).
@@ -72,7 +78,7 @@ namespace RAMV.Tests
                     {
                         string sButton = fWork(oDialog);
                         if (oDialog.Visible)
-                            Field<Button>(oDialog, sButton).PerformClick();
+                            Click(oDialog, sButton);
                     }));
                 };
                 oPerson.Start();
@@ -108,7 +114,7 @@ namespace RAMV.Tests
             List<string> oSaid = Open(d =>
             {
                 Field<TextBox>(d, "txtDatabaseName").Text = "RPSNEW";
-                Field<Button>(d, "btnCreate").PerformClick();
+                Click(d, "btnCreate");
                 return "btnCancel";
             });
             Assert.Contains(CRPSConstants.IDS_CREATE_DATABASE + ": " + CRPSConstants.IDS_SAT_S, oSaid);
@@ -122,11 +128,83 @@ namespace RAMV.Tests
             {
                 Field<ComboBox>(d, "cboSQLServerName").Text = "127.0.0.1,1";
                 Field<TextBox>(d, "txtDatabaseName").Text = "RPSOTHER";
-                Field<Button>(d, "btnCreate").PerformClick();
+                Click(d, "btnCreate");
                 return "btnCancel";
             });
             Assert.DoesNotContain(CRPSConstants.IDS_CREATE_DATABASE + ": " + CRPSConstants.IDS_SAT_S, oSaid);
             Assert.Contains(oSaid, s => s.Contains(CRPSConstants.IDS_CREATE_DATABASE_TABLES_ERROR));
+        }
+
+        // Each tab family's settings, changed the way an operator changes them (the grids through their edit
+        // dialogs), saved with OK and shown again when the dialog is opened next.
+        [Fact]
+        public void TabSettingsAreSavedAndShownAgain()
+        {
+            bool bShowUOM = CUOMSettings.bShowUOM;
+            CUOMSettings.bShowUOM = true;
+            try
+            {
+                Func<Form, bool> fEdit = f =>
+                {
+                    if (f is CEditDatalockDialog)
+                        Field<TextBox>(f, "txtName").Text = "Door";
+                    else if (f is CEditSecurityDialog)
+                        Field<NumericUpDown>(f, "numLevel").Value = 7;
+                    else if (f is CEditEncryptionDialog)
+                        Field<TextBox>(f, "txtKey").Text = "0123456789ABCDEF";
+                    else
+                        return false;
+                    f.AcceptButton.PerformClick();
+                    return true;
+                };
+                Open(d =>
+                {
+                    Click(d, "btnDataLockEdit");
+                    Click(d, "btnSecurityEdit");
+                    Click(d, "btnEncryptionEdit");
+                    Field<NumericUpDown>(d, "txtMaxCount").Value = 5000;
+                    Field<NumericUpDown>(d, "txtDisconnectTimeout").Value = 45;
+                    Field<CheckBox>(d, "chkMinimumLength").Checked = true;
+                    Field<NumericUpDown>(d, "numCounterMinimumLength").Value = 9;
+                    Field<TextBox>(d, "txtInitString").Text = "ATZ9";
+                    Field<RadioButton>(d, "rbtnNetworkProtocolTCPonly").Checked = true;
+                    Field<TextBox>(d, "txtWSUserName").Text = "cellular";
+                    Field<TextBox>(d, "txtWSPartnerID").Text = "P7";
+                    Field<CheckBox>(d, "chkCBSUseProxy").Checked = true;
+                    Field<TextBox>(d, "txtCBSProxyURL").Text = "127.0.0.1";
+                    Field<TextBox>(d, "txtCBSProxyPort").Text = "8080";
+                    return "btnOk";
+                }, fEdit);
+
+                Dictionary<string, string> oShown = new Dictionary<string, string>();
+                Open(d =>
+                {
+                    oShown["datalock"] = Grid(d, "dgDatalock", CStringTable.DataName);
+                    oShown["security"] = Grid(d, "dgSecurity", CStringTable.SecurityLevel);
+                    oShown["encryption"] = Grid(d, "dgEncryption", CStringTable.EncryptionLevel);
+                    oShown["log size"] = Field<NumericUpDown>(d, "txtMaxCount").Value.ToString();
+                    oShown["disconnect"] = Field<NumericUpDown>(d, "txtDisconnectTimeout").Value.ToString();
+                    oShown["password length"] = Field<CheckBox>(d, "chkMinimumLength").Checked + " " + Field<NumericUpDown>(d, "numCounterMinimumLength").Value;
+                    oShown["UOM init"] = Field<TextBox>(d, "txtInitString").Text;
+                    oShown["protocol"] = Field<RadioButton>(d, "rbtnNetworkProtocolTCPonly").Checked.ToString();
+                    oShown["cellular"] = Field<TextBox>(d, "txtWSUserName").Text + " " + Field<TextBox>(d, "txtWSPartnerID").Text;
+                    oShown["proxy"] = Field<CheckBox>(d, "chkCBSUseProxy").Checked + " " + Field<TextBox>(d, "txtCBSProxyURL").Text + ":" + Field<TextBox>(d, "txtCBSProxyPort").Text;
+                    return "btnCancel";
+                });
+                Assert.Equal("datalock=Door security=7 encryption=0123456789ABCDEF log size=5000 disconnect=45 password length=True 9 "
+                    + "UOM init=ATZ9 protocol=True cellular=cellular P7 proxy=True 127.0.0.1:8080",
+                    string.Join(" ", oShown.Select(p => p.Key + "=" + p.Value)));
+            }
+            finally
+            {
+                CUOMSettings.bShowUOM = bShowUOM;
+            }
+        }
+
+        // The first row's value in a grid's column.
+        static string Grid(CConfigurationDialog d, string sGrid, string sColumn)
+        {
+            return ((System.Data.DataView)Field<DataGrid>(d, sGrid).DataSource)[0][sColumn].ToString();
         }
     }
 }
