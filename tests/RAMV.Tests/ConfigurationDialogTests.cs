@@ -42,6 +42,8 @@ namespace RAMV.Tests
         static List<string> Open(Func<CConfigurationDialog, string> fWork, Func<Form, bool> fFill = null)
         {
             List<string> oSaid = new List<string>();
+            // The built-in operator's level, as the sign-in gives it.
+            RAMV.ConfigurationSettings.CSecuritySettings.GetInstance().SecurityLevel = 15;
             CConfigurationDialog oDialog = new CConfigurationDialog();
             oDialog.LoggedUser = "Admin";
             oDialog.LoggedOperatorGUID = Admin;
@@ -76,9 +78,17 @@ namespace RAMV.Tests
                     // Done from the dialog's message loop, so the person answers the boxes the work shows.
                     oDialog.BeginInvoke((Action)(() =>
                     {
-                        string sButton = fWork(oDialog);
-                        if (oDialog.Visible)
-                            Click(oDialog, sButton);
+                        try
+                        {
+                            string sButton = fWork(oDialog);
+                            if (oDialog.Visible)
+                                Click(oDialog, sButton);
+                        }
+                        catch (Exception oException)
+                        {
+                            oSaid.Add("failed: " + (oException.InnerException ?? oException));
+                            oDialog.Close();
+                        }
                     }));
                 };
                 oPerson.Start();

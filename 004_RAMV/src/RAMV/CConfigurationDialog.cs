@@ -594,7 +594,7 @@ namespace RAMV
         /// folder value.
         /// </summary>
         private string EhcoDATPath = string.Concat(RAMV.GlobalSettings.CGlobalSettings.GetFolderValue(RAMV.GlobalSettings.FolderType.Data), "EHCO_DAT_FILE_NAME");
-        private string oldAESKeyData = "AES_KEY_PLACEHOLDER";
+        private string oldAESKeyData = Constants.DefaultAESKeyName;
         private string selectedFirwmareversion = string.Empty;
         private string panelGroupselected = string.Empty;
 
