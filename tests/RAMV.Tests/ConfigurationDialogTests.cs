@@ -39,11 +39,11 @@ namespace RAMV.Tests
         // Opens the dialog, does the work in it and closes it with the button the work names (btnOk or btnCancel).
         // A form the work's fill answers for (giving true) is filled by it; any other box is closed. Gives back
         // what the boxes said (caption: text).
-        static List<string> Open(Func<CConfigurationDialog, string> fWork, Func<Form, bool> fFill = null)
+        static List<string> Open(Func<CConfigurationDialog, string> fWork, Func<Form, bool> fFill = null, short iLevel = 15)
         {
             List<string> oSaid = new List<string>();
             // The built-in operator's level, as the sign-in gives it.
-            RAMV.ConfigurationSettings.CSecuritySettings.GetInstance().SecurityLevel = 15;
+            RAMV.ConfigurationSettings.CSecuritySettings.GetInstance().SecurityLevel = iLevel;
             CConfigurationDialog oDialog = new CConfigurationDialog();
             oDialog.LoggedUser = "Admin";
             oDialog.LoggedOperatorGUID = Admin;
@@ -215,6 +215,122 @@ namespace RAMV.Tests
         static string Grid(CConfigurationDialog d, string sGrid, string sColumn)
         {
             return ((System.Data.DataView)Field<DataGrid>(d, sGrid).DataSource)[0][sColumn].ToString();
+        }
+
+        // The VPN entries and the call-back address, which the program keeps in files of its application-data
+        // folder (here the test's own), saved and shown again.
+        [Fact]
+        public void VPNAndCallBackSettingsAreSavedAndShownAgain()
+        {
+            string sSaved = CGlobalSettings.GetFolderValue(FolderType.ApplicationData);
+            CGlobalSettings.SetFolderValue(FolderType.ApplicationData, System.IO.Path.Combine(m_database.Dir, "appdata"));
+            try
+            {
+                // The installer lays the web-service settings file down.
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(m_database.Dir, "appdata"));
+                System.IO.File.WriteAllText(System.IO.Path.Combine(m_database.Dir, "appdata", "WSCredentials.ini"), "");
+                Open(d =>
+                {
+                    Click(d, "btnAdd");
+                    Field<TextBox>(d, "txtCBSGlobalExposedIP").Text = "127.0.0.1";
+                    Field<TextBox>(d, "txtCBSGlobalExposedAddressPort").Text = "7700";
+                    return "btnOk";
+                }, f =>
+                {
+                    if (!(f is EditVPNDetails))
+                        return false;
+                    Field<TextBox>(f, "txtConnectionName").Text = "Site A";
+                    Field<TextBox>(f, "txtVPNName").Text = "vpn.example";
+                    Field<TextBox>(f, "txtUserName").Text = "ann";
+                    Field<TextBox>(f, "txtPassword").Text = "pw";
+                    Field<Button>(f, "btnOk").PerformClick();
+                    return true;
+                });
+                string sVPN = null, sCallBack = null;
+                Open(d =>
+                {
+                    sVPN = Grid(d, "dgVPNDetails", GlobalSetting.CVPNCONNAME) + " " + Grid(d, "dgVPNDetails", GlobalSetting.CVPNNAME);
+                    sCallBack = Field<TextBox>(d, "txtCBSGlobalExposedIP").Text + ":" + Field<TextBox>(d, "txtCBSGlobalExposedAddressPort").Text;
+                    return "btnCancel";
+                });
+                Assert.Equal("Site A vpn.example", sVPN);
+                Assert.Equal("127.0.0.1:7700", sCallBack);
+            }
+            finally
+            {
+                CGlobalSettings.SetFolderValue(FolderType.ApplicationData, sSaved);
+            }
+        }
+
+        // The database backed up as the database tab's upgrade does it, changed, and restored as a new database
+        // (the upgrade's restore into the database it has just created): the copy holds the rows of the backup.
+        [Fact]
+        public void BackupAndRestoreGiveBackTheDatabase()
+        {
+            string sFile = System.IO.Path.Combine(m_database.Dir, "RPS.bak");
+            Open(d =>
+            {
+                string sMaster = CGlobalSettings.GetServerDBConnectString(Field<ComboBox>(d, "cboSQLServerName").Text, "", "sa", "secret", CGlobalSettings.SQL_AUTHENTICATION_MODE);
+                d.BackupRPSDatabase("RPS", sMaster, sFile).Wait();
+                m_database.Scalar("INSERT INTO RPS_USER_ROLES (roleID, roleName) VALUES (99, 'after the backup')");
+                typeof(CConfigurationDialog).GetMethod("RestoreRPSDatabase", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(d, new object[] { sFile, sMaster, "RPSCOPY", "RPS", true });
+                return "btnCancel";
+            });
+            Assert.True(System.IO.File.Exists(sFile));
+            using (SqlConnection c = new SqlConnection(m_database.ConnectionString.Replace("Catalog=RPS", "Catalog=RPSCOPY")))
+            {
+                c.Open();
+                Assert.Equal("3 0", new SqlCommand("SELECT COUNT(*) FROM RPS_USER_ROLES", c).ExecuteScalar() + " "
+                    + new SqlCommand("SELECT COUNT(*) FROM RPS_USER_ROLES WHERE roleID = 99", c).ExecuteScalar());
+            }
+        }
+
+        // The database tab's last-operation summary offers the accounts whose panel data upgrade failed; the link
+        // lists them.
+        [Fact]
+        public void TheAccountsWhosePIFUpgradeFailedAreListed()
+        {
+            m_database.Scalar("INSERT INTO Panel (GUID, Name, PanelType, AccountID) VALUES ('{P1}', 'Shop', 83, '1234')");
+            m_database.Scalar("INSERT INTO PIFUpgrade_Failed_Panel_Records (GUID, Old_DBVersionNo) VALUES ('{P1}', '6.13')");
+            m_database.Scalar("INSERT INTO LastActivitySummary (OperationName, LastOpertationExecuted, BackupStatus) VALUES (0, GETDATE(), 0)");
+            List<string> oListed = new List<string>();
+            bool bLink = false;
+            Open(d =>
+            {
+                LinkLabel oLink = Field<LinkLabel>(d, "lnkViewAndFix");
+                bLink = oLink.Visible;
+                typeof(CConfigurationDialog).GetMethod("lnkViewAndFix_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(d, new object[] { oLink, null });
+                return "btnCancel";
+            }, f =>
+            {
+                if (!(f is PIFUpgradeFailedAccounts))
+                    return false;
+                foreach (DataGridViewRow oRow in Field<DataGridView>(f, "dgvPanelAccounts").Rows)
+                    oListed.Add(((System.Data.DataRowView)oRow.DataBoundItem)["PANEL_NAME"].ToString());
+                f.Close();
+                return true;
+            });
+            Assert.True(bLink);
+            Assert.Equal(new[] { "Shop" }, oListed);
+        }
+
+        // The licensing tab (for the maintenance operator) asks the licence server, which refuses: the dialog shows
+        // what it answered, and no licence is shown as held.
+        [Fact]
+        public void LicensingShowsTheRefusal()
+        {
+            string sLicence = null;
+            List<string> oSaid = Open(d =>
+            {
+                Field<TabControl>(d, "tbWorkStationSpecific").SelectedTab = Field<TabPage>(d, "tbpThalesLiscensing");
+                Click(d, "btnRedeemLiscense");
+                Application.DoEvents();
+                sLicence = Field<Label>(d, "lblLicenseAvailable").Text;
+                return "btnCancel";
+            }, null, (short)SecurityUserLevel.Maintenance);
+            Assert.Equal("x", sLicence + " | " + string.Join(" / ", oSaid));
         }
     }
 }
