@@ -12,7 +12,7 @@ namespace RAMV.DataStorage
 	/// list entry and its account notes, as the database manager's account query joins them. Every
 	/// tracked setter marks the record dirty only when the value actually changes.
 	/// </summary>
-	public class CAccountData : IData
+	public partial class CAccountData : IData
 	{
 		private string m_sGUID;
 		private string m_sName;
@@ -224,6 +224,12 @@ namespace RAMV.DataStorage
 		{
 			get { return m_sGUID; }
 			set { if (m_sGUID != value) { m_bDirty = true; m_sGUID = value; } }
+		}
+
+		/// <summary>An account the database holds (it has its GUID); a new one has none until it is saved.</summary>
+		public bool IsValid
+		{
+			get { return !string.IsNullOrEmpty(m_sGUID); }
 		}
 
 		public string Name
