@@ -3760,7 +3760,6 @@ namespace RAMV
             // 
             this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
-            this.imageList1.Images.SetKeyName(0, "");
             // 
             // tbpFirmware
             // 
@@ -3891,7 +3890,6 @@ namespace RAMV
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Configuration";
-            this.Load += new System.EventHandler(this.CConfigurationDialog_Load);
             this.tbMasterConfig.ResumeLayout(false);
             this.tbpWorkStationSpecific.ResumeLayout(false);
             this.tbWorkStationSpecific.ResumeLayout(false);

@@ -213,6 +213,10 @@ namespace RAMV.DataBaseManager
                     oStr = "SELECT ID, SettingName, MinLevel FROM tSecurity";
                     break;
 
+                case TableType.RPS_USER_ROLES:
+                    oStr = "SELECT roleID, roleName FROM RPS_USER_ROLES";
+                    break;
+
                 case TableType.HistoryGroupsEvent:
                     oStr = "SELECT HistoryEventGroups.* FROM HistoryEventGroups";
                     break;
@@ -479,6 +483,8 @@ namespace RAMV.DataBaseManager
                     return null;
 
                 case TableType.RSCDealerInfo:
+                // The dealer information the configuration dialog shows is the same row.
+                case TableType.DealerInfo:
                     m_oSQLServerCommand = new SqlCommand("NET_GetRSCDealerInfo", m_oSQLServerConnection);
                     m_oSQLServerCommand.CommandTimeout = DBCommandTimeout;
                     m_oSQLServerCommand.CommandType = CommandType.StoredProcedure;

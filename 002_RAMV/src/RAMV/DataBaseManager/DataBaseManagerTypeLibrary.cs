@@ -379,22 +379,25 @@ namespace RAMV.DataBaseManager
         BulkPanelFWUpdate = 145,
         FirmwarePanelFilter = 146,
         /// <summary>
-        /// A new member takes the next free number (DB_HISTORY took 148), and no existing value
-        /// should be renumbered or reused, because a cast or an int comparison sees only the
-        /// integer, not the name. Values run from 1 to 150 with no gaps, so Enum.IsDefined is true
-        /// for every int in that range and false for every int outside it.
+        /// A new member takes the next free number, and no existing value should be renumbered or
+        /// reused, because a cast or an int comparison sees only the integer, not the name. Values
+        /// run from 1 to 151 with no gaps, so Enum.IsDefined is true for every int in that range
+        /// and false for every int outside it.
         /// </summary>
         FirmwareUpdateStatusData = 147,
+
+        /// <summary>The options this installation has (RPS_USER_ROLES); the configuration dialog shows its tabs by them.</summary>
+        RPS_USER_ROLES = 148,
 
         // Another name the panel backup's rename dialog uses for the member above.
         Panel = PanelAccount,
 
         // The history export's rows: date, time, panel, account, event, details and the panel's type.
-        DB_HISTORY = 148,
+        DB_HISTORY = 149,
         // The About box's panel categories (the modem groups: none is checked, none a panel) and the panel types
         // by category.
-        PanelCategory = 149,
-        SupportedPanelType = 150
+        PanelCategory = 150,
+        SupportedPanelType = 151
 
     }
 
