@@ -1,146 +1,88 @@
 using System;
 using System.Collections;
-using System.Data;
-using System.Linq;
-using System.Windows.Forms;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
 using RAMV.ExceptionHandler;
+using RAMV.GlobalSettings;
+using System.Windows.Forms;
 using Xunit;
 
 namespace RAMV.Tests
 {
-    // The panel view as the main window opens it (New, then View of the selected account), on the SQL Server stand-in
-    // (TestDatabase) with one more panel type, one the view compares with no number; a person's answers are given by
-    // a timer on the test's own thread.
-    public class PanelDataViewTests : IDisposable
+    // The panel view, as the main window opens it (New with the panel type list first, then View of the saved
+    // account), with the plain panel type the template tests add.
+    public partial class DataViewTests
     {
-        const int PlainType = 30;
-        readonly TestDatabase m_db = new TestDatabase();
-
-        public PanelDataViewTests()
+        CPanelDataView NewPanelView()
         {
-            m_db.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID) VALUES (" + PlainType + ", N'Plain', N'30.dat', 2, 1)");
-            m_db.Use();
-        }
-
-        public void Dispose() { m_db.Dispose(); }
-
-        static Control Find(Form form, string name) { return form.Controls.Find(name, true)[0]; }
-
-        // Shows the view as the main window does, while a timer hands each window that comes up to the person once:
-        // the type list gets the plain panel type; the view gets `person`; a message box is counted and closed.
-        static CAccountData Show(CPanelDataView view, Action<Form> person, Action<string> box = null)
-        {
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                Form handled = null;
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms)
-                    {
-                        if (!form.Visible || !form.Modal || form == handled || form.OwnedForms.Length > 0) continue;
-                        handled = form;
-                        if (form is CPanelTypeList)
-                        {
-                            ListBox types = (ListBox)Find(form, "lstPanelTypes");
-                            types.SelectedIndex = types.Items.Cast<DataRowView>().ToList().FindIndex(row => (int)row["PanelTypeID"] == PlainType);
-                            form.BeginInvoke((Action)((Button)Find(form, "btnOk")).PerformClick);
-                        }
-                        else if (form is CPanelDataView)
-                            person(form);
-                        else
-                        {
-                            box?.Invoke(form.Text);
-                            handled = null;
-                            form.Close();
-                        }
-                        break;
-                    }
-                };
-                timer.Start();
-                view.DisplayDialog();
-            }
-            return (CAccountData)view.Data;
-        }
-
-        // Runs the action while a timer answers the question box it asks (Mono's boxes name their buttons).
-        static void Answer(DialogResult answer, Action action)
-        {
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms)
-                        foreach (Button button in form.Controls.OfType<Button>())
-                            if (form.Modal && (button.DialogResult == answer || button.Text == answer.ToString())) { timer.Stop(); form.BeginInvoke((Action)button.PerformClick); return; }
-                };
-                timer.Start();
-                action();
-            }
-        }
-
-        static void Click(Form form, string button) { form.BeginInvoke((Action)((Button)Find(form, button)).PerformClick); }
-
-        static CPanelDataView NewView(CAccountData data, bool isNew)
-        {
-            CPanelDataView view = new CPanelDataView("");
-            view.OperatorData = COperatorData.Create();
-            view.IsNew = isNew;
-            view.Data = data;
-            view.AllowDataEdit = isNew;
-            return view;
+            m_database.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID) VALUES (30, N'Plain', N'30.dat', 2, 1)");
+            return new CPanelDataView("") { IsNew = true };
         }
 
         [Fact]
-        public void NewPanelIsSavedShownAgainEditedAndDeleted()
+        public void PanelIsEnteredSavedShownAgainEditedAndDeleted()
         {
-            CPanelList list = CPanelList.GetInstance();
-            list.OperatorData = COperatorData.Create();
-            CAccountData entered = Show(NewView(CAccountData.Create(), true), form =>
+            CAccountData oPanel = CAccountData.Create();
+            Show(NewPanelView(), oPanel, true, PlainType, f =>
             {
-                Find(form, "txtPanelName").Text = "Shop";
-                Find(form, "txtStreet").Text = "1 Main St";
-                Find(form, "txtCity").Text = "Springfield";
-                Find(form, "txtIpAddress").Text = "10.0.0.5";
-                Find(form, "txtPanelPort").Text = "7701";
-                Click(form, "btnOk");
+                Find<TextBox>(f, "txtPanelName").Text = "Shop";
+                Find<TextBox>(f, "txtStreet").Text = "1 Main St";
+                Find<TextBox>(f, "txtCity").Text = "Springfield";
+                Find<TextBox>(f, "txtIpAddress").Text = "10.0.0.5";
+                Find<TextBox>(f, "txtPanelPort").Text = "7701";
+                Click(f, "btnOk");
             });
-            Assert.True(entered.Dirty);
-            string key = list.New(entered);
+            Assert.True(oPanel.Dirty);
+            // The panel list's New and Select number the data file (CLottery) and look up the panel type through hidden
+            // strings (README); the account is stored and read back as they do it before those steps. (A new name would
+            // also move the data file that New names, so the edit keeps the name.)
+            oPanel.GUID = CUtility.GetGUID();
+            m_db.InsertRecord(DataType.Account, oPanel);
+            CPanelList oList = CPanelList.GetInstance();
+            oList.OperatorData = m_admin;
+            string sKey = oPanel.GUID;
 
-            string shown = null, ip = null;
-            CAccountData edited = Show(NewView((CAccountData)list.Select(key), false), form =>
+            string sShown = null;
+            CAccountData oSaved = (CAccountData)m_db.GetRecord(DataType.Account, sKey);
+            Show(new CPanelDataView(""), oSaved, false, f =>
             {
-                shown = Find(form, "txtPanelName").Text + "|" + Find(form, "txtStreet").Text + "|" + Find(form, "txtCity").Text;
-                ip = Find(form, "txtIpAddress").Text + ":" + Find(form, "txtPanelPort").Text;
-                ((Button)Find(form, "btnEdit")).PerformClick();
-                Find(form, "txtPanelName").Text = "Shop 2";
-                Click(form, "btnOk");
+                sShown = string.Join("|", Find<TextBox>(f, "txtPanelName").Text, Find<TextBox>(f, "txtStreet").Text, Find<TextBox>(f, "txtCity").Text,
+                    Find<TextBox>(f, "txtIpAddress").Text, Find<TextBox>(f, "txtPanelPort").Text, Find<TextBox>(f, "txtCity").ReadOnly, oSaved.PanelType);
+                Click(f, "btnEdit");
+                Find<TextBox>(f, "txtDescription").Text = "back door";
+                Click(f, "btnOk");
             });
-            Assert.Equal("Shop|1 Main St|Springfield", shown);
-            Assert.Equal("10.0.0.5:7701", ip);
-            Assert.True(edited.Dirty);
-            list.Update(edited);
-            Assert.Equal("Shop 2", ((CAccountData)list.Select(key)).Name);
+            Assert.Equal("Shop|1 Main St|Springfield|10.0.0.5|7701|True|30", sShown);
+            Assert.True(oSaved.Dirty);
+            oList.Update(oSaved);
+            Assert.Equal("back door", ((CAccountData)m_db.GetRecord(DataType.Account, sKey)).Description);
 
-            Answer(DialogResult.Yes, () => list.Delete(new ArrayList { key }));
-            Assert.Throws<NoRecordException>(() => list.Select(key));
+            Run(() => oList.Delete(new ArrayList { sKey }), Yes);
+            Assert.Throws<NoRecordException>(() => m_db.GetRecord(DataType.Account, sKey));
         }
 
+        // ValidateData: an empty name, a name another account has and a port below 1024 are each refused in turn,
+        // with the view left open; then Cancel hands back nothing.
         [Fact]
-        public void PanelWithoutNameIsRefused()
+        public void PanelWithoutNameWithATakenNameOrAPortBelow1024IsRefused()
         {
-            int boxes = 0, views = 0;
-            CAccountData data = Show(NewView(CAccountData.Create(), true), form =>
-            {
-                // The first time the person leaves the name empty and presses OK; back in the view, Cancel.
-                Find(form, "txtIpAddress").Text = "10.0.0.5";
-                Click(form, views++ == 0 ? "btnOk" : "btnCancel");
-            }, text => boxes++);
-            Assert.Equal(1, boxes);
-            Assert.Equal(2, views);
-            Assert.False(data.Dirty);
+            CAccountData oOther = CAccountData.Create();
+            oOther.GUID = CUtility.GetGUID();
+            oOther.Name = "Shop";
+            oOther.Category = "U";
+            oOther.PanelType = 30;
+            m_db.InsertRecord(DataType.Account, oOther);
+
+            string sRefusals = "";
+            Action<Form> refused = box => { sRefusals += Find<Label>(box, "lblErrorMessage").Text + "|"; box.Close(); };
+            CAccountData oPanel = CAccountData.Create();
+            Show(NewPanelView(), oPanel, true, PlainType,
+                f => { Find<TextBox>(f, "txtIpAddress").Text = "10.0.0.5"; Click(f, "btnOk"); }, refused,
+                f => { Find<TextBox>(f, "txtPanelName").Text = "Shop"; Click(f, "btnOk"); }, refused,
+                f => { Find<TextBox>(f, "txtPanelName").Text = "Mall"; Find<TextBox>(f, "txtPanelPort").Text = "80"; Click(f, "btnOk"); }, refused,
+                f => Click(f, "btnCancel"));
+            Assert.Equal("Invalid_Entry|Duplicate_Entry|ACCEPTABLE_PORTRANGE_BOTH|", sRefusals);
+            Assert.False(oPanel.Dirty);
         }
     }
 }
