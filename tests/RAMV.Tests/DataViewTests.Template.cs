@@ -11,7 +11,7 @@ using Xunit;
 namespace RAMV.Tests
 {
     // The template view, as the main window opens it (New with the panel type list first, then View of the saved
-    // template); out of the test build until the view comes in (RAMV.csproj, "not yet: 004 data views").
+    // template).
     public partial class DataViewTests
     {
         // The panel type list a new template starts from: the plain panel type the test adds.
