@@ -3,6 +3,8 @@
 // given and reports the service unreachable (no plans, no panel details, no plan changes), and the dialler
 // finds no VPN entry of the name asked for. The settings it keeps in files are real: the web-service state
 // reads and writes its INI file, and the VPN configuration file (XML) keeps the VPN entries it is given.
+// The shoulder-tap texts (the SMS that asks a cellular panel to call the program back) are this stand-in's own
+// plain form, not the library's: the fields the caller gives, comma-separated; the command 43 text Base64-encoded.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,8 +14,21 @@ using System.Xml.Linq;
 
 namespace RPSCellular
 {
-    public static class Cellular
+    public class Cellular
     {
+        /// <summary>The shoulder tap with the call-back address, the panel's account number and its type.</summary>
+        public string BuildEncodedCMD43(string sIPAddress, string sPort, string sAccountNumber, int iPanelType)
+        {
+            return Convert.ToBase64String(System.Text.Encoding.ASCII.GetBytes(
+                string.Join(",", "43", sIPAddress, sPort, sAccountNumber, iPanelType.ToString())));
+        }
+
+        /// <summary>The shoulder tap with the call-back address only.</summary>
+        public string FormatShoulderTapPacket(string sIPAddress, string sPort)
+        {
+            return sIPAddress + "," + sPort;
+        }
+
         public enum RadioTech { Unknown = 0 }
 
         public enum WSConnectionStatus
