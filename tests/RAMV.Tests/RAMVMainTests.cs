@@ -137,5 +137,78 @@ namespace RAMV.Tests
                 Assert.Equal("3 of 5 reports remaining", summary);
             }
         }
+            /// <summary>Panels of the bulk send's first group (PanelTypes 132 and 133, which the test names) and others.</summary>
+        static void Panels(TestDatabase database, params string[] rows)
+        {
+            database.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID, IsCloudSupported) VALUES " +
+                "(132, N'PREMIUMXB36', N'132.dat', 2, 1, 0), (133, N'PREMIUMINTRUSION', N'133.dat', 2, 1, 0)");
+            foreach (string row in rows)
+                database.Scalar("INSERT INTO Panel (GUID, Name, PanelType, UnattendedStatus, CurrentPanelFirmware, FirmwareUpdateResult, known_automation_panel_id) VALUES (" + row + ")");
+        }
+
+        static string[] Column(DataGridView grid, string column)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToArray();
+        }
+
+        [Fact]
+        public void BulkSendListsThePanelsByFilterAndSchedulesTheTickedOnes()
+        {
+            using (TestDatabase database = new TestDatabase())
+            {
+                database.Use();
+                Panels(database, "N'G1', N'North', 132, 1, N'1.0', 0, NULL", "N'G2', N'South', 133, 5, N'1.0', 0, NULL",
+                    "N'G3', N'Done', 132, 1, N'2.0', 0, NULL", "N'G4', N'Idle', 132, 0, N'1.0', 0, NULL");
+                string[] listed = null, filtered = null;
+                // As the configuration dialog's firmware tab opens it for a file of version 2.0 of the first group.
+                RAMV.DataStorage.PanelFWMapping.SelectedFirmwareVersion = "2.0";
+                frmBulkPanelConfigFWSend send = new frmBulkPanelConfigFWSend();
+                frmBulkPanelConfigFWSend.selectedFirmwareVersion = "2.0";
+                send.LoadPanelTypeDropDown("1");
+                Show(send, dialog =>
+                {
+                    DataGridView grid = Find<DataGridView>(dialog, "dgvBulkPanelconfigureForFWSend");
+                    listed = Column(grid, "PanelName");
+                    Find<ComboBox>(dialog, "cmbPanelType").SelectedIndex = 1;
+                    Find<Button>(dialog, "btnSearch").PerformClick();
+                    filtered = Column(grid, "PanelName");
+                    grid.Controls.OfType<CheckBox>().First().Checked = true;
+                    Find<Button>(dialog, "btnSave").PerformClick();
+                    dialog.Close();
+                    return true;
+                });
+                Assert.Equal(new[] { "North", "South" }, listed);
+                Assert.Equal(new[] { "North" }, filtered);
+                Assert.Equal("2.0|1", database.Scalar("SELECT TargetPanelFirmware || '|' || FirmwareUpdateResult FROM Panel WHERE GUID = 'G1' AND UnattendedPanelFirmwareUpdateEnabled = 1"));
+                Assert.Equal(0, Convert.ToInt32(database.Scalar("SELECT COUNT(*) FROM Panel WHERE GUID <> 'G1' AND (UnattendedPanelFirmwareUpdateEnabled = 1 OR FirmwareUpdateResult <> 0)")));
+            }
+        }
+
+        [Fact]
+        public void FirmwareStatusShowsTheUnattendedPanelsAndTheirStates()
+        {
+            using (TestDatabase database = new TestDatabase())
+            {
+                database.Use();
+                Panels(database, "N'G1', N'North', 132, 1, N'1.0', 1, N'A-1'", "N'G2', N'South', 133, 1, N'1.0', 3, N'A-2'",
+                    "N'G3', N'Local', 132, 1, N'1.0', 2, NULL");
+                string[] all = null, states = null, failed = null;
+                // As the configuration dialog's firmware tab opens it.
+                Show(new FirmwareStatusDialog(), dialog =>
+                {
+                    DataGridView grid = Find<DataGridView>(dialog, "grdViewFirmwareUpdate");
+                    all = Column(grid, "PanelName");
+                    states = Column(grid, "FirmwareStatus");
+                    Find<ComboBox>(dialog, "cmbFirmwareStatus").SelectedIndex = (int)FwOverUnattendedStatus.Failed;
+                    Find<Button>(dialog, "btnUnattenStausSearch").PerformClick();
+                    failed = Column(grid, "PanelName");
+                    dialog.Close();
+                    return true;
+                });
+                Assert.Equal(new[] { "North", "South" }, all);
+                Assert.Equal(new[] { "Scheduled", "Failed" }, states);
+                Assert.Equal(new[] { "South" }, failed);
+            }
+        }
     }
 }
