@@ -11,24 +11,29 @@ namespace RAMV.Tests
     public class RAMVMainTests
     {
         /// <summary>
-        /// Shows the dialog modally and plays the user's steps on it (each step ends in true once the user is
-        /// done) until it closes; any message box over it is answered, its caption kept in Boxes.
+        /// Opens the dialog, shows it modally and plays the user's steps on it (each step ends in true once the user
+        /// is done) until it closes; any message box over it (also one its opening shows) is answered with answer
+        /// (closed if None), its caption kept in Boxes.
         /// </summary>
-        static void Show(Form dialog, Func<Form, bool> user)
+        internal static void Show(Func<Form> open, Func<Form, bool> user, DialogResult answer = DialogResult.None)
         {
             using (Timer person = new Timer { Interval = 100 })
             {
                 bool busy = false, done = false;
                 Exception failure = null;
+                Form dialog = null;
                 person.Tick += (s, e) =>
                 {
                     Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != dialog && f.Modal && f.Visible);
                     if (box != null)
                     {
                         Boxes.Add(box.Text);
-                        box.Close();
+                        if (answer == DialogResult.None)
+                            box.Close();
+                        else
+                            box.DialogResult = answer;
                     }
-                    else if (!busy && !done && dialog.Visible)
+                    else if (!busy && !done && dialog != null && dialog.Visible)
                     {
                         // The step runs after the tick, so a message box it opens can be answered by the next one.
                         busy = true;
@@ -41,6 +46,7 @@ namespace RAMV.Tests
                     }
                 };
                 person.Start();
+                dialog = open();
                 dialog.ShowDialog();
                 dialog.Dispose();
                 if (failure != null)
@@ -48,9 +54,9 @@ namespace RAMV.Tests
             }
         }
 
-        static readonly System.Collections.Generic.List<string> Boxes = new System.Collections.Generic.List<string>();
+        internal static readonly System.Collections.Generic.List<string> Boxes = new System.Collections.Generic.List<string>();
 
-        static T Find<T>(Control parent, string name) where T : Control
+        internal static T Find<T>(Control parent, string name) where T : Control
         {
             return parent.Controls.Find(name, true).OfType<T>().First();
         }
@@ -69,7 +75,7 @@ namespace RAMV.Tests
                 database.Use();
                 // As the configuration dialog's cloud tab opens it.
                 string shown = null;
-                Show(new AdvancedSettingsMain(CValues.CBS_ADVANCED_SETTINGS), dialog =>
+                Show(() => new AdvancedSettingsMain(CValues.CBS_ADVANCED_SETTINGS), dialog =>
                 {
                     shown = Group(dialog, "pnlContent").txtCloudUrl.Text;
                     Group(dialog, "pnlContent").txtCloudUrl.Text = "http://127.0.0.1:8090";
@@ -83,7 +89,7 @@ namespace RAMV.Tests
 
                 // Read back; the cellular URL goes back to its default.
                 string cloud = null;
-                Show(new AdvancedSettingsMain(CValues.CBS_ADVANCED_SETTINGS), dialog =>
+                Show(() => new AdvancedSettingsMain(CValues.CBS_ADVANCED_SETTINGS), dialog =>
                 {
                     cloud = Group(dialog, "pnlContent").txtCloudUrl.Text;
                     Group(dialog, "pnl").btnrestore.PerformClick();
@@ -106,7 +112,7 @@ namespace RAMV.Tests
                 string summary = null;
                 var shown = new System.Collections.Generic.Dictionary<string, string>();
                 bool started = false;
-                Show(new DatabaseHealthCheck(server, "RPS", "sa", "secret", RAMV.GlobalSettings.CGlobalSettings.SQL_AUTHENTICATION_MODE), dialog =>
+                Show(() => new DatabaseHealthCheck(server, "RPS", "sa", "secret", RAMV.GlobalSettings.CGlobalSettings.SQL_AUTHENTICATION_MODE), dialog =>
                 {
                     CheckBox databaseChecks = Find<CheckBox>(dialog, "chkDatabaseCheck");
                     if (!started)
@@ -146,7 +152,7 @@ namespace RAMV.Tests
                 database.Scalar("INSERT INTO Panel (GUID, Name, PanelType, UnattendedStatus, CurrentPanelFirmware, FirmwareUpdateResult, known_automation_panel_id) VALUES (" + row + ")");
         }
 
-        static string[] Column(DataGridView grid, string column)
+        internal static string[] Column(DataGridView grid, string column)
         {
             return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToArray();
         }
@@ -162,10 +168,13 @@ namespace RAMV.Tests
                 string[] listed = null, filtered = null;
                 // As the configuration dialog's firmware tab opens it for a file of version 2.0 of the first group.
                 RAMV.DataStorage.PanelFWMapping.SelectedFirmwareVersion = "2.0";
-                frmBulkPanelConfigFWSend send = new frmBulkPanelConfigFWSend();
-                frmBulkPanelConfigFWSend.selectedFirmwareVersion = "2.0";
-                send.LoadPanelTypeDropDown("1");
-                Show(send, dialog =>
+                Show(() =>
+                {
+                    frmBulkPanelConfigFWSend send = new frmBulkPanelConfigFWSend();
+                    frmBulkPanelConfigFWSend.selectedFirmwareVersion = "2.0";
+                    send.LoadPanelTypeDropDown("1");
+                    return send;
+                }, dialog =>
                 {
                     DataGridView grid = Find<DataGridView>(dialog, "dgvBulkPanelconfigureForFWSend");
                     listed = Column(grid, "PanelName");
@@ -194,7 +203,7 @@ namespace RAMV.Tests
                     "N'G3', N'Local', 132, 1, N'1.0', 2, NULL");
                 string[] all = null, states = null, failed = null;
                 // As the configuration dialog's firmware tab opens it.
-                Show(new FirmwareStatusDialog(), dialog =>
+                Show(() => new FirmwareStatusDialog(), dialog =>
                 {
                     DataGridView grid = Find<DataGridView>(dialog, "grdViewFirmwareUpdate");
                     all = Column(grid, "PanelName");
@@ -209,6 +218,54 @@ namespace RAMV.Tests
                 Assert.Equal(new[] { "Scheduled", "Failed" }, states);
                 Assert.Equal(new[] { "South" }, failed);
             }
+        }
+    }
+
+    // MobileUserManagement on the online-services stand-in, set up as part 011's tests set it up: the signed-in user
+    // (U-1, who has access to the device DEV-1, named North here) sees the panels he reaches and their mobile users.
+    [Collection("Part011")]
+    public class RAMVMainMobileUserTests : IClassFixture<Part011Fixture>
+    {
+        readonly Part011Fixture m_fx;
+
+        public RAMVMainMobileUserTests(Part011Fixture fx)
+        {
+            m_fx = fx;
+            Newtonsoft.Json.Linq.JToken device = fx.Services.Data["devices"][0];
+            device["panelName"] = "North";
+            foreach (Newtonsoft.Json.Linq.JToken user in device["mobileUsers"])
+                user["lastName"] = "Lind";
+        }
+
+        [Fact]
+        public void MobileUsersOfAPanelAreListedAndOneIsRemoved()
+        {
+            RAMV.CIAMLogin.CaimGlobalGUID = "U-1";
+            RAMV.CIAMLogin.CiamAccessToken = Part011Fixture.UserToken;
+            string[] panels = null, before = null, after = null;
+            // Nothing in the program opens it: shown as it stands.
+            RAMVMainTests.Show(() => new MobileUserManagement(), dialog =>
+            {
+                DataGridView panelGrid = RAMVMainTests.Find<DataGridView>(dialog, "gvPanelAccounts");
+                panels = RAMVMainTests.Column(panelGrid, ResourceText.PANEL_GRID_NAME);
+                panelGrid.ClearSelection();
+                panelGrid.Rows[0].Selected = true;
+                RAMVMainTests.Find<Button>(dialog, "btnShowUsers").PerformClick();
+                DataGridView users = RAMVMainTests.Find<DataGridView>(dialog, "gvManageUsersGridView");
+                before = RAMVMainTests.Column(users, ResourceText.USER_GRID_EMAIL);
+                // The user clicks the bin of Bo's row and confirms.
+                DataGridViewCell bin = users.Rows[1].Cells[ResourceText.COL_DELETE];
+                users.CurrentCell = bin;
+                typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(users, new object[] { new DataGridViewCellEventArgs(bin.ColumnIndex, bin.RowIndex) });
+                after = RAMVMainTests.Column(users, ResourceText.USER_GRID_EMAIL);
+                dialog.Close();
+                return true;
+            }, DialogResult.Yes);
+            Assert.Equal(new[] { "North" }, panels);
+            Assert.Equal(new[] { "ann@example.com", "bo@example.com" }, before);
+            Assert.Equal(new[] { "ann@example.com" }, after);
+            Assert.Equal(new[] { "U-1" }, m_fx.Services.Data["devices"][0]["mobileUsers"].Select(u => (string)u["ixdalinGlobalId"]));
         }
     }
 }
