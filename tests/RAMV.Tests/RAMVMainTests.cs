@@ -11,11 +11,13 @@ namespace RAMV.Tests
     public class RAMVMainTests
     {
         /// <summary>
-        /// Opens the dialog, shows it modally and plays the user's steps on it (each step ends in true once the user
-        /// is done) until it closes; any message box over it (also one its opening shows) is answered with answer
-        /// (closed if None), its caption kept in Boxes.
+        /// Opens the dialog, shows it modally (display, else ShowDialog) and plays the user's steps on it (each step
+        /// ends in true once the user is done) until it closes; a window over it (also one its opening shows) that
+        /// fill takes (giving true) is the fill's, any other is answered with answer (closed if None), its caption
+        /// kept in Boxes.
         /// </summary>
-        internal static void Show(Func<Form> open, Func<Form, bool> user, DialogResult answer = DialogResult.None)
+        internal static void Show(Func<Form> open, Func<Form, bool> user, DialogResult answer = DialogResult.None,
+            Func<Form, bool> fill = null, Action<Form> display = null)
         {
             using (Timer person = new Timer { Interval = 100 })
             {
@@ -24,7 +26,9 @@ namespace RAMV.Tests
                 Form dialog = null;
                 person.Tick += (s, e) =>
                 {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != dialog && f.Modal && f.Visible);
+                    Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != dialog && f.Modal && f.Visible);
+                    if (box != null && fill != null && fill(box))
+                        return;
                     if (box != null)
                     {
                         Boxes.Add(box.Text);
@@ -47,7 +51,7 @@ namespace RAMV.Tests
                 };
                 person.Start();
                 dialog = open();
-                dialog.ShowDialog();
+                (display ?? (f => f.ShowDialog()))(dialog);
                 dialog.Dispose();
                 if (failure != null)
                     throw failure;
@@ -165,27 +169,39 @@ namespace RAMV.Tests
                 database.Use();
                 Panels(database, "N'G1', N'North', 132, 1, N'1.0', 0, NULL", "N'G2', N'South', 133, 5, N'1.0', 0, NULL",
                     "N'G3', N'Done', 132, 1, N'2.0', 0, NULL", "N'G4', N'Idle', 132, 0, N'1.0', 0, NULL");
+                // A firmware file of version 2.0 for the first group (PRS17), which the firmware tab shows first.
+                database.Scalar("INSERT INTO Module_Details (Module_ID, Firmware_Type, Module_Name) VALUES (N'132', N'Panel', N'PRS17')");
+                database.Scalar("INSERT INTO LocalFirmwares (GUID, FileName, GroupID, Version) VALUES (N'F1', N'fw.bin', N'132', N'2.0')");
                 string[] listed = null, filtered = null;
-                // As the configuration dialog's firmware tab opens it for a file of version 2.0 of the first group.
-                RAMV.DataStorage.PanelFWMapping.SelectedFirmwareVersion = "2.0";
-                Show(() =>
+                Form send = null;
+                // The configuration dialog, as the main window opens it for the built-in operator; on its firmware tab
+                // (the first file chosen) the user opens the bulk send.
+                RAMV.ConfigurationSettings.CSecuritySettings.GetInstance().SecurityLevel = 15;
+                Show(() => new CConfigurationDialog { LoggedUser = "Admin", TabPageVisiblity = true, MigrateButtonVisiblity = true }, dialog =>
                 {
-                    frmBulkPanelConfigFWSend send = new frmBulkPanelConfigFWSend();
-                    frmBulkPanelConfigFWSend.selectedFirmwareVersion = "2.0";
-                    send.LoadPanelTypeDropDown("1");
-                    return send;
-                }, dialog =>
-                {
-                    DataGridView grid = Find<DataGridView>(dialog, "dgvBulkPanelconfigureForFWSend");
-                    listed = Column(grid, "PanelName");
-                    Find<ComboBox>(dialog, "cmbPanelType").SelectedIndex = 1;
-                    Find<Button>(dialog, "btnSearch").PerformClick();
-                    filtered = Column(grid, "PanelName");
-                    grid.Controls.OfType<CheckBox>().First().Checked = true;
-                    Find<Button>(dialog, "btnSave").PerformClick();
+                    // A click on the button, on whichever tab it stands.
+                    typeof(Button).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(Find<Button>(dialog, "btnConfigurePanelsForFWSend"), new object[] { EventArgs.Empty });
                     dialog.Close();
                     return true;
-                });
+                }, fill: box =>
+                {
+                    if (!(box is frmBulkPanelConfigFWSend) || send == box)
+                        return send == box;
+                    send = box;
+                    box.BeginInvoke((Action)(() =>
+                    {
+                        DataGridView grid = Find<DataGridView>(box, "dgvBulkPanelconfigureForFWSend");
+                        listed = Column(grid, "PanelName");
+                        Find<ComboBox>(box, "cmbPanelType").SelectedIndex = 1;
+                        Find<Button>(box, "btnSearch").PerformClick();
+                        filtered = Column(grid, "PanelName");
+                        grid.Controls.OfType<CheckBox>().First().Checked = true;
+                        Find<Button>(box, "btnSave").PerformClick();
+                        box.Close();
+                    }));
+                    return true;
+                }, display: f => ((CConfigurationDialog)f).DisplayDialog());
                 Assert.Equal(new[] { "North", "South" }, listed);
                 Assert.Equal(new[] { "North" }, filtered);
                 Assert.Equal("2.0|1", database.Scalar("SELECT TargetPanelFirmware || '|' || FirmwareUpdateResult FROM Panel WHERE GUID = 'G1' AND UnattendedPanelFirmwareUpdateEnabled = 1"));

@@ -709,8 +709,11 @@ namespace RAMV
 		public const string InstanceAuthenticationtype = "Windows Authentication";
 		public const string UserAuthenticationtype = "SQL Server Authentication";
 	}
-	/// <summary>The panel groups the bulk firmware send selects panels by.</summary>
-	public enum PanelSelectionGroup { FIRE = 1, INTRUSION = 2 }
+	/// <summary>
+	/// The panel groups the bulk firmware send selects panels by: the firmware file's group (its module), which the
+	/// firmware tab opens the send for only when it is PRS17 or PRS26.
+	/// </summary>
+	public enum PanelSelectionGroup { FIRE = (int)PanelType.PRS17, INTRUSION = (int)PanelType.PRS26 }
 	/// <summary>The database script the DAT-file integration creates its tables with (the program's Database folder).</summary>
 	public static class CConstClass
 	{

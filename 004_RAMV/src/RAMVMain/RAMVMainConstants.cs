@@ -183,7 +183,7 @@ namespace RAMVMain
 	}
 
 	/// <summary>The panel groups of the bulk send, numbered as the configuration dialog's PanelSelectionGroup.</summary>
-	public enum XBusGroup { Premium = 1, B = 2 }
+	public enum XBusGroup { Premium = (int)RAMV.GlobalSettings.PanelType.PRS17, B = (int)RAMV.GlobalSettings.PanelType.PRS26 }
 
 	/// <summary>
 	/// A panel's unattended firmware update, as Panel.FirmwareUpdateResult holds it: 1 is scheduled (the
