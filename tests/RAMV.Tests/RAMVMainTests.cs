@@ -210,6 +210,33 @@ namespace RAMV.Tests
         }
 
         [Fact]
+        public void PanelBackupIsRenamedToANameNoPanelHas()
+        {
+            using (TestDatabase database = new TestDatabase())
+            {
+                database.Use();
+                database.Scalar("INSERT INTO Panel (GUID, Name, PanelType) VALUES (N'G1', N'North', 82)");
+                DialogResult result = DialogResult.None;
+                string refused = null;
+                PanelBackupNameChange backup = null;
+                // As the panel view opens it when the backup's name would be too long.
+                Show(() => backup = new PanelBackupNameChange { pnlBackupAccountType = "B9Series" }, dialog =>
+                {
+                    TextBox name = Find<TextBox>(dialog, "txtbackUpAccountName");
+                    name.Text = "North";
+                    Find<Button>(dialog, "btnOK").PerformClick();
+                    refused = Find<Label>(dialog, "lblWarningMessage").Text;
+                    name.Text = "North backup";
+                    Find<Button>(dialog, "btnOK").PerformClick();
+                    return true;
+                }, display: f => result = ((PanelBackupNameChange)f).DisplayDialog());
+                Assert.NotEqual("", refused);
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal("North backup", backup.pnlBackupAccountName);
+            }
+        }
+
+        [Fact]
         public void FirmwareStatusShowsTheUnattendedPanelsAndTheirStates()
         {
             using (TestDatabase database = new TestDatabase())
