@@ -161,6 +161,48 @@ namespace RAMV.Tests
             return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToArray();
         }
 
+        /// <summary>The configuration dialog, as the main window opens it for the built-in operator.</summary>
+        static Form Configuration()
+        {
+            RAMV.ConfigurationSettings.CSecuritySettings.GetInstance().SecurityLevel = 15;
+            return new CConfigurationDialog { LoggedUser = "Admin", TabPageVisiblity = true, MigrateButtonVisiblity = true };
+        }
+
+        static void Display(Form configuration)
+        {
+            ((CConfigurationDialog)configuration).DisplayDialog();
+        }
+
+        /// <summary>A click on a button of the dialog, on whichever tab it stands.</summary>
+        static void Click(Form form, string button)
+        {
+            typeof(Button).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(form.GetType().GetField(button, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form),
+                    new object[] { EventArgs.Empty });
+        }
+
+        // The reporting-destination tab shows on an operator installation only (the installer's registry value), so
+        // its instruction is changed here as the tab changes it: saved, read back when the tab loads, activated.
+        [Fact]
+        public void ReportingDestinationInstructionIsSavedAndActivated()
+        {
+            using (TestDatabase database = new TestDatabase())
+            {
+                database.Use();
+                CReportingDestinationDBOperation operation = new CReportingDestinationDBOperation();
+                RAMV.DataStorage.CReportingDestinationData instruction = operation.GetReportingDestinationInstruction();
+                instruction.InstructionSet = 1;
+                instruction.SourceNetworkAddress = "10.0.0.1";
+                instruction.NetworkAddressToReplace = "127.0.0.1";
+                Assert.Equal(1, operation.UpdateReportingDestinationInstruction(instruction));
+                instruction.InstructionActiveStatus = true;
+                Assert.Equal(1, operation.UpdateInstructionActivationStatus(instruction));
+                RAMV.DataStorage.CReportingDestinationData stored = new CReportingDestinationDBOperation().GetReportingDestinationInstruction();
+                Assert.Equal(new object[] { 1, "10.0.0.1", "127.0.0.1", 7700, true },
+                    new object[] { stored.InstructionSet, stored.SourceNetworkAddress, stored.NetworkAddressToReplace, stored.PortNumberToReplace, stored.InstructionActiveStatus });
+            }
+        }
+
         [Fact]
         public void BulkSendListsThePanelsByFilterAndSchedulesTheTickedOnes()
         {
@@ -174,14 +216,10 @@ namespace RAMV.Tests
                 database.Scalar("INSERT INTO LocalFirmwares (GUID, FileName, GroupID, Version) VALUES (N'F1', N'fw.bin', N'132', N'2.0')");
                 string[] listed = null, filtered = null;
                 Form send = null;
-                // The configuration dialog, as the main window opens it for the built-in operator; on its firmware tab
-                // (the first file chosen) the user opens the bulk send.
-                RAMV.ConfigurationSettings.CSecuritySettings.GetInstance().SecurityLevel = 15;
-                Show(() => new CConfigurationDialog { LoggedUser = "Admin", TabPageVisiblity = true, MigrateButtonVisiblity = true }, dialog =>
+                // On the configuration dialog's firmware tab (the first file chosen) the user opens the bulk send.
+                Show(Configuration, dialog =>
                 {
-                    // A click on the button, on whichever tab it stands.
-                    typeof(Button).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                        .Invoke(Find<Button>(dialog, "btnConfigurePanelsForFWSend"), new object[] { EventArgs.Empty });
+                    Click(dialog, "btnConfigurePanelsForFWSend");
                     dialog.Close();
                     return true;
                 }, fill: box =>
@@ -201,7 +239,7 @@ namespace RAMV.Tests
                         box.Close();
                     }));
                     return true;
-                }, display: f => ((CConfigurationDialog)f).DisplayDialog());
+                }, display: Display);
                 Assert.Equal(new[] { "North", "South" }, listed);
                 Assert.Equal(new[] { "North" }, filtered);
                 Assert.Equal("2.0|1", database.Scalar("SELECT TargetPanelFirmware || '|' || FirmwareUpdateResult FROM Panel WHERE GUID = 'G1' AND UnattendedPanelFirmwareUpdateEnabled = 1"));
