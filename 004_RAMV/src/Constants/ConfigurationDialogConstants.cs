@@ -851,7 +851,7 @@ namespace RAMV
 
 	/// <summary>
 	/// The panel types (PanelTypes.PanelTypeID) of the bulk firmware send's two groups, in the order its
-	/// queries list them: the first two make the first group (PanelSelectionGroup 1; the firmware tab keeps
+	/// queries list them: the first two make the first group (PanelSelectionGroup.FIRE, PRS17; the firmware tab keeps
 	/// the send open for PRS17 and PRS26), the other four the second.
 	/// </summary>
 	public enum PanelStatus : short
