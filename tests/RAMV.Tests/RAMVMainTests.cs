@@ -19,6 +19,9 @@ namespace RAMV.Tests
         internal static void Show(Func<Form> open, Func<Form, bool> user, DialogResult answer = DialogResult.None,
             Func<Form, bool> fill = null, Action<Form> display = null)
         {
+            // The dialogs' background workers report to the window's thread, as under the program's message loop.
+            System.Threading.SynchronizationContext previous = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             using (Timer person = new Timer { Interval = 100 })
             {
                 bool busy = false, done = false;
@@ -53,6 +56,7 @@ namespace RAMV.Tests
                 dialog = open();
                 (display ?? (f => f.ShowDialog()))(dialog);
                 dialog.Dispose();
+                System.Threading.SynchronizationContext.SetSynchronizationContext(previous);
                 if (failure != null)
                     throw failure;
             }
