@@ -336,7 +336,8 @@ namespace RAMV
 		public const string CDATAMEMBER = "";
 		public const string CFIRMWARE_ID = "GUID";
 		public static readonly string CFRA_USERCODE_QUERY = "DivisionID IN ({0}, {1}, {2}, {3})";
-		public const string CFRM_TYPE_ADD = "Add";
+		// EditVPNDetails is in add mode while its VPNType is empty.
+		public const string CFRM_TYPE_ADD = "";
 		public const string CID = "ID = ";
 		public const string CID1 = "ID";
 		public const string CMENU_EDIT = "Edit";
