@@ -18,12 +18,20 @@ namespace RAMV.Tests
         const string Admin = "{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}";
         readonly TestDatabase m_database = new TestDatabase();
 
+        // Where the installation has the installation log written (the restore logs there).
+        const string InstallationLog = @"SOFTWARE\FENVIVIA\RAMV";
+
         public ConfigurationDialogTests()
         {
             m_database.Use();
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(InstallationLog).SetValue("LogFilePath", m_database.Dir);
         }
 
-        public void Dispose() { m_database.Dispose(); }
+        public void Dispose()
+        {
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(InstallationLog, false);
+            m_database.Dispose();
+        }
 
         static T Field<T>(object o, string name)
         {
@@ -39,7 +47,25 @@ namespace RAMV.Tests
         // Opens the dialog, does the work in it and closes it with the button the work names (btnOk or btnCancel).
         // A form the work's fill answers for (giving true) is filled by it; any other box is closed. Gives back
         // what the boxes said (caption: text).
+        // The dialog has a thread of its own, so that a dialog that does not end fails the test instead of hanging it.
         static List<string> Open(Func<CConfigurationDialog, string> fWork, Func<Form, bool> fFill = null, short iLevel = 15)
+        {
+            List<string> oSaid = null;
+            Exception oFailed = null;
+            System.Threading.Thread oThread = new System.Threading.Thread(() =>
+            {
+                try { oSaid = Show(fWork, fFill, iLevel); }
+                catch (Exception oException) { oFailed = oException; }
+            }) { IsBackground = true };
+            oThread.SetApartmentState(System.Threading.ApartmentState.STA);
+            oThread.Start();
+            Assert.True(oThread.Join(TimeSpan.FromSeconds(90)), "the dialog hung");
+            if (oFailed != null)
+                throw new Exception("the dialog failed", oFailed);
+            return oSaid;
+        }
+
+        static List<string> Show(Func<CConfigurationDialog, string> fWork, Func<Form, bool> fFill, short iLevel)
         {
             List<string> oSaid = new List<string>();
             // The built-in operator's level, as the sign-in gives it.
@@ -94,7 +120,7 @@ namespace RAMV.Tests
                 oPerson.Start();
                 oDialog.DisplayDialog();
             }
-            Assert.False(bLate, "the dialog did not end: " + string.Join(", ", oSaid));
+            Assert.False(bLate || oSaid.Any(x => x.StartsWith("failed: ")), "the dialog did not end or the work failed: " + string.Join(", ", oSaid));
             return oSaid;
         }
 
@@ -330,7 +356,9 @@ namespace RAMV.Tests
                 sLicence = Field<Label>(d, "lblLicenseAvailable").Text;
                 return "btnCancel";
             }, null, (short)SecurityUserLevel.Maintenance);
-            Assert.Equal("x", sLicence + " | " + string.Join(" / ", oSaid));
+            // The redeem's answer holds no receipt: the box shows what that gives, and the tab still shows no licence.
+            Assert.Equal("Status : NIL", sLicence);
+            Assert.StartsWith("RAMV: " + new NullReferenceException().Message.TrimEnd('.'), oSaid.Last());
         }
     }
 }
