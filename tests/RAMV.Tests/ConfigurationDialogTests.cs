@@ -51,10 +51,16 @@ namespace RAMV.Tests
         static List<string> Open(Func<CConfigurationDialog, string> fWork, Func<Form, bool> fFill = null, short iLevel = 15)
         {
             List<string> oSaid = null;
+            OnOwnThread(() => oSaid = Show(fWork, fFill, iLevel));
+            return oSaid;
+        }
+
+        static void OnOwnThread(Action fRun)
+        {
             Exception oFailed = null;
             System.Threading.Thread oThread = new System.Threading.Thread(() =>
             {
-                try { oSaid = Show(fWork, fFill, iLevel); }
+                try { fRun(); }
                 catch (Exception oException) { oFailed = oException; }
             }) { IsBackground = true };
             oThread.SetApartmentState(System.Threading.ApartmentState.STA);
@@ -62,7 +68,35 @@ namespace RAMV.Tests
             Assert.True(oThread.Join(TimeSpan.FromSeconds(90)), "the dialog hung");
             if (oFailed != null)
                 throw new Exception("the dialog failed", oFailed);
-            return oSaid;
+        }
+
+        // The start finds no database (its name names none on the server): CMain opens the dialog before the main
+        // window; cancelled, the program ends.
+        [Fact]
+        public void TheStartOpensTheDialogWhenTheDatabaseIsNotThere()
+        {
+            CGlobalSettings.SetFolderValue(FolderType.DatabaseName, "NOSUCHDB");
+            bool bShown = false;
+            OnOwnThread(() =>
+            {
+                using (Timer oPerson = new Timer { Interval = 100 })
+                {
+                    oPerson.Tick += (s, e) =>
+                    {
+                        Form oForm = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                        if (oForm is CConfigurationDialog)
+                        {
+                            bShown = true;
+                            Click((CConfigurationDialog)oForm, "btnCancel");
+                        }
+                        else if (oForm != null)
+                            oForm.Close();
+                    };
+                    oPerson.Start();
+                    CMain.Main(new string[0]);
+                }
+            });
+            Assert.True(bShown);
         }
 
         static List<string> Show(Func<CConfigurationDialog, string> fWork, Func<Form, bool> fFill, short iLevel)
