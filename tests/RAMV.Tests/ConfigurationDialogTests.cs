@@ -10,7 +10,7 @@ using Xunit;
 namespace RAMV.Tests
 {
     // The system configuration dialog opened as the main window opens it (Tools > System Configuration, the built-in
-    // operator signed in), on the test's own thread, on the SQL Server stand-in. A person (a WinForms timer on this
+    // operator signed in), on a thread of its own, on the SQL Server stand-in. A person (a WinForms timer on this
     // thread) does the test's work in the dialog once it shows, fills the dialogs it opens, and closes each message
     // box, noting what it said.
     public class ConfigurationDialogTests : IDisposable
@@ -46,8 +46,8 @@ namespace RAMV.Tests
 
         // Opens the dialog, does the work in it and closes it with the button the work names (btnOk or btnCancel).
         // A form the work's fill answers for (giving true) is filled by it; any other box is closed. Gives back
-        // what the boxes said (caption: text).
-        // The dialog has a thread of its own, so that a dialog that does not end fails the test instead of hanging it.
+        // what the boxes said (caption: text). The dialog has a thread of its own, so that a dialog that does not end
+        // fails the test instead of hanging it.
         static List<string> Open(Func<CConfigurationDialog, string> fWork, Func<Form, bool> fFill = null, short iLevel = 15)
         {
             List<string> oSaid = null;
