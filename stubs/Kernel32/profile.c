@@ -4,7 +4,7 @@
  * GetPrivateProfileSection: It gives back the "key=value" lines of one section
  * (section names compared without case; blank and ';' comment lines left out), each ended by NUL, the list ended
  * by one more NUL, cut to the buffer's size; the number of characters copied, 0 when there is no such file or
- * section. Windows paths are taken with their backslashes as slashes. RAMV.dll.config maps the call here. */
+ * section. Windows paths are taken with their backslashes as slashes. RAMV.exe.config maps the call here. */
 #include <stdio.h>
 #include <string.h>
 #include <strings.h>
