@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using RAMV.GlobalSettings;
@@ -32,36 +34,54 @@ namespace RAMV.Tests
 
         static T Field<T>(object oForm, string sName)
         {
-            return (T)oForm.GetType().GetField(sName, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(oForm);
+            return (T)oForm.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oForm);
         }
 
-        // Runs CMain.Main while fAct acts on what is on the screen (it is given each window shown); gives back
-        // the texts of the message boxes the person closed.
+        // Runs CMain.Main while fAct acts on the window on top (true when it acted); a box it leaves is answered
+        // Yes/OK. Each act is posted to the thread's message loop, so the boxes it opens are answered in turn
+        // (Mono does not tick a timer again while its handler runs). Gives back the texts of the boxes answered.
         static List<string> Run(Func<Form, bool> fAct)
         {
             List<string> oBoxes = new List<string>();
-            using (Timer oPerson = new Timer { Interval = 100 })
+            bool bPosted = false, bLate = false;
+            DateTime dtStop = DateTime.Now.AddSeconds(90);
+            using (System.Windows.Forms.Timer oPerson = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 oPerson.Tick += (s, e) =>
                 {
-                    foreach (Form oForm in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                    Form oForm = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                    if (oForm == null || bPosted)
+                        return;
+                    bPosted = true;
+                    SynchronizationContext.Current.Post(o =>
                     {
-                        if (fAct(oForm))
+                        bPosted = false;
+                        // Past the time given, each window is closed and each box answered.
+                        bLate |= DateTime.Now > dtStop;
+                        if (!bLate && (fAct(oForm) || !oForm.Modal || oForm is CLoginDialog))
                             return;
-                        if (oForm.Modal && !(oForm is CLoginDialog))
-                        {
-                            oBoxes.Add(string.Join(" ", oForm.Controls.Cast<Control>().Select(c => c.Text)));
-                            Button oYes = oForm.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>()
-                                .FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.DialogResult == DialogResult.OK);
-                            if (oYes != null) oYes.PerformClick(); else oForm.Close();
-                            return;
-                        }
-                    }
+                        FieldInfo oText = oForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        oBoxes.Add(oText != null ? (string)oText.GetValue(oForm) : Texts(oForm));
+                        // Mono's message box sets the result of its Yes and OK buttons in their click handlers.
+                        Button oYes = oForm.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "OK");
+                        if (oYes != null) oYes.PerformClick(); else oForm.Close();
+                    }, null);
                 };
                 oPerson.Start();
                 CMain.Main(new string[0]);
             }
+            Assert.False(bLate, "the start did not end: " + string.Join(" | ", oBoxes));
             return oBoxes;
+        }
+
+        static string Texts(Control oControl)
+        {
+            return oControl.Text + " " + string.Join(" ", oControl.Controls.Cast<Control>().Select(Texts));
+        }
+
+        static bool SignedIn(Form oCrux)
+        {
+            return Field<bool>(oCrux, "m_bLoginStatus");
         }
 
         static bool SignIn(Form oForm, string sPassword)
@@ -108,7 +128,7 @@ namespace RAMV.Tests
             bool bWindowShown = false;
             List<string> asBoxes = Run(oForm =>
             {
-                bWindowShown |= oForm is CCruxDialog && Application.MessageLoop && !(Application.OpenForms.Cast<Form>().Any(f => f is CLoginDialog));
+                bWindowShown |= oForm is CCruxDialog && SignedIn(oForm);
                 return SignIn(oForm, "wrong");
             });
             Assert.False(bWindowShown);
@@ -133,7 +153,7 @@ namespace RAMV.Tests
                     return true;
                 }
                 CCruxDialog oCrux = oForm as CCruxDialog;
-                if (oCrux == null || !Application.MessageLoop)
+                if (oCrux == null || !SignedIn(oCrux))
                     return false;
                 if (!bAsked)
                 {
