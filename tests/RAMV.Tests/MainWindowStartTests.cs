@@ -49,7 +49,9 @@ namespace RAMV.Tests
             {
                 oPerson.Tick += (s, e) =>
                 {
-                    Form oForm = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                    // The box shown last is on top (a form shown again keeps its old place in OpenForms).
+                    List<Form> oShown = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+                    Form oForm = oShown.LastOrDefault(f => f.Modal) ?? oShown.LastOrDefault();
                     if (oForm == null || bPosted)
                         return;
                     bPosted = true;
@@ -121,6 +123,38 @@ namespace RAMV.Tests
             Assert.Equal("Admin", sUser);
         }
 
+        // No database yet (the settings name one the server does not hold): the start says so and opens the system
+        // configuration, whose Create makes the database; with it the sign-in and the (empty) panel list follow.
+        [Fact]
+        public void ANewMachineCreatesTheDatabaseFirst()
+        {
+            CGlobalSettings.SetFolderValue(FolderType.DatabaseName, "RPSFIRST");
+            bool bCreated = false;
+            DataView oList = null;
+            List<string> asBoxes = Run(oForm =>
+            {
+                if (SignIn(oForm, "Admin"))
+                    return true;
+                if (oForm is CConfigurationDialog)
+                {
+                    typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(Field<Button>(oForm, bCreated ? "btnOk" : "btnCreate"), new object[] { EventArgs.Empty });
+                    bCreated = true;
+                    return true;
+                }
+                CCruxDialog oCrux = oForm as CCruxDialog;
+                if (oCrux == null || !SignedIn(oCrux))
+                    return false;
+                oList = Field<DataGrid>(oCrux, "dgList").DataSource as DataView;
+                oCrux.Close();
+                return true;
+            });
+            Assert.Contains(asBoxes, b => b.Contains("DB_NOTFOUND"));
+            Assert.True(bCreated);
+            Assert.Equal(0, oList.Count);
+            Assert.Equal(21, Convert.ToInt32(m_tdb.Scalar("SELECT COUNT(*) FROM RPSFIRST..PanelTypes")));
+        }
+
         // Three wrong passwords: each is refused, then the program tells it is ending and ends without its window.
         [Fact]
         public void ThreeWrongPasswordsEndTheProgram()
@@ -135,6 +169,14 @@ namespace RAMV.Tests
             Assert.True(CCruxDialog.ExitApplication);
             Assert.Equal(3, asBoxes.Count(b => b.Contains("EXCEPTION_CREDENTIAL_NOT_MATCH")));
             Assert.Contains(asBoxes, b => b.Contains("cAPP_MULTIPLE_LOGIN_FAILED_WARNING"));
+            // The program ends its thread's loop (Application.ExitThread) before any runs, where the process would
+            // end; the quit it leaves would end the next loop of this process, so it is taken here.
+            using (System.Windows.Forms.Timer oEnd = new System.Windows.Forms.Timer { Interval = 10 })
+            {
+                oEnd.Tick += (s, e) => Application.ExitThread();
+                oEnd.Start();
+                Application.Run();
+            }
         }
 
         // File > System Note: the note typed is kept and comes back the next time.
