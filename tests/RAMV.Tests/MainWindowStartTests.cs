@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using RAMV.GlobalSettings;
@@ -32,36 +34,56 @@ namespace RAMV.Tests
 
         static T Field<T>(object oForm, string sName)
         {
-            return (T)oForm.GetType().GetField(sName, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(oForm);
+            return (T)oForm.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oForm);
         }
 
-        // Runs CMain.Main while fAct acts on what is on the screen (it is given each window shown); gives back
-        // the texts of the message boxes the person closed.
+        // Runs CMain.Main while fAct acts on the window on top (true when it acted); a box it leaves is answered
+        // Yes/OK. Each act is posted to the thread's message loop, so the boxes it opens are answered in turn
+        // (Mono does not tick a timer again while its handler runs). Gives back the texts of the boxes answered.
         static List<string> Run(Func<Form, bool> fAct)
         {
             List<string> oBoxes = new List<string>();
-            using (Timer oPerson = new Timer { Interval = 100 })
+            bool bPosted = false, bLate = false;
+            DateTime dtStop = DateTime.Now.AddSeconds(90);
+            using (System.Windows.Forms.Timer oPerson = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 oPerson.Tick += (s, e) =>
                 {
-                    foreach (Form oForm in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                    // The box shown last is on top (a form shown again keeps its old place in OpenForms).
+                    List<Form> oShown = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+                    Form oForm = oShown.LastOrDefault(f => f.Modal) ?? oShown.LastOrDefault();
+                    if (oForm == null || bPosted)
+                        return;
+                    bPosted = true;
+                    SynchronizationContext.Current.Post(o =>
                     {
-                        if (fAct(oForm))
+                        bPosted = false;
+                        // Past the time given, each window is closed and each box answered.
+                        bLate |= DateTime.Now > dtStop;
+                        if (!bLate && (fAct(oForm) || !oForm.Modal || oForm is CLoginDialog))
                             return;
-                        if (oForm.Modal && !(oForm is CLoginDialog))
-                        {
-                            oBoxes.Add(string.Join(" ", oForm.Controls.Cast<Control>().Select(c => c.Text)));
-                            Button oYes = oForm.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>()
-                                .FirstOrDefault(b => b.DialogResult == DialogResult.Yes || b.DialogResult == DialogResult.OK);
-                            if (oYes != null) oYes.PerformClick(); else oForm.Close();
-                            return;
-                        }
-                    }
+                        FieldInfo oText = oForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        oBoxes.Add(oText != null ? (string)oText.GetValue(oForm) : Texts(oForm));
+                        // Mono's message box sets the result of its Yes and OK buttons in their click handlers.
+                        Button oYes = oForm.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "OK");
+                        if (oYes != null) oYes.PerformClick(); else oForm.Close();
+                    }, null);
                 };
                 oPerson.Start();
                 CMain.Main(new string[0]);
             }
+            Assert.False(bLate, "the start did not end: " + string.Join(" | ", oBoxes));
             return oBoxes;
+        }
+
+        static string Texts(Control oControl)
+        {
+            return oControl.Text + " " + string.Join(" ", oControl.Controls.Cast<Control>().Select(Texts));
+        }
+
+        static bool SignedIn(Form oCrux)
+        {
+            return Field<bool>(oCrux, "m_bLoginStatus");
         }
 
         static bool SignIn(Form oForm, string sPassword)
@@ -101,6 +123,38 @@ namespace RAMV.Tests
             Assert.Equal("Admin", sUser);
         }
 
+        // No database yet (the settings name one the server does not hold): the start says so and opens the system
+        // configuration, whose Create makes the database; with it the sign-in and the (empty) panel list follow.
+        [Fact]
+        public void ANewMachineCreatesTheDatabaseFirst()
+        {
+            CGlobalSettings.SetFolderValue(FolderType.DatabaseName, "RPSFIRST");
+            bool bCreated = false;
+            DataView oList = null;
+            List<string> asBoxes = Run(oForm =>
+            {
+                if (SignIn(oForm, "Admin"))
+                    return true;
+                if (oForm is CConfigurationDialog)
+                {
+                    typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(Field<Button>(oForm, bCreated ? "btnOk" : "btnCreate"), new object[] { EventArgs.Empty });
+                    bCreated = true;
+                    return true;
+                }
+                CCruxDialog oCrux = oForm as CCruxDialog;
+                if (oCrux == null || !SignedIn(oCrux))
+                    return false;
+                oList = Field<DataGrid>(oCrux, "dgList").DataSource as DataView;
+                oCrux.Close();
+                return true;
+            });
+            Assert.Contains(asBoxes, b => b.Contains("DB_NOTFOUND"));
+            Assert.True(bCreated);
+            Assert.Equal(0, oList.Count);
+            Assert.Equal(21, Convert.ToInt32(m_tdb.Scalar("SELECT COUNT(*) FROM RPSFIRST..PanelTypes")));
+        }
+
         // Three wrong passwords: each is refused, then the program tells it is ending and ends without its window.
         [Fact]
         public void ThreeWrongPasswordsEndTheProgram()
@@ -108,13 +162,21 @@ namespace RAMV.Tests
             bool bWindowShown = false;
             List<string> asBoxes = Run(oForm =>
             {
-                bWindowShown |= oForm is CCruxDialog && Application.MessageLoop && !(Application.OpenForms.Cast<Form>().Any(f => f is CLoginDialog));
+                bWindowShown |= oForm is CCruxDialog && SignedIn(oForm);
                 return SignIn(oForm, "wrong");
             });
             Assert.False(bWindowShown);
             Assert.True(CCruxDialog.ExitApplication);
             Assert.Equal(3, asBoxes.Count(b => b.Contains("EXCEPTION_CREDENTIAL_NOT_MATCH")));
             Assert.Contains(asBoxes, b => b.Contains("cAPP_MULTIPLE_LOGIN_FAILED_WARNING"));
+            // The program ends its thread's loop (Application.ExitThread) before any runs, where the process would
+            // end; the quit it leaves would end the next loop of this process, so it is taken here.
+            using (System.Windows.Forms.Timer oEnd = new System.Windows.Forms.Timer { Interval = 10 })
+            {
+                oEnd.Tick += (s, e) => Application.ExitThread();
+                oEnd.Start();
+                Application.Run();
+            }
         }
 
         // File > System Note: the note typed is kept and comes back the next time.
@@ -133,7 +195,7 @@ namespace RAMV.Tests
                     return true;
                 }
                 CCruxDialog oCrux = oForm as CCruxDialog;
-                if (oCrux == null || !Application.MessageLoop)
+                if (oCrux == null || !SignedIn(oCrux))
                     return false;
                 if (!bAsked)
                 {
