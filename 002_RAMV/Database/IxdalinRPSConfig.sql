@@ -339,7 +339,7 @@ CREATE TABLE [dbo].[tblActivityLogSize] ([ActivityLogSize] int NOT NULL)
 GO
 CREATE TABLE [dbo].[HistoryEventGroups] ([GroupID] int NOT NULL PRIMARY KEY, [Name] nvarchar(100) NULL)
 GO
-CREATE TABLE [dbo].[tblHistoryGroupEvents] ([EventID] int NOT NULL PRIMARY KEY, [GroupID] int NOT NULL DEFAULT 0, [EventName] nvarchar(100) NULL)
+CREATE TABLE [dbo].[tblHistoryGroupEvents] ([EventID] int NOT NULL PRIMARY KEY, [GroupID] int NOT NULL DEFAULT 0)
 GO
 CREATE TABLE [dbo].[History] (
     [GUID] nvarchar(50) NOT NULL,

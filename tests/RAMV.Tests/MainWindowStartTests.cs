@@ -210,5 +210,41 @@ namespace RAMV.Tests
             });
             Assert.Equal("Keys at the front desk", m_tdb.Scalar("SELECT Memo FROM PanelNotes WHERE PanelGUID = '" + CSystemNotes.SYSTEM_GUID + "'"));
         }
+
+        // Lists > Operators, Operations > Delete with the signed-in operator among those selected: the window says it
+        // stays, and the other one goes.
+        [Fact]
+        public void DeletingOperatorsKeepsTheSignedInOne()
+        {
+            m_tdb.Scalar("INSERT INTO Operator (GUID, Name, UserName, Password, AuthorityLevel, BuiltIn, CreateDate, LastModified) VALUES ('{B0B}', N'Bob', N'Bob', N'x', 1, 0, GETDATE(), GETDATE())");
+            int nStep = 0;
+            List<string> asBoxes = Run(oForm =>
+            {
+                if (SignIn(oForm, "Admin"))
+                    return true;
+                CCruxDialog oCrux = oForm as CCruxDialog;
+                if (oCrux == null || !SignedIn(oCrux))
+                    return false;
+                DataGrid oList = Field<DataGrid>(oCrux, "dgList");
+                switch (nStep++)
+                {
+                    case 0:
+                        Field<MenuItem>(oCrux, "oMIOperators").PerformClick();
+                        break;
+                    case 1:
+                        oList.Select(0);
+                        oList.Select(1);
+                        Field<MenuItem>(oCrux, "oMIDelete").PerformClick();
+                        break;
+                    default:
+                        oCrux.Close();
+                        break;
+                }
+                return true;
+            });
+            Assert.Contains(asBoxes, b => b.Contains("RMBLoggedInOperator"));
+            Assert.Equal("Admin", m_tdb.Scalar("SELECT UserName FROM Operator"));
+            Assert.Equal(1, Convert.ToInt32(m_tdb.Scalar("SELECT COUNT(*) FROM Operator")));
+        }
     }
 }
