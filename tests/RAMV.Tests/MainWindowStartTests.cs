@@ -210,5 +210,61 @@ namespace RAMV.Tests
             });
             Assert.Equal("Keys at the front desk", m_tdb.Scalar("SELECT Memo FROM PanelNotes WHERE PanelGUID = '" + CSystemNotes.SYSTEM_GUID + "'"));
         }
+
+        // Settings > Custom Text: the texts saved come back the next time the dialog opens.
+        [Fact]
+        public void TheCustomTextIsKept()
+        {
+            int iOpened = 0;
+            string sRead = null;
+            Run(oForm =>
+            {
+                if (SignIn(oForm, "Admin"))
+                    return true;
+                if (oForm is CustomTextDetails)
+                {
+                    if (iOpened == 1)
+                        oForm.Controls.Find("txtCustomText1", true)[0].Text = "Keys at the front desk";
+                    else
+                        sRead = oForm.Controls.Find("txtCustomText1", true)[0].Text;
+                    ((Button)oForm.Controls.Find(iOpened == 1 ? "btnUpdate" : "btnCancel", true)[0]).PerformClick();
+                    return true;
+                }
+                CCruxDialog oCrux = oForm as CCruxDialog;
+                if (oCrux == null || !SignedIn(oCrux))
+                    return false;
+                if (iOpened++ < 2)
+                    Field<MenuItem>(oCrux, "oMICustomText").PerformClick();
+                else
+                    oCrux.Close();
+                return true;
+            });
+            Assert.Equal("Keys at the front desk", sRead);
+        }
+
+        // Languages > German: the menu can be opened once signed in, and the language picked is the one item that
+        // cannot be picked again.
+        [Fact]
+        public void ALanguageIsPickedFromItsMenu()
+        {
+            bool bMenu = false, bGerman = true, bEnglish = false;
+            Run(oForm =>
+            {
+                if (SignIn(oForm, "Admin"))
+                    return true;
+                CCruxDialog oCrux = oForm as CCruxDialog;
+                if (oCrux == null || !SignedIn(oCrux))
+                    return false;
+                bMenu = Field<MenuItem>(oCrux, "oMILanguages").Enabled;
+                Field<MenuItem>(oCrux, "oMIGerman").PerformClick();
+                bGerman = Field<MenuItem>(oCrux, "oMIGerman").Enabled;
+                bEnglish = Field<MenuItem>(oCrux, "oMIEnglish").Enabled;
+                oCrux.Close();
+                return true;
+            });
+            Assert.True(bMenu);
+            Assert.False(bGerman);
+            Assert.True(bEnglish);
+        }
     }
 }

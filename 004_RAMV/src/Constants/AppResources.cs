@@ -15,6 +15,6 @@ namespace RAMV
 		public const string UnattendedUser = "{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}";
 		public const string DefaultUserName = "Admin";
 		public const string DefaultPassword = "Admin";
-		public const string UnattendedKey = "Unattended";
+		public const string UnattendedKey = "UNATTENDED";
 	}
 }

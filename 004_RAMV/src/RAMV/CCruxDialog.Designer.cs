@@ -346,7 +346,8 @@ namespace RAMV
 			// 
 			// the menus
 			// 
-			this.mnuMain.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIFile, this.oMILists, this.oMIOperations, this.oMIReports, this.oMIConfig, this.oMIHelp });
+			// Unattended and Languages are menus of their own: the menu security enables each top menu and sets only their items.
+			this.mnuMain.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIFile, this.oMILists, this.oMIOperations, this.oMIReports, this.oMIConfig, this.oMIUnattended, this.oMILanguages, this.oMIHelp });
 			this.oMIExport.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIExportAll, this.oMIExportSelection });
 			this.oMIFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIImport, this.oMIExport, this.oMIBackup, this.oMIRestore, this.oMISystemNote, this.oMIPrint, this.oMILoginLogout, this.oMIMyProfile, this.oMIExit });
 			this.oMILists.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIPanels, this.oMIHistory, this.oMIOperators, this.oMITemplates, this.oMIActivities, this.oMIWindows, this.oMIListsSeparator, this.oMIRefresh });
@@ -357,7 +358,7 @@ namespace RAMV
 			this.m_oContextRemoveLinkMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.m_oMenuItemRemoveLink });
 			this.oMILogo.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIChangeLogo, this.oMIUseIxdalinLogo });
 			this.oMILanguages.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIEnglish, this.oMISpanish, this.oMISwedish, this.oMIFrench, this.oMIGerman, this.oMIItalian, this.oMIGreek, this.oMIRussian, this.oMIPolish, this.oMIPortuguese, this.oMICzech, this.oMIDanish, this.oMIHungarian, this.oMIDutch, this.oMITurkish, this.oMINorwegian });
-			this.oMIConfig.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIChangePassword, this.oMISystemConfig, this.oMIUnattended, this.oMIStartUOM, this.oMIStopUOM, this.oMILogo, this.oMICustomText, this.oMILanguages, this.oMIAdvancedSetting, this.oMIOpenConfigAssistant });
+			this.oMIConfig.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIChangePassword, this.oMISystemConfig, this.oMIStartUOM, this.oMIStopUOM, this.oMILogo, this.oMICustomText, this.oMIAdvancedSetting, this.oMIOpenConfigAssistant });
 			this.oMIHelp.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] { this.oMIRemoteProgrammerHelp, this.oMIAboutRemoteProgrammer });
 			this.oMIListsSeparator.Text = "-";
 			this.oMIOperationsSeperator3.Text = "-";

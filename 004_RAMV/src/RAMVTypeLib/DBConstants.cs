@@ -78,7 +78,7 @@ namespace RAMV.RAMVTypeLib
 		public const string fn_ServicePortalURL = "ServicePortalURL";
 		public const string fn_SSOMyProfilePageURL = "SSOMyProfilePageURL";
 
-		// CustomTextDetails (CustomText1, CustomText2, CustomText3, CreatedDate)
-		public const string fn_CustomText1 = "CustomText1";
+		// CustomTextDetails (CustomText1, CustomText2, CustomText3, CreatedDate): the columns are this name and 1 to 3
+		public const string fn_CustomText1 = "CustomText";
 	}
 }
