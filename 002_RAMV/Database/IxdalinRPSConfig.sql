@@ -318,7 +318,10 @@ CREATE TABLE [dbo].[ActivityTypes] (
     [CategoryID] int NOT NULL DEFAULT 0,
     [Name] nvarchar(100) NULL,
     [DisplayCode] nvarchar(100) NULL,
-    [Status] int NOT NULL DEFAULT 1
+    [Status] int NOT NULL DEFAULT 1,
+    [GroupID] int NOT NULL DEFAULT 0,
+    [Groups] nvarchar(100) NULL,
+    [State] int NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [dbo].[Activity] (
@@ -337,7 +340,7 @@ CREATE TABLE [dbo].[Activity] (
 GO
 CREATE TABLE [dbo].[tblActivityLogSize] ([ActivityLogSize] int NOT NULL)
 GO
-CREATE TABLE [dbo].[HistoryEventGroups] ([GroupID] int NOT NULL PRIMARY KEY, [Name] nvarchar(100) NULL)
+CREATE TABLE [dbo].[HistoryEventGroups] ([GroupID] int NOT NULL DEFAULT 0, [Groups] nvarchar(100) NULL, [DetailID] int NOT NULL)
 GO
 CREATE TABLE [dbo].[tblHistoryGroupEvents] ([EventID] int NOT NULL PRIMARY KEY, [GroupID] int NOT NULL DEFAULT 0)
 GO
@@ -652,54 +655,61 @@ GO
 INSERT INTO [dbo].[Module_Details] ([Module_ID], [Firmware_Type], [Module_Name]) SELECT CAST([PanelTypeID] AS nvarchar(50)), N'Panel', [Name] FROM [dbo].[PanelTypes]
 GO
 -- the activity types (ActivityTypes.ID is eActivityTypesID's value, Name and DisplayCode its name, the text the
--- resource manager shows); row 0 is the root the configuration dialog's activity list skips, the others are its
--- children (CategoryID 0) and are logged (Status 1)
+-- resource manager shows); row 0 is the root the configuration dialog's activity list skips. The event groups
+-- (45 to 47) are the top level (CategoryID 0): the configuration dialog's activity list shows them, the filter
+-- dialog lists them (GroupID 0, Groups the name, State the value the activity list matches CategoryID against);
+-- each type's CategoryID is its group. All are logged (Status 1)
 INSERT INTO [dbo].[ActivityTypes] ([ID], [CategoryID], [Name], [DisplayCode], [Status]) VALUES
-    (0, 0, N'Activity', N'Activity', 1),
-    (1, 0, N'AddedTemplate', N'AddedTemplate', 1),
-    (2, 0, N'ApplicationExit', N'ApplicationExit', 1),
-    (3, 0, N'AttemptsActivityTypeID', N'AttemptsActivityTypeID', 1),
-    (4, 0, N'Authorization', N'Authorization', 1),
-    (5, 0, N'CALLBACK_GLOBAL_ADDRESS_AND_PORT_CHANGED', N'CALLBACK_GLOBAL_ADDRESS_AND_PORT_CHANGED', 1),
-    (6, 0, N'CALLBACK_SETTING_UPDATED', N'CALLBACK_SETTING_UPDATED', 1),
-    (7, 0, N'Cloud_SettingsCloudTab', N'Cloud_SettingsCloudTab', 1),
-    (8, 0, N'CONFIGURATION_SETTINGS_3', N'CONFIGURATION_SETTINGS_3', 1),
-    (9, 0, N'ConnectCloudPanel', N'ConnectCloudPanel', 1),
-    (10, 0, N'ConnectLocalPanel', N'ConnectLocalPanel', 1),
-    (11, 0, N'ConnectToRegisteredPanel', N'ConnectToRegisteredPanel', 1),
-    (12, 0, N'DatabaseBackup', N'DatabaseBackup', 1),
-    (13, 0, N'DATABASERESTORED', N'DATABASERESTORED', 1),
-    (14, 0, N'DELETE_TIME_WINDOW', N'DELETE_TIME_WINDOW', 1),
-    (15, 0, N'DeletedTemplate', N'DeletedTemplate', 1),
-    (16, 0, N'DOWNLOAD', N'DOWNLOAD', 1),
-    (17, 0, N'eActivityImportExecuted', N'eActivityImportExecuted', 1),
-    (18, 0, N'eCONFIG_WS', N'eCONFIG_WS', 1),
-    (19, 0, N'eConnectionToOtherDBID', N'eConnectionToOtherDBID', 1),
-    (20, 0, N'EditedTemplate', N'EditedTemplate', 1),
-    (21, 0, N'eEditElementTaken', N'eEditElementTaken', 1),
-    (22, 0, N'ENTER_TIME_WINDOW', N'ENTER_TIME_WINDOW', 1),
-    (23, 0, N'eRASDealerInfoChanges', N'eRASDealerInfoChanges', 1),
-    (24, 0, N'eStartRemoteProgrammer', N'eStartRemoteProgrammer', 1),
-    (25, 0, N'ExportDBSelected', N'ExportDBSelected', 1),
-    (26, 0, N'MODIFY_TIME_WINDOW', N'MODIFY_TIME_WINDOW', 1),
-    (27, 0, N'PANELSIMPORTED', N'PANELSIMPORTED', 1),
-    (28, 0, N'ProxyServer_SettingsCBSTab', N'ProxyServer_SettingsCBSTab', 1),
-    (29, 0, N'RAM_ID_DATABASE_CHANGE', N'RAM_ID_DATABASE_CHANGE', 1),
-    (30, 0, N'RAM_ID_DEALER_UPDATE', N'RAM_ID_DEALER_UPDATE', 1),
-    (31, 0, N'RAM_ID_SETTINGS_CONNECTIVITY_PROXY', N'RAM_ID_SETTINGS_CONNECTIVITY_PROXY', 1),
-    (32, 0, N'RAMVEventDebug', N'RAMVEventDebug', 1),
-    (33, 0, N'RECORD_ADDED', N'RECORD_ADDED', 1),
-    (34, 0, N'RECORD_DELETED', N'RECORD_DELETED', 1),
-    (35, 0, N'RECORD_EDITED', N'RECORD_EDITED', 1),
-    (36, 0, N'REMOTE_ACCESS_MODEMS_LAUNCHED', N'REMOTE_ACCESS_MODEMS_LAUNCHED', 1),
-    (37, 0, N'RPSActiveDeviceActivityCategory', N'RPSActiveDeviceActivityCategory', 1),
-    (38, 0, N'RPSCellular_SettingsEWSTab', N'RPSCellular_SettingsEWSTab', 1),
-    (39, 0, N'U_RPS_OFFLINE011', N'U_RPS_OFFLINE011', 1),
-    (40, 0, N'USER_LOGOUT', N'USER_LOGOUT', 1),
-    (41, 0, N'USER_MAINTENANCE_1', N'USER_MAINTENANCE_1', 1),
-    (42, 0, N'USER_MAINTENANCE_4', N'USER_MAINTENANCE_4', 1),
-    (43, 0, N'USER_MAINTENANCE_6', N'USER_MAINTENANCE_6', 1),
-    (44, 0, N'UserLogin', N'UserLogin', 1)
+    (0, -1, N'Activity', N'Activity', 1),
+    (1, 47, N'AddedTemplate', N'AddedTemplate', 1),
+    (2, 47, N'ApplicationExit', N'ApplicationExit', 1),
+    (3, 46, N'AttemptsActivityTypeID', N'AttemptsActivityTypeID', 1),
+    (4, 46, N'Authorization', N'Authorization', 1),
+    (5, 45, N'CALLBACK_GLOBAL_ADDRESS_AND_PORT_CHANGED', N'CALLBACK_GLOBAL_ADDRESS_AND_PORT_CHANGED', 1),
+    (6, 45, N'CALLBACK_SETTING_UPDATED', N'CALLBACK_SETTING_UPDATED', 1),
+    (7, 47, N'Cloud_SettingsCloudTab', N'Cloud_SettingsCloudTab', 1),
+    (8, 47, N'CONFIGURATION_SETTINGS_3', N'CONFIGURATION_SETTINGS_3', 1),
+    (9, 45, N'ConnectCloudPanel', N'ConnectCloudPanel', 1),
+    (10, 45, N'ConnectLocalPanel', N'ConnectLocalPanel', 1),
+    (11, 45, N'ConnectToRegisteredPanel', N'ConnectToRegisteredPanel', 1),
+    (12, 47, N'DatabaseBackup', N'DatabaseBackup', 1),
+    (13, 47, N'DATABASERESTORED', N'DATABASERESTORED', 1),
+    (14, 47, N'DELETE_TIME_WINDOW', N'DELETE_TIME_WINDOW', 1),
+    (15, 47, N'DeletedTemplate', N'DeletedTemplate', 1),
+    (16, 45, N'DOWNLOAD', N'DOWNLOAD', 1),
+    (17, 47, N'eActivityImportExecuted', N'eActivityImportExecuted', 1),
+    (18, 47, N'eCONFIG_WS', N'eCONFIG_WS', 1),
+    (19, 47, N'eConnectionToOtherDBID', N'eConnectionToOtherDBID', 1),
+    (20, 47, N'EditedTemplate', N'EditedTemplate', 1),
+    (21, 45, N'eEditElementTaken', N'eEditElementTaken', 1),
+    (22, 47, N'ENTER_TIME_WINDOW', N'ENTER_TIME_WINDOW', 1),
+    (23, 47, N'eRASDealerInfoChanges', N'eRASDealerInfoChanges', 1),
+    (24, 47, N'eStartRemoteProgrammer', N'eStartRemoteProgrammer', 1),
+    (25, 47, N'ExportDBSelected', N'ExportDBSelected', 1),
+    (26, 47, N'MODIFY_TIME_WINDOW', N'MODIFY_TIME_WINDOW', 1),
+    (27, 45, N'PANELSIMPORTED', N'PANELSIMPORTED', 1),
+    (28, 47, N'ProxyServer_SettingsCBSTab', N'ProxyServer_SettingsCBSTab', 1),
+    (29, 47, N'RAM_ID_DATABASE_CHANGE', N'RAM_ID_DATABASE_CHANGE', 1),
+    (30, 47, N'RAM_ID_DEALER_UPDATE', N'RAM_ID_DEALER_UPDATE', 1),
+    (31, 47, N'RAM_ID_SETTINGS_CONNECTIVITY_PROXY', N'RAM_ID_SETTINGS_CONNECTIVITY_PROXY', 1),
+    (32, 47, N'RAMVEventDebug', N'RAMVEventDebug', 1),
+    (33, 45, N'RECORD_ADDED', N'RECORD_ADDED', 1),
+    (34, 45, N'RECORD_DELETED', N'RECORD_DELETED', 1),
+    (35, 45, N'RECORD_EDITED', N'RECORD_EDITED', 1),
+    (36, 45, N'REMOTE_ACCESS_MODEMS_LAUNCHED', N'REMOTE_ACCESS_MODEMS_LAUNCHED', 1),
+    (37, 45, N'RPSActiveDeviceActivityCategory', N'RPSActiveDeviceActivityCategory', 1),
+    (38, 47, N'RPSCellular_SettingsEWSTab', N'RPSCellular_SettingsEWSTab', 1),
+    (39, 47, N'U_RPS_OFFLINE011', N'U_RPS_OFFLINE011', 1),
+    (40, 46, N'USER_LOGOUT', N'USER_LOGOUT', 1),
+    (41, 46, N'USER_MAINTENANCE_1', N'USER_MAINTENANCE_1', 1),
+    (42, 46, N'USER_MAINTENANCE_4', N'USER_MAINTENANCE_4', 1),
+    (43, 46, N'USER_MAINTENANCE_6', N'USER_MAINTENANCE_6', 1),
+    (44, 46, N'UserLogin', N'UserLogin', 1)
+GO
+INSERT INTO [dbo].[ActivityTypes] ([ID], [CategoryID], [Name], [DisplayCode], [Status], [GroupID], [Groups], [State]) VALUES
+    (45, 0, N'Panel', N'Panel', 1, 0, N'Panel', 45),
+    (46, 0, N'Operator', N'Operator', 1, 0, N'Operator', 46),
+    (47, 0, N'System', N'System', 1, 0, N'System', 47)
 GO
 -- the secured operations (tSecurity.ID is SecuredOperations' value, SettingName its name); MinLevel 0 lets every
 -- operator perform them until the security settings raise it

@@ -155,7 +155,7 @@ namespace RAMV.Tests
             var list = Proc("NET_GetActivityCondition", ("@condition", SqlDbType.NVarChar, " WHERE Details <> 'user 0' ORDER BY CreateDate DESC"));
             Assert.Equal(2, list.Rows.Count);
             Assert.Equal("user 2", list.Rows[0]["Details"]);
-            Assert.Equal(0, list.Rows[0]["CategoryID"]);
+            Assert.Equal(46, list.Rows[0]["CategoryID"]);
             Assert.Equal(new DateTime(2024, 1, 1), Proc("NET_Activity_GetSingleRow", ("@Condition", SqlDbType.NVarChar, "1")).Rows[0]["CreateDate"]);
         }
 

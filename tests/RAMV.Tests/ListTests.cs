@@ -121,6 +121,35 @@ namespace RAMV.Tests
             Assert.Equal(3, m_list.Filter(oFilter));
         }
 
+        [Fact]
+        public void ActivityListFilteredByOneEventGroupShowsOnlyThatGroupsRows()
+        {
+            foreach (var a in new[] { Tuple.Create((short)44, "Signed in."), Tuple.Create((short)12, "Backed up.") })
+            {
+                CActivityData oActivity = CActivityData.Create();
+                oActivity.GUID = CUtility.GetGUID();
+                oActivity.ActivityTypeID = a.Item1;
+                oActivity.CreateDate = new DateTime(2024, 5, 6);
+                oActivity.Details = a.Item2;
+                CDatabaseManager.GetInstance().InsertRecord(DataType.Activity, oActivity);
+            }
+            CActivityList oList = CActivityList.GetInstance();
+            CFilterData oFilter = new CFilterData();
+            CFilterDialog oDialog = new CFilterDialog(Lists.ActivityList) { FilterData = oFilter };
+            Shown(oDialog.DisplayDialog, f =>
+            {
+                CheckedListBox oGroups = (CheckedListBox)Find(f, "lstEventGroups");
+                for (int i = 0; i < oGroups.Items.Count; i++) oGroups.SetItemChecked(i, (string)oGroups.Items[i] == "Operator");
+                ((Button)Find(f, "cmdOK")).PerformClick();
+            });
+            try
+            {
+                oList.Filter(oFilter);
+                Assert.Equal(new[] { "Signed in." }, oList.TableData.Rows.Cast<DataRow>().Select(r => r["Details"].ToString()));
+            }
+            finally { oList.Filter(new CFilterData()); }
+        }
+
         // The main window's locate: the dialog gives the field, the match and the text; the list finds the rows.
         DataTable Locate(string sField, string sText)
         {

@@ -104,15 +104,18 @@ namespace RAMV.ConfigurationSettings
 		}
 
 		/// <summary>
-		/// Writes one activity to the log, unless its type's logging is switched off: the type's
+		/// Writes one activity to the log, unless its type's or its group's (the type's CategoryID, the
+		/// level the configuration dialog shows) logging is switched off: the type's
 		/// name as the category, the group (the operator, or the part of the program that acts) and
 		/// the details; with a panel's GUID, that panel's name, account number and type as well.
 		/// </summary>
 		public void WriteToActivity(eActivityTypesID eActivityType, string sGroup, string sDetails, string sPanelGUID)
 		{
-			CActivityType oType;
+			CActivityType oType, oGroup = null;
 			m_oTypes.TryGetValue((short)eActivityType, out oType);
-			if (oType != null && !oType.LogEnabled)
+			if (oType != null)
+				m_oTypes.TryGetValue(oType.RootNode, out oGroup);
+			if ((oType != null && !oType.LogEnabled) || (oGroup != null && !oGroup.LogEnabled))
 				return;
 
 			CActivityData oActivity = CActivityData.Create();

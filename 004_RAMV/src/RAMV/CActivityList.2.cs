@@ -283,7 +283,7 @@ namespace RAMV
 					for(int i=0;i<oFilterData.EventGroups.Count;i++)
 					{
 						if((GroupsData)oFilterData.EventGroups[i] != GroupsData.NONE)
-							sTempOR = sTempOR + AppResources.Type + AppResources.Equal + oFilterData.EventGroups[i].ToString() + sWhereOR;
+							sTempOR = sTempOR + AppResources.Type + AppResources.Equal + oFilterData.EventGroups[i].ToString() + sAND + sWhereOR;
 					}
 					if(sTempOR == AppResources.DefaultString)
 						sTempOR = sTempOR + AppResources.Type + AppResources.IsNull;
