@@ -191,6 +191,15 @@ namespace RAMV.GlobalSettings
 		}
 	
 
+		/// <summary>The settings' server and login, with no database named.</summary>
+		private static string ServerConnectString()
+		{
+			return CGlobalSettings.GetServerDBConnectString(
+				CGlobalSettings.GetFolderValue(FolderType.SQLServerName), string.Empty, CGlobalSettings.GetFolderValue(FolderType.UserName),
+				new RAMV.Encryption.CCrypt().DecryptString(CGlobalSettings.GetFolderValue(FolderType.Password)),
+				CGlobalSettings.GetFolderValue(FolderType.AuthenticationMode));
+		}
+
 		/// <summary>
 		/// True when the SQL Server the settings name answers with the settings' login (the database itself need not
 		/// exist yet). The start asks this before it looks for the database.
@@ -199,10 +208,7 @@ namespace RAMV.GlobalSettings
 		{
 			try
 			{
-				using (SqlConnection oConnection = new SqlConnection(CGlobalSettings.GetServerDBConnectString(
-					CGlobalSettings.GetFolderValue(FolderType.SQLServerName), string.Empty, CGlobalSettings.GetFolderValue(FolderType.UserName),
-					new RAMV.Encryption.CCrypt().DecryptString(CGlobalSettings.GetFolderValue(FolderType.Password)),
-					CGlobalSettings.GetFolderValue(FolderType.AuthenticationMode))))
+				using (SqlConnection oConnection = new SqlConnection(ServerConnectString()))
 				{
 					oConnection.Open();
 					return true;
@@ -221,10 +227,7 @@ namespace RAMV.GlobalSettings
 		{
 			try
 			{
-				using (SqlConnection oConnection = new SqlConnection(CGlobalSettings.GetServerDBConnectString(
-					CGlobalSettings.GetFolderValue(FolderType.SQLServerName), string.Empty, CGlobalSettings.GetFolderValue(FolderType.UserName),
-					new RAMV.Encryption.CCrypt().DecryptString(CGlobalSettings.GetFolderValue(FolderType.Password)),
-					CGlobalSettings.GetFolderValue(FolderType.AuthenticationMode))))
+				using (SqlConnection oConnection = new SqlConnection(ServerConnectString()))
 				using (SqlCommand oCommand = new SqlCommand("SELECT DB_ID(@name)", oConnection))
 				{
 					oCommand.Parameters.AddWithValue("@name", CGlobalSettings.GetFolderValue(FolderType.DatabaseName));
