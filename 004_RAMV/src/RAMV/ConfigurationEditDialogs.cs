@@ -446,7 +446,7 @@ namespace RAMV
                 return;
             }
             CFirmwareData oFirmware = CFirmwareData.Create();
-            oFirmware.GUID = Guid.NewGuid().ToString("B").ToUpper();
+            oFirmware.GUID = CUtility.GetGUID();
             oFirmware.FileName = System.IO.Path.GetFileName(txtFile.Text);
             oFirmware.ModuleID = Convert.ToInt32(m_dtModules.Rows[cboModule.SelectedIndex]["Module_ID"]);
             oFirmware.Version = txtVersion.Text.Trim();
