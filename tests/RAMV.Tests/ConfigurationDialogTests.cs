@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using RAMV.GlobalSettings;
 using Xunit;
+using static RAMV.Tests.TestForms;
 
 namespace RAMV.Tests
 {
@@ -31,11 +32,6 @@ namespace RAMV.Tests
         {
             Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(InstallationLog, false);
             m_database.Dispose();
-        }
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
         }
 
         // A click on a button of the dialog, on whichever tab it stands.

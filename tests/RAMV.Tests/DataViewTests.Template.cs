@@ -7,6 +7,7 @@ using RAMV.DataStorage;
 using RAMV.ExceptionHandler;
 using RAMV.GlobalSettings;
 using Xunit;
+using static RAMV.Tests.TestForms;
 
 namespace RAMV.Tests
 {

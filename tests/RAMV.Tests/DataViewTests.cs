@@ -7,6 +7,7 @@ using RAMV.DataStorage;
 using RAMV.ExceptionHandler;
 using RAMV.GlobalSettings;
 using Xunit;
+using static RAMV.Tests.TestForms;
 
 namespace RAMV.Tests
 {
@@ -73,11 +74,6 @@ namespace RAMV.Tests
         static void Yes(Form oBox)
         {
             oBox.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick();
-        }
-
-        static T Find<T>(Form oForm, string sName) where T : Control
-        {
-            return (T)oForm.Controls.Find(sName, true).Single();
         }
 
         static void Click(Form oForm, string sName)

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using RAMV.GlobalSettings;
 using Xunit;
+using static RAMV.Tests.TestForms;
 
 namespace RAMV.Tests
 {
@@ -30,11 +31,6 @@ namespace RAMV.Tests
         {
             Registry.LocalMachine.DeleteSubKeyTree(AppService, false);
             m_tdb.Dispose();
-        }
-
-        static T Field<T>(object oForm, string sName)
-        {
-            return (T)oForm.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oForm);
         }
 
         // Runs CMain.Main while fAct acts on the window on top (true when it acted); a box it leaves is answered

@@ -6,6 +6,7 @@ using RAMV.ExceptionHandler;
 using RAMV.GlobalSettings;
 using System.Windows.Forms;
 using Xunit;
+using static RAMV.Tests.TestForms;
 
 namespace RAMV.Tests
 {

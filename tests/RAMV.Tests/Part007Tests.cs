@@ -14,6 +14,7 @@ using RAMV.DataBaseManager;
 using RAMV.DataStorage;
 using RAMV.GlobalSettings;
 using Xunit;
+using static RAMV.Tests.TestForms;
 
 namespace RAMV.Tests
 {
@@ -132,11 +133,6 @@ namespace RAMV.Tests
                 foreach (Control grandChild in Descendants(child))
                     yield return grandChild;
             }
-        }
-
-        static T Find<T>(FirmwareWizard wizard, string name) where T : Control
-        {
-            return (T)wizard.Controls.Find(name, true).Single();
         }
 
         static bool Shown(FirmwareWizard wizard, string page)

@@ -1,11 +1,14 @@
 using System;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using Microsoft.Win32;
 using RAMV.DataBaseManager;
 using RAMV.Encryption;
 using RAMV.GlobalSettings;
+using System.Windows.Forms;
 
 namespace RAMV.Tests
 {
@@ -69,6 +72,20 @@ namespace RAMV.Tests
             }
             m_server.Stop();
             Directory.Delete(Dir, true);
+        }
+    }
+
+    // The reflection and lookup helpers several test classes use on the program's forms.
+    static class TestForms
+    {
+        internal static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+        }
+
+        internal static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
         }
     }
 }
