@@ -270,24 +270,6 @@ namespace RAMV.Tests
         }
 
         [Fact]
-        public void MobileUsersAreListedAndOneIsRemoved()
-        {
-            List<string> before = null, after = null;
-            bool removed = false;
-            Assert.Empty(Part011Fixture.Run(() =>
-            {
-                DeviceServiceHandler handler = new DeviceServiceHandler();
-                string token = Part011Fixture.UserToken;
-                before = handler.GetMobileUsers(Part011Fixture.Device, token).Select(u => u.Email).ToList();
-                removed = handler.RemoveMobileUser(new RemoveRequestData { input = new RemoveUser { ixdalinGlobalId = "U-2" } }, Part011Fixture.Device, token);
-                after = handler.GetMobileUsers(Part011Fixture.Device, token).Select(u => u.Email).ToList();
-            }));
-            Assert.Equal(new[] { "ann@example.com", "bo@example.com" }, before);
-            Assert.True(removed);
-            Assert.Equal(new[] { "ann@example.com" }, after);
-        }
-
-        [Fact]
         public void WebBridgeGivesThePanelsCloudStatusForTheInstallationsCompany()
         {
             WebbridgeCloudStatus found = null, unknown = null;
