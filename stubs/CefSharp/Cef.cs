@@ -1,19 +1,13 @@
 // Stand-in for CefSharp (the embedded Chromium browser, a vendor library that cannot run here): the start-up
-// call and settings the program makes before its sign-in window. The settings are kept as given; there is
-// no browser process to start.
+// call and settings the program makes before its sign-in window. There is no browser process to start.
 using System.Collections.Generic;
 
 namespace CefSharp
 {
     public static class Cef
     {
-        public static bool IsInitialized { get; private set; }
-        public static WinForms.CefSettings Settings { get; private set; }
-
         public static bool Initialize(WinForms.CefSettings settings)
         {
-            Settings = settings;
-            IsInitialized = true;
             return true;
         }
     }

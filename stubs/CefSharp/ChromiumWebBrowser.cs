@@ -32,13 +32,12 @@ namespace CefSharp
 
     public class LoadErrorEventArgs : EventArgs
     {
-        public LoadErrorEventArgs(string failedUrl, CefErrorCode errorCode, string errorText)
+        public LoadErrorEventArgs(string failedUrl, CefErrorCode errorCode)
         {
-            FailedUrl = failedUrl; ErrorCode = errorCode; ErrorText = errorText;
+            FailedUrl = failedUrl; ErrorCode = errorCode;
         }
         public string FailedUrl { get; private set; }
         public CefErrorCode ErrorCode { get; private set; }
-        public string ErrorText { get; private set; }
     }
 
     internal class Request : IRequest
@@ -157,7 +156,7 @@ namespace CefSharp.WinForms
                 else if (web != null && web.Status == WebExceptionStatus.Timeout)
                     code = CefErrorCode.TimedOut;
                 if (LoadError != null)
-                    LoadError(this, new LoadErrorEventArgs(url, code, ex.Message));
+                    LoadError(this, new LoadErrorEventArgs(url, code));
             }
         }
 

@@ -20,11 +20,7 @@ namespace Ixdalin.CertMakerComponent.Api
     {
         public Builder(PanelSystems panelSystems, string connectionString, string folder)
         {
-            PanelSystems = panelSystems; ConnectionString = connectionString; Folder = folder;
         }
-        public PanelSystems PanelSystems { get; private set; }
-        public string ConnectionString { get; private set; }
-        public string Folder { get; private set; }
     }
 }
 
@@ -66,7 +62,6 @@ namespace Ixdalin.CertMakerComponent.CustomControl
         public WizardWindow(Builder builder, Guid panelGUID, string certificateType, Mode2ConnectionUsers users,
             Ixdalin.AccountAssistant.MvvmAcctAssistant.Model.RpsManagerSettings settings, RapContextHelp help)
         {
-            Builder = builder; PanelGUID = panelGUID;
             Text = certificateType + " profile";
             Width = 480; Height = 200; StartPosition = FormStartPosition.CenterScreen;
             FlowLayoutPanel view = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
@@ -80,8 +75,6 @@ namespace Ixdalin.CertMakerComponent.CustomControl
             Controls.Add(view);
             CancelButton = close;
         }
-        public Builder Builder { get; private set; }
-        public Guid PanelGUID { get; private set; }
     }
 }
 
