@@ -79,18 +79,7 @@ namespace Ixdalin.AccountAssistant.MvvmAcctAssistant.Model
         public RpsManagerSettings(bool ciamEnabled, bool servicePortalOnboarded, bool useDeviceConnectionService, bool allowCBSAuthCloudPanelConnections,
             List<string> errors, Guid rpsIdentifier, string customerId, bool disableCiamLogin)
         {
-            CIAMEnabled = ciamEnabled; ServicePortalOnboarded = servicePortalOnboarded; UseDeviceConnectionService = useDeviceConnectionService;
-            AllowCBSAuthCloudPanelConnections = allowCBSAuthCloudPanelConnections; Errors = errors; RPSIdentifier = rpsIdentifier;
-            CustomerID = customerId; DisableCiamLogin = disableCiamLogin;
         }
-        public bool CIAMEnabled { get; private set; }
-        public bool ServicePortalOnboarded { get; private set; }
-        public bool UseDeviceConnectionService { get; private set; }
-        public bool AllowCBSAuthCloudPanelConnections { get; private set; }
-        public List<string> Errors { get; private set; }
-        public Guid RPSIdentifier { get; private set; }
-        public string CustomerID { get; private set; }
-        public bool DisableCiamLogin { get; private set; }
     }
 }
 

@@ -124,16 +124,11 @@ namespace RPSCellular
         public CellularService(string sINIPath) { INIPath = sINIPath; }
 
         /// <summary>A client for the web-service settings given (the program's cellular settings).</summary>
-        public static CellularService Create(object oCellularDetails) { return new CellularService { Details = oCellularDetails }; }
-
-        public object Details { get; private set; }
+        public static CellularService Create(object oCellularDetails) { return new CellularService(); }
 
         public string INIPath { get; set; }
         public WSStateInfo WSServiceInfo { get; private set; } = new WSStateInfo();
-        /// <summary>The operator whose provider account (GetWylessDetails) the client uses.</summary>
-        public string OperatorGUID { get; private set; }
-
-        public void GetWylessDetails(string sOperatorGUID) { OperatorGUID = sOperatorGUID; }
+        public void GetWylessDetails(string sOperatorGUID) { }
 
         public Cellular.WSConnectionStatus TestService(ref string sMessage, bool bSandBox = false)
         {

@@ -52,10 +52,7 @@ namespace RPSLicensing
 
         public ThalesHandler(string sConfigFolder)
         {
-            ConfigFolder = sConfigFolder;
         }
-
-        public string ConfigFolder { get; private set; }
 
         public Task<long> ValidateLicenseAsync() { return Task.FromResult(LICENSE_REFUSED); }
 

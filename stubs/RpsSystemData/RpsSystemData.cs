@@ -1,11 +1,10 @@
 // Stand-in for the RpsSystemData library (vendor), under both roots the program names (Ixdalin.* and Bosch.*):
 // the repositories over the program's system data that the assistants are handed, made for the signed-in
-// operator, and the status enums the panel view converts between. The stand-in assistants only keep them.
+// operator, and the status enums the panel view converts between. The stand-in assistants take them and use nothing of them.
 namespace Ixdalin.RpsSystemData.Interfaces.Interfaces
 {
     public interface IRpsSystemDataRepository
     {
-        string OperatorGUID { get; }
     }
 }
 
@@ -13,14 +12,12 @@ namespace Ixdalin.RpsSystemData.Interfaces
 {
     public class RPSSystemConfiguration : Interfaces.IRpsSystemDataRepository
     {
-        public RPSSystemConfiguration(string operatorGUID) { OperatorGUID = operatorGUID; }
-        public string OperatorGUID { get; private set; }
+        public RPSSystemConfiguration(string operatorGUID) { }
     }
 
     public class RpsRepository
     {
-        public RpsRepository(string operatorGUID) { OperatorGUID = operatorGUID; }
-        public string OperatorGUID { get; private set; }
+        public RpsRepository(string operatorGUID) { }
     }
 }
 

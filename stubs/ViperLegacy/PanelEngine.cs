@@ -21,15 +21,11 @@ namespace ViperLegacy
         private ICallBack m_oCallBack;
         private Mutex m_oRPSMutex;
 
-        /// <summary>The account open now, or null.</summary>
-        public string PanelGUID { get; private set; }
-
         public int DisplayPanelAccount(ICallBack oCallBack, string sPanelGUID, short OperatorLevel, string OperatorGUID, object Features)
         {
             if (IsInstanceRunning())
                 return INSTANCE_RUNNING;
             m_oCallBack = oCallBack;
-            PanelGUID = sPanelGUID;
             m_oRPSMutex = new Mutex(false, "RPS");
             string levels = Features is Array ? string.Join(", ", ((Array)Features).Cast<object>()) : Convert.ToString(Features);
 
@@ -103,7 +99,6 @@ namespace ViperLegacy
         private void Closed()
         {
             m_oWindow = null;
-            PanelGUID = null;
             CloseMutex();
             if (m_oCallBack != null)
                 m_oCallBack.HideMainApp(false);
