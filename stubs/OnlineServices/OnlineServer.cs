@@ -17,6 +17,19 @@ namespace OnlineServices
 
         public string this[string group] { get { return Match.Groups[group].Value; } }
         public string Query(string name) { return Request.QueryString[name]; }
+
+        /// <summary>The body's form fields (application/x-www-form-urlencoded).</summary>
+        public Dictionary<string, string> Form()
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            foreach (string pair in (Body ?? "").Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int at = pair.IndexOf('=');
+                string key = at < 0 ? pair : pair.Substring(0, at), value = at < 0 ? "" : pair.Substring(at + 1);
+                form[Uri.UnescapeDataString(key.Replace('+', ' '))] = Uri.UnescapeDataString(value.Replace('+', ' '));
+            }
+            return form;
+        }
     }
 
     /// <summary>What a route handler answers: a status and an optional JSON (or other) body.</summary>

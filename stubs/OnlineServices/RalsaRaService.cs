@@ -129,8 +129,7 @@ namespace OnlineServices
         /// <summary>Client credentials: a token for a client or customer the service knows.</summary>
         private Reply Token(Call call)
         {
-            Dictionary<string, string> form = call.Body.Split('&').Where(p => p.Contains("="))
-                .ToDictionary(p => Uri.UnescapeDataString(p.Substring(0, p.IndexOf('='))), p => Uri.UnescapeDataString(p.Substring(p.IndexOf('=') + 1).Replace('+', ' ')));
+            Dictionary<string, string> form = call.Form();
             string id, secret, grant;
             form.TryGetValue("client_id", out id);
             form.TryGetValue("client_secret", out secret);

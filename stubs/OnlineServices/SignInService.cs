@@ -121,7 +121,7 @@ namespace OnlineServices
 
         private Reply SignIn(Call call)
         {
-            Dictionary<string, string> form = Form(call.Body);
+            Dictionary<string, string> form = call.Form();
             Reply refused = CheckClient(form);
             if (refused != null)
                 return refused;
@@ -164,7 +164,7 @@ namespace OnlineServices
 
         private Reply Token(Call call)
         {
-            Dictionary<string, string> form = Form(call.Body);
+            Dictionary<string, string> form = call.Form();
             string client = Value(form, "client_id");
             string header = call.Request.Headers["Authorization"];
             if (client == null && header != null && header.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase))
@@ -307,18 +307,6 @@ namespace OnlineServices
         {
             string value;
             return values.TryGetValue(name, out value) ? value : null;
-        }
-
-        private static Dictionary<string, string> Form(string body)
-        {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            foreach (string pair in (body ?? "").Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                int at = pair.IndexOf('=');
-                string key = at < 0 ? pair : pair.Substring(0, at), value = at < 0 ? "" : pair.Substring(at + 1);
-                form[Uri.UnescapeDataString(key.Replace('+', ' '))] = Uri.UnescapeDataString(value.Replace('+', ' '));
-            }
-            return form;
         }
     }
 }
