@@ -14,7 +14,7 @@ namespace RAMV.Tests
 {
     // The program's database on the SQL Server stand-in, made the way the configuration dialog makes it: CREATE
     // DATABASE, then the script from the program's Database folder, one batch per GO line. Use points the program's
-    // settings at it (HKLM, which all worktrees on this machine share); Dispose gives them back.
+    // settings at it (HKLM, in the test run's own registry folder); Dispose gives them back.
     sealed class TestDatabase : IDisposable
     {
         static readonly string[] Settings = { "SQLServerName", "DatabaseName", "UserName", "Password", "AuthenticationMode", "DatabaseType", "Database" };
