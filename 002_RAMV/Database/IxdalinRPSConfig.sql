@@ -570,7 +570,7 @@ GO
 -- encrypted with RAMV.Encryption.CCrypt as COperatorData reads them. The sign-in's free-access link (user Admin,
 -- password Admin) lets it in until its password is changed (README).
 INSERT INTO [dbo].[Operator] ([GUID], [Name], [UserName], [Password], [AuthorityLevel], [BuiltIn], [CheckSum], [CreateDate], [LastModified])
-VALUES (N'{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}', N'Admin', N'Admin', N'rxXGPaC8AZ16fBPGoZTwBQ==', 15, 1,
+VALUES (N'{96A61CB2-0DE8-11D7-8D73-00400533224E}', N'Admin', N'Admin', N'rxXGPaC8AZ16fBPGoZTwBQ==', 15, 1,
         N'TxdJ38GQFU/2aEEoaqBiQVmONiJNxI3TlNN8tcvrYEM=', GETDATE(), GETDATE())
 GO
 INSERT INTO [dbo].[tblLottery] DEFAULT VALUES

@@ -16,7 +16,7 @@ namespace RAMV.Tests
     // box, noting what it said.
     public class ConfigurationDialogTests : IDisposable
     {
-        const string Admin = "{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}";
+        const string Admin = "{96A61CB2-0DE8-11D7-8D73-00400533224E}";
         readonly TestDatabase m_database = new TestDatabase();
 
         // Where the installation has the installation log written (the restore logs there).

@@ -46,7 +46,7 @@ namespace RAMV.Tests
             CDatabaseManager db = m_database.Use();
             Assert.Equal(CGlobalSettings.GetFolderValue(FolderType.VERSION), ((CVersionData)db.GetRecord(DataType.tblVersion, string.Empty)).VersionNo.Trim());
             COperatorData op = (COperatorData)db.GetRecord(DataType.OperatorName, "Admin");
-            Assert.Equal("{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}", op.GUID);
+            Assert.Equal("{96A61CB2-0DE8-11D7-8D73-00400533224E}", op.GUID);
             Assert.Equal("UNATTENDED", op.Password);
             Assert.Equal(new CCrypt().EncryptString(op.UserName + op.Password + op.AuthorityLevel), op.CheckSum);
         }

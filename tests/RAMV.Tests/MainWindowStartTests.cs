@@ -82,14 +82,22 @@ namespace RAMV.Tests
             return Field<bool>(oCrux, "m_bLoginStatus");
         }
 
-        static bool SignIn(Form oForm, string sPassword)
+        static bool SignIn(Form oForm, string sPassword, string sUser = "Admin")
         {
             if (!(oForm is CLoginDialog) || !oForm.Modal)
                 return false;
-            oForm.Controls.Find("txtUserName", true)[0].Text = "Admin";
+            oForm.Controls.Find("txtUserName", true)[0].Text = sUser;
             oForm.Controls.Find("txtPassword", true)[0].Text = sPassword;
             ((Button)oForm.Controls.Find("btnOk", true)[0]).PerformClick();
             return true;
+        }
+
+        // The change-password dialog (CPassword) filled and confirmed.
+        static void ChangePassword(Form oForm, string sOld, string sNew)
+        {
+            oForm.Controls.Find("txtOldPassword", true)[0].Text = sOld;
+            oForm.Controls.Find("txtNewPassword", true)[0].Text = oForm.Controls.Find("txtConfirmPassword", true)[0].Text = sNew;
+            ((Button)oForm.Controls.Find("btnOK", true)[0]).PerformClick();
         }
 
         // A valid database: the operator signs in (the built-in operator) and the main window shows the panel list
@@ -241,6 +249,47 @@ namespace RAMV.Tests
             Assert.Contains(asBoxes, b => b.Contains("RMBLoggedInOperator"));
             Assert.Equal("Admin", m_tdb.Scalar("SELECT UserName FROM Operator"));
             Assert.Equal(1, Convert.ToInt32(m_tdb.Scalar("SELECT COUNT(*) FROM Operator")));
+        }
+
+        // Settings > Change Password for the built-in operator: at the next start its new password signs it in, the old
+        // one is refused.
+        [Fact]
+        public void TheBuiltInOperatorsNewPasswordIsTheOneThatSignsIn()
+        {
+            bool bAsked = false;
+            Run(oForm =>
+            {
+                if (SignIn(oForm, "Admin"))
+                    return true;
+                if (oForm is CPassword)
+                {
+                    ChangePassword(oForm, "Admin", "NewPass#1");
+                    return true;
+                }
+                CCruxDialog oCrux = oForm as CCruxDialog;
+                if (oCrux == null || !SignedIn(oCrux))
+                    return false;
+                if (!bAsked)
+                    Field<MenuItem>(oCrux, "oMIChangePassword").PerformClick();
+                else
+                    oCrux.Close();
+                bAsked = true;
+                return true;
+            });
+            Queue<string> oTries = new Queue<string>(new[] { "Admin", "NewPass#1" });
+            string sUser = null;
+            List<string> asBoxes = Run(oForm =>
+            {
+                if (oForm is CLoginDialog)
+                    return SignIn(oForm, oTries.Dequeue());
+                if (!(oForm is CCruxDialog) || !SignedIn(oForm))
+                    return false;
+                sUser = Field<StatusBarPanel>(oForm, "sbpUser").Text;
+                oForm.Close();
+                return true;
+            });
+            Assert.Equal(1, asBoxes.Count(b => b.Contains("EXCEPTION_CREDENTIAL_NOT_MATCH")));
+            Assert.Equal("Admin", sUser);
         }
 
         // Settings > Custom Text: the texts saved come back the next time the dialog opens.

@@ -12,7 +12,7 @@ namespace RAMV
 		public const string ClassName = "CLoginDialog";
 
 		/// <summary>The built-in operator's GUID (Operator.GUID), as CLoginDialog and CDatabaseManager name it.</summary>
-		public const string UnattendedUser = "{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}";
+		public const string UnattendedUser = "{96A61CB2-0DE8-11D7-8D73-00400533224E}";
 		public const string DefaultUserName = "Admin";
 		public const string DefaultPassword = "Admin";
 		public const string UnattendedKey = "UNATTENDED";

@@ -47,7 +47,7 @@ namespace RAMV
 
         // Instance of the LogFileManager Class
         private RalsaRa.CLogFileManager ologInfo;   
-        private const string UnattendedUser = "{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}";
+        private const string UnattendedUser = "{96A61CB2-0DE8-11D7-8D73-00400533224E}";
         public bool isHandled = false;                  //  Indicates that the login window is hanlded but close x button is clicked
         public bool isHandledInTextChanged = false;     //  Indicates that the login tooltip is handled in the textchanged event and displayed again on form move
         public bool isLoginWindowMoved = false;         //  Indicates that the login window is moved

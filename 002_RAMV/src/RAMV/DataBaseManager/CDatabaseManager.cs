@@ -47,7 +47,7 @@ namespace RAMV.DataBaseManager
 		
 		private static CDatabaseManager sm_oDatabase;
 
-		private const string UnattendedUser = "{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}";
+		private const string UnattendedUser = "{96A61CB2-0DE8-11D7-8D73-00400533224E}";
 		private CResourceManger m_oResourceManger;
 		private RAMV.Encryption.CCrypt m_oEncryption;
 		/// <summary>

@@ -547,7 +547,7 @@ namespace RAMV.DataBaseManager
             {
                 string sSQLStatement = string.Empty;
 
-                sSQLStatement = "UPDATE Operator Set Operator.ForceChangePassword = '" + Convert.ToBoolean(true).ToString() + "' WHERE GUID <> '{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}'" ;
+                sSQLStatement = "UPDATE Operator Set Operator.ForceChangePassword = '" + Convert.ToBoolean(true).ToString() + "' WHERE GUID <> '{96A61CB2-0DE8-11D7-8D73-00400533224E}'" ;
 
                     m_oSQLServerCommand.CommandType = CommandType.Text;
                     m_oSQLServerCommand.CommandText = sSQLStatement;
