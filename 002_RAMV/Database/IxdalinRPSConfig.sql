@@ -1330,7 +1330,7 @@ GO
 CREATE PROCEDURE [dbo].[NET_UpdateOperatorList]
     @guid nvarchar(38), @name nvarchar(20) = NULL, @description nvarchar(4000) = NULL, @address nvarchar(100) = NULL,
     @city nvarchar(20) = NULL, @state nvarchar(20) = NULL, @zipcode nvarchar(15) = NULL, @username nvarchar(25) = NULL,
-    @password nvarchar(50) = NULL, @lastmodified datetime = NULL, @note nvarchar(4000) = NULL, @phone nvarchar(32) = NULL,
+    @password nvarchar(100) = NULL, @lastmodified datetime = NULL, @note nvarchar(4000) = NULL, @phone nvarchar(32) = NULL,
     @authoritylevel smallint = NULL, @langid int = NULL, @checksum nvarchar(4000) = NULL, @defaultView int = NULL,
     @hideIntroPages bit = NULL, @EnableCloudRefresh bit = NULL, @CIAMGlobalGUID nvarchar(256) = NULL,
     @CIAMUserEmailAddress nvarchar(256) = NULL, @forcechangepassword bit = NULL, @passwordmodifydate datetime = NULL

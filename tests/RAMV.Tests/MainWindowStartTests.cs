@@ -292,6 +292,56 @@ namespace RAMV.Tests
             Assert.Equal("Admin", sUser);
         }
 
+        // Lists > Operators, Operations > New: the operator saved with "change at next login" (which the view checks for
+        // a new password) is asked for a new password at its first sign-in, and not at the next.
+        [Fact]
+        public void ANewOperatorChangesItsPasswordAtItsFirstSignInOnly()
+        {
+            int nStep = 0;
+            Run(oForm =>
+            {
+                if (SignIn(oForm, "Admin"))
+                    return true;
+                if (oForm is COperatorDataView)
+                {
+                    oForm.Controls.Find("txtUserName", true)[0].Text = "JDOE";
+                    oForm.Controls.Find("txtFullName", true)[0].Text = "Jane Doe";
+                    oForm.Controls.Find("txtPassword", true)[0].Text = oForm.Controls.Find("txtConfirmPassword", true)[0].Text = "Secret#123";
+                    ((Button)oForm.Controls.Find("btnOk", true)[0]).PerformClick();
+                    return true;
+                }
+                CCruxDialog oCrux = oForm as CCruxDialog;
+                if (oCrux == null || !SignedIn(oCrux))
+                    return false;
+                if (nStep < 2)
+                    Field<MenuItem>(oCrux, nStep++ == 0 ? "oMIOperators" : "oMINew").PerformClick();
+                else
+                    oCrux.Close();
+                return true;
+            });
+            List<bool> abAsked = new List<bool>();
+            bool bAsked = false;
+            foreach (string sPassword in new[] { "Secret#123", "Fresh#456" })
+                Run(oForm =>
+                {
+                    if (SignIn(oForm, sPassword, "JDOE"))
+                        return true;
+                    if (oForm is CPassword)
+                    {
+                        bAsked = true;
+                        ChangePassword(oForm, "Secret#123", "Fresh#456");
+                        return true;
+                    }
+                    if (!(oForm is CCruxDialog) || !SignedIn(oForm))
+                        return false;
+                    abAsked.Add(bAsked);
+                    bAsked = false;
+                    oForm.Close();
+                    return true;
+                });
+            Assert.Equal(new[] { true, false }, abAsked);
+        }
+
         // Settings > Custom Text: the texts saved come back the next time the dialog opens.
         [Fact]
         public void TheCustomTextIsKept()

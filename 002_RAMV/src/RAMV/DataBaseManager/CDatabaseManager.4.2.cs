@@ -308,7 +308,7 @@ namespace RAMV.DataBaseManager {
                             m_oSQLServerCommand.Parameters.Add("@State", SqlDbType.NVarChar, 20).Value = oOperator.State;
                             m_oSQLServerCommand.Parameters.Add("@zipcode", SqlDbType.NVarChar, 15).Value = oOperator.ZipCode;
                             m_oSQLServerCommand.Parameters.Add("@Username", SqlDbType.NVarChar, 25).Value = oOperator.UserName;
-                            m_oSQLServerCommand.Parameters.Add("@Password", SqlDbType.NVarChar, 50).Value = m_oEncryption.EncryptString(oOperator.Password).ToString();
+                            m_oSQLServerCommand.Parameters.Add("@Password", SqlDbType.NVarChar, 100).Value = m_oEncryption.EncryptString(oOperator.Password).ToString();
                             m_oSQLServerCommand.Parameters.Add("@createdate", SqlDbType.DateTime).Value = oOperator.CreateDate;
                             m_oSQLServerCommand.Parameters.Add("@lastmodified", SqlDbType.DateTime).Value = oOperator.LastModified;
                             m_oSQLServerCommand.Parameters.Add("@note", SqlDbType.NText).Value = oOperator.Note;
@@ -322,6 +322,8 @@ namespace RAMV.DataBaseManager {
                             m_oSQLServerCommand.Parameters.Add("@EnableCloudRefresh", SqlDbType.Bit).Value = oOperator.EnableCloudRefresh;
                             m_oSQLServerCommand.Parameters.Add("@CIAMGlobalGUID", SqlDbType.NVarChar, 256).Value = oOperator.CIAMGlobalGUID;
                             m_oSQLServerCommand.Parameters.Add("@CIAMUserEmailAddress", SqlDbType.NVarChar, 256).Value = oOperator.CIAMUserEmailAddress;
+                            m_oSQLServerCommand.Parameters.Add("@forcechangepassword", SqlDbType.Bit).Value = oOperator.ForceChangeAtNextLogin;
+                            m_oSQLServerCommand.Parameters.Add("@passwordmodifydate", SqlDbType.DateTime2).Value = oOperator.PasswordModifyDate;
                         } else {
                             strInsertString = "INSERT INTO Operator ( [GUID],Name,Description,Address,City,State,ZipCode,UserName,[Password],CreateDate,LastModified,Notes,Phone,AuthorityLevel,LangID, CheckSum, BuiltIn, DefaultPanelViewerID,HideIntroPages,EnableCloudRefresh,CIAMGlobalGUID,CIAMUserEmailAddress) VALUES ('"
                                               + oOperator.GUID.ToString()
