@@ -570,7 +570,7 @@ GO
 -- encrypted with RAMV.Encryption.CCrypt as COperatorData reads them. The sign-in's free-access link (user Admin,
 -- password Admin) lets it in until its password is changed (README).
 INSERT INTO [dbo].[Operator] ([GUID], [Name], [UserName], [Password], [AuthorityLevel], [BuiltIn], [CheckSum], [CreateDate], [LastModified])
-VALUES (N'{ 96A61CB2 - 0DE8 - 11D7 - 8D73 - 00400533224E}', N'Admin', N'Admin', N'rxXGPaC8AZ16fBPGoZTwBQ==', 15, 1,
+VALUES (N'{96A61CB2-0DE8-11D7-8D73-00400533224E}', N'Admin', N'Admin', N'rxXGPaC8AZ16fBPGoZTwBQ==', 15, 1,
         N'TxdJ38GQFU/2aEEoaqBiQVmONiJNxI3TlNN8tcvrYEM=', GETDATE(), GETDATE())
 GO
 INSERT INTO [dbo].[tblLottery] DEFAULT VALUES
@@ -1330,7 +1330,7 @@ GO
 CREATE PROCEDURE [dbo].[NET_UpdateOperatorList]
     @guid nvarchar(38), @name nvarchar(20) = NULL, @description nvarchar(4000) = NULL, @address nvarchar(100) = NULL,
     @city nvarchar(20) = NULL, @state nvarchar(20) = NULL, @zipcode nvarchar(15) = NULL, @username nvarchar(25) = NULL,
-    @password nvarchar(50) = NULL, @lastmodified datetime = NULL, @note nvarchar(4000) = NULL, @phone nvarchar(32) = NULL,
+    @password nvarchar(100) = NULL, @lastmodified datetime = NULL, @note nvarchar(4000) = NULL, @phone nvarchar(32) = NULL,
     @authoritylevel smallint = NULL, @langid int = NULL, @checksum nvarchar(4000) = NULL, @defaultView int = NULL,
     @hideIntroPages bit = NULL, @EnableCloudRefresh bit = NULL, @CIAMGlobalGUID nvarchar(256) = NULL,
     @CIAMUserEmailAddress nvarchar(256) = NULL, @forcechangepassword bit = NULL, @passwordmodifydate datetime = NULL
