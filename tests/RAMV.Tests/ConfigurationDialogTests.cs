@@ -35,7 +35,7 @@ namespace RAMV.Tests
         }
 
         // A click on a button of the dialog, on whichever tab it stands.
-        static void Click(CConfigurationDialog d, string sButton)
+        internal static void Click(CConfigurationDialog d, string sButton)
         {
             typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Button>(d, sButton), new object[] { EventArgs.Empty });
         }
@@ -44,7 +44,7 @@ namespace RAMV.Tests
         // A form the work's fill answers for (giving true) is filled by it; any other box is closed. Gives back
         // what the boxes said (caption: text). The dialog has a thread of its own, so that a dialog that does not end
         // fails the test instead of hanging it.
-        static List<string> Open(Func<CConfigurationDialog, string> fWork, Func<Form, bool> fFill = null, short iLevel = 15)
+        internal static List<string> Open(Func<CConfigurationDialog, string> fWork, Func<Form, bool> fFill = null, short iLevel = 15)
         {
             List<string> oSaid = null;
             OnOwnThread(() => oSaid = Show(fWork, fFill, iLevel));

@@ -68,6 +68,8 @@ namespace RAMV.Tests
                     new JObject { ["ixdalinGlobalId"] = "U-1", ["firstName"] = "Ann", ["email"] = "ann@example.com" },
                     new JObject { ["ixdalinGlobalId"] = "U-2", ["firstName"] = "Bo", ["email"] = "bo@example.com" }) }),
                 ["cloudPanels"] = new JArray(new JObject { ["cloudId"] = "CL-1", ["companyId"] = SapCompany, ["onlineStatus"] = "Online", ["licenseExpDate"] = "2030-01-01" }),
+                ["installations"] = new JArray(new JObject { ["rpsGuid"] = RpsGuid, ["key"] = Key }),
+                ["dealers"] = new JArray(new JObject { ["customerId"] = "C-100", ["sapCustomerId"] = SapCompany, ["name"] = "Acme Alarms", ["phone"] = "555 0100" }),
             }.ToString());
             Online = new OnlineServer(FreePort());
             Services = new RalsaRaService(new Dictionary<string, string> { { "online-data", data }, { "service-client", "svc" }, { "service-secret", "pw" }, { "proxy-port", ProxyPort.ToString() } });
@@ -226,22 +228,72 @@ namespace RAMV.Tests
             Assert.Equal(customerId, m_fx.Sql("SELECT CustomerID FROM RSCDealerInfo"));
         }
 
-        [Fact]
-        public void InstallationIsPairedWithItsKeyAndTakesTheKeysAppSettings()
+        // The program keeps the installation's row in the RPSManager instance from its start.
+        static RPSManager Start()
         {
-            Assert.Empty(Part011Fixture.Run(() =>
+            RPSManager installation = RPSManager.GetInstance();
+            installation.LoadData(CDatabaseManager.GetInstance().GetDataTable(TableType.RPSManager).Rows[0]);
+            return installation;
+        }
+
+        [Fact]
+        public void InstallationTakesItsKeysAppSettings()
+        {
+            string customer = (string)m_fx.Sql("SELECT CustomerID FROM RPSManager");
+            try
             {
-                // The program keeps the installation's row in the RPSManager instance from its start.
-                RPSManager installation = RPSManager.GetInstance();
-                installation.LoadData(CDatabaseManager.GetInstance().GetDataTable(TableType.RPSManager).Rows[0]);
-                RPSManagerServiceHandler handler = new RPSManagerServiceHandler(installation.OnlineServiceKey);
-                Assert.True(handler.PingRPSManagerSVC());
-                Assert.False(handler.PairOSKwithRPSGuid(installation.RPSIdentifier, "OSK-unknown"));
-                Assert.True(handler.PairOSKwithRPSGuid(installation.RPSIdentifier, installation.OnlineServiceKey));
-                handler.GetAppSettings(installation.RPSIdentifier, installation.DealerID, "RPS", installation.OnlineServiceKey);
-            }));
-            Assert.Equal(Part011Fixture.Dealer, m_fx.Sql("SELECT DealerID FROM RPSManager"));
-            Assert.Equal("https://portal.example/", m_fx.Sql("SELECT ServicePortalURL FROM RPSManager"));
+                Assert.Empty(Part011Fixture.Run(() =>
+                {
+                    RPSManager installation = Start();
+                    new RPSManagerServiceHandler(installation.OnlineServiceKey).GetAppSettings(installation.RPSIdentifier, installation.DealerID, "RPS", installation.OnlineServiceKey);
+                }));
+                Assert.Equal(Part011Fixture.Dealer + " " + Part011Fixture.Dealer, m_fx.Sql("SELECT DealerID + ' ' + CustomerID FROM RPSManager"));
+                Assert.Equal("https://portal.example/", m_fx.Sql("SELECT ServicePortalURL FROM RPSManager"));
+            }
+            finally
+            {
+                m_fx.Sql("UPDATE RPSManager SET CustomerID = N'" + customer + "'");
+            }
+        }
+
+        // The online-service key typed on the system configuration's online-services tab: an unknown key is refused,
+        // a known one pairs the installation and is kept paired (OSKMapped), so after the next start the tab shows it.
+        [Fact]
+        public void OnlineServiceKeyIsPairedFromTheConfigurationDialogAndStaysPaired()
+        {
+            m_fx.Sql("UPDATE RPSManager SET OnlineServiceKey = NULL, OSKMapped = 0");
+            Start();
+            List<string> said = ConfigurationDialogTests.Open(d => { TestForms.Field<TextBox>(d, "txt_customer_id").Text = "OSK-unknown"; return "btnOk"; });
+            Assert.Contains(said, s => s.Contains("could not be paired"));
+            said = ConfigurationDialogTests.Open(d => { TestForms.Field<TextBox>(d, "txt_customer_id").Text = Part011Fixture.Key; return "btnOk"; });
+            Assert.Contains(said, s => s.Contains("paired successfully"));
+            Assert.Equal(Part011Fixture.Key + " 1", m_fx.Sql("SELECT OnlineServiceKey + ' ' + CAST(OSKMapped AS nvarchar) FROM RPSManager"));
+
+            Assert.True(Start().OSKMapped);
+            string shown = null;
+            ConfigurationDialogTests.Open(d => { shown = TestForms.Field<TextBox>(d, "txt_customer_id").Text; return "btnCancel"; });
+            Assert.Equal(Part011Fixture.Key, shown);
+        }
+
+        // The dealer information tab of a paired installation: Refresh shows the service's record of the installation's
+        // dealer (by its customer id), and the local fields pushed with OK replace it on the service.
+        [Fact]
+        public void DealerInformationTabShowsAndPushesTheServicesDealer()
+        {
+            m_fx.Sql("UPDATE RPSManager SET OSKMapped = 1");
+            Start();
+            string shown = null;
+            ConfigurationDialogTests.Open(d =>
+            {
+                ConfigurationDialogTests.Click(d, "btnRefershFromDealerService");
+                shown = TestForms.Field<Label>(d, "lblDealerNameServer").Text;
+                TestForms.Field<TextBox>(d, "txtDealerName").Text = "Acme Alarms North";
+                TestForms.Field<TextBox>(d, "txtPhoneNumber").Text = "555 0199";
+                return "btnOk";
+            });
+            Assert.Equal("Acme Alarms", shown);
+            JToken dealer = m_fx.Services.Data["dealers"].Single(x => (string)x["customerId"] == "C-100");
+            Assert.Equal("Acme Alarms North 555 0199", dealer["name"] + " " + dealer["phone"]);
         }
 
         [Fact]

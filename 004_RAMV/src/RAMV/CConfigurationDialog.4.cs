@@ -752,9 +752,9 @@ namespace RAMV
                 // This reads the first row only. With an empty table the exception is caught
                 // silently below, so the key fields stay as they were and m_bDirtyOnlineServices
                 // is not reset.
-                if (oTable.Rows[0]["CIAMOnlineServicesKey"] != DBNull.Value)
+                if (oTable.Rows[0]["OnlineServiceKey"] != DBNull.Value)
                 {
-                    this.txt_customer_id.Text = oTable.Rows[0]["CIAMOnlineServicesKey"].ToString();
+                    this.txt_customer_id.Text = oTable.Rows[0]["OnlineServiceKey"].ToString();
                     onlineservice_key = txt_customer_id.Text.ToString();
                 }
                 else

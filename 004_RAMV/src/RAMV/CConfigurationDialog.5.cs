@@ -1170,6 +1170,7 @@ namespace RAMV
                                         // OSKMapped is stored only after a successful pairing.
                                         objRPSManager.OSKMapped = true;
                                         DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.RPSManager, objRPSManager);
+                                        DataBaseManager.CDatabaseManager.GetInstance().SetRecord(DataBaseManager.DataType.CiamOSKUpdate, objRPSManager);
                                         CMessageBox.Show(m_oResourceManger.GetResourceString("OSK_PAIRING_SUCCESS", "The online service key was paired successfully.")
                                             + Environment.NewLine
                                             + m_oResourceManger.GetResourceString("OSK_PAIRING_SUCCESS_INFO", "The online services are now available."),
