@@ -483,7 +483,7 @@ namespace RalsaRa
                         }
 
                         CDatabaseManager cDatabaseManager = CDatabaseManager.GetInstance();
-                        // Blank URLs fall back to row 0 of the OnboardURL table. Values already
+                        // Blank URLs fall back to the URLs stored in the RPSManager row. Values already
                         // present are kept.
                         if (string.IsNullOrEmpty(RPSManagerData.ServicePortalURL) || string.IsNullOrEmpty(RPSManagerData.SSOMyProfilePageURL))
                         {
@@ -493,7 +493,7 @@ namespace RalsaRa
                             {
                                 if (string.IsNullOrEmpty(RPSManagerData.ServicePortalURL))
                                 {
-                                    RPSManagerData.ServicePortalURL = onboardTable.Rows[0]["SERVICEPORTAL_URL"].ToString();
+                                    RPSManagerData.ServicePortalURL = onboardTable.Rows[0]["ServicePortalURL"].ToString();
                                 }
                                 if (string.IsNullOrEmpty(RPSManagerData.SSOMyProfilePageURL))
                                 {
