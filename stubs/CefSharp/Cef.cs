@@ -1,5 +1,6 @@
 // Stand-in for CefSharp (the embedded Chromium browser, a vendor library that cannot run here): the start-up
-// call and settings the program makes before its sign-in window. There is no browser process to start.
+// call and settings the program makes before its sign-in window, which is off (README). There is no browser process
+// to start.
 using System.Collections.Generic;
 
 namespace CefSharp

@@ -1,12 +1,12 @@
-// Stand-in for CefSharp's request handling (vendor library): a request handler the browser asks about each
-// request before it goes to the network, and a resource handler that may answer a request itself.
+// Stand-in for CefSharp's request handling (vendor library): the request and resource handlers the sign-in window's
+// handlers (RAMVMain.WebView) derive from, as plain declarations; the browser stand-in makes no request (the cloud
+// sign-in is off, README).
 namespace CefSharp
 {
     /// <summary>A request the browser is about to make.</summary>
     public interface IRequest
     {
         string Url { get; }
-        string Method { get; }
         /// <summary>The posted body (form fields, url-encoded), or null.</summary>
         string PostData { get; }
     }

@@ -1,8 +1,7 @@
-// Stand-in for the online services the program calls (the cloud REST service of part 010; parts 011 and
-// the sign-in add theirs): one small HTTP server on 127.0.0.1 that answers from the data it keeps. It is
+// Stand-in for the online services the program calls (the cloud REST service of part 010; part 011 adds
+// its own): one small HTTP server on 127.0.0.1 that answers from the data it keeps. It is
 // not the real service: it serves only the endpoints the program's code calls.
 //   mono OnlineServices.exe --port 8090 [--user U --password P] [--token T] [--licences N] [--data FILE] [--app-id A --site-key K]
-//                           [--signin-user U --signin-password P [--client-id C]]
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -17,7 +16,7 @@ namespace OnlineServices
             int port;
             if (!options.ContainsKey("port") || !int.TryParse(options["port"], out port))
             {
-                Console.Error.WriteLine("usage: OnlineServices --port N [--user U --password P] [--token T] [--licences N] [--data FILE] [--app-id A --site-key K] [--signin-user U --signin-password P [--client-id C]]");
+                Console.Error.WriteLine("usage: OnlineServices --port N [--user U --password P] [--token T] [--licences N] [--data FILE] [--app-id A --site-key K]");
                 return 2;
             }
             OnlineServer server = Start(port, options);
@@ -32,8 +31,6 @@ namespace OnlineServices
             OnlineServer server = new OnlineServer(port);
             new RalsaRaService(options).Register(server);
             new CloudService(options).Register(server);
-            if (options.ContainsKey("signin-user"))
-                new SignInService(options).Register(server);
             server.Start();
             return server;
         }
