@@ -85,5 +85,72 @@ namespace RAMV.Tests
             Assert.Equal("Invalid_Entry|Duplicate_Entry|ACCEPTABLE_PORTRANGE_BOTH|", sRefusals);
             Assert.False(oPanel.Dirty);
         }
+
+        // The unattended modes of a panel type that reaches the cloud (Non-participant, Direct IP, Cloud and the entry
+        // after it; GSM reads the cellular connectors, and a cellular panel's view stops at its data-plan grid, README
+        // "Hidden strings"): Cloud without a cloud ID is refused; each mode saved is shown again, the Cloud entry stored
+        // as status 6 and the next as 5.
+        [Fact]
+        public void PanelKeepsEachUnattendedModeAndCloudWithoutACloudIdIsRefused()
+        {
+            CTimeWindowData oWindow = CTimeWindowData.Create();
+            oWindow.GUID = CUtility.GetGUID();
+            oWindow.WindowName = "Nights";
+            m_db.InsertRecord(DataType.TimeWindow, oWindow);
+            CPanelDataView oNew = NewPanelView();
+            m_database.Scalar("UPDATE PanelTypes SET IsCloudSupported = 1 WHERE PanelTypeID = 30");
+            Action<Form, int> mode = (f, i) =>
+            {
+                Find<ComboBox>(f, "cmbUnattendedMode").SelectedIndex = i;
+                Find<ComboBox>(f, "cmbTimeWindow").SelectedIndex = 1;
+                Find<ComboBox>(f, "cmbPanelSyncOption").SelectedIndex = 1;
+                Click(f, "btnOk");
+            };
+
+            string sRefusal = null;
+            CAccountData oPanel = CAccountData.Create();
+            Show(oNew, oPanel, true, PlainType,
+                f => { Find<TextBox>(f, "txtPanelName").Text = "Shop"; Find<TextBox>(f, "txtIpAddress").Text = "10.0.0.5"; mode(f, 3); },
+                box => { sRefusal = Find<Label>(box, "lblErrorMessage").Text; box.Close(); },
+                f => { Find<TextBox>(f, "txtPanelProductID").Text = "PX-1"; Click(f, "btnOk"); });
+            Assert.Equal("WARNING_PANEL_USER_ID", sRefusal);
+            oPanel.GUID = CUtility.GetGUID();
+            m_db.InsertRecord(DataType.Account, oPanel);
+            CPanelList oList = CPanelList.GetInstance();
+            oList.OperatorData = m_admin;
+
+            string sShown = "", sStored = "";
+            foreach (int iNext in new[] { 4, 1, 0 })
+            {
+                CAccountData oSaved = (CAccountData)m_db.GetRecord(DataType.Account, oPanel.GUID);
+                sStored += oSaved.UnattendedStatus + "|";
+                Show(new CPanelDataView(""), oSaved, false, f =>
+                {
+                    sShown += Find<ComboBox>(f, "cmbUnattendedMode").SelectedIndex + "|";
+                    Click(f, "btnEdit");
+                    mode(f, iNext);
+                });
+                oList.Update(oSaved);
+            }
+            sStored += ((CAccountData)m_db.GetRecord(DataType.Account, oPanel.GUID)).UnattendedStatus;
+            Assert.Equal("6|5|1|2", sStored);
+            Assert.Equal("3|4|1|", sShown);
+        }
+
+        // A new account's work-list row (CAccountList.New) says whether the panel is reached over the cloud.
+        [Fact]
+        public void WorkListRowOfACloudPanelIsMarkedOverTheCloud()
+        {
+            CAccountData oPanel = CAccountData.Create();
+            oPanel.GUID = CUtility.GetGUID();
+            oPanel.Name = "Shop";
+            oPanel.Category = "U";
+            oPanel.PanelType = 74;
+            oPanel.UnattendedStatus = 6;
+            oPanel.WorkListGUID = CUtility.GetGUID();
+            m_db.InsertRecord(DataType.Account, oPanel);
+            m_db.InsertRecord(DataType.AccountWorkList, oPanel);
+            Assert.Equal("1", m_database.Scalar("SELECT UnattendedOverCloudStatus FROM WorkList WHERE PanelGUID = '" + oPanel.GUID + "'"));
+        }
     }
 }

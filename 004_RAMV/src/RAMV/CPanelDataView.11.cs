@@ -43,9 +43,17 @@ namespace RAMV {
                     m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.usCellular;
                 }
                 else if (this.cmbUnattendedMode.SelectedIndex == ((int)eUnattended.CELLULAR_INTERACTIVE_ENABLED)) {
-                    // Unatended mode using cellular and RPS will allow Diagnostics to be performed.
-                    // It is the same as cellular with Interactive mode disabled.
+                    // The Cloud entry: 4 for MODULE_DIALER and V9580, 6 (unattended over the cloud)
+                    // for every other type.
                     m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.usCellular1;
+                    if (m_oPanelData.Type != CPanelConstant.MODULE_DIALER && m_oPanelData.Type != CPanelConstant.V9580)
+                    {
+                        m_oPanelData.UnattendedStatus = 6;
+                    }
+                }
+                else if (cmbUnattendedMode.SelectedIndex == 4)
+                {
+                    m_oPanelData.UnattendedStatus = 5;
                 }
             }
             DateTime processDate = System.DateTime.Now;
@@ -96,7 +104,7 @@ namespace RAMV {
             if (nPanelSynOption == 0) {
                 if (m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usEnabled
                     || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usCellular
-                    || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usCellular1) {
+                    || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usCellular1 || m_oPanelData.UnattendedStatus == 5 || m_oPanelData.UnattendedStatus == 6) {
                     // if both unattended sync option and Attended Sync option is unchecked then we ask user to select one
                     m_oPanelData.UnattendedStatus = (short)eUnattendedStatus.usDisabled;
                     CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_DISABLED_UNATTENDED_MODE_REQUIRES_SYNC_SELECTION", "UNATTENDED_MODE_REQUIRES_SYNC_SELECTION"), m_oResourceManger.GetResourceString("IDS_UNATTENDED_MODE", "UNATTENDED_MODE_CAPT"), MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, (MessageBoxOptions)(MessageBoxOptions.DefaultDesktopOnly));
@@ -129,9 +137,9 @@ namespace RAMV {
                         }
                     }
 
-                    // Cellular with interactive mode uses connector slot 1 in the same way, so
-                    // CellularData needs at least two entries on this path.
-                    if (this.cmbUnattendedMode.SelectedIndex == (int)eUnattended.CELLULAR_INTERACTIVE_ENABLED) {
+                    // The Cloud entry uses connector slot 1 in the same way, so CellularData needs at
+                    // least two entries on this path; status 6 (over the cloud) skips the check.
+                    if (this.cmbUnattendedMode.SelectedIndex == (int)eUnattended.CELLULAR_INTERACTIVE_ENABLED && m_oPanelData.UnattendedStatus != 6) {
                         if ((this.cmbCellularConnector.SelectedIndex == 1 && this.chkUseVPN.Checked == true)
                             || (this.cmbCellularConnector.SelectedIndex != 1 && m_oPanelData.CellularData[1].UseVPN == true)) {
                             fIsOK = false;
@@ -154,7 +162,7 @@ namespace RAMV {
             // disabled it.
             if ((m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usEnabled
                 || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usCellular
-                || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usCellular1)) {
+                || m_oPanelData.UnattendedStatus == (short)eUnattendedStatus.usCellular1 || m_oPanelData.UnattendedStatus == 5 || m_oPanelData.UnattendedStatus == 6)) {
 
                 nStatus = m_oPanelData.UnattendedStatus;
 
@@ -377,6 +385,22 @@ namespace RAMV {
                         throw new RAMVGeneralException(this.m_oResourceManger.GetResourceString("IDS_INVALID_IP_ADDRESS", "INVALID_IP_ADDRESS"));
                     }
 
+                    // The Cloud entry needs a cloud ID except for MODULE_DIALER and V9580; the entry
+                    // after it always needs one.
+                    if (cmbUnattendedMode.SelectedIndex == 3 && 
+                        (m_oPanelData.Type != CPanelConstant.MODULE_DIALER && m_oPanelData.Type != CPanelConstant.V9580) &&
+                        string.IsNullOrEmpty(txtPanelProductID.Text.Trim()))
+                    {
+                        throw new RAMVGeneralException(CResourceManger.Instance.GetResourceString(CResourceConstant.WARNING_PANEL_USER_ID));
+                    }
+                    else if (cmbUnattendedMode.SelectedIndex == 4)
+                    {
+                        if (string.IsNullOrEmpty(txtPanelProductID.Text.Trim()))
+                        {
+                            throw new RAMVGeneralException(CResourceManger.Instance.GetResourceString(CResourceConstant.WARNING_PANEL_USER_ID));
+                        }
+                    }
+
                     if (CUtility.IsValidHost(txtIpAddress.Text) == false) {
                         throw new RAMVGeneralException(this.m_oResourceManger.GetResourceString("IDS_INVALID_IP_ADDRESS", "INVALID_IP_ADDRESS"));
                     }
@@ -452,7 +476,8 @@ namespace RAMV {
                                 fIsOK = false;
                             }
                         }
-                        else {
+                        else if (m_oPanelData.UnattendedStatus != 6) {
+                            // A panel stored over the cloud (status 6) needs no cellular address.
                             if ((this.cmbCellularConnector.SelectedIndex == 1 && (txtCellularIPAddress.Text == Constants.cstrEMPTYSTRING || RAMV.GlobalSettings.CUtility.IsValidHost(txtCellularIPAddress.Text) == false))
                                 || (this.cmbCellularConnector.SelectedIndex != 1 && (m_oPanelData.CellularData[1].CellularIPAddress == Constants.cstrEMPTYSTRING || RAMV.GlobalSettings.CUtility.IsValidHost(m_oPanelData.CellularData[1].CellularIPAddress) == false))) {
                                 this.cmbCellularConnector.SelectedIndex = 1;

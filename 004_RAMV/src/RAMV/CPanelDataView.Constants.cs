@@ -25,6 +25,17 @@ namespace RAMV
             public const string DIALOG_TIME_WINDOW_CLOUD = "DIALOG_TIME_WINDOW_CLOUD";
             public const string DIALOG_TIME_WINDOW_XML = "DIALOG_TIME_WINDOW_XML";
             public const string TXT_NULL = "TXT_NULL";
+            public const string WARNING_PANEL_USER_ID = "WARNING_PANEL_USER_ID";
+        }
+
+        /// <summary>
+        /// The two panel types (PanelTypes.Name, the view's Type) whose Cloud entry stays status 4 and
+        /// needs no cloud ID: those cmbUnattendedMode_SelectedIndexChanged keeps at 4.
+        /// </summary>
+        private static class CPanelConstant
+        {
+            public const string MODULE_DIALER = "D9412GV4";
+            public const string V9580 = "D7412GV4";
         }
 
         private static class CTextConstant

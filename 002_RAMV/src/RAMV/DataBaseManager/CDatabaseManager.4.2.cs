@@ -374,6 +374,15 @@ namespace RAMV.DataBaseManager {
                     case DataType.AccountWorkList:
 
                         var oWorkList = (CAccountData)oRecord;
+                        // The over-the-cloud flag NET_InsertAccWorklist keeps: 1 for status 5 or 6, else 0.
+                        if (oWorkList.UnattendedStatus == 5 || oWorkList.UnattendedStatus == 6)
+                        {
+                            oWorkList.UnattendedOverCloudStatus = "1";
+                        }
+                        else
+                        {
+                            oWorkList.UnattendedOverCloudStatus = "0";
+                        }
                         if(CGlobalSettings.DBTypeSQL) {
                             m_oSQLServerCommand = new SqlCommand("NET_InsertAccWorklist", m_oSQLServerConnection);
                             m_oSQLServerCommand.CommandTimeout = DBCommandTimeout;
@@ -390,6 +399,7 @@ namespace RAMV.DataBaseManager {
                             m_oSQLServerCommand.Parameters.Add("@wl_panelsync", SqlDbType.Int).Value = oWorkList.PanelSyncOption;
                             m_oSQLServerCommand.Parameters.Add("@wl_status", SqlDbType.SmallInt).Value = oWorkList.WorkListStatus;
                             m_oSQLServerCommand.Parameters.Add("@wl_vpnid", SqlDbType.NVarChar, 38).Value = oWorkList.VPNID;
+                            m_oSQLServerCommand.Parameters.Add("@wl_unattendedstatus", SqlDbType.VarChar, 1).Value = oWorkList.UnattendedOverCloudStatus;
                         } else {
                             if(oWorkList.WorkListProcessDate.Year >= 1753) {
                                 if(oWorkList.WorkListProcessDate.Year <= 9999) {
@@ -784,13 +794,13 @@ namespace RAMV.DataBaseManager {
                         if(CGlobalSettings.DBTypeSQL) {
                             strInsertString = "INSERT INTO History( [GUID],  EventID, EventDate, PanelGUID,  AccountNum, AreaNum, Details, CreateDate, EventName, PanelName) VALUES('"
                                               + oHistoryData.HistoryID.ToString() + "','" + oHistoryData.EventID.ToString() + "', "
-                                              + strEventDate + ", '" + oHistoryData.PanelGUID.ToString() + "', '" + oHistoryData.AccountNum.ToString() + "', '" + oHistoryData.AreaNum.ToString() + "',N'" +
+                                              + strEventDate + ", '" + oHistoryData.PanelGUID.ToString() + "', '" + oHistoryData.AccountNum.ToString().Replace("'", "''") + "', '" + oHistoryData.AreaNum.ToString() + "',N'" +
                                               oHistoryData.Details.ToString().Replace("'", "''") + "', " + strCreateDate + ", '"
                                               + oHistoryData.EventName.ToString().Replace("'", "''") + "',N'" + oHistoryData.PanelName.ToString().Replace("'", "''") + "');";
                         } else {
                             strInsertString = "INSERT INTO History( [GUID],  EventID, EventDate, PanelGUID,  AccountNum, AreaNum, Details, CreateDate, EventName, PanelName) VALUES('"
                                               + oHistoryData.HistoryID.ToString() + "','" + oHistoryData.EventID.ToString() + "', " + strEventDate + ", '"
-                                              + oHistoryData.PanelGUID.ToString() + "', '" + oHistoryData.AccountNum.ToString() + "', '" + oHistoryData.AreaNum.ToString() + "', '" +
+                                              + oHistoryData.PanelGUID.ToString() + "', '" + oHistoryData.AccountNum.ToString().Replace("'", "''") + "', '" + oHistoryData.AreaNum.ToString() + "', '" +
                                               oHistoryData.Details.ToString().Replace("'", "''") + "', " + strCreateDate + ", '"
                                               + oHistoryData.EventName.ToString().Replace("'", "''") + "', '" + oHistoryData.PanelName.ToString().Replace("'", "''") + "');";
                         }
