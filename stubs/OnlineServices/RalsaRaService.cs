@@ -14,8 +14,8 @@
 // cloud panels, connections, messages sent) in memory, seeded from and written back to --online-data FILE.
 // Every call but the pings needs a bearer token from /online/token, given to a client it knows (--service-client
 // and --service-secret, or a customer's credentials). With --proxy-port N it also listens there as the dealer's
-// HTTP proxy to the internet: the two hosts the program's network test asks answer, every other host is a bad
-// gateway.
+// HTTP proxy to the internet: the hosts the program's network test (011) and proxy test (010) ask answer, every
+// other host is a bad gateway.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,7 +32,7 @@ namespace OnlineServices
 {
     public class RalsaRaService
     {
-        private static readonly string[] InternetHosts = { "connectivity-check.example", "identity-check.example" };
+        private static readonly string[] InternetHosts = { "connectivity-check.example", "identity-check.example", "www.ixdalin.com", "www.microsoft.com" };
         private readonly string dataFile;
         private readonly JObject data;
         private readonly HashSet<string> tokens = new HashSet<string>();
@@ -71,7 +71,7 @@ namespace OnlineServices
             server.Map("GET", "/dealer/api/DealerInformation", Signed(ReadDealer));
 
             server.Map("GET", "/rpsmanager/api/SampleData/PingSVCIsAvailable", c => new Reply(200, "true"));
-            server.Map("GET", "/rpsmanager/api/RPSData/AppSettings/(?<guid>[^/]+)", Signed(AppSettings));
+            server.Map("GET", "/rpsmanager/api/RPSData/AppSettings/(?<guid>[^/]+)", Signed(c => Change(c, AppSettings)));
             server.Map("POST", "/rpsmanager/api/RPSData/AppSettings", Signed(c => Change(c, Pair)));
 
             server.Map("GET", "/webbridge/api/RPSPW/getcloudpanelstatus", Signed(CloudPanelStatus));
@@ -244,14 +244,21 @@ namespace OnlineServices
             return dealer == null ? new Reply(404) : Json(new JObject { ["data"] = dealer });
         }
 
-        /// <summary>The settings of the service key an RPS installation is paired with.</summary>
+        /// <summary>
+        /// The settings of the service key an RPS installation is paired with: the flags the program reads (the
+        /// dealer's panels connect with its e-mail and password unless the key's settings say otherwise). The
+        /// installation keeps the agent text it sends (the IxdalinAgent header).
+        /// </summary>
         private Reply AppSettings(Call call)
         {
             JToken installation = List("installations").FirstOrDefault(i => (string)i["rpsGuid"] == Uri.UnescapeDataString(call["guid"]));
             JToken key = installation == null ? null : List("keys").FirstOrDefault(k => (string)k["key"] == (string)installation["key"]);
             if (key == null)
                 return new Reply(404);
-            JObject settings = (JObject)key["settingData"]?.DeepClone() ?? new JObject();
+            installation["agent"] = call.Request.Headers["IxdalinAgent"];
+            JObject settings = new JObject { ["CIAMSwitchtoUserHub"] = false, ["ServicePortalOnboarded"] = false, ["UseDeviceConnectionService"] = false,
+                ["AllowCBSAuthCloudPanelConnections"] = true, ["AllowRPSUploadPanelInfo"] = false };
+            settings.Merge(key["settingData"]);
             settings["OnlineServicesKey"] = key["key"];
             settings["DealerID"] = key["dealerId"];
             return Json(new JObject { ["settingData"] = settings });

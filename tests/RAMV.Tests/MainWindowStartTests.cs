@@ -36,7 +36,7 @@ namespace RAMV.Tests
         // Runs CMain.Main while fAct acts on the window on top (true when it acted); a box it leaves is answered
         // Yes/OK. Each act is posted to the thread's message loop, so the boxes it opens are answered in turn
         // (Mono does not tick a timer again while its handler runs). Gives back the texts of the boxes answered.
-        static List<string> Run(Func<Form, bool> fAct)
+        internal static List<string> Run(Func<Form, bool> fAct)
         {
             List<string> oBoxes = new List<string>();
             bool bPosted = false, bLate = false;
@@ -77,12 +77,12 @@ namespace RAMV.Tests
             return oControl.Text + " " + string.Join(" ", oControl.Controls.Cast<Control>().Select(Texts));
         }
 
-        static bool SignedIn(Form oCrux)
+        internal static bool SignedIn(Form oCrux)
         {
             return Field<bool>(oCrux, "m_bLoginStatus");
         }
 
-        static bool SignIn(Form oForm, string sPassword)
+        internal static bool SignIn(Form oForm, string sPassword)
         {
             if (!(oForm is CLoginDialog) || !oForm.Modal)
                 return false;

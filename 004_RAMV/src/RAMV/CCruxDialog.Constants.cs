@@ -375,7 +375,8 @@ namespace RAMV
 			public const string cWARN_NOT_ALLOWED_LAUNCH_CONFIGURATION_ASSISTANT3 = "cWARN_NOT_ALLOWED_LAUNCH_CONFIGURATION_ASSISTANT3";
 		}
 
-		/// <summary>The agent and database information logged at the start, and the dealer synchronisation's log texts.</summary>
+		/// <summary>The agent and database information logged at the start and sent as the app-settings request's agent header
+		/// (one line: each item "NAME:\tvalue;"), and the dealer synchronisation's log texts.</summary>
 		private static class RPSConstants
 		{
 			public const string BOSCHAGENTVERSION = "BOSCHAGENTVERSION";
@@ -395,12 +396,12 @@ namespace RAMV
 			public const string EMPTY_SPACE = " ";
 			public const string FAILED_TO_PUBLISH_CUSTOMERID = "FAILED_TO_PUBLISH_CUSTOMERID";
 			public const string ISOSTPAIRED = "ISOSTPAIRED";
-			public const string LIST_CLOSE = "\r\n";
+			public const string LIST_CLOSE = ";";
 			public const string LOCALHOST = "LOCALHOST";
 			public const string LOCALTYPESERVER = "LOCALTYPESERVER";
 			public const string LOGKEYVALUE = "\t{0}";
 			public const string NETWORKINSTALLATION = "NETWORKINSTALLATION";
-			public const string NEW_LINE = "\r\n";
+			public const string NEW_LINE = ":";
 			public const string NO = "NO";
 			public const string NOT_FOUND_ONSERVER_PUBLISH_NEW_CUSTOMERID = "NOT_FOUND_ONSERVER_PUBLISH_NEW_CUSTOMERID";
 			public const string OPTION_YES = "OPTION_YES";
