@@ -194,7 +194,8 @@ namespace OnlineServices
                 p.serviceStates.Add(state = new JObject { ["serviceName"] = name });
             state["activated"] = true;
             state["autoRenew"] = (bool?)body["autoRenew"] ?? false;
-            state["expirationDate"] = DateTime.UtcNow.AddYears(1).ToString("yyyy-MM-dd");
+            // The expiry as the program reads it (date and time).
+            state["expirationDate"] = DateTime.UtcNow.Date.AddYears(1).ToString("yyyy-MM-dd HH:mm:ss");
             return new Reply(204);
         }
 

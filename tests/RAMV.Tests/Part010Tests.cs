@@ -16,7 +16,7 @@ namespace RAMV.Tests
     // Part 010, the cloud client, against the cloud stand-in (stubs/OnlineServices) started here on a free port.
     public class Part010Tests
     {
-        const string User = "dealer@example.com", Password = "s3cret", Panel = "PX-1";
+        internal const string User = "dealer@example.com", Password = "s3cret", Panel = "PX-1";
 
         static int FreePort()
         {
@@ -28,7 +28,7 @@ namespace RAMV.Tests
         }
 
         // The stand-in knows one connected panel and has the given number of licences.
-        static OnlineServer StartCloud(int licences, out CloudService cloud)
+        internal static OnlineServer StartCloud(int licences, out CloudService cloud)
         {
             string data = Path.GetTempFileName();
             File.WriteAllText(data, "{\"panels\":[{\"cloudId\":\"" + Panel + "\",\"friendlyName\":\"Shop\",\"connected\":true}]}");
@@ -41,7 +41,7 @@ namespace RAMV.Tests
         }
 
         // The setting that lets the client sign in with the dealer's e-mail and password.
-        static void AllowDealerSignIn()
+        internal static void AllowDealerSignIn()
         {
             using (var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("SOFTWARE\\Ixdalin\\RPS\\Setup"))
                 key.SetValue("AllowCBSAuthCloudPanelConnections", true);

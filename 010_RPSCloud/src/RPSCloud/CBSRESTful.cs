@@ -189,7 +189,18 @@ namespace RPSCloud
         public void SetupWebProxy(bool useProxy, string proxyURL, string proxyPort,
             bool useDefaultCredentials, string proxyUser, string proxyPassword, string proxyDomain)
         {
-
+            // The REST client goes through the proxy with the credentials given, as WebProxyTest tests it.
+            if (useProxy)
+            {
+                int port = 0;
+                int.TryParse(proxyPort, out port);
+                WebProxy proxy = new WebProxy(proxyURL, port);
+                if (useDefaultCredentials)
+                    proxy.UseDefaultCredentials = true;
+                else
+                    proxy.Credentials = new NetworkCredential(proxyUser, proxyPassword, proxyDomain);
+                _restClient.Proxy = proxy;
+            }
         }
 
 

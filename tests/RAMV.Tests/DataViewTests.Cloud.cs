@@ -1,0 +1,50 @@
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using OnlineServices;
+using RAMV.DataStorage;
+using RAMV.Encryption;
+using RAMV.GlobalSettings;
+using Xunit;
+using static RAMV.Tests.TestForms;
+
+namespace RAMV.Tests
+{
+    // The panel view's cloud tab against the cloud stand-in (Part010Tests), with the cloud address and the signed-in
+    // operator's dealer e-mail and password where the program keeps them (WebServices, OperatorWSCredentials).
+    public partial class DataViewTests
+    {
+        // Refresh on a new panel of a type that reaches the cloud: the dealer's sign-in is tested, then the panel's
+        // token is taken; the licensed panel gives one, and the mobile registration button offers to unregister.
+        [Fact]
+        public void RefreshOnTheCloudTabTakesTheLicensedPanelsToken()
+        {
+            CloudService cloud;
+            using (OnlineServer server = Part010Tests.StartCloud(1, out cloud))
+            {
+                cloud.Data.panels[0].licensed = true;
+                m_database.Scalar("UPDATE WebServices SET URL = N'" + server.BaseUrl + "' WHERE ID = 2");
+                m_admin.GUID = CUtility.GetGUID();
+                m_database.Scalar("INSERT INTO OperatorWSCredentials (OperatorGUID, WebServiceType, WSUserName, WSPassword, WSDealerdID) VALUES (N'"
+                    + m_admin.GUID + "', 2, N'NOENCRYPT', N'" + new CCrypt().EncryptString(Part010Tests.Password) + "', N'" + Part010Tests.User + "')");
+                Part010Tests.AllowDealerSignIn();
+                string sShown = null;
+                Show(new CPanelDataView("") { IsNew = true }, CAccountData.Create(), true, oList =>
+                {
+                    ListBox oTypes = Find<ListBox>(oList, "lstPanelTypes");
+                    oTypes.SelectedIndex = oTypes.Items.Cast<DataRowView>().ToList().FindIndex(r => (int)r["PanelTypeID"] == 74);
+                    Click(oList, "btnOk");
+                }, f =>
+                {
+                    Find<TabControl>(f, "tbPanelData").SelectedTab = Find<TabPage>(f, "tpCloud");
+                    Find<TextBox>(f, "txtPanelProductID").Text = Part010Tests.Panel;
+                    Click(f, "btnRefresh");
+                    sShown = Find<Button>(f, "btnMobileRegister").Text;
+                    Click(f, "btnCancel");
+                });
+                Assert.Equal("UNREGISTER", sShown);
+                Assert.NotNull(cloud.Data.panels[0].token);
+            }
+        }
+    }
+}
