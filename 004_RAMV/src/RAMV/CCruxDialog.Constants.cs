@@ -375,8 +375,8 @@ namespace RAMV
 			public const string cWARN_NOT_ALLOWED_LAUNCH_CONFIGURATION_ASSISTANT3 = "cWARN_NOT_ALLOWED_LAUNCH_CONFIGURATION_ASSISTANT3";
 		}
 
-		/// <summary>The agent and database information logged at the start and sent as the app-settings request's agent header
-		/// (one line: each item "NAME:\tvalue;"), and the dealer synchronisation's log texts.</summary>
+		/// <summary>The agent and database information logged at the start, and the dealer synchronisation's log texts. The
+		/// agent information also goes to the RPS manager service as one HTTP header, so its separators keep it on one line.</summary>
 		private static class RPSConstants
 		{
 			public const string BOSCHAGENTVERSION = "BOSCHAGENTVERSION";
