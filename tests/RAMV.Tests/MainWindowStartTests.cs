@@ -82,7 +82,7 @@ namespace RAMV.Tests
             return Field<bool>(oCrux, "m_bLoginStatus");
         }
 
-        internal static bool SignIn(Form oForm, string sPassword)
+        static bool SignIn(Form oForm, string sPassword)
         {
             if (!(oForm is CLoginDialog) || !oForm.Modal)
                 return false;

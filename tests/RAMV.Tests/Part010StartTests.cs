@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -30,8 +31,12 @@ namespace RAMV.Tests
             {
                 MainWindowStartTests.Run(oForm =>
                 {
-                    if (MainWindowStartTests.SignIn(oForm, "Admin"))
+                    if (oForm is CLoginDialog && oForm.Modal)
+                    {
+                        oForm.Controls.Find("txtUserName", true)[0].Text = oForm.Controls.Find("txtPassword", true)[0].Text = "Admin";
+                        ((Button)oForm.Controls.Find("btnOk", true)[0]).PerformClick();
                         return true;
+                    }
                     if (!(oForm is CCruxDialog) || !MainWindowStartTests.SignedIn(oForm))
                         return false;
                     oForm.Close();
