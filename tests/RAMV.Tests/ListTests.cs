@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using RAMV.DataBaseManager;
@@ -11,15 +13,18 @@ using Xunit;
 
 namespace RAMV.Tests
 {
-    // The main window's panel list on the SQL Server stand-in: filled from accounts made here, sorted and narrowed
-    // as the main window does it, its locate and filter dialogs worked through their own controls.
+    // The main window's lists on the SQL Server stand-in: the panel list filled from accounts made here, sorted and
+    // narrowed as the main window does it, the activity list filtered and its view deleted, their filter dialogs
+    // worked through their own controls; the operator list's locate through the main window itself.
     public class ListTests : IDisposable
     {
         readonly TestDatabase m_base = new TestDatabase();
         readonly CPanelList m_list;
         // The sort order and the locate dialog's last choices the test changes (the user's settings).
         static readonly string[][] UserSettings = { new[] { "Lists", "PanelsViewSortFieldValue" }, new[] { "Lists", "PanelsViewSortBy" },
-            new[] { "Locate", "Pane" }, new[] { "Locate", "PaneMatch" }, new[] { "Locate", "PaneSearch" } };
+            new[] { "Locate", "Ope" }, new[] { "Locate", "OpeMatch" }, new[] { "Locate", "OpeSearch" } };
+        // The application service the sign-in starts, which the installation registers.
+        const string AppService = @"SYSTEM\CurrentControlSet\Services\Service 3.0";
         readonly string[] m_saved;
 
         public ListTests()
@@ -49,6 +54,7 @@ namespace RAMV.Tests
         public void Dispose()
         {
             m_list.Filter(new CFilterDataPanel());
+            CActivityList.GetInstance().Filter(new CFilterData());
             for (int i = 0; i < UserSettings.Length; i++)
                 using (RegistryKey k = Registry.CurrentUser.CreateSubKey(CGlobalSettings.REGISTRY_ROOT + "\\" + UserSettings[i][0]))
                     if (m_saved[i] == null) k.DeleteValue(UserSettings[i][1], false); else k.SetValue(UserSettings[i][1], m_saved[i]);
@@ -121,66 +127,141 @@ namespace RAMV.Tests
             Assert.Equal(3, m_list.Filter(oFilter));
         }
 
+        static void AddActivity(short iType, string sDetails, string sArea)
+        {
+            CActivityData oActivity = CActivityData.Create();
+            oActivity.GUID = CUtility.GetGUID();
+            oActivity.ActivityTypeID = iType;
+            oActivity.CreateDate = new DateTime(2024, 5, 6);
+            oActivity.Details = sDetails;
+            oActivity.Group = sArea;
+            CDatabaseManager.GetInstance().InsertRecord(DataType.Activity, oActivity);
+        }
+
+        // Lists > Activities, Operations > Filter: the filter dialog worked by fSet, then the list filtered by it.
+        static CActivityList FilterActivities(Action<Form> fSet)
+        {
+            CFilterData oFilter = new CFilterData();
+            Shown(new CFilterDialog(Lists.ActivityList) { FilterData = oFilter }.DisplayDialog, f =>
+            {
+                fSet(f);
+                ((Button)Find(f, "cmdOK")).PerformClick();
+            });
+            CActivityList oList = CActivityList.GetInstance();
+            oList.Filter(oFilter);
+            return oList;
+        }
+
+        static string[] Details(CActivityList oList)
+        {
+            return oList.TableData.Rows.Cast<DataRow>().Select(r => r["Details"].ToString()).ToArray();
+        }
+
         [Fact]
         public void ActivityListFilteredByOneEventGroupShowsOnlyThatGroupsRows()
         {
-            foreach (var a in new[] { Tuple.Create((short)44, "Signed in."), Tuple.Create((short)12, "Backed up.") })
-            {
-                CActivityData oActivity = CActivityData.Create();
-                oActivity.GUID = CUtility.GetGUID();
-                oActivity.ActivityTypeID = a.Item1;
-                oActivity.CreateDate = new DateTime(2024, 5, 6);
-                oActivity.Details = a.Item2;
-                CDatabaseManager.GetInstance().InsertRecord(DataType.Activity, oActivity);
-            }
-            CActivityList oList = CActivityList.GetInstance();
-            CFilterData oFilter = new CFilterData();
-            CFilterDialog oDialog = new CFilterDialog(Lists.ActivityList) { FilterData = oFilter };
-            Shown(oDialog.DisplayDialog, f =>
+            AddActivity(44, "Signed in.", "");
+            AddActivity(12, "Backed up.", "");
+            Assert.Equal(new[] { "Signed in." }, Details(FilterActivities(f =>
             {
                 CheckedListBox oGroups = (CheckedListBox)Find(f, "lstEventGroups");
                 for (int i = 0; i < oGroups.Items.Count; i++) oGroups.SetItemChecked(i, (string)oGroups.Items[i] == "Operator");
-                ((Button)Find(f, "cmdOK")).PerformClick();
-            });
-            try
-            {
-                oList.Filter(oFilter);
-                Assert.Equal(new[] { "Signed in." }, oList.TableData.Rows.Cast<DataRow>().Select(r => r["Details"].ToString()));
-            }
-            finally { oList.Filter(new CFilterData()); }
-        }
-
-        // The main window's locate: the dialog gives the field, the match and the text; the list finds the rows.
-        DataTable Locate(string sField, string sText)
-        {
-            DataTable oGrid = m_list.TableData;
-            CLocateDialog oDialog = new CLocateDialog
-            {
-                MatchConditions = m_list.LocateMatchConditions,
-                GridData = oGrid,
-                TableName = m_list.TableName,
-                FieldLists = m_list.LocateFields,
-                LocateActualFields = m_list.m_oListDetails,
-                SearchCriteria = 0,
-                Locate_GridData = oGrid
-            };
-            Assert.Equal(DialogResult.OK, Shown(oDialog.DisplayDialog, f =>
-            {
-                ComboBox oFields = (ComboBox)Find(f, "cmbSearchIn");
-                oFields.SelectedItem = oFields.Items.Cast<SListDetails>().First(d => d.DatabaseFieldName == sField);
-                ((ComboBox)Find(f, "cmbMatchIf")).SelectedIndex = 0;
-                Find(f, "cboLocateWhat").Text = sText;
-                ((Button)Find(f, "btnLocate")).PerformClick();
-            }));
-            return m_list.Locate(oGrid, oDialog.FieldName, oDialog.MatchConditionNumber, oDialog.LocateString.Replace("*", "%"));
+            })));
         }
 
         [Fact]
-        public void LocateFindsAnAccountByNameOrAccountNumberAndNothingForAMiss()
+        public void ActivityListFilteredByAnAreaShowsOnlyThatAreasRows()
         {
-            Assert.Equal(new[] { "Shop" }, Names(Locate("Name", "Sh")));
-            Assert.Equal(new[] { "Bakery" }, Names(Locate("AccountID", "5678")));
-            Assert.Empty(Locate("Name", "Zoo").Rows);
+            AddActivity(44, "In area 1.", "1");
+            AddActivity(44, "In area 2.", "2");
+            Assert.Equal(new[] { "In area 1." }, Details(FilterActivities(f => Find(f, "txtAreaNo").Text = "1")));
+        }
+
+        // Operations > Delete View with a filter set: the rows the filter shows go, the others stay.
+        [Fact]
+        public void DeleteViewRemovesOnlyTheFilteredActivities()
+        {
+            AddActivity(44, "Signed in.", "");
+            AddActivity(12, "Backed up.", "");
+            CActivityList oList = FilterActivities(f => Find(f, "txtDetails").Text = "Signed");
+            Shown(() => { oList.Delete(new ArrayList()); return 0; },
+                f => f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+            Assert.Empty(oList.TableData.Rows);
+            oList.Filter(new CFilterData());
+            Assert.Equal(new[] { "Backed up." }, Details(oList));
+        }
+
+        // Lists > Operators, then Operations > Locate, on the main window as CMain.Main starts it: in the first field
+        // (the list's key, standing for all its fields) JDOE and a text with a quote find their operator; a miss says so.
+        [Fact]
+        public void TheMainWindowLocatesAnOperatorAndSaysSoOnAMiss()
+        {
+            m_base.Scalar("INSERT INTO Operator (GUID, Name, UserName, Password, AuthorityLevel, BuiltIn, CreateDate, LastModified) VALUES ('{J0E}', N'John O''Brien', N'JDOE', N'x', 1, 0, GETDATE(), GETDATE())");
+            Registry.LocalMachine.CreateSubKey(AppService).SetValue("Status", "Stopped");
+            string[] asTyped = { "JDOE", "John O'B", "Zoo" };
+            List<string[]> oFound = new List<string[]>();
+            List<string> oSaid = new List<string>();
+            int nTyped = 0;
+            bool bPosted = false, bListed = false;
+            DateTime dtStop = DateTime.Now.AddSeconds(90);
+            using (Timer oPerson = new Timer { Interval = 100 })
+            {
+                // Each act is posted to the message loop, so the dialogs it opens are worked in turn.
+                oPerson.Tick += (s, e) =>
+                {
+                    List<Form> oShown = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
+                    Form oForm = oShown.LastOrDefault(f => f.Modal) ?? oShown.OfType<CCruxDialog>().LastOrDefault();
+                    if (oForm == null || bPosted)
+                        return;
+                    bPosted = true;
+                    System.Threading.SynchronizationContext.Current.Post(o =>
+                    {
+                        bPosted = false;
+                        if (DateTime.Now > dtStop && !oForm.Modal)
+                            oForm.Close();
+                        else if (oForm is CLoginDialog)
+                        {
+                            Find(oForm, "txtUserName").Text = "Admin";
+                            Find(oForm, "txtPassword").Text = "Admin";
+                            ((Button)Find(oForm, "btnOk")).PerformClick();
+                        }
+                        else if (oForm is CCruxDialog)
+                        {
+                            if (!TestForms.Field<bool>(oForm, "m_bLoginStatus"))
+                                return;
+                            if (bListed) { oForm.Close(); return; }
+                            bListed = true;
+                            TestForms.Field<MenuItem>(oForm, "oMIOperators").PerformClick();
+                            TestForms.Field<MenuItem>(oForm, "oMILocate").PerformClick();
+                        }
+                        else if (oForm is CLocateDialog)
+                        {
+                            if (nTyped == asTyped.Length) { ((Button)Find(oForm, "btnClose")).PerformClick(); return; }
+                            ((ComboBox)Find(oForm, "cmbSearchIn")).SelectedIndex = 0;
+                            ((ComboBox)Find(oForm, "cmbMatchIf")).SelectedIndex = 0;
+                            Find(oForm, "cboLocateWhat").Text = asTyped[nTyped++];
+                            ((Button)Find(oForm, "btnLocate")).PerformClick();
+                        }
+                        else if (oForm is CSearchItemsDialog)
+                        {
+                            oFound.Add(((DataView)oForm.Controls.OfType<DataGrid>().Single().DataSource).Cast<DataRowView>().Select(r => r["UserName"].ToString()).ToArray());
+                            ((Button)oForm.CancelButton).PerformClick();
+                        }
+                        else
+                        {
+                            // A message box: its text is kept, and it is answered Yes or OK.
+                            oSaid.Add((string)oForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(oForm));
+                            Button oYes = oForm.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "OK");
+                            if (oYes != null) oYes.PerformClick(); else oForm.Close();
+                        }
+                    }, null);
+                };
+                oPerson.Start();
+                try { CMain.Main(new string[0]); }
+                finally { Registry.LocalMachine.DeleteSubKeyTree(AppService, false); }
+            }
+            Assert.Equal(new[] { new[] { "JDOE" }, new[] { "JDOE" } }, oFound);
+            Assert.Equal(1, oSaid.Count(t => t == "MESSAGE_TEXT"));
         }
     }
 }

@@ -197,10 +197,10 @@ namespace RAMV
 					// selection, not the added condition.
 					if ( oKeys.Count == 0)
 					{
-						// With a filter the condition is WhereCause, the filter, And, then
-						// ZeroAsKB; without one, ZeroAsKB alone.
+						// With a filter the condition is a WHERE of the filter, then ZeroAsKB,
+						// which closes the database manager's sub-select; without one, ZeroAsKB alone.
 						if(m_sFilterSQL != AppResources.DefaultString)
-							sSql =  AppResources.WhereCause + m_sFilterSQL + AppResources.And + AppResources.ZeroAsKB;
+							sSql =  AppResources.Filter + m_sFilterSQL + AppResources.ZeroAsKB;
 						else
 							sSql = AppResources.ZeroAsKB;
 						// The condition becomes the only element of the caller's list, so the
@@ -269,7 +269,7 @@ namespace RAMV
 				if(oFilterData.PanelName != AppResources.DefaultString) sWhere = sWhere +  ((SListDetails)m_oListDetails[4]).DatabaseFieldName + AppResources.Like  +  EscapeSqlLiteral(oFilterData.PanelName).Replace(AppResources.DefaultWildCard,AppResources.SingleQuote +AppResources.Percent) + sAND + sWhereAND;
 				if(oFilterData.PanelType != AppResources.DefaultString) sWhere = sWhere +  ((SListDetails)m_oListDetails[5]).DatabaseFieldName + AppResources.Equal  +  EscapeSqlLiteral(oFilterData.PanelType).Replace(AppResources.DefaultWildCard,AppResources.SingleQuote +AppResources.Percent) + sAND + sWhereAND;
 				if(oFilterData.AcctNo != AppResources.DefaultString) sWhere = sWhere +  ((SListDetails)m_oListDetails[6]).DatabaseFieldName + AppResources.Equal  +  EscapeSqlLiteral(oFilterData.AcctNo).Replace(AppResources.DefaultWildCard,AppResources.SingleQuote +AppResources.Percent) + sAND + sWhereAND;
-				if(oFilterData.AreaNo != AppResources.DefaultString) sWhere = sWhere + AppResources.LeftParenthese + ((SListDetails)m_oListDetails[7]).DatabaseFieldName + AppResources.Like  +  EscapeSqlLiteral(oFilterData.AreaNo).Replace(AppResources.DefaultWildCard,AppResources.SingleQuote +AppResources.Percent) + sAND + sWhereAND;
+				if(oFilterData.AreaNo != AppResources.DefaultString) sWhere = sWhere + "[" + ((SListDetails)m_oListDetails[7]).DatabaseFieldName + "]" + AppResources.Like  +  EscapeSqlLiteral(oFilterData.AreaNo).Replace(AppResources.DefaultWildCard,AppResources.SingleQuote +AppResources.Percent) + sAND + sWhereAND;
 				// DefaultPercentSign is appended before the substitution, so it goes through the
 				// same replacement as the user's text.
 				if(oFilterData.Details != AppResources.DefaultString) sWhere = sWhere +  ((SListDetails)m_oListDetails[8]).DatabaseFieldName + AppResources.Like  +  (EscapeSqlLiteral(oFilterData.Details) + AppResources.DefaultPercentSign).Replace(AppResources.DefaultWildCard,AppResources.SingleQuote +AppResources.Percent) + sAND + sWhereAND;

@@ -207,6 +207,12 @@ namespace RAMV
                 
 
             }
+            if (sLocateString != null)
+            {
+                // Doubling single quotes keeps the text inside the quoted literal of the filter,
+                // so O'Brien becomes O''Brien.
+                sLocateString = sLocateString.Replace("'", "''");
+            }
             // The result table is built before the try block, so a bad filter expression shows the
             // error and returns an empty table instead of null.
             LocatedResults = CreateDataTable();
@@ -326,6 +332,10 @@ namespace RAMV
                     }
                 }
 
+            }
+            if (sLocateString != null)
+            {
+                sLocateString = sLocateString.Replace("'", "''");
             }
             LocatedResults = CreateDataTable();
             try

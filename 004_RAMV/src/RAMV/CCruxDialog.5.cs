@@ -463,12 +463,15 @@ namespace RAMV
 					}
 					else
 					{
+						// The list's key, its first locate field (hidden in the grid), stands for
+						// all its locate fields: the list's Locate searches those from entry 1 on.
+						string sFieldName							= oLocateDialog.FieldName == oCurrentList.KeyName ? RAMV.Resources.LocateDisplayFieldStrings.ALL : oLocateDialog.FieldName;
 						if(oLocateDialog.SearchCriteria == 0)
 						{
 							// With SearchCriteria 0 only the rows loaded in the grid are searched;
 							// otherwise all data is fetched, and GetAllData is reset in finally
 							// even if Locate throws.
-							oLocateResult								= oCurrentList.Locate(((DataView)(dgList.DataSource)).Table, oLocateDialog.FieldName, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"));
+							oLocateResult								= oCurrentList.Locate(((DataView)(dgList.DataSource)).Table, sFieldName, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"));
 						}
 						else
 						{
@@ -476,7 +479,7 @@ namespace RAMV
 							{
 								oCurrentList.GetAllData						= true;
 								DataTable oFlatTable = oCurrentList.TableData;
-								oLocateResult								= oCurrentList.Locate(oFlatTable, oLocateDialog.FieldName, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"));
+								oLocateResult								= oCurrentList.Locate(oFlatTable, sFieldName, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"));
 							}
 							finally
 							{
