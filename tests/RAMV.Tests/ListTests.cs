@@ -263,5 +263,44 @@ namespace RAMV.Tests
             Assert.Equal(new[] { new[] { "JDOE" }, new[] { "JDOE" } }, oFound);
             Assert.Equal(1, oSaid.Count(t => t == "MESSAGE_TEXT"));
         }
+
+        // Lists > Templates, Panels, Templates on the main window as CMain.Main starts it, with a template (a Panel row
+        // of category T): each list shows its rows, and no error box comes up.
+        [Fact]
+        public void TheMainWindowSwitchesToTheTemplateListAndBack()
+        {
+            CAccountData oTemplate = CAccountData.Create();
+            oTemplate.GUID = CUtility.GetGUID();
+            oTemplate.Name = "Shops";
+            oTemplate.Category = "T";
+            oTemplate.PanelType = 83;
+            CDatabaseManager.GetInstance().InsertRecord(DataType.Account, oTemplate);
+            Registry.LocalMachine.CreateSubKey(AppService).SetValue("Status", "Stopped");
+            string[] asMenus = { "oMITemplates", "oMIPanels", "oMITemplates" };
+            List<string> oShown = new List<string>(), oErrors = new List<string>();
+            try
+            {
+                MainWindowStartTests.Run(oForm =>
+                {
+                    if (oForm is CErrorLog)
+                        oErrors.Add(Find(oForm, "lblErrorMessage").Text);
+                    if (oForm is CLoginDialog && oForm.Modal)
+                    {
+                        Find(oForm, "txtUserName").Text = Find(oForm, "txtPassword").Text = "Admin";
+                        ((Button)Find(oForm, "btnOk")).PerformClick();
+                        return true;
+                    }
+                    if (!(oForm is CCruxDialog) || !MainWindowStartTests.SignedIn(oForm))
+                        return false;
+                    if (oShown.Count == asMenus.Length) { oForm.Close(); return true; }
+                    TestForms.Field<MenuItem>(oForm, asMenus[oShown.Count]).PerformClick();
+                    oShown.Add(string.Join(",", ((DataView)TestForms.Field<DataGrid>(oForm, "dgList").DataSource).Cast<DataRowView>().Select(r => r["Name"]).OrderBy(n => n)));
+                    return true;
+                });
+            }
+            finally { Registry.LocalMachine.DeleteSubKeyTree(AppService, false); }
+            Assert.Equal(new[] { "Shops", "Apex,Bakery,Shop", "Shops" }, oShown);
+            Assert.Empty(oErrors);
+        }
     }
 }

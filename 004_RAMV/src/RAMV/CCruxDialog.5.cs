@@ -933,7 +933,7 @@ namespace RAMV
 				// position.
 				for(int i =0; i < oDataTable.Rows.Count; i++)
 				{
-					if(dvGridData[i].Row[Constants.COL_KEY_NAME].ToString() == sKeyValue)
+					if(dvGridData[i].Row[oCurrentList.KeyName].ToString() == sKeyValue)
 					{
 						dgList.Select(index);
 						dgList.CurrentRowIndex = index;
