@@ -200,66 +200,47 @@ namespace RAMV.Tests
             Registry.LocalMachine.CreateSubKey(AppService).SetValue("Status", "Stopped");
             string[] asTyped = { "JDOE", "John O'B", "Zoo" };
             List<string[]> oFound = new List<string[]>();
-            List<string> oSaid = new List<string>();
+            List<string> oSaid;
             int nTyped = 0;
-            bool bPosted = false, bListed = false;
-            DateTime dtStop = DateTime.Now.AddSeconds(90);
-            using (Timer oPerson = new Timer { Interval = 100 })
+            bool bListed = false;
+            try
             {
-                // Each act is posted to the message loop, so the dialogs it opens are worked in turn.
-                oPerson.Tick += (s, e) =>
+                // The message boxes are answered by Run, which keeps their texts.
+                oSaid = MainWindowStartTests.Run(oForm =>
                 {
-                    List<Form> oShown = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();
-                    Form oForm = oShown.LastOrDefault(f => f.Modal) ?? oShown.OfType<CCruxDialog>().LastOrDefault();
-                    if (oForm == null || bPosted)
-                        return;
-                    bPosted = true;
-                    System.Threading.SynchronizationContext.Current.Post(o =>
+                    if (oForm is CLoginDialog && oForm.Modal)
                     {
-                        bPosted = false;
-                        if (DateTime.Now > dtStop && !oForm.Modal)
-                            oForm.Close();
-                        else if (oForm is CLoginDialog)
-                        {
-                            Find(oForm, "txtUserName").Text = "Admin";
-                            Find(oForm, "txtPassword").Text = "Admin";
-                            ((Button)Find(oForm, "btnOk")).PerformClick();
-                        }
-                        else if (oForm is CCruxDialog)
-                        {
-                            if (!TestForms.Field<bool>(oForm, "m_bLoginStatus"))
-                                return;
-                            if (bListed) { oForm.Close(); return; }
-                            bListed = true;
-                            TestForms.Field<MenuItem>(oForm, "oMIOperators").PerformClick();
-                            TestForms.Field<MenuItem>(oForm, "oMILocate").PerformClick();
-                        }
-                        else if (oForm is CLocateDialog)
-                        {
-                            if (nTyped == asTyped.Length) { ((Button)Find(oForm, "btnClose")).PerformClick(); return; }
-                            ((ComboBox)Find(oForm, "cmbSearchIn")).SelectedIndex = 0;
-                            ((ComboBox)Find(oForm, "cmbMatchIf")).SelectedIndex = 0;
-                            Find(oForm, "cboLocateWhat").Text = asTyped[nTyped++];
-                            ((Button)Find(oForm, "btnLocate")).PerformClick();
-                        }
-                        else if (oForm is CSearchItemsDialog)
-                        {
-                            oFound.Add(((DataView)oForm.Controls.OfType<DataGrid>().Single().DataSource).Cast<DataRowView>().Select(r => r["UserName"].ToString()).ToArray());
-                            ((Button)oForm.CancelButton).PerformClick();
-                        }
-                        else
-                        {
-                            // A message box: its text is kept, and it is answered Yes or OK.
-                            oSaid.Add((string)oForm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(oForm));
-                            Button oYes = oForm.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "OK");
-                            if (oYes != null) oYes.PerformClick(); else oForm.Close();
-                        }
-                    }, null);
-                };
-                oPerson.Start();
-                try { CMain.Main(new string[0]); }
-                finally { Registry.LocalMachine.DeleteSubKeyTree(AppService, false); }
+                        Find(oForm, "txtUserName").Text = Find(oForm, "txtPassword").Text = "Admin";
+                        ((Button)Find(oForm, "btnOk")).PerformClick();
+                    }
+                    else if (oForm is CCruxDialog)
+                    {
+                        if (!MainWindowStartTests.SignedIn(oForm))
+                            return false;
+                        if (bListed) { oForm.Close(); return true; }
+                        bListed = true;
+                        TestForms.Field<MenuItem>(oForm, "oMIOperators").PerformClick();
+                        TestForms.Field<MenuItem>(oForm, "oMILocate").PerformClick();
+                    }
+                    else if (oForm is CLocateDialog)
+                    {
+                        if (nTyped == asTyped.Length) { ((Button)Find(oForm, "btnClose")).PerformClick(); return true; }
+                        ((ComboBox)Find(oForm, "cmbSearchIn")).SelectedIndex = 0;
+                        ((ComboBox)Find(oForm, "cmbMatchIf")).SelectedIndex = 0;
+                        Find(oForm, "cboLocateWhat").Text = asTyped[nTyped++];
+                        ((Button)Find(oForm, "btnLocate")).PerformClick();
+                    }
+                    else if (oForm is CSearchItemsDialog)
+                    {
+                        oFound.Add(((DataView)oForm.Controls.OfType<DataGrid>().Single().DataSource).Cast<DataRowView>().Select(r => r["UserName"].ToString()).ToArray());
+                        ((Button)oForm.CancelButton).PerformClick();
+                    }
+                    else
+                        return false;
+                    return true;
+                });
             }
+            finally { Registry.LocalMachine.DeleteSubKeyTree(AppService, false); }
             Assert.Equal(new[] { new[] { "JDOE" }, new[] { "JDOE" } }, oFound);
             Assert.Equal(1, oSaid.Count(t => t == "MESSAGE_TEXT"));
         }
