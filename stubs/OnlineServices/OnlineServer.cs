@@ -37,9 +37,6 @@ namespace OnlineServices
     {
         public int Status;
         public string Body;
-        public string ContentType = "application/json";
-        /// <summary>Where a redirect (3xx) sends the client.</summary>
-        public string Location;
 
         public Reply(int status, string body = null) { Status = status; Body = body; }
     }
@@ -124,12 +121,10 @@ namespace OnlineServices
         private static void Send(HttpListenerResponse response, Reply reply)
         {
             response.StatusCode = reply.Status;
-            if (reply.Location != null)
-                response.RedirectLocation = reply.Location;
             if (!string.IsNullOrEmpty(reply.Body))
             {
                 byte[] bytes = Encoding.UTF8.GetBytes(reply.Body);
-                response.ContentType = reply.ContentType;
+                response.ContentType = "application/json";
                 response.ContentLength64 = bytes.Length;
                 response.OutputStream.Write(bytes, 0, bytes.Length);
             }

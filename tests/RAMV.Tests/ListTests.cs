@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using RAMV.DataBaseManager;
@@ -23,8 +22,6 @@ namespace RAMV.Tests
         // The sort order and the locate dialog's last choices the test changes (the user's settings).
         static readonly string[][] UserSettings = { new[] { "Lists", "PanelsViewSortFieldValue" }, new[] { "Lists", "PanelsViewSortBy" },
             new[] { "Locate", "Ope" }, new[] { "Locate", "OpeMatch" }, new[] { "Locate", "OpeSearch" } };
-        // The application service the sign-in starts, which the installation registers.
-        const string AppService = @"SYSTEM\CurrentControlSet\Services\Service 3.0";
         readonly string[] m_saved;
 
         public ListTests()
@@ -197,50 +194,41 @@ namespace RAMV.Tests
         public void TheMainWindowLocatesAnOperatorAndSaysSoOnAMiss()
         {
             m_base.Scalar("INSERT INTO Operator (GUID, Name, UserName, Password, AuthorityLevel, BuiltIn, CreateDate, LastModified) VALUES ('{J0E}', N'John O''Brien', N'JDOE', N'x', 1, 0, GETDATE(), GETDATE())");
-            Registry.LocalMachine.CreateSubKey(AppService).SetValue("Status", "Stopped");
             string[] asTyped = { "JDOE", "John O'B", "Zoo" };
             List<string[]> oFound = new List<string[]>();
-            List<string> oSaid;
             int nTyped = 0;
             bool bListed = false;
-            try
+            // The message boxes are answered by Run, which keeps their texts.
+            List<string> oSaid = MainWindowStartTests.Run(oForm =>
             {
-                // The message boxes are answered by Run, which keeps their texts.
-                oSaid = MainWindowStartTests.Run(oForm =>
-                {
-                    if (oForm is CLoginDialog && oForm.Modal)
-                    {
-                        Find(oForm, "txtUserName").Text = Find(oForm, "txtPassword").Text = "Admin";
-                        ((Button)Find(oForm, "btnOk")).PerformClick();
-                    }
-                    else if (oForm is CCruxDialog)
-                    {
-                        if (!MainWindowStartTests.SignedIn(oForm))
-                            return false;
-                        if (bListed) { oForm.Close(); return true; }
-                        bListed = true;
-                        TestForms.Field<MenuItem>(oForm, "oMIOperators").PerformClick();
-                        TestForms.Field<MenuItem>(oForm, "oMILocate").PerformClick();
-                    }
-                    else if (oForm is CLocateDialog)
-                    {
-                        if (nTyped == asTyped.Length) { ((Button)Find(oForm, "btnClose")).PerformClick(); return true; }
-                        ((ComboBox)Find(oForm, "cmbSearchIn")).SelectedIndex = 0;
-                        ((ComboBox)Find(oForm, "cmbMatchIf")).SelectedIndex = 0;
-                        Find(oForm, "cboLocateWhat").Text = asTyped[nTyped++];
-                        ((Button)Find(oForm, "btnLocate")).PerformClick();
-                    }
-                    else if (oForm is CSearchItemsDialog)
-                    {
-                        oFound.Add(((DataView)oForm.Controls.OfType<DataGrid>().Single().DataSource).Cast<DataRowView>().Select(r => r["UserName"].ToString()).ToArray());
-                        ((Button)oForm.CancelButton).PerformClick();
-                    }
-                    else
-                        return false;
+                if (MainWindowStartTests.SignIn(oForm, "Admin"))
                     return true;
-                });
-            }
-            finally { Registry.LocalMachine.DeleteSubKeyTree(AppService, false); }
+                if (oForm is CCruxDialog)
+                {
+                    if (!MainWindowStartTests.SignedIn(oForm))
+                        return false;
+                    if (bListed) { oForm.Close(); return true; }
+                    bListed = true;
+                    TestForms.Field<MenuItem>(oForm, "oMIOperators").PerformClick();
+                    TestForms.Field<MenuItem>(oForm, "oMILocate").PerformClick();
+                }
+                else if (oForm is CLocateDialog)
+                {
+                    if (nTyped == asTyped.Length) { ((Button)Find(oForm, "btnClose")).PerformClick(); return true; }
+                    ((ComboBox)Find(oForm, "cmbSearchIn")).SelectedIndex = 0;
+                    ((ComboBox)Find(oForm, "cmbMatchIf")).SelectedIndex = 0;
+                    Find(oForm, "cboLocateWhat").Text = asTyped[nTyped++];
+                    ((Button)Find(oForm, "btnLocate")).PerformClick();
+                }
+                else if (oForm is CSearchItemsDialog)
+                {
+                    oFound.Add(((DataView)oForm.Controls.OfType<DataGrid>().Single().DataSource).Cast<DataRowView>().Select(r => r["UserName"].ToString()).ToArray());
+                    ((Button)oForm.CancelButton).PerformClick();
+                }
+                else
+                    return false;
+                return true;
+            });
             Assert.Equal(new[] { new[] { "JDOE" }, new[] { "JDOE" } }, oFound);
             Assert.Equal(1, oSaid.Count(t => t == "MESSAGE_TEXT"));
         }
@@ -256,30 +244,21 @@ namespace RAMV.Tests
             oTemplate.Category = "T";
             oTemplate.PanelType = 83;
             CDatabaseManager.GetInstance().InsertRecord(DataType.Account, oTemplate);
-            Registry.LocalMachine.CreateSubKey(AppService).SetValue("Status", "Stopped");
             string[] asMenus = { "oMITemplates", "oMIPanels", "oMITemplates" };
             List<string> oShown = new List<string>(), oErrors = new List<string>();
-            try
+            MainWindowStartTests.Run(oForm =>
             {
-                MainWindowStartTests.Run(oForm =>
-                {
-                    if (oForm is CErrorLog)
-                        oErrors.Add(Find(oForm, "lblErrorMessage").Text);
-                    if (oForm is CLoginDialog && oForm.Modal)
-                    {
-                        Find(oForm, "txtUserName").Text = Find(oForm, "txtPassword").Text = "Admin";
-                        ((Button)Find(oForm, "btnOk")).PerformClick();
-                        return true;
-                    }
-                    if (!(oForm is CCruxDialog) || !MainWindowStartTests.SignedIn(oForm))
-                        return false;
-                    if (oShown.Count == asMenus.Length) { oForm.Close(); return true; }
-                    TestForms.Field<MenuItem>(oForm, asMenus[oShown.Count]).PerformClick();
-                    oShown.Add(string.Join(",", ((DataView)TestForms.Field<DataGrid>(oForm, "dgList").DataSource).Cast<DataRowView>().Select(r => r["Name"]).OrderBy(n => n)));
+                if (oForm is CErrorLog)
+                    oErrors.Add(Find(oForm, "lblErrorMessage").Text);
+                if (MainWindowStartTests.SignIn(oForm, "Admin"))
                     return true;
-                });
-            }
-            finally { Registry.LocalMachine.DeleteSubKeyTree(AppService, false); }
+                if (!(oForm is CCruxDialog) || !MainWindowStartTests.SignedIn(oForm))
+                    return false;
+                if (oShown.Count == asMenus.Length) { oForm.Close(); return true; }
+                TestForms.Field<MenuItem>(oForm, asMenus[oShown.Count]).PerformClick();
+                oShown.Add(string.Join(",", ((DataView)TestForms.Field<DataGrid>(oForm, "dgList").DataSource).Cast<DataRowView>().Select(r => r["Name"]).OrderBy(n => n)));
+                return true;
+            });
             Assert.Equal(new[] { "Shops", "Apex,Bakery,Shop", "Shops" }, oShown);
             Assert.Empty(oErrors);
         }

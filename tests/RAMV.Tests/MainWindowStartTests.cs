@@ -23,13 +23,10 @@ namespace RAMV.Tests
         public MainWindowStartTests()
         {
             m_tdb.Use();
-            // The sign-in dialog starts the program's application service, which the installation registers.
-            Registry.LocalMachine.CreateSubKey(AppService).SetValue("Status", "Stopped");
         }
 
         public void Dispose()
         {
-            Registry.LocalMachine.DeleteSubKeyTree(AppService, false);
             m_tdb.Dispose();
         }
 
@@ -66,7 +63,10 @@ namespace RAMV.Tests
                     }, null);
                 };
                 oPerson.Start();
-                CMain.Main(new string[0]);
+                // The sign-in dialog starts the program's application service, which the installation registers.
+                Registry.LocalMachine.CreateSubKey(AppService).SetValue("Status", "Stopped");
+                try { CMain.Main(new string[0]); }
+                finally { Registry.LocalMachine.DeleteSubKeyTree(AppService, false); }
             }
             Assert.False(bLate, "the start did not end: " + string.Join(" | ", oBoxes));
             return oBoxes;
@@ -82,7 +82,7 @@ namespace RAMV.Tests
             return Field<bool>(oCrux, "m_bLoginStatus");
         }
 
-        static bool SignIn(Form oForm, string sPassword, string sUser = "Admin")
+        internal static bool SignIn(Form oForm, string sPassword, string sUser = "Admin")
         {
             if (!(oForm is CLoginDialog) || !oForm.Modal)
                 return false;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -13,7 +12,6 @@ namespace RAMV.Tests
     [Collection("Part011")]
     public class Part010StartTests : IClassFixture<Part011Fixture>
     {
-        const string AppService = @"SYSTEM\CurrentControlSet\Services\Service 3.0";
         readonly Part011Fixture m_fx;
 
         public Part010StartTests(Part011Fixture fx)
@@ -26,27 +24,15 @@ namespace RAMV.Tests
         [Fact]
         public void TheStartSendsItsAgentTextForTheAppSettings()
         {
-            Registry.LocalMachine.CreateSubKey(AppService).SetValue("Status", "Stopped");
-            try
+            MainWindowStartTests.Run(oForm =>
             {
-                MainWindowStartTests.Run(oForm =>
-                {
-                    if (oForm is CLoginDialog && oForm.Modal)
-                    {
-                        oForm.Controls.Find("txtUserName", true)[0].Text = oForm.Controls.Find("txtPassword", true)[0].Text = "Admin";
-                        ((Button)oForm.Controls.Find("btnOk", true)[0]).PerformClick();
-                        return true;
-                    }
-                    if (!(oForm is CCruxDialog) || !MainWindowStartTests.SignedIn(oForm))
-                        return false;
-                    oForm.Close();
+                if (MainWindowStartTests.SignIn(oForm, "Admin"))
                     return true;
-                });
-            }
-            finally
-            {
-                Registry.LocalMachine.DeleteSubKeyTree(AppService, false);
-            }
+                if (!(oForm is CCruxDialog) || !MainWindowStartTests.SignedIn(oForm))
+                    return false;
+                oForm.Close();
+                return true;
+            });
             JToken oInstallation = m_fx.Services.Data["installations"].Single(i => (string)i["rpsGuid"] == Part011Fixture.RpsGuid);
             Assert.Contains("BOSCH_AGENT_GUID:\t" + Part011Fixture.RpsGuid + ";", (string)oInstallation["agent"]);
             Assert.True(Convert.ToBoolean(m_fx.Sql("SELECT AllowCBSAuthCloudPanelConnections FROM RPSManager")));
