@@ -427,7 +427,7 @@ CREATE TABLE [dbo].[RPSManager] (
     [RPSGUID] nvarchar(50) NOT NULL PRIMARY KEY,
     [ServicePortalOnboarded] bit NOT NULL DEFAULT 0,
     [UseDeviceConnectionService] bit NOT NULL DEFAULT 0,
-    [AllowCBSAuthCloudPanelConnections] bit NOT NULL DEFAULT 0,
+    [AllowCBSAuthCloudPanelConnections] bit NOT NULL DEFAULT 1,
     [AllowRPSUploadPanelInfo] bit NOT NULL DEFAULT 0,
     [OnlineServiceKey] nvarchar(255) NULL,
     [OSKMapped] bit NOT NULL DEFAULT 0,

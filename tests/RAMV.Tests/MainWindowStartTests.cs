@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using OnlineServices;
 using RAMV.GlobalSettings;
 using Xunit;
 using static RAMV.Tests.TestForms;
@@ -157,6 +160,48 @@ namespace RAMV.Tests
             Assert.True(bCreated);
             Assert.Equal(0, oList.Count);
             Assert.Equal(21, Convert.ToInt32(m_tdb.Scalar("SELECT COUNT(*) FROM RPSFIRST..PanelTypes")));
+        }
+
+        // A new database with the cloud's address and the dealer's proxy (the online-services stand-in) set: the system
+        // configuration's cloud TEST signs the dealer in before any online-service key is paired, as the start leaves
+        // the new RPSManager row's AllowCBSAuthCloudPanelConnections in the registry.
+        [Fact]
+        public void TheCloudTestSignsTheDealerInOnANewDatabase()
+        {
+            TcpListener oFree = new TcpListener(IPAddress.Loopback, 0);
+            oFree.Start();
+            int iProxy = ((IPEndPoint)oFree.LocalEndpoint).Port;
+            oFree.Stop();
+            new RalsaRaService(new Dictionary<string, string> { { "proxy-port", iProxy.ToString() } });
+            CloudService oCloud;
+            using (OnlineServer oServer = Part010Tests.StartCloud(1, out oCloud))
+            {
+                m_tdb.Scalar("UPDATE WebServices SET URL = N'" + oServer.BaseUrl + "' WHERE ID = 2");
+                m_tdb.Scalar("UPDATE Proxy SET UseProxy = 1, URL = N'127.0.0.1', Port = " + iProxy + " WHERE ID = 1");
+                bool bOpened = false;
+                List<string> asBoxes = Run(oForm =>
+                {
+                    if (SignIn(oForm, "Admin"))
+                        return true;
+                    if (oForm is CConfigurationDialog)
+                    {
+                        Field<TextBox>(oForm, "txtCBSDealerID").Text = Part010Tests.User;
+                        Field<TextBox>(oForm, "txtCBSPassword").Text = Part010Tests.Password;
+                        ConfigurationDialogTests.Click((CConfigurationDialog)oForm, "btnCBSDetailsTest");
+                        ConfigurationDialogTests.Click((CConfigurationDialog)oForm, "btnCancel");
+                        return true;
+                    }
+                    if (!(oForm is CCruxDialog) || !SignedIn(oForm))
+                        return false;
+                    if (bOpened)
+                        oForm.Close();
+                    else
+                        Field<MenuItem>(oForm, "oMISystemConfig").PerformClick();
+                    bOpened = true;
+                    return true;
+                });
+                Assert.Contains(asBoxes, b => b.Contains("IDS_CONNECTION_SUCCESSFUL"));
+            }
         }
 
         // Three wrong passwords: each is refused, then the program tells it is ending and ends without its window.
