@@ -20,7 +20,7 @@ namespace RAMV.Tests
         }
 
         // The start pairs the key, asks for the installation's app settings with its agent text in the IxdalinAgent
-        // header, and keeps the answer's AllowCBSAuthCloudPanelConnections (a new row holds 0).
+        // header, and keeps the answer's AllowCBSAuthCloudPanelConnections (the fixture's row holds 0).
         [Fact]
         public void TheStartSendsItsAgentTextForTheAppSettings()
         {

@@ -89,7 +89,7 @@ namespace RAMV.Tests
 
             Sql("UPDATE Proxy SET UseProxy = 1, URL = N'127.0.0.1', Port = " + ProxyPort + " WHERE ID = 1");
             Sql("DELETE FROM RPSManager");
-            Sql("INSERT INTO RPSManager (RPSGUID, AllowRPSUploadPanelInfo, OnlineServiceKey, CustomerID) VALUES (N'" + RpsGuid + "', 1, N'" + Key + "', N'" + SapCompany + "')");
+            Sql("INSERT INTO RPSManager (RPSGUID, AllowRPSUploadPanelInfo, AllowCBSAuthCloudPanelConnections, OnlineServiceKey, CustomerID) VALUES (N'" + RpsGuid + "', 1, 0, N'" + Key + "', N'" + SapCompany + "')");
 
             // Every handler finds its service and the token endpoint in its INI file, with the service client's
             // encrypted id and secret.
