@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -52,6 +53,9 @@ namespace RAMV.Tests
         {
             m_list.Filter(new CFilterDataPanel());
             CActivityList.GetInstance().Filter(new CFilterData());
+            File.Delete(Path.Combine(CGlobalSettings.GetFolderValue(FolderType.ApplicationData), "FilterData.dat"));
+            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(RPSRegistry.BKEY_LOCAL_MACHINE_RPS_162))
+                k.DeleteValue(RPSRegistry.BPAN_RPS_DISPLAY_GDPR_FILTERBOX, false);
             for (int i = 0; i < UserSettings.Length; i++)
                 using (RegistryKey k = Registry.CurrentUser.CreateSubKey(CGlobalSettings.REGISTRY_ROOT + "\\" + UserSettings[i][0]))
                     if (m_saved[i] == null) k.DeleteValue(UserSettings[i][1], false); else k.SetValue(UserSettings[i][1], m_saved[i]);
@@ -261,6 +265,47 @@ namespace RAMV.Tests
             });
             Assert.Equal(new[] { "Shops", "Apex,Bakery,Shop", "Shops" }, oShown);
             Assert.Empty(oErrors);
+        }
+
+        // The main window as CMain.Main starts it, then File > Login/Logout twice (the start's own sign-in comes before the
+        // panel list is up, so it opens no filter): the panel filter the second sign-in opens, OK with a name and its
+        // start-up box cleared, narrows the list with no error box; the third sign-in does not open it.
+        [Fact]
+        public void ThePanelFilterAtSignInAppliesAndKeepsItsStartUpChoice()
+        {
+            List<string> oErrors = new List<string>();
+            int nSignIns = 0, nOpened = 0;
+            string sShown = null;
+            MainWindowStartTests.Run(oForm =>
+            {
+                if (oForm is CErrorLog)
+                    oErrors.Add(Find(oForm, "lblErrorMessage").Text);
+                if (MainWindowStartTests.SignIn(oForm, "Admin"))
+                {
+                    nSignIns++;
+                    return true;
+                }
+                if (oForm is CFilterDialogPanel)
+                {
+                    nOpened++;
+                    Find(oForm, "cmbPanelName").Text = "Bak";
+                    ((CheckBox)Find(oForm, "chkShowOnStart")).Checked = false;
+                    ((Button)Find(oForm, "cmdOK")).PerformClick();
+                    return true;
+                }
+                if (!(oForm is CCruxDialog) || !MainWindowStartTests.SignedIn(oForm))
+                    return false;
+                if (nSignIns == 2)
+                    sShown = string.Join(",", ((DataView)TestForms.Field<DataGrid>(oForm, "dgList").DataSource).Cast<DataRowView>().Select(r => r["Name"]));
+                if (nSignIns < 3)
+                    TestForms.Field<MenuItem>(oForm, "oMILoginLogout").PerformClick();
+                else
+                    oForm.Close();
+                return true;
+            });
+            Assert.Empty(oErrors);
+            Assert.Equal("Bakery", sShown);
+            Assert.Equal(1, nOpened);
         }
     }
 }

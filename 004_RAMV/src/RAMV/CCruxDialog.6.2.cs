@@ -109,7 +109,7 @@ namespace RAMV
                         {
                             // Stored as REG_SZ to match the Convert-based read at the top of this
                             // method.
-                            oRegistryKeySave.SetValue(RAMV.DataStorage.RPSRegistry.BPAN_RPS_DISPLAY_GDPR_FILTERBOX, oFilterDialogPanel.ShowDialogOnStartup ? 1 : 0, RegistryValueKind.String);                           
+                            oRegistryKeySave.SetValue(RAMV.DataStorage.RPSRegistry.BPAN_RPS_DISPLAY_GDPR_FILTERBOX, oFilterDialogPanel.ShowDialogOnStartup ? "1" : "0", RegistryValueKind.String);                           
                             oRegistryKeySave.Close();
                         }
 					}//QC 453 - End.

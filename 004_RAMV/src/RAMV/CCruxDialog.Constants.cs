@@ -306,7 +306,7 @@ namespace RAMV
 			public const string cAPP_NAME = "cAPP_NAME";
 			public const string cAPP_WARNING = "cAPP_WARNING";
 			public const string cAPP_WARNING1 = "cAPP_WARNING1";
-			public const string cAUTO_ACTIVITION = "cAUTO_ACTIVITION";
+			public const string cAUTO_ACTIVITION = "DisplayGDPRFilterBox";
 			public const string cCEF_ENABLE_PLATFORM_AUTH_INTEGRATION = "cCEF_ENABLE_PLATFORM_AUTH_INTEGRATION";
 			public const string cCEF_INITIALISATION_EXCEPTION = "cCEF_INITIALISATION_EXCEPTION";
 			public const string cCEF_SUPPORT_MULTIPLE_PROVIDERS = "cCEF_SUPPORT_MULTIPLE_PROVIDERS";
