@@ -267,14 +267,14 @@ namespace RAMV.Tests
             Assert.Empty(oErrors);
         }
 
-        // The main window as CMain.Main starts it, then File > Login/Logout twice (the start's own sign-in comes before the
-        // panel list is up, so it opens no filter): the panel filter the second sign-in opens, OK with a name and its
-        // start-up box cleared, narrows the list with no error box; the third sign-in does not open it.
+        // The main window as CMain.Main starts it: the panel filter the sign-in opens, OK with a name and its start-up box
+        // cleared, narrows the list with no error box; the next sign-in (File > Login/Logout) does not open it.
         [Fact]
         public void ThePanelFilterAtSignInAppliesAndKeepsItsStartUpChoice()
         {
             List<string> oErrors = new List<string>();
-            int nSignIns = 0, nOpened = 0;
+            List<int> oOpenedAt = new List<int>();
+            int nSignIns = 0;
             string sShown = null;
             MainWindowStartTests.Run(oForm =>
             {
@@ -287,7 +287,7 @@ namespace RAMV.Tests
                 }
                 if (oForm is CFilterDialogPanel)
                 {
-                    nOpened++;
+                    oOpenedAt.Add(nSignIns);
                     Find(oForm, "cmbPanelName").Text = "Bak";
                     ((CheckBox)Find(oForm, "chkShowOnStart")).Checked = false;
                     ((Button)Find(oForm, "cmdOK")).PerformClick();
@@ -295,17 +295,18 @@ namespace RAMV.Tests
                 }
                 if (!(oForm is CCruxDialog) || !MainWindowStartTests.SignedIn(oForm))
                     return false;
-                if (nSignIns == 2)
+                if (nSignIns == 1)
+                {
                     sShown = string.Join(",", ((DataView)TestForms.Field<DataGrid>(oForm, "dgList").DataSource).Cast<DataRowView>().Select(r => r["Name"]));
-                if (nSignIns < 3)
                     TestForms.Field<MenuItem>(oForm, "oMILoginLogout").PerformClick();
+                }
                 else
                     oForm.Close();
                 return true;
             });
             Assert.Empty(oErrors);
             Assert.Equal("Bakery", sShown);
-            Assert.Equal(1, nOpened);
+            Assert.Equal(new[] { 1 }, oOpenedAt);
         }
     }
 }

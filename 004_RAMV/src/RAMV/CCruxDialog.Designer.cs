@@ -150,7 +150,7 @@ namespace RAMV
 		public static bool Login_status;
 		public static string AutomateUserName = string.Empty;
 		public static string AutomatePWD = string.Empty;
-		private Lists m_eLists = Lists.NoList;
+		private Lists m_eLists = Lists.PanelAccountList;
 		private CBaseList oCurrentList;
 		private Hashtable oListOperationSecurity;
 		private CBaseDataViewDialog m_oDataView;
