@@ -178,6 +178,8 @@ namespace RAMV.Tests
             {
                 m_tdb.Scalar("UPDATE WebServices SET URL = N'" + oServer.BaseUrl + "' WHERE ID = 2");
                 m_tdb.Scalar("UPDATE Proxy SET UseProxy = 1, URL = N'127.0.0.1', Port = " + iProxy + " WHERE ID = 1");
+                // The proxy settings are read once a process; here the earlier tests' databases have been read.
+                typeof(RAMV.ConfigurationSettings.CProxySetting).GetField("sm_oInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 bool bOpened = false;
                 List<string> asBoxes = Run(oForm =>
                 {

@@ -347,6 +347,8 @@ namespace RAMV.Tests
                 dialog.Close();
                 return true;
             }, DialogResult.Yes);
+            // The signed-in cloud user is the program's for the process: the tests after this one start signed out.
+            RAMV.CIAMLogin.CaimGlobalGUID = RAMV.CIAMLogin.CiamAccessToken = "";
             Assert.Equal(new[] { "North" }, panels);
             Assert.Equal(new[] { "ann@example.com", "bo@example.com" }, before);
             Assert.Equal(new[] { "ann@example.com" }, after);
