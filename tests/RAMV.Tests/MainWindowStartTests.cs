@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -168,10 +166,7 @@ namespace RAMV.Tests
         [Fact]
         public void TheCloudTestSignsTheDealerInOnANewDatabase()
         {
-            TcpListener oFree = new TcpListener(IPAddress.Loopback, 0);
-            oFree.Start();
-            int iProxy = ((IPEndPoint)oFree.LocalEndpoint).Port;
-            oFree.Stop();
+            int iProxy = Part010Tests.FreePort();
             new RalsaRaService(new Dictionary<string, string> { { "proxy-port", iProxy.ToString() } });
             CloudService oCloud;
             using (OnlineServer oServer = Part010Tests.StartCloud(1, out oCloud))

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using DalleLix;
@@ -77,10 +76,7 @@ namespace RAMV.Tests
         [InlineData(Network.Protocol.CBS, "127.0.0.1")]
         public void AClosedPortOrUnknownHostReportsTheSendException(Network.Protocol transport, string host)
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            string port = ((IPEndPoint)free.LocalEndpoint).Port.ToString();
-            free.Stop();
+            string port = Part010Tests.FreePort().ToString();
             Network network = Open(transport, false, false, port);
             object data = new byte[] { 1, 2, 3 };
 

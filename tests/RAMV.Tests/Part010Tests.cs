@@ -18,7 +18,7 @@ namespace RAMV.Tests
     {
         internal const string User = "dealer@example.com", Password = "s3cret", Panel = "PX-1";
 
-        static int FreePort()
+        internal static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

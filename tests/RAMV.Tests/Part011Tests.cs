@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.MemoryMappedFiles;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -42,22 +40,13 @@ namespace RAMV.Tests
         public readonly RalsaRaService Services;
         public readonly int ProxyPort;
 
-        static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         public Part011Fixture()
         {
             m_dir = m_db.Dir;
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
                 m_saved = Settings.Select(s => key.GetValue(s)).ToArray();
 
-            ProxyPort = FreePort();
+            ProxyPort = Part010Tests.FreePort();
             string data = Path.Combine(m_dir, "online.json");
             File.WriteAllText(data, new JObject
             {
@@ -71,7 +60,7 @@ namespace RAMV.Tests
                 ["installations"] = new JArray(new JObject { ["rpsGuid"] = RpsGuid, ["key"] = Key }),
                 ["dealers"] = new JArray(new JObject { ["customerId"] = "C-100", ["sapCustomerId"] = SapCompany, ["name"] = "Acme Alarms", ["phone"] = "555 0100" }),
             }.ToString());
-            Online = new OnlineServer(FreePort());
+            Online = new OnlineServer(Part010Tests.FreePort());
             Services = new RalsaRaService(new Dictionary<string, string> { { "online-data", data }, { "service-client", "svc" }, { "service-secret", "pw" }, { "proxy-port", ProxyPort.ToString() } });
             Services.Register(Online);
             Online.Start();
