@@ -63,10 +63,11 @@ namespace DalleLix
         public static string PanelPort = string.Empty;
         public static string RpsPassword = string.Empty;
         /// <summary>
-        /// Set by the worker's completion handler and spun on by Open. Because it is static, two
-        /// instances opening WCS or WCC at the same time could see each other's completion.
+        /// Set by the worker's completion handler. Open spins on the per-instance m_workDone
+        /// instead, so two instances do not see each other's completion.
         /// </summary>
         public static bool isWorkDone = false;
+        private bool m_workDone = false;
 
         /// <summary>
         /// Returns the local port of the UDP or TCP connection.
@@ -458,10 +459,11 @@ namespace DalleLix
                     // Pumps Windows messages until the worker completes, keeping a UI thread
                     // responsive. The method does not return until the open finishes, and an
                     // exception inside DoWork is not rethrown here.
-                    while (!isWorkDone)
+                    while (!m_workDone)
                     {
                         System.Windows.Forms.Application.DoEvents();
                     }
+                    m_workDone = false;
                     isWorkDone = false;
                 }
                 else if (m_transport == Protocol.WCC)
@@ -484,10 +486,11 @@ namespace DalleLix
                     m_oWorker.DoWork += new DoWorkEventHandler(m_oWorker_DoWork);
                     m_oWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(m_oWorker_RunWorkerCompleted);
                     m_oWorker.RunWorkerAsync();
-                    while (!isWorkDone)
+                    while (!m_workDone)
                     {
                         System.Windows.Forms.Application.DoEvents();
                     }
+                    m_workDone = false;
                     isWorkDone = false;
                 }
                 else if (m_transport == Protocol.USB)
@@ -519,6 +522,7 @@ namespace DalleLix
         void m_oWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             isWorkDone = true;
+            m_workDone = true;
         }
 
         void m_oWorker_DoWork(object sender, DoWorkEventArgs e)
@@ -779,10 +783,11 @@ namespace DalleLix
         }
 
         /// <summary>
-        /// Drops the reference without calling Close, so an open connection is not closed here.
+        /// Closes any open connection and drops the reference.
         /// </summary>
         public void Dispose()
         {
+            Close();
             m_ixdalinProtocol = null;           
         }
 
