@@ -114,6 +114,13 @@ namespace DalleLix
             {
                 usbThread.Abort();
             }
+
+            if (m_detectUSBChange != null)
+            {
+                m_detectUSBChange.USBChangeOccurred -= new DetectUSBChange.DriveDetectorEventHandler(this.OnUsbChangeOccurred);
+            }
+
+            base.Dispose();
         }
 
         private void InitializeComponent()
