@@ -577,7 +577,7 @@ namespace BRATEZA.DataBaseManager
                 m_oSQLServerCommand.CommandTimeout = DBCommandTimeout;
                 this.m_oSQLServerCommand.CommandType = CommandType.StoredProcedure;
 
-                this.m_oSQLServerCommand.Parameters.Add("@condition", SqlDbType.NVarChar, 255).Value = Condition.ToString();
+                this.m_oSQLServerCommand.Parameters.Add("@condition", SqlDbType.NVarChar, -1).Value = Condition.ToString();
 
                 if (m_oSQLServerCommand.Connection.State == ConnectionState.Closed)
                 {
