@@ -148,7 +148,7 @@ namespace BRATEZA.DataBaseManager
 					}
 					else
 					{
-						sQuery="SELECT Count(GUID) As TotalRecords from Operator where UserName = '"+oCondition.ToString().Replace("'", "''")+"'";
+						sQuery="SELECT Count(GUID) As TotalRecords from Operator where UserName = '"+oOperatorData.UserName.Replace("'", "''")+"'";
 					}
 					break;
 				case TableType.Activity :
@@ -167,7 +167,7 @@ namespace BRATEZA.DataBaseManager
 					}
 					else
 					{
-						sQuery="Select Count(Name) As TotalRecords from TimeWindows where "+"Name = '" + oCondition.ToString().Replace("'", "''")+ "'";
+						sQuery="Select Count(Name) As TotalRecords from TimeWindows where "+"Name = '" + oTimeWindowData.WindowName.ToString().Replace("'", "''")+ "'";
 					}
 					break; 
 				case TableType.Proxy:
