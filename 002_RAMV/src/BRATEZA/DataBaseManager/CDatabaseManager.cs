@@ -128,9 +128,13 @@ namespace BRATEZA.DataBaseManager
             try
             {
                 // While this flag is true, every call drops the cached instance and opens all
-                // three connections again. The old instance is not closed here.
+                // three connections again. The old instance is disposed first.
                 if (createNewInstance)
+                {
+                    if (sm_oDatabase != null)
+                        sm_oDatabase.Dispose();
                     sm_oDatabase = null;
+                }
                 if (sm_oDatabase == null)
                 {
                     sm_oDatabase = new CDatabaseManager(sServerName, sDbName, sUserName, sPassword, sSQLMode);
@@ -219,6 +223,8 @@ namespace BRATEZA.DataBaseManager
 			catch(Exception exep)
 			{
 				MessageBox.Show(exep.Message.ToString());
+				throw new DataBaseConnectionFailed(m_oResourceManger.GetResourceString("R5M_EXCEPTION_13",
+					"Database connection failed."), exep);
 			}
 		}
 
@@ -342,7 +348,11 @@ namespace BRATEZA.DataBaseManager
 			try
 			{
                 if (createNewInstance)
+                {
+                    if (sm_oDatabase != null)
+                        sm_oDatabase.Dispose();
                     sm_oDatabase = null;
+                }
                 if (sm_oDatabase == null)
                 {
                     sm_oDatabase = new CDatabaseManager();
