@@ -421,6 +421,14 @@ namespace RAMV.DataBaseManager
                     m_oOleDbServerDataAdapter.SelectCommand = m_oOleDbServerCommand;
                     m_oOleDbServerDataAdapter.SelectCommand.ExecuteNonQuery();
                     nCount = m_oOleDbServerDataAdapter.Fill(oDataSet);
+                    if (eDataType == DataType.GetAuthLevelForOperatorGUID || eDataType == DataType.PanelType || eDataType == DataType.GetModuleDetailID)
+                    {
+                        if (oDataSet.Tables.Count > 0 && oDataSet.Tables[0].Rows.Count > 0)
+                        {
+                            return oDataSet.Tables[0].Rows[0][0].ToString();
+                        }
+                        return -1;
+                    }
 
                 }
                 else
