@@ -1165,7 +1165,7 @@ namespace RAMV.DataBaseManager
                     {
                         CUMMChangeLogData Data = (CUMMChangeLogData)oRecord;
 
-                        strSql = "UPDATE UMMChangeLog SET TimeOfChange = '" + Data.TimeOfChange.ToString("yyyy-MM-dd HH:mm:ss.fff tt") + "', ChangedBy ='" + EscapeQuotes(Data.ChangedBy) +
+                        strSql = "UPDATE UMMChangeLog SET TimeOfChange = '" + Data.TimeOfChange.ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture) + "', ChangedBy ='" + EscapeQuotes(Data.ChangedBy) +
                             "', PanelName = '" + EscapeQuotes(Data.PanelName) + "', ItemChanged ='" + EscapeQuotes(Data.ItemChanged) + "', ItemIndex = " + Data.ItemIndex +
                             ", PropertyChanged ='" + EscapeQuotes(Data.PropertyChanged) + "', PropertyIndex = " + Data.PropertyIndex +
                             ", FromValue ='" + EscapeQuotes(Data.FromValue) + "', ToValue = '" + EscapeQuotes(Data.ToValue) + "' WHERE ID = " + Data.ID;
