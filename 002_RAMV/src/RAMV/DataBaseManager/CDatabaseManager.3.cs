@@ -168,10 +168,11 @@ namespace RAMV.DataBaseManager
                     case TableType.AreaCount_For_UserGroup:
                         ArrayList arrayListDetails = (ArrayList)oCondition;
                         string strBoolValueUsergroup = arrayListDetails[1].ToString();
+                        bool bEnableUsergroup = Convert.ToBoolean(arrayListDetails[1]);
                         if (GlobalSettings.CGlobalSettings.GetFolderValue(GlobalSettings.FolderType.Database) == "Access")
-                            strBoolValueUsergroup = "Yes";
+                            strBoolValueUsergroup = bEnableUsergroup ? "Yes" : "No";
                         else
-                            strBoolValueUsergroup = "1";
+                            strBoolValueUsergroup = bEnableUsergroup ? "1" : "0";
                         strQuery = "SELECT DISTINCT UserGrp_PnlActs_Relation.AreaNumber  FROM UserGrp_PnlActs_Relation WHERE UserGrp_PnlActs_Relation.PanelID=" + QueryParameter(oQueryValues, arrayListDetails[0].ToString()) + " AND UserGrp_PnlActs_Relation.Enable = " + strBoolValueUsergroup;
                         break;
                     case TableType.Unique_Records:
@@ -366,7 +367,7 @@ namespace RAMV.DataBaseManager
                                                 " INNER JOIN PanelTypes ON Panel.PanelType = PanelTypes.PanelTypeID) " +
                                                 " LEFT JOIN Accountpanelmapping APM ON Panel.GUID=APM.AccountGUID" +
                                                 " LEFT JOIN tPnlActs ON Panel.GUID = tPnlActs.PanelGUID" +
-                                                " LEFT JOIN (select top 1 * from  PanelCellularData)" +
+                                                " LEFT JOIN (select * from (select *, ROW_NUMBER() over (partition by PanelGUID order by PanelCellularID) as CellularRowNo from PanelCellularData) as CellularRows where CellularRowNo = 1)" +
                                                 " as PanelCellularData ON Panel.GUID =PanelCellularData.PanelGUID" +
                                                 " LEFT JOIN UOM_PnlSettings on panel.GUID=UOM_PnlSettings.GUID " +
                                              " LEFT JOIN PanelCloudData on panel.GUID=PanelCloudData.PanelGUID "+
