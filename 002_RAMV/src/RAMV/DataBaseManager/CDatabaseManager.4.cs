@@ -321,6 +321,8 @@ namespace RAMV.DataBaseManager
                     m_oOleDbServerDataAdapter.SelectCommand = m_oOleDbServerCommand;
                     m_oOleDbServerDataAdapter.SelectCommand.ExecuteNonQuery();
                     m_iUserCount = m_oOleDbServerDataAdapter.Fill(m_oDataSet);
+                    if (eDataType == DataType.GetAuthLevelForOperatorGUID || eDataType == DataType.PanelType || eDataType == DataType.GetModuleDetailID)
+                        return (m_iUserCount > 0 ? (object)m_oDataSet.Tables[0].Rows[0][0].ToString() : -1);
                 }
                 else if (eDataType != DataType.PnlActsWithNullForB465 && eDataType != DataType.PnlActs && eDataType != DataType.Account && eDataType != DataType.OperatorName && eDataType != DataType.Activity && eDataType != DataType.History && eDataType != DataType.TimeWindow && eDataType != DataType.SystemNotes && eDataType != DataType.tblActivityLogSize && eDataType != DataType.GetAuthLevelForOperatorGUID && eDataType != DataType.PanelType && eDataType != DataType.GetModuleDetailID)
                 {
