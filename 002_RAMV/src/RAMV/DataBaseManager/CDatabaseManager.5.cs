@@ -549,7 +549,7 @@ namespace RAMV.DataBaseManager
 				m_oSQLServerCommand = new SqlCommand(ProcedureName, m_oSQLServerConnection);
 				m_oSQLServerCommand.CommandTimeout = DBCommandTimeout;
 				m_oSQLServerCommand.CommandType = System.Data.CommandType.StoredProcedure;
-				m_oSQLServerCommand.Parameters.Add("@condition", SqlDbType.NVarChar, 255).Value = Condition.ToString();
+				m_oSQLServerCommand.Parameters.Add("@condition", SqlDbType.NVarChar, Math.Max(255, Condition.Length)).Value = Condition.ToString();
 				if (m_oSQLServerCommand.Connection.State == ConnectionState.Closed) m_oSQLServerCommand.Connection.Open();
 				m_oSQLServerCommand.ExecuteNonQuery();
 			}
