@@ -475,7 +475,7 @@ namespace RAMV.DataBaseManager
                                            " INNER JOIN PanelTypes ON Panel.PanelType = PanelTypes.PanelTypeID ) "+
                                             "LEFT JOIN Accountpanelmapping APM ON Panel.GUID=APM.AccountGUID " +
                                             "LEFT JOIN tPnlActs ON Panel.GUID = tPnlActs.PanelGUID " +
-                                            "LEFT JOIN (select top 1 * from  PanelCellularData) as PanelCellularData " +
+                                            "LEFT JOIN (select * from (select *, ROW_NUMBER() over (partition by PanelGUID order by PanelCellularID) as CellularRowNo from PanelCellularData) as CellularRows where CellularRowNo = 1) as PanelCellularData " +
                                             " ON Panel.GUID =PanelCellularData.PanelGUID "+
                                             "LEFT JOIN UOM_PnlSettings on panel.GUID=UOM_PnlSettings.GUID "+
                                             "LEFT JOIN PanelCloudData on panel.GUID=PanelCloudData.PanelGUID " +
