@@ -146,6 +146,8 @@ namespace RAMV.DataBaseManager
             {
                 if (createNewInstance == true)
                 {
+                    if (sm_oDatabase != null)
+                        sm_oDatabase.Dispose();
                     sm_oDatabase = null;
                 }
                 if (sm_oDatabase == null)
@@ -217,6 +219,7 @@ namespace RAMV.DataBaseManager
 			catch(Exception be)
 			{
                 System.Windows.Forms.MessageBox.Show(be.Message.ToString());
+                throw new DataBaseConnectionFailed(m_oResourceManger.GetResourceString("R5M_EXCEPTION_13", "Database connection failed."), be);
 			}
 		}
 
@@ -303,6 +306,8 @@ namespace RAMV.DataBaseManager
 			{
 				if (createNewInstance == true)
 				{
+					if (sm_oDatabase != null)
+						sm_oDatabase.Dispose();
 					sm_oDatabase = null;
 				}
 				if(sm_oDatabase == null)
