@@ -180,7 +180,7 @@ namespace RAMV.DataBaseManager
                         {
                             sQuery = "INSERT INTO Panel ( [GUID],Name, PIFDataFile,Description,CreateDate,LastModified,LastSend, LastReceive, LastCommunication, Category, Address,PanelType,Contact,Dataphone,AccountID,VoicePhone,TempPassCode,RomRevision,UnattendedStatus,EncryptionType,ZoneOffset,EncryptionKeyID,DataLockID,EntID,[is_remote_user_supported]) VALUES('"
                                 + stAccount.GUID.ToString() + "', '" + stAccount.Name.Replace("'","''") + "', '" + stAccount.PifDataFile.Replace("'", "''") + "', '"
-                                + stAccount.Description.Replace("'", "''") + "', '" + stAccount.CreateDate.ToString(DATE_FORMATTER) + "', '" + stAccount.LastModified.ToString(DATE_FORMATTER) + "', " + szLastSend + "," + szLastRec + "," + szLastCom
+                                + stAccount.Description.Replace("'", "''") + "', " + szCreateDate + ", " + szLastMod + ", " + szLastSend + "," + szLastRec + "," + szLastCom
                                 + ",'" + stAccount.Category.Replace("'", "''") + "', '" + stAccount.Address.Replace("'", "''") + "', " + stAccount.PanelType.ToString() + ", '" + stAccount.Contact.Replace("'", "''") + "', '" + stAccount.DataPhone.Replace("'", "''") + "', '"
                                 + stAccount.AccountID.Replace("'", "''") + "', '" + stAccount.VoicePhone.Replace("'", "''") + "', '" + stAccount.TempPassCode.Replace("'", "''") + "', '" + stAccount.RomRevision.Replace("'", "''") + "', "
                                 + stAccount.UnattendedStatus.ToString() + ", " + stAccount.EncryptionType.ToString() + ", " + stAccount.ZoneOffset.ToString() + ", " + stAccount.EncryptionKey.ToString() 
@@ -222,6 +222,9 @@ namespace RAMV.DataBaseManager
                             {
                                 szBuiltin = "No";
                             }
+                            szHideIntroPages = stOperator.HideIntroPagesInAssistant ? "Yes" : "No";
+                            szEnableCloudRefresh = stOperator.EnableCloudRefresh ? "Yes" : "No";
+                            szforcechangepassword = stOperator.ForceChangeAtNextLogin ? "Yes" : "No";
                         }
                         else
                         {
@@ -469,14 +472,14 @@ namespace RAMV.DataBaseManager
                         {
                             sQuery = "INSERT INTO Holiday (HolidayId, EntId, Name, Description, HolidayDate, Recursive ) VALUES("
                                     + stHoliday.HolidayID.ToString() + "," + stHoliday.EntID.ToString() + ",N'" + stHoliday.Name.Replace("'", "''")
-                                    + "',N'" + stHoliday.Description.Replace("'", "''") + "','" + stHoliday.Date.ToString("dd/MMM/yyyy") + "',"
+                                    + "',N'" + stHoliday.Description.Replace("'", "''") + "','" + stHoliday.Date.ToString("dd/MMM/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "',"
                                     + szHRStr + ");";
                         }
                         else
                         {
                             sQuery = "INSERT INTO Holiday (HolidayId, EntId, Name, Description, HolidayDate, Recursive ) VALUES("
                                     + stHoliday.HolidayID.ToString() + "," + stHoliday.EntID.ToString() + ",'" + stHoliday.Name.Replace("'", "''")
-                                    + "','" + stHoliday.Description.Replace("'", "''") + "','" + stHoliday.Date.ToString("dd/MMM/yyyy") + "',"
+                                    + "','" + stHoliday.Description.Replace("'", "''") + "','" + stHoliday.Date.ToString("dd/MMM/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "',"
                                     + szHRStr + ");";
                         }
                         break;
