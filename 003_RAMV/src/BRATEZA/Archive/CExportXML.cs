@@ -162,6 +162,7 @@ namespace BRATEZA.Archive
             
             string sTempDatFile = oDatOp.CreateTempDat(sGUID, "temp_export.dat");
 
+            m_sPIFData.Remove(0, m_sPIFData.Length);
             if (File.Exists(sTempDatFile))
             {
                 /*Read the file with the NET framework provided BinaryReader*/
@@ -211,7 +212,7 @@ namespace BRATEZA.Archive
                 convertedChar[j] = '\0';
 
                 // The builder is a field shared across panels, so it has to be cleared before it
-                // is filled. If no temp file was created, the builder is left as it was.
+                // is filled. If no temp file was created, the builder stays empty.
                 m_sPIFData.Remove(0, m_sPIFData.Length);
                 m_sPIFData.Append(convertedChar);
 
@@ -737,9 +738,10 @@ namespace BRATEZA.Archive
             }
             catch(Exception oException)
             {
-                // Errors in this section are shown to the user and then swallowed, so the backup
-                // goes on and ends by reporting it as complete.
+                // Errors in this section are shown to the user and then rethrown, so ExportData
+                // reports the backup as failed.
                 System.Windows.Forms.MessageBox.Show(oException.Message);
+                throw;
             }
         }
 
@@ -834,6 +836,7 @@ namespace BRATEZA.Archive
             catch (Exception oException)
             {
                 System.Windows.Forms.MessageBox.Show(oException.Message);
+                throw;
             }
         }
         
@@ -977,6 +980,7 @@ namespace BRATEZA.Archive
             catch (Exception oExceprion)
             {
                 System.Windows.Forms.MessageBox.Show(oExceprion.Message);
+                throw;
             }
         }
 
@@ -1097,7 +1101,7 @@ namespace BRATEZA.Archive
             }
             catch (Exception oException)
             {
-                // Unlike the other backup sections, an error here is rethrown, so ExportData
+                // Unlike some other backup sections, an error here is rethrown, so ExportData
                 // reports the whole backup as failed.
                 throw oException;
             }
