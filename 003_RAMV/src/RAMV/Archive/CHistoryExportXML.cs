@@ -225,9 +225,10 @@ namespace RAMV.Archive
             }
             catch (Exception oException)
             {
-                // Errors are shown here and not rethrown, so DoWork's catch never sees failures
-                // from this method.
+                // Errors are shown here and then rethrown, so DoWork's catch sees failures from
+                // this method.
                 CErrorLog.GetInstance().ShowMessage(oException);
+                throw;
             }
         }
                
@@ -331,6 +332,7 @@ namespace RAMV.Archive
             catch (Exception oException)
             {
                 CErrorLog.GetInstance().ShowMessage(oException);
+                throw;
             }
         }
         
@@ -379,7 +381,7 @@ namespace RAMV.Archive
         private void m_oBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Compares the name of the DialogResult value, so "Cancel" means DialogResult.Cancel.
-            if (e.Result.ToString() != "Cancel")
+            if (e.Error == null && e.Result.ToString() != "Cancel")
             {
                 CMessageBox.Show(m_oResourceManager.GetResourceString("R5M_HIST_EXPORT_1", "History Export Complete"), m_oResourceManager.GetResourceString("R5M_HIST_EXPORT_4", "History Export"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
