@@ -33,8 +33,8 @@ namespace RAMV.Archive
 		private CResourceManger m_oResourceManger = CResourceManger.GetInstance();
 		private bool m_bExportTemplate=false;
 		/// <summary>
-		/// This is static, so one dialog's choice is seen by every later one. This class only ever
-		/// assigns true.
+		/// This is static, so one dialog's choice is seen by every later one. This class assigns it
+		/// from the checkbox on each OK press.
 		/// </summary>
 		public static bool EnableOnlyConnectionDataExport = false;
 		public CExportSelection()
@@ -214,8 +214,7 @@ namespace RAMV.Archive
 		{
 			// The flag is set before the selection is checked, so it stays set even when the
 			// dialog stays open.
-			if(this.chkConnectionDataExport.Checked)
-				EnableOnlyConnectionDataExport = true;
+			EnableOnlyConnectionDataExport = this.chkConnectionDataExport.Checked;
 			for(int i = 0; i < clbExportSelection.Items.Count; i++)
 			{
 				if(clbExportSelection.GetItemChecked(i))
