@@ -62,8 +62,9 @@ namespace RAMV.Archive
         /// </summary>
         private const string EXPORT_DATE_FORMAT_XML = "dd'/'MM'/'yyyy HH':'mm':'ss"; //do not change this format ever
         /// <summary>
-        /// Here ':' is unquoted, so it follows the current culture's time separator, and "tt" uses
-        /// the culture's AM/PM designator. hh is a 12-hour clock: 14:30:05.123 renders as
+        /// Here ':' is unquoted and "tt" is the AM/PM designator, so both come from the culture used
+        /// to format; FillXMLDataWithMilliSeconds formats with the invariant culture. hh is a
+        /// 12-hour clock: 14:30:05.123 renders as
         /// 02:30:05.123 PM under an English culture.
         /// </summary>
         private const string EXPORT_DATE_FORMAT_WITH_MS_XML = "yyyy-MM-dd hh:mm:ss.fff tt"; //do not change this format ever
@@ -245,8 +246,11 @@ namespace RAMV.Archive
                 if (this.isExistingFlow == false || isMigration == true)
                     resetEvent.Set();
 
-                m_MyXmlWriter.Flush();
-                m_MyXmlWriter.Close();
+                if (m_MyXmlWriter != null)
+                {
+                    m_MyXmlWriter.Flush();
+                    m_MyXmlWriter.Close();
+                }
             }
         }
 
@@ -1146,6 +1150,7 @@ namespace RAMV.Archive
             else
                 sPanel = m_oPhpDatFileOperation.CreateTempDat(sGUID, "temp_export.dat");
 
+            m_sPIFData.Remove(0, m_sPIFData.Length);
             if (File.Exists(sPanel))
             {
                 BinaryReader oReader = new BinaryReader(File.Open(sPanel, FileMode.Open));
@@ -1405,6 +1410,7 @@ namespace RAMV.Archive
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 
@@ -1468,7 +1474,7 @@ namespace RAMV.Archive
                 // Same positional mapping as FillXMLData, but with the millisecond date format.
                 if (oDataRow[k] is System.DateTime)
                 {
-                    strVal = ((System.DateTime)oDataRow[k]).ToString(EXPORT_DATE_FORMAT_WITH_MS_XML);
+                    strVal = ((System.DateTime)oDataRow[k]).ToString(EXPORT_DATE_FORMAT_WITH_MS_XML, System.Globalization.CultureInfo.InvariantCulture);
                 }
 
                 else
@@ -2903,11 +2909,11 @@ namespace RAMV.Archive
                 PanelList = panelDAList;
                 isExistingFlow = isExisting;
                 BackUp = true;
+                isDBBackupCreated = true;
                 ExportData(fileName);
                 // Blocks the calling thread until DoWork's finally sets resetEvent. That happens
                 // only when isExistingFlow is false or isMigration is true.
                 resetEvent.WaitOne();
-                isDBBackupCreated = true;
             }
             catch (Exception)
             {
