@@ -118,6 +118,7 @@ namespace RAMV.Archive
                         {
                             oDSFDocument.WriteSystemNotes();
                             e.Result = DialogResult.OK;
+                            continue;
                         }
                         //Logic for Denying the RAM2 Import if the panel is Empty - End
 
@@ -125,6 +126,7 @@ namespace RAMV.Archive
                         if (CDatabaseManager.GetInstance().CheckDuplicateRecord(TableType.PanelType, oDSFDocument.ProductID))
                         {
                             e.Result = DialogResult.Cancel;
+                            continue;
                         }
                         oDSFDocument.NumberOfPanelInfos = 1;
                     }
@@ -241,7 +243,7 @@ namespace RAMV.Archive
                                         break;
                                     case ChangeImportPanelNameResults.Cancel:
                                         e.Result = DialogResult.Cancel;
-                                        break;
+                                        return;
                                     case ChangeImportPanelNameResults.Skip:
                                         unique = true;
                                         bSkip = true;
