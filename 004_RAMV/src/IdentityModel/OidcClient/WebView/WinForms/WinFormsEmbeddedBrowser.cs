@@ -76,9 +76,9 @@ namespace IdentityModel.OidcClient.WebView.WinForms
 
                 webView.LoadError += (o, e) =>
                 {
-                    // A failed load of the exact return address is not treated as an error, since
-                    // reaching it already completes sign-in.
-                    if (e.FailedUrl != options.EndUrl)
+                    // A failed load of the return address (with or without a query) is not treated
+                    // as an error, since reaching it already completes sign-in.
+                    if (!e.FailedUrl.StartsWith(options.EndUrl))
                     {
                         result.ResultType = BrowserResultType.HttpError;
                         result.Error = e.ErrorCode.ToString();
