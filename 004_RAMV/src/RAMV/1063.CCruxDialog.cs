@@ -850,8 +850,8 @@ namespace RAMV
             // The controls stay disabled until Oncomplete fires and oExport_Oncomplete enables
             // them again.
             this.DisabletheControls();
-            oExport.ExportData(saveFileDialog1.FileName);
             oExport.Oncomplete += new RAMV.Archive.EnableControls(this.oExport_Oncomplete);
+            oExport.ExportData(saveFileDialog1.FileName);
         }
 
 		private void oExport_Oncomplete(System.EventArgs e)
