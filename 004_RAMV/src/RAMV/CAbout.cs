@@ -408,7 +408,7 @@ namespace RAMV
                         {
                             // A type is shown only if it also appears as an item in the category
                             // table.
-                            if (dtPanelCategory.Select(CPanelCategory.Item + inner[CPanelType.Type].ToString()).Length != 0)
+                            if (dtPanelCategory.Select(CPanelCategory.Item + " = " + inner[CPanelType.Type].ToString()).Length != 0)
                             {
                                 int nType = int.Parse(inner[CPanelType.Type].ToString());
                                 // These panel types are always left out of the tree and the list.
