@@ -305,7 +305,7 @@ namespace RAMV
                 {
                     DataTable oPanelTypesTable = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType);
                     // The row for this panel type must exist; Select returning no rows throws
-                    // IndexOutOfRangeException, which the catch below only reports.
+                    // IndexOutOfRangeException, which the catch below reports and rethrows.
                     string strDATFileName = oPanelTypesTable.Select(d.dk.akl() + oAccountData.PanelType + "")[0][d.dk.cbg()].ToString();
                     CDefaultDat oDefaultDatWhere = CDefaultDat.Create();
                     oDefaultDatWhere.PanelTypeID = (int)oAccountData.PanelType;
@@ -356,6 +356,7 @@ namespace RAMV
             catch (Exception exc)
             {
                 CErrorLog.GetInstance().ShowMessage(exc);
+                throw;
             }
         }
         void WriteDATFileInDatabase(string GUID, string data)
@@ -668,11 +669,11 @@ namespace RAMV
         {
             CPnlAcctsData oPnlAccountData = null;
             oPnlAccountData = CPnlAcctsData.Create();
-            // Only IDs shorter than 10 characters are rewritten; Substring(0, 4) throws if the ID
-            // has fewer than 4 characters.
+            // Only IDs shorter than 10 characters are rewritten; at most the first 4 characters
+            // are kept.
             if (oAccountData.AccountID.Length < 10)
             {
-                oPnlAccountData.AccountID = oAccountData.AccountID.Substring(0, 4);
+                oPnlAccountData.AccountID = oAccountData.AccountID.Substring(0, Math.Min(4, oAccountData.AccountID.Length));
                 oPnlAccountData.AccountID = d.dk.fgx() + oPnlAccountData.AccountID;
                 oPnlAccountData.AreaNumber = 1;
                 oPnlAccountData.PanelGUID = oAccountData.GUID;
