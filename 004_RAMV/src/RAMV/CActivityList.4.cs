@@ -321,7 +321,7 @@ namespace RAMV
 		  /*virtual*/
 
 		    string sAnd = " AND ";
-            string sComma = ",";
+            string sComma = " OR ";
 		    string sFilterCriteria = "";
 		    string sQuote = "'";
 			
@@ -377,9 +377,9 @@ namespace RAMV
 					// A zero entry in EventGroups is skipped, so it adds no EventType condition.
 					if((int)oFilterData.EventGroups[intCount] != 0)
 					{
-							// Each nonzero group becomes "EventType =n,"; the trailing comma is
-							// trimmed below, but commas stay between terms, e.g. groups 3 and 7
-							// give "( EventType =3,EventType =7 ) ".
+							// Each nonzero group becomes "EventType =n OR "; the trailing OR is
+							// trimmed below, e.g. groups 3 and 7
+							// give "( EventType =3 OR EventType =7 ) ".
 							sEventIdList = sEventIdList + "EventType =" + oFilterData.EventGroups[intCount] + sComma  ;///all eventtype in the list 
 					}
 					}				
@@ -390,9 +390,9 @@ namespace RAMV
 					if(sEventIdList.Equals(""))
 						sEventIdList = "EventType !=60";//appended to empty the event list for acess denay case
 				}
-				// Only the last comma is removed; a null EventGroups leaves the list empty and
+				// Only the last OR is removed; a null EventGroups leaves the list empty and
 				// adds no event condition.
-				if(sEventIdList.EndsWith(sComma))//removing the last comma
+				if(sEventIdList.EndsWith(sComma))//removing the last OR
 					sEventIdList = sEventIdList.Remove((sEventIdList.Length - sComma.Length),(sComma.Length));
 
 
