@@ -610,7 +610,7 @@ namespace RAMV
                     // The sort key is the table column at the clicked grid position. This only
                     // lines up when the grid's column styles are in the same order as the table's
                     // columns, as CreateVPNTableView keeps them.
-                    oDataView.Sort = oDataTable.Columns[iSelectedColumn] + ResourceSettings.COMMA + TempSort;
+                    oDataView.Sort = oDataTable.Columns[iSelectedColumn] + " " + TempSort;
 
                     int i = 0;
                     // Always true here, since the outer check already required a current row; the
