@@ -53,9 +53,8 @@ namespace RAMV
                 bool bMakeNoChange = true;
                 // Only the first returned row's password length decides whether anything is
                 // encrypted. When it is exactly 32 characters, every row in both tables is
-                // processed. With no matching row, Rows[0] throws and the exception goes to the
-                // caller.
-                if (oDataSet != null && (oDataSet.Tables[0] != null) && (oDataSet.Tables[0].Rows[0]["PASSWORD"].ToString().Length == 32))
+                // processed. With no matching row, nothing is encrypted.
+                if (oDataSet != null && (oDataSet.Tables[0] != null) && oDataSet.Tables[0].Rows.Count > 0 && (oDataSet.Tables[0].Rows[0]["PASSWORD"].ToString().Length == 32))
                 {
                     bMakeNoChange = false;
                 }
