@@ -155,7 +155,7 @@ namespace RAMV
                                     {
                                         // Only row 0 is used, so the table must hold at least one
                                         // row when it is not null. An empty table throws here, and
-                                        // the outer catch swallows the error silently. The stored
+                                        // the outer catch logs the error. The stored
                                         // customer ID is cleared after pairing.
                                         objDealerInfo.LoadData(dtDealerInfo.Rows[0]);
                                         objDealerInfo.CustomerID = string.Empty;
@@ -199,8 +199,21 @@ namespace RAMV
                         }
                     }
                 }
-                catch
+                catch (Exception exception)
                 {
+                    txt_customer_id.Text = onlineservice_key;
+                    RalsaRa.CLogFileManager.GetInstance().WriteExceptionLog(exception, "CConfigurationDialog", "SaveOnlineServiceKey");
+                    try
+                    {
+                        RegistryKey objKey = Registry.LocalMachine.OpenSubKey("<registry key path>", true);
+                        if (objKey != null)
+                        {
+                            objKey.SetValue("<registry value name>", reg_data ? "<registry value enabled>" : "<registry value disabled>");
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
             finally
