@@ -1034,10 +1034,9 @@ namespace RAMV
                         }
                     }
                 }
-                // This is a plain if, not an else-if. When the certificate password is null, the
-                // branch above runs first, and then the else-if below also runs, because null
-                // differs from "nullpassword".
-                if (clientcertificatePassword == "nullpassword")
+                // Chained with else-if, so only one of the three credential paths runs for a
+                // given certificate password setting.
+                else if (clientcertificatePassword == "nullpassword")
                 {
                     var credentialStore = CredentialStateStore.GetInstance(@"AccountAssistant\credentials");
                     var acAssistantcreds = credentialStore.GetAccountDetails();
