@@ -80,9 +80,9 @@ namespace RAMV
                 String connetionString = CGlobalConstants.STRING_NULL;
                 if (cboAuthentication.SelectedIndex == 1)
                 {
-                    // Single quotes in the user input are doubled before they are placed into the
+                    // Single quotes in the server name are doubled before it is placed into the
                     // connection string.
-                    connetionString = @"Data Source=" + cboSQLServerName.Text.Trim().Replace(CGlobalConstants.UIW_STRING_PLAINQUOTE, CGlobalConstants.UIWDB_STRING_DOUBLE_SINGLE_QUOTE) + ";Initial Catalog=master;Persist Security Info=True;User ID=" + txtUserName.Text.Trim().Replace(CGlobalConstants.UIW_STRING_PLAINQUOTE, CGlobalConstants.UIWDB_STRING_DOUBLE_SINGLE_QUOTE) + @";Password=" + txtPassword.Text.Replace(CGlobalConstants.UIW_STRING_PLAINQUOTE, CGlobalConstants.UIWDB_STRING_DOUBLE_SINGLE_QUOTE) + @";MultipleActiveResultSets=True";
+                    connetionString = @"Data Source=" + cboSQLServerName.Text.Trim().Replace(CGlobalConstants.UIW_STRING_PLAINQUOTE, CGlobalConstants.UIWDB_STRING_DOUBLE_SINGLE_QUOTE) + ";Initial Catalog=master;Persist Security Info=True;User ID=" + txtUserName.Text.Trim() + @";Password=" + txtPassword.Text + @";MultipleActiveResultSets=True";
                 }
                 else
                 {
@@ -201,10 +201,10 @@ namespace RAMV
                         {
                             // Automatic mode drives the integration without showing its dialog.
                             // The connection string and old version are packed into one delimited
-                            // argument, and success is assumed rather than read back.
+                            // argument, and success is read back afterwards.
                             string arg = sSQLConnectionString + CGlobalConstants.UIW_STRING_DELIMETER + sOldVersionTableValue;
                             objWin10DatFileIntegration.btnOK_Click(arg, null);
-                            bSuccess = true;
+                            bSuccess = objWin10DatFileIntegration.Success;
                         }
                         else
                         {
