@@ -406,15 +406,18 @@ namespace RAMV
                     cmbReplaceAESKey.Enabled = true;
                 }
 
-                // Get the data only when you have selected different item. For eg: if we have selected item3(256 AES not compliant MDU). If you have selected different KeySize,
+                // Load the encryption keys of the selected KeySize. For eg: if we have selected item3(256 AES not compliant MDU). If you have selected different KeySize,
                 // then we need to load different encryption keys.
-                if (cmbReplaceAESKeySize.SelectedIndex > 0 && cmbReplaceAESKeySize.SelectedIndex != oldAESKeySizeData)
+                if (cmbReplaceAESKeySize.SelectedIndex > 0)
                 {
                     LoadAESEncryptionKey(cmbReplaceAESKeySize.SelectedIndex);
 
                     // Overrides the stored-key selection made during the reload, so a new size
                     // always starts at the default key.
-                    cmbReplaceAESKey.SelectedItem = Constants.DefaultAESKeyName;
+                    if (cmbReplaceAESKeySize.SelectedIndex != oldAESKeySizeData || cmbReplaceAESKey.SelectedItem == null)
+                    {
+                        cmbReplaceAESKey.SelectedItem = Constants.DefaultAESKeyName;
+                    }
                 }
                 else
                 {
