@@ -39,6 +39,7 @@ namespace RAMV
                 m_iSuccessCount = 0;
                 m_iTotalPifUpgradeRequiredCount = 0;
                 int iProgress = 0;
+                bool bPanelSelectFailed = false;
 
                 try
                 {
@@ -87,13 +88,14 @@ namespace RAMV
                             catch (Exception Oex)
                             {
                                 CLogFileManagerInstallationLog.GetInstance().WriteLogFileException(Oex, "Run_All_Pif_Upgradeation()", "Exception while getting the pif data: ");
+                                bPanelSelectFailed = true;
                             }
                         }
                     }
 
                     // If the select above failed, the data set holds no table, so Tables[0]
                     // throws. Control then goes to the outer catch and skips both branches, and
-                    // the summary in finally reports zero of zero.
+                    // the summary in finally reports the stage as failed.
                     if (oPanelsDataSet != null && oPanelsDataSet.Tables != null && oPanelsDataSet.Tables[0] != null && oPanelsDataSet.Tables[0].Rows != null && oPanelsDataSet.Tables[0].Rows.Count > 0)
                     {
                         DataTable datatable = new DataTable();
@@ -329,7 +331,7 @@ namespace RAMV
                 {
                     // Pass requires every selected row to succeed. When no rows needed upgrading,
                     // 0 equals 0 and the stage shows Pass.
-                    if (m_iSuccessCount == m_iTotalPifUpgradeRequiredCount)
+                    if (!bPanelSelectFailed && m_iSuccessCount == m_iTotalPifUpgradeRequiredCount)
                         UpdateSummaryLabelTextAndImage(m_iOperation, UpgradeStage.UpdatePif, UpgradeProgressImage.Pass, RAMVGlobals.Unknown);
                     else
                         UpdateSummaryLabelTextAndImage(m_iOperation, UpgradeStage.UpdatePif, UpgradeProgressImage.Fail, RAMVGlobals.Unknown);
@@ -343,7 +345,7 @@ namespace RAMV
                     CLogFileManagerInstallationLog.GetInstance().WriteLogFileStatus((string.Format("{0} : Successful PIF upgradation =  {1}", sPifUpgrade_ProgressText, System.Convert.ToString(m_iSuccessCount))));
                     CLogFileManagerInstallationLog.GetInstance().WriteLogFileStatus((string.Format("{0} : Failed PIF upgradation =  {1}", sPifUpgrade_ProgressText, System.Convert.ToString(m_iFailedCount))));
 
-                    if (m_iFailedCount == 0)
+                    if (m_iFailedCount == 0 && !bPanelSelectFailed)
                     {
                         m_iPifUpgradeResult = ((int)RAMVGlobals.InstallationResult.PASS);
                     }
