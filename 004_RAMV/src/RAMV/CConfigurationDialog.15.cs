@@ -353,7 +353,7 @@ namespace RAMV
                                 }
                             }
 
-                        objtime.Close();
+                        if (objtime != null) objtime.Close();
                         RegistryKey Last_Operation = Registry.LocalMachine.OpenSubKey(@"Software\Robert Ixdalin GmbH\Vector", true);
                         if (Last_Operation != null)
                         {
