@@ -361,9 +361,8 @@ namespace RAMV
                         }
                     }
                 }
-                // Admin.Close throws a NullReferenceException when the Admin key is absent. The
-                // outer catch then skips storing the write result and the OK click.
-                Admin.Close();
+                // The Admin key is closed only when it was opened.
+                Admin?.Close();
                 RegistryKey wRegist = Registry.LocalMachine.OpenSubKey(
                     CDBConstants.SOFTWARE_IXDALIN_RAMVMAIN_SOFT_USER, true);
 
