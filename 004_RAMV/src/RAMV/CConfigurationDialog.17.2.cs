@@ -251,7 +251,7 @@ namespace RAMV
 
                                 // The same flag as above chooses between the result message and
                                 // the cancel path.
-                                if (CImport.isRestoreCancelled)
+                                if (!bBackupPass || CImport.isRestoreCancelled)
                                 {
                                     if (!isSummaryPass)
                                     {
@@ -262,7 +262,8 @@ namespace RAMV
                                         CLogFileManagerInstallationLog.GetInstance()
                                             .WriteLogFileStatus(m_oResourceManger.GetResourceString(d.dk.emv(), d.dk.fpu()));
 
-                                        LogLastOperationSummary((int)eResult.Pass,(int)eResult.Fail);
+                                        if (bBackupPass)
+                                            LogLastOperationSummary((int)eResult.Pass,(int)eResult.Fail);
                                     }
                                     else
                                     {
@@ -291,8 +292,8 @@ namespace RAMV
                                 }
                                 else
                                 {
-                                    // Reached whenever the flag is false; the restore result is
-                                    // not consulted on this path.
+                                    // Reached when the backup passed and the flag is false; the
+                                    // restore result is not consulted on this path.
                                     UpdateLastOperationDetailsToDB(strConnectionString, ColumnName.RPSDataMigrateResult,
                                         Convert.ToString((int) eResult.Cancel));
                                     UpdateSummaryLabelTextAndImage(m_iOperation, UpgradeStage.RestoreXMLBackup, UpgradeProgressImage.Cancel, sDataMigrate_ProgressText + d.dk.avm());
