@@ -41,6 +41,7 @@ namespace RAMV
 				m_iSuccessCount = 0;
 				m_iTotalPifUpgradeRequiredCount = 0;
 				int iCompletedPercentage = 0;
+				bool bPifDataReadFailed = false;
 				try
 				{
 					int panelType = 0;
@@ -67,6 +68,7 @@ namespace RAMV
 						}
 						catch (Exception ex)
 						{
+							bPifDataReadFailed = true;
 							CLogFileManagerInstallationLog.GetInstance().WriteLogFileException(ex, strInstallLogHeader, csInstallLogBody.CS_INSTALL_LOG_BODY_FAILED_TO_GET_PIF_UPGRADE_DATA);
 						}
 					}
@@ -143,11 +145,11 @@ namespace RAMV
 								{
 									if (upgradePanelPif.Result)
 									{
-										// The count is raised before the database write. If
-										// UpdateDATFileInDatabase throws, this row is still
+										// The count is raised after the database write. If
+										// UpdateDATFileInDatabase throws, this row is not
 										// counted as a success.
-										m_iSuccessCount++;
 										oPifDataOperations.UpdateDATFileInDatabase(filename, sPIFVersion, connectionString);
+										m_iSuccessCount++;
 										using (SqlConnection pif_id = new SqlConnection(connectionString))
 										{
 											try
@@ -238,7 +240,7 @@ namespace RAMV
 				{
 					// Both branches pass the same label text; only the image differs. With zero
 					// rows, 0 == 0 gives Pass.
-					if (m_iSuccessCount == m_iTotalPifUpgradeRequiredCount)
+					if (m_iSuccessCount == m_iTotalPifUpgradeRequiredCount && !bPifDataReadFailed)
 					{
 						UpdateSummaryLabelTextAndImage(m_iOperation, UpgradeStage.UpdatePif, UpgradeProgressImage.Pass, csSummaryLabelStatus.CS_SUMMARY_LABEL_SUCCESS);
 					}
@@ -255,7 +257,7 @@ namespace RAMV
 					CLogFileManagerInstallationLog.GetInstance().WriteLogFileStatus(string.Format(csInstallLogBody.CS_INSTALL_LOG_BODY_PIF_SUCCESS_COUNT, sPifUpgrade_ProgressText, System.Convert.ToString(m_iSuccessCount)));
 					CLogFileManagerInstallationLog.GetInstance().WriteLogFileStatus(string.Format(csInstallLogBody.CS_INSTALL_LOG_BODY_PIF_FAILED_COUNT, sPifUpgrade_ProgressText, System.Convert.ToString(m_iFailedCount)));
 					// 0 means every selected row converted; 1 means at least one did not.
-					if (m_iFailedCount == 0)
+					if (m_iFailedCount == 0 && !bPifDataReadFailed)
 					{
 						m_iPifUpgradeResult = 0;
 					}
