@@ -109,9 +109,9 @@ namespace RAMV
 
             // Set after the items are added, so the stored type can match one of them.
             cboDBType.Text = CGlobalSettings.GetFolderValue(FolderType.FolderType_DatabaseType);
-            // The key is opened writable. Under automation its values replace the global settings
+            // The key is opened read-only. Under automation its values replace the global settings
             // as the source for the connection fields.
-            RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Constants.ODBC_REGISTRY_KEY, true);
+            RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Constants.ODBC_REGISTRY_KEY, false);
 
 
             //Automation Case
