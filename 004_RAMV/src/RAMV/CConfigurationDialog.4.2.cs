@@ -42,8 +42,8 @@ namespace RAMV
 		/// </summary>
 		private void BtnGenerateSysInfo_Click(object sender, System.EventArgs e)
         {
-            // The same success text is reused by the error paths below, where only the icon tells
-            // them apart.
+            // The same success text is reused by the missing-file path below, where only the icon
+            // tells them apart.
             string saveSuccessMsg = m_oResourceManger.GetResourceString("IDS_DIALOG_SAVE_SUCCESS");
             try
             {
@@ -69,7 +69,7 @@ namespace RAMV
                     }
                     // The text is read back from disk and compared with what was just written, and
                     // that comparison picks which message is shown.
-                    if(sSytemInformation == File.ReadAllText(filepath)) 
+                    if(sSytemInformation != File.ReadAllText(filepath)) 
                     {
                         CMessageBox.Show(m_oResourceManger.GetResourceString("IDS_SAME_FILE_EXISTS"), m_oResourceManger.GetResourceString("IDS_DIALOG_CONSOLE_MESSAGE"), MessageBoxButtons.OK);
                     }
@@ -84,12 +84,12 @@ namespace RAMV
             catch (ArgumentException argEx)
             {
                 CLogFileManager.GetInstance().WriteExceptionLog(argEx, "RAMV", "System Information: Details cannot be null.");
-                CMessageBox.Show(saveSuccessMsg, m_oResourceManger.GetResourceString("IDS_DIALOG_CONSOLE_MESSAGE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                CMessageBox.Show(argEx.Message, m_oResourceManger.GetResourceString("IDS_DIALOG_CONSOLE_MESSAGE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (Exception generalEx)
             {
                 CLogFileManager.GetInstance().WriteExceptionLog(generalEx, "RAMV", "System Information: Details cannot be null.");
-                CMessageBox.Show(saveSuccessMsg, m_oResourceManger.GetResourceString("IDS_DIALOG_CONSOLE_MESSAGE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                CMessageBox.Show(generalEx.Message, m_oResourceManger.GetResourceString("IDS_DIALOG_CONSOLE_MESSAGE"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         /// <summary>
@@ -471,9 +471,9 @@ namespace RAMV
                 chkShowColors.Checked = false;
 
             #region CONFSTARUP CHK
-            // The key is opened with write access under HKLM. A missing key shows an error, and
+            // The key is opened read-only under HKLM. A missing key shows an error, and
             // both checkboxes below then end up unchecked.
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(CGlobalSettings.RegistryBaseKeyString, true);
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(CGlobalSettings.RegistryBaseKeyString, false);
             string confFormatValue = "";
             if (key == null)
             {
