@@ -565,9 +565,9 @@ namespace RAMV
                 chkShowColors.Checked = false;
             }
 
-            // The key is opened writable, and the shown code only reads it. A missing key gives
+            // The key is opened read-only, since the shown code only reads it. A missing key gives
             // null and is handled below.
-            RegistryKey localMachine = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Ixdalin Security Systems\\RPS", true);
+            RegistryKey localMachine = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Ixdalin Security Systems\\RPS", false);
 
             // default is 'disabled' (so not visible' by default)
             String isConfigricVisible = DISABLE_CONFIRM;
