@@ -621,8 +621,9 @@ namespace RAMV
             {
 				// Changing the radio buttons below can change m_bDirtyDealerInfo, so the flag is
 				// saved here and restored afterwards. The reset then leaves the dirty state
-				// exactly as it was before.
+				// exactly as it was before. Apply's state is kept the same way.
 				bool IsRetainPreviousSelection = m_bDirtyDealerInfo;
+				bool bApplyEnabled = btnApply.Enabled;
 
 				// If checkbox not checked
 				if (m_bDirtyDealerInfo == false)
@@ -634,9 +635,9 @@ namespace RAMV
 
 				m_bDirtyDealerInfo = IsRetainPreviousSelection;
 
-				// Apply follows the restored dealer flag, so it stays enabled only if dealer edits
-				// were pending before this call.
-				btnApply.Enabled = IsRetainPreviousSelection;
+				// Apply stays enabled if dealer edits were pending before this call or any other
+				// page has pending edits.
+				btnApply.Enabled = IsRetainPreviousSelection || bApplyEnabled;
 				ControlLocationReset();
 			}
 		//End GetDealerInfoData
