@@ -252,9 +252,11 @@ public partial class CConfigurationDialog : Form
             CUOMSettings.WriteInUOMRegistry(RegistryRingCountNodeName,
                 udRingCount.Value.ToString());
 
-            // This runs only when the UOM data is dirty. It assumes oCommunicationSettings is not
-            // null, although the check above it allows null.
-            oCommunicationSettings.NumOfRetryForBusyUI = int.Parse(txtNumberofRetriesForBusy.Value.ToString());
+            // This runs only when the UOM data is dirty and oCommunicationSettings is not null.
+            if (oCommunicationSettings != null)
+            {
+                oCommunicationSettings.NumOfRetryForBusyUI = int.Parse(txtNumberofRetriesForBusy.Value.ToString());
+            }
         }
 
         return 0;
@@ -658,12 +660,14 @@ public partial class CConfigurationDialog : Form
     }
 
     /// <summary>
-    /// FillData and FillUOMModemData run on thread-pool threads, and both set control properties
-    /// directly.
+    /// FillData and FillUOMModemData run one after the other on the UI thread, because both set
+    /// control properties directly.
     /// </summary>
     public async Task RunDBOperations()
     {
-        await Task.WhenAll(Task.Run(() => FillData()), Task.Run(() => FillUOMModemData()));
+        FillData();
+        FillUOMModemData();
+        await Task.CompletedTask;
     }
 
     private void txtEventWarningTimeout_Leave(object sender, EventArgs e)
