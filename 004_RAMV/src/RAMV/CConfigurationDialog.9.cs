@@ -680,9 +680,9 @@ public void CreateDatabase(bool bAutomatic, ref bool isDatabaseCreated)
                 }
             }
         }
-        // This is reached only if no exception was thrown, including on the path where the
-        // creation script returned false.
-        isDatabaseCreated = true;
+        // This is reached only if no exception was thrown. A failed creation script, which
+        // ExecuteSql has reported, leaves the database not created.
+        isDatabaseCreated = bRet;
     }
     catch (Exception oException)
     {
