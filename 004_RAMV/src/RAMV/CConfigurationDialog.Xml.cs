@@ -208,7 +208,7 @@ namespace RAMV
                 }
             }
 
-            // This step blocks the UI thread until the online-service update task finishes. Any
+            // This step keeps the UI thread processing messages until the online-service update task finishes. Any
             // exception from the task is swallowed, and the dirty flag is cleared whether or not
             // the update succeeded.
             if(m_bDirtyOnlineServices == true)
@@ -217,11 +217,11 @@ namespace RAMV
                 {
                     if (ckenableCiamLogin.Checked)
                     {                   
-                        UpdateOnlineServiceDetails(true).Wait();
+                        WaitWithMessagePump(UpdateOnlineServiceDetails(true));
                     }
                     else
                     {
-                        UpdateOnlineServiceDetails(false).Wait(); 
+                        WaitWithMessagePump(UpdateOnlineServiceDetails(false)); 
                     }
                 }
                 catch(Exception)
@@ -244,6 +244,19 @@ namespace RAMV
             {
                 return 0;
             }
+        }
+        /// <summary>
+        /// Waits for the task while still processing UI messages, so continuations posted to
+        /// the UI thread can run.
+        /// </summary>
+        private static void WaitWithMessagePump(Task oTask)
+        {
+            while (!oTask.IsCompleted)
+            {
+                Application.DoEvents();
+                Thread.Yield();
+            }
+            oTask.Wait();
         }
         #endregion
 
@@ -352,7 +365,7 @@ namespace RAMV
                     // Only the first character of the data path is compared against the
                     // local-drive letter. Any other drive is resolved to its UNC name through the
                     // first two characters, the drive letter and colon. The buffer size is 200
-                    // characters, and the result code of that call is not checked.
+                    // characters. If that call fails, the physical path is stored as is.
                     strDrive = strPhysicalPath.Substring(0, 1);
                     if (strDrive != strings.getIN12187())
                     {
@@ -360,7 +373,7 @@ namespace RAMV
                         StringBuilder lpUniversalName = new StringBuilder(iLengthRequired);
                         int iResult = WNetGetConnection(strPhysicalPath.Substring(0,
                             2), lpUniversalName, ref iLengthRequired);
-                        strUNCFolderPath = lpUniversalName.ToString();
+                        strUNCFolderPath = (iResult == 0) ? lpUniversalName.ToString() : strPhysicalPath;
                     }
                     else //File locations saved on Local drive
                         strUNCFolderPath = strPhysicalPath;
