@@ -658,9 +658,9 @@ namespace RAMV
             // timeout also leaves the command timeout and installation type at their defaults.
             try
             {
-                // Opening with writable set to true needs write access to HKLM. When that is
-                // denied, the exception is caught below and all three values keep their defaults.
-                Microsoft.Win32.RegistryKey oDBKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Robert Bosch GmbH\Installer\RPS", true);
+                // The key is opened read-only, since the values below are only read. If opening
+                // fails, the exception is caught below and all three values keep their defaults.
+                Microsoft.Win32.RegistryKey oDBKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Robert Bosch GmbH\Installer\RPS", false);
                 // A null key means the RPS key does not exist, and the field defaults are kept.
                 if (oDBKey != null)
                 {
