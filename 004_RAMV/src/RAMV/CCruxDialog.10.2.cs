@@ -192,7 +192,7 @@ namespace RAMV
 		}
 		/// <summary>
 		/// This menu item ends the online session first and then logs the local operator out.
-		/// m_fileLogOut stays set for the whole sequence and is cleared only in the final finally.
+		/// m_fileLogOut stays set for the whole sequence and is cleared on an early return or in the final finally.
 		/// </summary>
 		private async void oMILoginLogout_Click_1(object sender, EventArgs e)
 		{
@@ -211,6 +211,7 @@ namespace RAMV
 					{
 						CMessageBox.Show(m_oResourceManger.GetResourceString("ID_STRING_INTERNET_NOT_AVAIL") + Environment.NewLine 
 							+ m_oResourceManger.GetResourceString("ID_STRING_CIAM_MANUAL_LOGOUT"), "ID_STRING_TITLE_ERROR");
+						m_fileLogOut = false;
 						return;
 					}
 					CIAMLogin ciamlogin = new CIAMLogin();
@@ -223,6 +224,7 @@ namespace RAMV
 					}
 					else
 					{
+						m_fileLogOut = false;
 						return;
 					}
 				}
