@@ -169,9 +169,13 @@ namespace RAMV
             CGlobalSettings.SetWindowTheme(tbMain.Handle, String.Empty, String.Empty);
 
             // The stored value is split on commas and read as X, Y, width and height at indexes 0
-            // to 3. Int32.Parse below throws if a part is not a number, and indexing throws if
-            // fewer than four parts come back.
+            // to 3. Int32.Parse below throws if a part is not a number. If fewer than four parts
+            // come back, the form's current bounds are used instead.
             string[] strValues = CGlobalSettings.ReadUserConfigRegKey(SETTINGS_APPLICATION_GROUP, STR_ZERO, STR_ZERO).ToString().Split(',');
+            if (strValues.Length < 4)
+            {
+                strValues = new string[] { this.Left.ToString(), this.Top.ToString(), this.Width.ToString(), this.Height.ToString() };
+            }
 
             //Fix for MixedUt[1256]
             //To check if values stored in the registry is valid or not
