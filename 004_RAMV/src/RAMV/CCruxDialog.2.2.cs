@@ -655,7 +655,7 @@ namespace RAMV
 				string strSelected = m_oResourceManger.GetResourceString(StringId.eSTRID_AccountsSelected, StringId.eSTRID_AccountsSelected);
 				// The placeholders are replaced with the selected count and the number of rows in
 				// the view. For example, 3 of 120 rows selected fills in 3 and 120.
-				strSelected = strSelected.Replace(ConstantStringValues.TOKEN_SELECTED, SelectedKeys(DeleteItems.SelectedItems).Count.ToString()).Replace(ConstantStringValues.TOKEN_TOTAL, oDv.Count.ToString());
+				strSelected = strSelected.Replace(ConstantStringValues.TOKEN_SELECTED, SelectedKeys(DeleteItems.SelectedItems).Count.ToString()).Replace(ConstantStringValues.TOKEN_TOTAL, (oDv != null ? oDv.Count : 0).ToString());
 				sFilterString = GetFilterString(m_eLists);
 				sbpSelected.Text = strSelected + sFilterString;
 			}
@@ -769,7 +769,7 @@ namespace RAMV
 					if (m_bLoginStatus == true)
 					{
 						InitalizeSecuritySettings();
-						dgList.SetDataBinding(oCurrentList.TableData, ConstantStringValues.strEMPTY);
+						dgList.SetDataBinding(oCurrentList.TableData.DefaultView, ConstantStringValues.strEMPTY);
 
 						if (selectedRows.Any())
 							dgList.SelectedRows = selectedRows;
