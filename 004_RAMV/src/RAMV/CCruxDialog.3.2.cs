@@ -1020,14 +1020,13 @@ namespace RAMV
 			}
 			catch(Exception exc)
 			{
-				// The cast throws for anything that is not a SqlException; the inner catch then
-				// only restarts the cloud status timer, so for those errors no message is shown
-				// and the lock is not released.
+				// If reporting the error or releasing the lock fails, the inner catch only
+				// restarts the cloud status timer.
 				try
 				{
 					// SQL error 1231 gets its own message and leaves the lock and main window as
 					// they are.
-					if (((SqlException)exc).Number == 1231)
+					if (exc is SqlException && ((SqlException)exc).Number == 1231)
 					{
 						CMessageBox.Show(m_oResourceManger.GetResourceString(rpsConst.dbk, rpsConst.dbl), m_oResourceManger.GetResourceString(rpsConst.dbm, rpsConst.aas), MessageBoxButtons.OK, MessageBoxIcon.Hand);	
 					}
