@@ -982,7 +982,10 @@ namespace RAMV
                             }
                         }
                     }
-                    RpsKeyFlag.Close();
+                    if (RpsKeyFlag != null)
+                    {
+                        RpsKeyFlag.Close();
+                    }
                 }
                 #region Panel Type settings
                 // Records for the panel view which engine was launched. TRUESTR means ViperLegacy
