@@ -427,7 +427,7 @@ namespace RAMV
 				DataTable table = obj.Table;
 				DataRow val = null;
 				string keyName = oCurrentList.KeyName;
-				for (int i = 0; i < table.Rows.Count; i++)
+				for (int i = 0; i < obj.Count; i++)
 				{
 					val = obj[i].Row;
 					if (value == (string)val[keyName])
@@ -449,7 +449,7 @@ namespace RAMV
 			DataView obj = (DataView)dgList.DataSource;
 			DataTable table = obj.Table;
 			DataRow val = null;
-			for (int i = 0; i < table.Rows.Count; i++)
+			for (int i = 0; i < obj.Count; i++)
 			{
 				val = obj[i].Row;
 				if (eDeleteItems == DeleteItems.All)
