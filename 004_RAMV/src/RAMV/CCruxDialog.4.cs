@@ -487,7 +487,7 @@ namespace RAMV
 				DataRow	oDataRow = null;
 				string sKeyName = oCurrentList.KeyName;
 
-				for (int iCount = 0; iCount < oDataTable.Rows.Count; iCount++)
+				for (int iCount = 0; iCount < oDataView.Count; iCount++)
 				{
 					oDataRow = oDataView[iCount].Row;
 
@@ -507,7 +507,7 @@ namespace RAMV
 			DataTable oDataTable = oDataView.Table;
 			DataRow	oDataRow = null;
 			
-			for (int iCount = 0; iCount < oDataTable.Rows.Count; iCount++)
+			for (int iCount = 0; iCount < oDataView.Count; iCount++)
 			{
 				oDataRow = oDataView[iCount].Row;
 
