@@ -723,7 +723,7 @@ namespace RAMV
                                 oNewRow[i] = oRow[i];
                             }
                         }
-                        if (oNewRow[Literal.LOCATEMODEL] != DBNull.Value)
+                        if (oRow[Literal.LOCATEMODEL] != DBNull.Value)
                         {
                             if (Int16.Parse(oRow[Literal.LOCATEMODEL].ToString()) == 1 || Int16.Parse(oRow[Literal.LOCATEMODEL].ToString()) == 3 || Int16.Parse(oRow[Literal.LOCATEMODEL].ToString()) == 4)
                             {
