@@ -237,7 +237,7 @@ namespace RAMV
 								}
 								else
 								{
-									oLocateResult1							= oCurrentList.Locate(oFlatTable, Constants.COL_PARAMETER_NAMES, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"));
+									oLocateResult1							= oCurrentList.Locate(oFlatTable, Constants.COL_PARAMETER_NAMES, 0, oLocateDialog.LocateString.Replace("*", "%"));
 								}
 
 								if(oLocateResult1 != null && oLocateResult1.Rows.Count != 0)
@@ -245,6 +245,10 @@ namespace RAMV
 									foreach(DataRow tempParam in oLocateResult1.Rows)
 									{
 										string[] temparam			= tempParam[Constants.COL_PARAMETER_NAMES].ToString().Trim().Split( new char[]{'½','\n'},4);
+										if(temparam.Length < 2)
+										{
+											continue;
+										}
 										if(oLocateDialog.MatchConditionNumber == 1)
 										{
 											if(oLocateDialog.LocateString == temparam[1].Trim())
@@ -444,7 +448,7 @@ namespace RAMV
 								else
 								{
 									string sTaskPattern = "%" + sTaskName + "%";
-									drTasks								= oTaskTable.Select(Constants.TASK_NAME_LIKE + sTaskPattern);
+									drTasks								= oTaskTable.Select(Constants.TASK_NAME_LIKE + sTaskPattern + Constants.CLOSE_QUOTES);
 								}
 
 								if(drTasks.Length != 0)
@@ -452,7 +456,7 @@ namespace RAMV
 									// Only the first matching task is used, even when the like
 									// pattern matches several tasks.
 									sTaskId = drTasks[0][Constants.COL_ID].ToString();
-									oLocateResult						= oCurrentList.Locate(oFlatTable, Constants.COL_TASK_ID, oLocateDialog.MatchConditionNumber, sTaskId);
+									oLocateResult						= oCurrentList.Locate(oFlatTable, Constants.COL_TASK_ID, 1, sTaskId);
 								}
 							}
 						}
