@@ -888,6 +888,7 @@ namespace RAMV
 				//QC 691 - Report generation should not be allowed if System Notes is empty
 				if (CDatabaseManager.GetInstance().GetDataTable(TableType.PanelNotes, ConditionType.Key, CAccountData.BKEY_WHERECLAUSE_ARRIVALCOD).Rows.Count == 0)
 				{
+					SetNormalStatus();
 					CMessageBox.Show(m_oResourceManger.GetResourceString(RAMV.Res.RMessageBoxes.RMBSystemNoteEmpty, RAMV.Res.RMessageBoxes.RMBSystemNoteEmptyDef), m_oResourceManger.GetResourceString(RAMV.Res.RMessageBoxes.RMBRPS1191, RAMV.Res.RMessageBoxes.RMBRPS1191Def), MessageBoxButtons.OK, MessageBoxIcon.Information);
 					return;
 				}
