@@ -850,6 +850,7 @@ namespace RAMV
                 {
                     CMessageBox.Show(m_oResourceManger.GetResourceString(I.dp.dmw(), I.dp.dmx()),
                     m_oResourceManger.GetResourceString(I.dp.cfc(), I.dp.cfd()), MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    SetNormalStatus();
                     return;
                 }
 
