@@ -224,6 +224,7 @@ namespace RAMV
 
 
         #region CloudStatus
+        private bool m_bCloudPollingStopped = false;
         private void tmrCloudStatus_Tick(object sender, System.EventArgs e)
         {
             // The tick does nothing while cloud checking is unchecked, but the timer keeps running
@@ -232,9 +233,13 @@ namespace RAMV
             {
                 // The timer is paused while the connection test runs so that a slow test does not
                 // let ticks pile up on the UI thread.
+                m_bCloudPollingStopped = false;
                 tmrCloudStatus.Enabled = false;
                 LaunchBackGroundCloudWorker();
-                tmrCloudStatus.Enabled = true;
+                if (!m_bCloudPollingStopped)
+                {
+                    tmrCloudStatus.Enabled = true;
+                }
             }
         }
 
@@ -282,6 +287,7 @@ namespace RAMV
             // stopped and must be restarted by StartCloudStatusTimer.
             if (m_eLists != Lists.AccountList)
             {
+                m_bCloudPollingStopped = true;
                 tmrCloudStatus.Enabled = false;
                 return;
             }
@@ -318,6 +324,7 @@ namespace RAMV
                             {
                                 // Invalid credentials stop polling entirely so the warning is
                                 // shown once instead of on every tick.
+                                m_bCloudPollingStopped = true;
                                 tmrCloudStatus.Enabled = false;
                                 CMessageBox.Show(m_oResourceManger.GetResourceString(Constants.CLOUDCARDTIMERROR, Constants.CLOUDCARDTIMERRORTARGET), m_oResourceManger.GetResourceString(Constants.WARNINGS, Constants.WARNINGSTARGET),
                                        System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
@@ -351,31 +358,52 @@ namespace RAMV
                     DataView dvPanelData = null;
 
                     // The grid's DataSource is read and written only on the UI thread, so the
-                    // whole body is marshalled with BeginInvoke; the DoWork thread returns at once
-                    // and does not wait for this delegate to run.
-                    dgList.BeginInvoke(new MethodInvoker(delegate ()
+                    // grid work is marshalled with Invoke after the network calls have run on the
+                    // DoWork thread, which waits for this delegate to finish.
+                    bool bPaired = IsOSTPaired;
+                    ValidateRegisterOSTResult objValidateRegisterOSTRes = null;
+                    bool bTestPanelRegistered = false;
+                    if (bPaired)
+                    {
+                        webBridgeHandler = new WebBridgeServiceHandler();
+                        objValidateRegisterOSTRes = webBridgeHandler.ExecuteGetRegisterAndLoginOST();
+                    }
+                    else
+                    {
+                        try
+                        {
+                            // The client ID must be set before RegisterTestPanel so the test
+                            // registration is made under that identity.
+                            cloudservice.ClientID = Constants.NASPPHONE;
+                            string info;
+                            // The out info text is not used; the call is made for its side
+                            // effects before the grid is refreshed.
+                            cloudservice.RegisterTestPanel(0, out info);
+                            bTestPanelRegistered = true;
+                        }
+                        catch (Exception ex)
+                        {
+                            var msg = ex.Message;
+                        }
+                    }
+                    dgList.Invoke(new MethodInvoker(delegate ()
                     {
                         dvPanelData = (DataView)dgList.DataSource;
-                        if (IsOSTPaired)
+                        if (bPaired)
                         {
-                            webBridgeHandler = new WebBridgeServiceHandler();
-                            ValidateRegisterOSTResult objValidateRegisterOSTRes = webBridgeHandler.ExecuteGetRegisterAndLoginOST();
                             // A code of 0 is treated as a successful OST login; any other code is
                             // turned into a message through HandleErrorResponse and shown as not
                             // at cloud.
                             if (objValidateRegisterOSTRes.Code == 0)
                             {
                                 //Make all of the grid rows as At Cloud by those internal guid received from the cloud information.
-                                for (int i = 0; i < objValidateRegisterOSTRes.PanelSummaryList.Count; i++)
+                                for (int i = 0; i < dvPanelData.Count; i++)
                                 {
                                     List<PanelSummay> listPanelSummary = objValidateRegisterOSTRes.PanelSummaryList;
                                     foreach (PanelSummay data in listPanelSummary)
                                     {
-                                        // Each row index i is compared against every panel
-                                        // summary, and i runs up to the summary count, so the grid
-                                        // must hold at least as many rows as the cloud returned
-                                        // summaries or the indexer throws, which the outer catch
-                                        // swallows.
+                                        // Each grid row index i is compared against every panel
+                                        // summary returned by the cloud.
                                         if (dvPanelData[i][Constants.AccountTableInternalGuidColumn].Equals(new Guid(data.InternalID)))
                                         {
                                             dvPanelData[i][Constants.AccountTableCloudPanelIdColumn] = data.PanelID;
@@ -420,15 +448,11 @@ namespace RAMV
                             m_oResourceManger.GetResourceString(Constants.MAINCRUX, Constants.CLOUDLOGINSUCCESS);
                             try
                             {
-                                // The client ID must be set before RegisterTestPanel so the test
-                                // registration is made under that identity.
-                                cloudservice.ClientID = Constants.NASPPHONE;
-                                string info;
-                                // The out info text is not used; the call is made for its side
-                                // effects before the grid is refreshed.
-                                cloudservice.RegisterTestPanel(0, out info);
-                                AtCloudPanel(firstVisibleRow, IsRegistered, IsConnected, e, null, cloudStatus);
-                                m_oResourceManger.GetResourceString(Constants.MAINCRUX, Constants.CLOUDLOGINSUCCESS);
+                                if (bTestPanelRegistered)
+                                {
+                                    AtCloudPanel(firstVisibleRow, IsRegistered, IsConnected, e, null, cloudStatus);
+                                    m_oResourceManger.GetResourceString(Constants.MAINCRUX, Constants.CLOUDLOGINSUCCESS);
+                                }
                             }
                             catch (Exception ex)
                             {
@@ -600,10 +624,9 @@ namespace RAMV
         #region Open Configuration Assistant
         private void oMIOpenConfigAssistant_Click(object sender, System.EventArgs e)
         {
-            // The key is opened writable and dereferenced without a null check, so a missing
-            // registry path throws here.
-            RegistryKey oKey = Registry.LocalMachine.OpenSubKey(Constants.RAMVREGISTRYPATH, true);
-            bool CheckboxStatus = Convert.ToBoolean(oKey.GetValue(Constants.NoCloudConnection));
+            // The key is opened read-only; a missing registry path gives an unchecked status.
+            RegistryKey oKey = Registry.LocalMachine.OpenSubKey(Constants.RAMVREGISTRYPATH);
+            bool CheckboxStatus = oKey != null && Convert.ToBoolean(oKey.GetValue(Constants.NoCloudConnection));
             ConfigAssistant(CheckboxStatus);
         }
 
