@@ -332,7 +332,7 @@ namespace RAMV
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.InnerException.Message);
+                MessageBox.Show((ex.InnerException ?? ex).Message);
             }
             if (chkEnableCloud.Checked)
             {
