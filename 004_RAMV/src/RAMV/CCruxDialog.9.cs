@@ -372,7 +372,7 @@ namespace RAMV
             }
             catch (System.Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(ex.InnerException.Message);
+                System.Windows.Forms.MessageBox.Show((ex.InnerException ?? ex).Message);
             }
 
 
