@@ -136,12 +136,12 @@ namespace RAMV
                 if (!isNotepadProcess)
                 {
                     // When the file does not exist nothing opens and no message is shown.
-                    if (System.IO.File.Exists(LogFilePath + DATFILE_CONVERSIONLOG))
+                    if (System.IO.File.Exists(LogFilePath))
                     {
                         Process objNotepad = new Process();
                         // The file path itself is started, so the shell opens it with whatever
                         // program is associated with .log files.
-                        ProcessStartInfo objNotepadStart = new ProcessStartInfo(LogFilePath + DATFILE_CONVERSIONLOG);
+                        ProcessStartInfo objNotepadStart = new ProcessStartInfo(LogFilePath);
                         objNotepad.StartInfo = objNotepadStart;
                         objNotepad.Start();
                     }
