@@ -562,16 +562,16 @@ namespace RAMV
                     {
                         SQLConn.Open();
                         SQLCmd = new SqlCommand("select panelType from panel where IntrusionPanelGUID=@IntrusionPanelGUID", SQLConn);
-                        SQLCmd.Parameters.AddWithValue("@IntrusionPanelGUID", sDatFileName);
+                        SQLCmd.Parameters.AddWithValue("@IntrusionPanelGUID", sPanelGUID);
                         int panelType = (int)SQLCmd.ExecuteScalar();
                         SQLCmd.Dispose();
                         SQLCmd = new SqlCommand("select AccountDat from accountsDatFiles where PanelType=@PanelType", SQLConn);
-                        SQLCmd.Parameters.AddWithValue("@PanelType", sDatFileName);
+                        SQLCmd.Parameters.AddWithValue("@PanelType", panelType);
                         string defaultdatFile = SQLCmd.ExecuteScalar().ToString();
                         SQLCmd.Dispose();
                         // Reads the content of the dat file from the database
                         SQLCmd = new SqlCommand("select Data from CONFIGMANAGERFILES where Path=@Path", SQLConn);
-                        SQLCmd.Parameters.AddWithValue("@Path", panelType.ToString());
+                        SQLCmd.Parameters.AddWithValue("@Path", defaultdatFile);
                         SqlDataReader oFileData = SQLCmd.ExecuteReader();
                         // If several rows match the path, the last one read wins. If none match,
                         // the previous content of filename is written.
