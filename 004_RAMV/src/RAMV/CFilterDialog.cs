@@ -95,8 +95,8 @@ namespace RAMV
             txtAreaNo.Text = m_oFilterData.AreaNo ;
             txtDetails.Text = m_oFilterData.Details ;
             
-            // This keeps a reference to the filter data's own group list. FillEventGroups and OK
-            // edit that same list in place.
+            // This keeps a reference to the filter data's own group list. FillEventGroups edits
+            // that same list in place, and OK works on a copy of it.
             oEventGroups = m_oFilterData.EventGroups;
             cmbPanelName.Text = m_oFilterData.PanelName ;
             txtPanelType.Text = m_oFilterData.PanelType ;
@@ -506,6 +506,7 @@ namespace RAMV
 
         private void cmdOK_Click(object sender, System.EventArgs e)
         {
+            oEventGroups = new ArrayList(oEventGroups);
             for(int i=0;i<lstEventGroups.Items.Count;i++)
             {
                 if(lstEventGroups.GetItemChecked(i))
