@@ -422,7 +422,8 @@ namespace RAMV
 								char[] TempCharArray;
 								TempCharArray=new char[2]{'½','\n'};
 								string[] TempStringArray=row[CDataBaseConstants.CLOSINGSCHEDULE_FLD_REMARKS].ToString().Trim().Split(TempCharArray,4);
-								oTempArrayList.Add(TempStringArray[1].Trim());
+								if(TempStringArray.Length>1)
+									oTempArrayList.Add(TempStringArray[1].Trim());
 							}
 						}
 						else if(((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName == CDataBaseConstants.CALENDARSCHEDULE_FLD_PANELNAME)
@@ -432,7 +433,8 @@ namespace RAMV
 								char[] TempCharArray;
 								TempCharArray=new char[2]{'½','\n'};
 								string[] TempStringArray=row[CDataBaseConstants.CLOSINGSCHEDULE_FLD_REMARKS].ToString().Trim().Split(TempCharArray,4);
-								oTempArrayList.Add(TempStringArray[2].Trim());
+								if(TempStringArray.Length>2)
+									oTempArrayList.Add(TempStringArray[2].Trim());
 							}
 						}
 						else if(((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName == CDataBaseConstants.TRIGGERIP_FLD_PANELNAME)
@@ -442,7 +444,8 @@ namespace RAMV
 								char[] TempCharArray;
 								TempCharArray=new char[2]{'½','\n'};
 								string[] TempStringArray=row[CDataBaseConstants.CLOSINGSCHEDULE_FLD_REMARKS].ToString().Trim().Split(TempCharArray,4);
-								oTempArrayList.Add(TempStringArray[3].Trim());
+								if(TempStringArray.Length>3)
+									oTempArrayList.Add(TempStringArray[3].Trim());
 							}
 						}
 					}
@@ -828,6 +831,7 @@ namespace RAMV
 					((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName==CDataBaseConstants.AREA_TABLE_FLD_AREANNAME||
 					((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName==CDataBaseConstants.PANELGROUP_TABLE_FLD_GROUPNAME||
 					((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName==CDataBaseConstants.REMOTEACCT_TABLE_FLD_PANELNAME||
+					((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName==CDataBaseConstants.ACCOUNTINFO_TABLE_FLD_PANELNAME||
 					((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName==CDataBaseConstants.VERIFICATION_TABLE_FLD_CAPACCTNAME||
 					((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName==CDataBaseConstants.CLOSINGSCHEDULE_FLD_PANELNAME||
 					((SListDetails)cmbSearchIn.SelectedItem).DatabaseFieldName==CDataBaseConstants.CALENDARSCHEDULE_FLD_PANELNAME||
