@@ -699,7 +699,7 @@ namespace RAMV
                         }
                         else
                         {
-                            m_sUIResourcesLoaded = "";
+                            m_sUIResourcesLoaded = System.Threading.Thread.CurrentThread.CurrentUICulture.Name.ToUpper();
                         }
                     }
                     else //OOPS! something went wrong. Let's read it from the Dll's resource file;
@@ -786,6 +786,8 @@ namespace RAMV
             m_oMessageBoxDefaultButton = oMessageBoxDefaultButton;
             m_bMessageBoxDefaultOptionsSet = true;
             m_oMessageBoxDefaultOptions = oMessageBoxDefaultOptions;
+            m_ShowLink = showLinkLabel;
+            chkShowOnce.Visible = showCheckBox;
             return ShowMessageBox(sText);
         }
 
