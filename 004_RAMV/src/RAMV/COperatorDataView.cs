@@ -745,8 +745,13 @@ namespace RAMV
 				{
 					txtPassword.Visible =false;
 					txtConfirmPassword.Visible=false;
+					txtPassword.TextChanged -= new System.EventHandler(this.txtPassword_TextChanged);
+					txtConfirmPassword.TextChanged -= new System.EventHandler(this.txtPassword_TextChanged);
 					txtConfirmPassword.Text =CTSTextFileConstants.SPACE;
 					txtPassword.Text =CTSTextFileConstants.SPACE;
+					sOldPassword = CTSTextFileConstants.SPACE;
+					txtPassword.TextChanged += new System.EventHandler(this.txtPassword_TextChanged);
+					txtConfirmPassword.TextChanged += new System.EventHandler(this.txtPassword_TextChanged);
 				}
 				else
 				{
@@ -920,7 +925,7 @@ namespace RAMV
 								}
 								ologInfo.WriteLog("COperatorDataView", "btnOk_Click", "Password validating.");
 								oPasswordPolicyErrorHandler = oPasswordPolicyHandler.ValidatePasswordRules(txtConfirmPassword.Text);
-								if (oPasswordPolicyErrorHandler != null)
+								if (txtConfirmPassword.Visible && oPasswordPolicyErrorHandler != null)
 								{
 									if (oPasswordPolicyErrorHandler.MinimumLengthError || oPasswordPolicyErrorHandler.SpecialCharacterLengthError ||
 										oPasswordPolicyErrorHandler.NumericLengthError || oPasswordPolicyErrorHandler.UppercaseLengthError)
