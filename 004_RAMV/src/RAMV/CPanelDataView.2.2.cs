@@ -269,6 +269,11 @@ namespace RAMV
             {
                 CErrorLog.GetInstance().ShowMessage(exc);
             }
+            catch (FormatException)
+            {
+                txtAck1.Text = m_oPanelData.Ack1.ToString();
+                CErrorLog.GetInstance().ShowMessage(new RAMVGeneralException(m_oResourceManger.GetResourceString("RAMV", "ACK_RANGE_ERROR_MSG")));
+            }
         }
 
         private void txtAck2_Enter(object sender, EventArgs e)
@@ -444,7 +449,7 @@ namespace RAMV
             }
             else if ((nActionMask & (int)UOMActions.PANELSYNCNEVER) == (int)UOMActions.PANELSYNCNEVER)
             {
-                cmbPanelSync.SelectedIndex = 0;
+                cmbPanelSync.SelectedIndex = (cmbPanelSync.Items.Count > 3 && m_oPanelData.PanelType != (short)PanelType.GV2 && m_oPanelData.PanelType != (short)PanelType.GV3) ? 3 : 0;
 
             }
             else if ((nActionMask & (int)UOMActions.CLOSEONLY) == (int)UOMActions.CLOSEONLY)
