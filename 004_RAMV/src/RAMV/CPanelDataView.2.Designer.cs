@@ -276,11 +276,12 @@ namespace RAMV
 
                             m_oPanelData.iDayLightSavingTime = ((KeyValuePair<string, int>)cbodaylightsaving.SelectedItem).Value;
 
-                            string s = "[\\(\\+][0-9][0-9][\\:]";
+                            string s = "[\\(\\+\\-][0-9][0-9][\\:]";
                             System.Text.RegularExpressions.Match matchoffsetHrsMins =
                                 System.Text.RegularExpressions.Regex.Match(offsetHrsMins,
                                         s,
                                         System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.ExplicitCapture);
+                            if (matchoffsetHrsMins.Success)
                             {
                                 string timezone = offsetHrsMins.Replace(matchoffsetHrsMins.Value, "").ToString().Replace("00 ", "");
                                 if (timezone == "(GMT) Greenwich Mean Time  Dublin  Edinburgh  Lisbon  London")
@@ -665,8 +666,8 @@ namespace RAMV
                     cmbVPN.SelectedItem = item;
                 }
             }
-            cmbVPN.ValueMember = "Id";
-            cmbVPN.DisplayMember = "Name";
+            cmbVPN.ValueMember = "Item1";
+            cmbVPN.DisplayMember = "Item2";
 
             s_timeWindow = (m_oPanelData.TimeWindowAssignment);
             panel_sync_option = m_oPanelData.PanelSyncOption;
