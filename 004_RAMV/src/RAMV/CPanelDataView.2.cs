@@ -631,8 +631,8 @@ namespace RAMV
         {
             bool paired = false;
 
-            // The key is opened with write access. A missing key or value gives false.
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(__Primary.Constants.CRegistryPath.ENTERPRISE_SYNC_SETTING_PATH, true);
+            // The key is opened with read access. A missing key or value gives false.
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(__Primary.Constants.CRegistryPath.ENTERPRISE_SYNC_SETTING_PATH, false);
 
             if (key != null)
             {
