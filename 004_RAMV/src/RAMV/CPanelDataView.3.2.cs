@@ -130,7 +130,8 @@ namespace RAMV {
                             oDataTableDataPlan.Rows.Add(row);
 
                             //set the plan if there was a standard plan from the initial query.
-                            if (int.Parse(oCellularDataPlan.PlanID) == nPlanId) {
+                            int nParsedPlanId;
+                            if (int.TryParse(oCellularDataPlan.PlanID, out nParsedPlanId) && nParsedPlanId == nPlanId) {
                                 nSelectedPlanIndex = nIndex;
                             }
                             //Increment nIndex to get returned DataPlan
@@ -620,9 +621,10 @@ namespace RAMV {
             string strVersion = string.Empty;
 
             if (ValidateCellularService(oClient)) {
-                // The wait cursor is reset by hand on every branch below, because this method has
-                // no finally block.
+                // The wait cursor is reset by hand on every branch below, and again in the finally
+                // block if an exception is thrown.
                 Cursor = Cursors.WaitCursor;
+                try {
 
                 RPSCellular.Cellular.WSConnectionStatus status = RPSCellular.Cellular.WSConnectionStatus.WSConnectError;
 
@@ -750,6 +752,14 @@ namespace RAMV {
                     CMessageBox.Show(errMsg, gTranslator.GetString("sCellularOTASP"),
                                        MessageBoxButtons.OK,
                                        MessageBoxIcon.Warning);
+                }
+                } catch (Exception ex) {
+                    CMessageBox.Show(ex.Message,
+                                        gTranslator.GetString("ConnectionError"),
+                                         MessageBoxButtons.OK,
+                                         MessageBoxIcon.Error);
+                } finally {
+                    Cursor = Cursors.Default;
                 }
             } else {
                 Cursor = Cursors.Default;
