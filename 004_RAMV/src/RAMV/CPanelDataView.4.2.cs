@@ -611,6 +611,7 @@ namespace RAMV
             string successfulCBSCallMessage = CGlobalSettings.GetDefaultMessage(MessageKeys.IDD_PANEL_DATA_VIEW, MessageKeys.CLOUD_MSG_REGISTRATION_EMAIL_SENT);
             RPSCloud.CloudRestfulService cloudservice = new RPSCloud.CloudRestfulService(CGlobalSettings.GetFolderValue(FolderType.FACP), CloudServices.Instance(Process.GetCurrentProcess().Id.ToString()).CredentialType);
             string resultMessage = string.Empty;
+            bool bRegistered = false;
 
             try
             {
@@ -704,6 +705,7 @@ namespace RAMV
                             // Registration is done, so the button is disabled; this also makes any
                             // later click return at the proxy-check guard.
                             btnRegister.Enabled = false;
+                            bRegistered = true;
                             if (CGlobalSettings.Instance.GetStatus(GlobalSettingKeys.CLOUD_ExtendAccessTokenAtLoginLogout) != null)
                             {
                                 CGlobalSettings.Instance.SetStatus(GlobalSettingKeys.CLOUD_ExtendAccessTokenAtLoginLogout, true);
@@ -726,7 +728,7 @@ namespace RAMV
             catch (RPSCloud.Exceptions.CBSRestException cex)
             {
                 // A CBS exception with no TextMessage adds nothing to the result.
-                // cloudConnectionStatus stays Success, and CLOUD_ENABLED is still set below.
+                // cloudConnectionStatus stays Success, but CLOUD_ENABLED is set below only after a completed registration.
                 if (cex.TextMessage != null)
                 {
                     cloudConnectionStatus = ConvertConnectionStatustoCBSStatus(cex.ConnectionStatus);
@@ -746,9 +748,8 @@ namespace RAMV
                 ConfigurationData.ConfigureItemSelectionManager.Instance.IsTreeViewNodeItemClicked = false;
             }
 
-            // Also true when registration was skipped or returned no token, because the status
-            // starts as Success and only changes on a post or a CBS exception.
-            if (cloudConnectionStatus.Equals(RPSCloud.CloudRestfulService.CloudConnectionStatus.Success))
+            // True only when the registration completed and the status is still Success.
+            if (bRegistered && cloudConnectionStatus.Equals(RPSCloud.CloudRestfulService.CloudConnectionStatus.Success))
             {
                 CGlobalSettings.Instance.SetStatus(GlobalSettingKeys.CLOUD_ENABLED, true);
             }
@@ -837,6 +838,7 @@ namespace RAMV
             RPSCloud.CloudRestfulService.CloudConnectionStatus connectionstatus = RPSCloud.CloudRestfulService.CloudConnectionStatus.HTTPRequestAttemptExceeded;
             //defect 153325 added retry until 3 attempts of error cbs100305
             bool breturn = true;
+            bool bRevoked = false;
             // Counts revoke attempts. Exit happens either on a non-Forbidden response or once
             // count passes 3, which gives at most four calls.
             int count = 0;
@@ -850,6 +852,7 @@ namespace RAMV
                     if (response != HttpStatusCode.Forbidden)
                     {
                         breturn = false;
+                        bRevoked = true;
                     }
                 }
                 catch (RPSCloud.Exceptions.CBSRestException cbsRestException)
@@ -871,7 +874,7 @@ namespace RAMV
             }
             
             // We are removing the rsc token after PostAuthenticationToken (in method GetTokenFromCBS). So after, cloudService.RevokeAuthenticationToken call success,  set m_oPanelData.AccountPanelMappingData.RSCToken = null;
-            if (count < 4 && !breturn)
+            if (bRevoked)
             {
                 m_oPanelData.AccountPanelMappingData.RSCToken = null;
             }
