@@ -386,7 +386,7 @@ namespace RAMV
 
             while (!bLoop)
             {
-                DataRow[] r2 = dataTable.Select(Strings.DEFAULT_STRING_PANEL_NAME_FILTER + szNewPND + Strings.DEFAULT_STRING_CLOSE);
+                DataRow[] r2 = dataTable.Select(Strings.DEFAULT_STRING_PANEL_NAME_FILTER + szNewPND.Replace("'", "''") + Strings.DEFAULT_STRING_CLOSE);
                 if (r2 != null && r2.Length>0)
                 {
                     szNewPND = szPND + Strings.DEFAULT_STRING_SURFIX_UNIQUENAME + counter.ToString();
@@ -709,7 +709,7 @@ namespace RAMV
             else if ((lActionMask & RAMV.DataStorage.CUOMData.UOM_PANELSYNC_BACKDOORBIT_MASK) ==
                 RAMV.DataStorage.CUOMData.UOM_PANELSYNC_BACKDOORBIT_MASK)
                 {
-                    cmbPanelSync.SelectedIndex =0;
+                    cmbPanelSync.SelectedIndex = 3;
                 }
             else if ((lActionMask & RAMV.DataStorage.CUOMData.UOM_PANELSYNC_STOPBIT_MASK) ==
                 RAMV.DataStorage.CUOMData.UOM_PANELSYNC_STOPBIT_MASK)
