@@ -202,8 +202,8 @@ namespace RAMV
         catch (CBSRestException cbsexp)
         {
 
-          // An expired or invalid auth token is reported here and the flow continues with
-          // paneldetail still null, so only the final message box runs. Every other REST error is
+          // An expired or invalid auth token is reported here and the method returns without the
+          // final message box. Every other REST error is
           // rethrown to the outer handler, which shows its status.
           if (cbsexp.ConnectionStatus == CBSEnums.ConnectionStatus.AuthToken_Expired_OR_Not_Valid)
           {
@@ -212,6 +212,7 @@ namespace RAMV
             this.lblLicenseStatusValue.Text = RAMVConstants.CNotApplicable;
             status = this.ConvertConnectionStatustoCBSStatus(cbsexp.ConnectionStatus);
             this.DisplayPanelCloudStatus(status);
+            return;
           }
           else
           {
@@ -312,7 +313,11 @@ namespace RAMV
         this.DisplayPanelCloudStatus(status);
 
       }
-      catch (Exception er) { }
+      catch (Exception er)
+      {
+        CLogFileManager.GetInstance().WriteExceptionLog(er, CDataViewConstants.CLogNameCPanelDataView, CDataViewConstants.CLogMessageGetCloudDetailsSuccess);
+        RAMV.UTIL.CMessageBox.Show(er.Message, RAMVConstants.CProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+      }
       finally
       {
         this.Cursor = Cursors.Default;
