@@ -600,7 +600,7 @@ namespace RAMV
                 {
                     panelSyncOption = 2;
                 }
-                else if ((lSyncOption & 1024) == 1024)
+                else if ((lSyncOption & 1024) == 1024 || (lSyncOption & 4096) == 4096)
                 {
                     panelSyncOption = 3;
                 }
