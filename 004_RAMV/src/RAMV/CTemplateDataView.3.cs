@@ -280,9 +280,9 @@ namespace RAMV
                 }
             }
 
-            if (e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return && cboTimeZone.SelectedItem != null)
             {
-                // SelectedItem must be non-null when Return is pressed, or this throws.
+                // Return is handled only while an item is selected.
                 string sName = cboTimeZone.SelectedItem.Col2;
 
                 txtRegionName.Text = cboTimeZone.SelectedItem.Col2.Trim();
