@@ -97,7 +97,7 @@ namespace RAMV
                                 }
                                 oDataRow[RAMV.DataStorage.CCellularConstant.CELLULAR_PLAN_NAME] = String.Format(CResourceManger.GetResourceString(CCommonConstants.TXT_DATAPLAN_FORMAT), x.PlanID, planName);
                                 oDataRow[RAMV.DataStorage.CCellularConstant.CELLULAR_PLAN_ID] = x.PlanID.ToString();
-                                oDataRow[RAMV.DataStorage.CCellularConstant.CELLULAR_PLAN_SIMPLE_NAME] = x.SimpleName.ToString();
+                                oDataRow[RAMV.DataStorage.CCellularConstant.CELLULAR_PLAN_SIMPLE_NAME] = x.SimpleName ?? string.Empty;
                                 oDataRow[RAMV.DataStorage.CCellularConstant.CELLULAR_PLAN_NAME_DETAIL] = x.Name.ToString();
                                 oDataRow[RAMV.DataStorage.CCellularConstant.CELLULAR_PLAN_DATA] = x.DataPlanMax.ToString();
                                 oDataRow[RAMV.DataStorage.CCellularConstant.CELLULAR_PLAN_MESSAGE] = x.SMSMax.ToString();
