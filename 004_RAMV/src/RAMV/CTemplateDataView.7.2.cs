@@ -312,8 +312,10 @@ namespace RAMV
                 convertConStatus = ConvertConnectionStatustoCBSStatus(ex.ConnectionStatus);
                 DisplayPanelCloudStatus(convertConStatus);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                CLogFileManager.GetInstance().WriteExceptionLog(ex, ResourceOptionConstants.ID_LOGFILE_GENERAL, ResourceOptionConstants.ID_LOGFILE_GATEWAY_STATUS);
+                CMessageBox.Show(ex.Message, ResourceOptionConstants.ID_REGISTER_ERROR_TITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
