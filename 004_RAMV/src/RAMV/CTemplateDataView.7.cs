@@ -299,7 +299,7 @@ namespace RAMV
                     cloudstatus = CloudConnectionStatus.ProxyAuthenticationFailed;
                     break;
                 case CBSEnums.ConnectionStatus.Disconnected:
-                    cloudstatus = CloudConnectionStatus.Connected;
+                    cloudstatus = CloudConnectionStatus.NotConnected;
                     break;
                 case CBSEnums.ConnectionStatus.ErrorRequest:
                     cloudstatus = CloudConnectionStatus.NotConnected;
