@@ -105,7 +105,7 @@ namespace RAMV
                 lblCustomText2.Text = m_oResourceManger.GetResourceString("RAMV::10323", "Custom Text 2");
                 lblCustomText3.Text = m_oResourceManger.GetResourceString("RAMV::10324", "Custom Text 3");
                 lblCustomTextDetails.Text = m_oResourceManger.GetResourceString("RAMV::10325", "Custom Text Details");
-                btnUpdate.Text = m_oResourceManger.GetResourceString("RAMV::10320", "&Submit");
+                btnUpdate.Text = "&Update";
                 btnCancel.Text = m_oResourceManger.GetResourceString("COMMON::10002", "Ca&ncel");
                 Text = m_oResourceManger.GetResourceString("RAMV::10325", "Custom Text Details");
             }
