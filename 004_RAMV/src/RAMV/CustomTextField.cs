@@ -55,6 +55,7 @@ namespace RAMV
         /// </summary>
         public int DisplayDialog()
         {
+            m_selectedIndex = -1;
             ShowDialog();
             return m_selectedIndex;
         }
