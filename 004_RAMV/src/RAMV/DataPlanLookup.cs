@@ -75,7 +75,8 @@ namespace RAMV
         /// </summary>
         internal void Initialize()
         {
-            // Rows are appended to the existing list, which is not cleared first.
+            // The existing list is cleared first, then the rows are appended.
+            m_oCellularDataPLan.Clear();
             foreach (System.Data.DataRow objRow in CDatabaseManager.GetInstance().GetDataTable(TableType.CellularDataPlans).Rows)
             {
                 RAMV.DataStorage.CCellularDataPlan objData = RAMV.DataStorage.CCellularDataPlan.Create();
