@@ -299,10 +299,12 @@ namespace RAMV
                 lblCount.Visible = true;
                 this.ControlBox = true;
                 // Runs in finally, so the list is reloaded even when the loop was skipped or
-                // threw. A null result, returned when the query fails, also takes the else branch.
-                m_dtPifUpgradeFailedAccounts = GetPIFUpgradeFailedAccounts();
+                // threw. A null result, returned when the query fails, keeps the previous list.
+                DataTable dtReloaded = GetPIFUpgradeFailedAccounts();
+                if (dtReloaded != null)
+                    m_dtPifUpgradeFailedAccounts = dtReloaded;
                 this.lblProgressText.Text = string.Format("Re-Upgrade complete. {0} accounts successfully upgraded",
-                            (rowCount - NoOfSuccessfulUpgradation).ToString());
+                            NoOfSuccessfulUpgradation.ToString());
                 if (m_dtPifUpgradeFailedAccounts != null && m_dtPifUpgradeFailedAccounts.Rows.Count > 0)
                 {
                     string filePath1 = GlobalSettings.CGlobalSettings.GetResourcesFolder() + (string)"\\CriticalAlert.png";
