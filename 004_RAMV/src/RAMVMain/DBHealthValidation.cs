@@ -511,11 +511,23 @@ namespace RAMVMain
 
 
         /// <summary>
-        /// Only product type 3 counts as a server. Any failure reports the machine as a client.
+        /// Win32_OperatingSystem product type 2 (domain controller) or 3 (server) counts as a server.
+        /// Any failure reports the machine as a client.
         /// </summary>
         public static bool IsWindowsServer()
         {
-            try{ return GetProductType() == 3;}catch(Exception ex) { return false; }
+            try
+            {
+                using (ManagementObjectSearcher moSearch = new ManagementObjectSearcher("SELECT ProductType FROM Win32_OperatingSystem"))
+                {
+                    foreach (ManagementObject mo in moSearch.Get())
+                    {
+                        uint productType = Convert.ToUInt32(mo["ProductType"]);
+                        return productType == 2 || productType == 3;
+                    }
+                }
+                return false;
+            }catch(Exception ex) { return false; }
         }
     }
 }
