@@ -134,6 +134,7 @@ namespace RAMVMain
             {
                 objLogInfo.WriteExceptionLog(ex, ResourceIDs.EXCEPTION_LOCATION_BULK_FW_PANEL_CONFIG,
                                                 ResourceIDs.EXCEPTION_INFO_BULK_FW_PANEL_CONFIG_SEARCH);
+                this.EnableControls();
             }
             finally
             {
@@ -734,10 +735,9 @@ namespace RAMVMain
                                                      ResourceIDs.CATEGORY_ERROR_FILE_WRITE);
                             return false;
                         }
-                        // After each successful write, the stored check state of every modified
+                        // After each successful write, the stored check state of the written
                         // row is set to match its current tick.
-                        foreach (PanelFWMapping oDBPanelFWMapping in panelSelectionData)
-                            oDBPanelFWMapping.DBCheckState = oDBPanelFWMapping.IndividualPanelSelect;
+                        oPanelFWMapping.DBCheckState = oPanelFWMapping.IndividualPanelSelect;
                     }
                     return true;
                 }
