@@ -53,6 +53,11 @@ namespace FirmwareUpdate
             DataTable dAccount = null;
             dAccount = CDatabaseManager.GetInstance().GetDataTable(TableType.AllAccounts);
             string resultStr = string.Empty;
+            string firstTry = pnlName + "_back";
+            if (!pnlName.Contains("_back") && dAccount.Select("Name='" + firstTry.Replace("'", "''") + "'").Length > 0)
+            {
+                pnlName = firstTry;
+            }
             if (pnlName.Contains("_back"))
             {
                 // Only the text before the last "_back" is kept, so a name already carrying a
@@ -486,7 +491,7 @@ namespace FirmwareUpdate
         }
         /// <summary>
         /// Loads an account with its type-specific info, cellular list and cloud IDs. Any failure
-        /// is swallowed, and the result may be null or only partly filled.
+        /// is passed on to the caller.
         /// </summary>
         object GetAccountData(string oKey)
         {
@@ -561,6 +566,7 @@ namespace FirmwareUpdate
             }
             catch (Exception oEx)
             {
+                throw;
             }
 
             return oResult;
