@@ -324,12 +324,15 @@ namespace RPSServicePack
 
                     // CreateNew fails if the name is taken. The renames above have just freed
                     // these three names.
-                    FileStream fsNewRAMVMain = new FileStream(RPSBinPath + @"\RAMVMain.exe", FileMode.CreateNew);
-                    FileStream fsNewPanel = new FileStream(RPSBinPath + @"\DalleLix.dll", FileMode.CreateNew);
-                    FileStream fsNewPanelTLB = new FileStream(RPSBinPath + @"\DalleLix.tlb", FileMode.CreateNew);
+                    FileStream fsNewRAMVMain = null;
+                    FileStream fsNewPanel = null;
+                    FileStream fsNewPanelTLB = null;
 
                     try
                     {
+                        fsNewRAMVMain = new FileStream(RPSBinPath + @"\RAMVMain.exe", FileMode.CreateNew);
+                        fsNewPanel = new FileStream(RPSBinPath + @"\DalleLix.dll", FileMode.CreateNew);
+                        fsNewPanelTLB = new FileStream(RPSBinPath + @"\DalleLix.tlb", FileMode.CreateNew);
                         // GetManifestResourceStream returns null for an unknown name. Reading
                         // Length on null then throws into the rollback below.
                         Stream manifestResourceStreamRAMV = Assembly.GetExecutingAssembly().GetManifestResourceStream("RPS_6_11_ServicePack.RAMVMain.exe");
