@@ -144,7 +144,7 @@ namespace RPSCloud
         {
             try
             {
-                Microsoft.Win32.RegistryKey RPSRegistry = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Ixdalin\\RPS\\Setup", true);
+                Microsoft.Win32.RegistryKey RPSRegistry = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Ixdalin\\RPS\\Setup", false);
                 if (RPSRegistry != null)
                 {
                     CloudRestfulService.CIAMEnabled = Convert.ToBoolean(RPSRegistry.GetValue("CiamEnabled"));
@@ -997,7 +997,7 @@ namespace RPSCloud
                             var ex = new CBSRestException();
                             ex.StatusCode = response.StatusCode;
                             ex.ConnectionStatus = Enums.CBSEnums.ConnectionStatus.PanelNotConnected;
-                            return;
+                            throw ex;
                         }
                         else if (response.StatusCode == System.Net.HttpStatusCode.PreconditionFailed)
                         {
