@@ -160,7 +160,7 @@ namespace RPSCloud
             {
                 Microsoft.Win32.RegistryKey rkey;
             
-                rkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Ixdalin\\RPS\\Setup", true);
+                rkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Ixdalin\\RPS\\Setup", false);
                 
                 if (rkey != null)
                 {
