@@ -362,40 +362,51 @@ namespace RalsaRa
         {
             try
             {
-                this.Cursor = Cursors.WaitCursor;
-                lblUserInviteProgress.Text = m_oResourceManger.GetResourceString(Constants.STRID_INVITE_REGISTERING, Constants.INVITE_REGISTERING);
+                RunOnUI(() =>
+                {
+                    this.Cursor = Cursors.WaitCursor;
+                    lblUserInviteProgress.Text = m_oResourceManger.GetResourceString(Constants.STRID_INVITE_REGISTERING, Constants.INVITE_REGISTERING);
+                });
                 // Without a device ID nothing is sent. The controls are reset here and the run
                 // ends as cancelled.
                 string DevID = SelectedPanelInfo.GetDeviceID();
                 if (String.IsNullOrEmpty(DevID))
                 {
-                    btnSendInvite.Text = Constants.INVITE_CAPTION;
-                    btnSendInvite.Enabled = true;
-                    dgvUserInvite.Enabled = true;
-                    ResetInviteRelatedControls();
-                    EnableNonInviteRelatedControls();
+                    RunOnUI(() =>
+                    {
+                        btnSendInvite.Text = Constants.INVITE_CAPTION;
+                        btnSendInvite.Enabled = true;
+                        dgvUserInvite.Enabled = true;
+                        ResetInviteRelatedControls();
+                        EnableNonInviteRelatedControls();
+                    });
                     e.Cancel = true;
                     return;
                 }
-                for (int i = 0; i < dgvUserInvite.Rows.Count; i++)
+                RunOnUI(() =>
                 {
-                    if (bgWorkerInvite.CancellationPending == true)
+                    for (int i = 0; i < dgvUserInvite.Rows.Count; i++)
                     {
-                        e.Cancel = true;
-                        return;
+                        if (bgWorkerInvite.CancellationPending == true)
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
+                        // A row counts when any of first name, last name or email is non-empty. A
+                        // phone number alone does not make a row count. This matches the blank-row
+                        // rule in ValidateInputs that produced m_iTotalInvitesToBeAttempted.
+                        if (!String.IsNullOrEmpty(Convert.ToString(dgvUserInvite.Rows[i].Cells[0].Value).Trim())
+                            || !String.IsNullOrEmpty(Convert.ToString(dgvUserInvite.Rows[i].Cells[1].Value).Trim())
+                            || !String.IsNullOrEmpty(Convert.ToString(dgvUserInvite.Rows[i].Cells[2].Value).Trim()))
+                        {
+                            dgvUserInvite.Rows[i].Cells[5].Value = Status.Pending.ToString();
+                            dgvUserInvite.CurrentCell = dgvUserInvite.Rows[i].Cells[5];
+                            dgvUserInvite.CurrentCell.Selected = true;
+                        }
                     }
-                    // A row counts when any of first name, last name or email is non-empty. A
-                    // phone number alone does not make a row count. This matches the blank-row
-                    // rule in ValidateInputs that produced m_iTotalInvitesToBeAttempted.
-                    if (!String.IsNullOrEmpty(Convert.ToString(dgvUserInvite.Rows[i].Cells[0].Value).Trim())
-                        || !String.IsNullOrEmpty(Convert.ToString(dgvUserInvite.Rows[i].Cells[1].Value).Trim())
-                        || !String.IsNullOrEmpty(Convert.ToString(dgvUserInvite.Rows[i].Cells[2].Value).Trim()))
-                    {
-                        dgvUserInvite.Rows[i].Cells[5].Value = Status.Pending.ToString();
-                        dgvUserInvite.CurrentCell = dgvUserInvite.Rows[i].Cells[5];
-                        dgvUserInvite.CurrentCell.Selected = true;
-                    }
-                }
+                });
+                if (e.Cancel)
+                    return;
 
                 int iProgress = 0;
                 DataGridViewCellStyle changeRowColorStyle = new DataGridViewCellStyle();
@@ -404,7 +415,7 @@ namespace RalsaRa
                 DataGridViewCellStyle normalStyle = new DataGridViewCellStyle();
                 normalStyle.BackColor = Color.White;
                 normalStyle.SelectionBackColor = Color.White;
-                for (int i = 0; i < dgvUserInvite.Rows.Count; i++)
+                for (int i = 0; i < ReadOnUI(() => dgvUserInvite.Rows.Count); i++)
                 {
                     string sSelectedPhoneCountryCode = String.Empty;
                     if (bgWorkerInvite.CancellationPending == true)
@@ -414,31 +425,37 @@ namespace RalsaRa
                     }
 
                     // Only rows given a status by the first pass are sent.
-                    if (!String.IsNullOrEmpty(Convert.ToString(dgvUserInvite.Rows[i].Cells[5].Value)))
+                    if (!String.IsNullOrEmpty(ReadOnUI(() => Convert.ToString(dgvUserInvite.Rows[i].Cells[5].Value))))
                     {
-                        dgvUserInvite.Rows[i].Cells[5].Value = Status.Processing.ToString();
-                        dgvUserInvite.CurrentCell = dgvUserInvite.Rows[i].Cells[5];
-                        dgvUserInvite.CurrentCell.Selected = true;
-                        iProgress += 1;
-                        // Progress text reads, for example, the 2nd of 3 rows being attempted:
-                        // prefix, 2, separator, 3.
-                        lblUserInviteProgress.Text = Constants.C_INVITE_USERS_PROGRESSBAR_STRING + iProgress + Constants.C_INVITE_USERS_PROGRESSBAR_SEPARATOR + m_iTotalInvitesToBeAttempted;
+                        RunOnUI(() =>
+                        {
+                            dgvUserInvite.Rows[i].Cells[5].Value = Status.Processing.ToString();
+                            dgvUserInvite.CurrentCell = dgvUserInvite.Rows[i].Cells[5];
+                            dgvUserInvite.CurrentCell.Selected = true;
+                            iProgress += 1;
+                            // Progress text reads, for example, the 2nd of 3 rows being attempted:
+                            // prefix, 2, separator, 3.
+                            lblUserInviteProgress.Text = Constants.C_INVITE_USERS_PROGRESSBAR_STRING + iProgress + Constants.C_INVITE_USERS_PROGRESSBAR_SEPARATOR + m_iTotalInvitesToBeAttempted;
+                        });
 
                         try
                         {
-                            dgvUserInvite.Rows[i].DefaultCellStyle = changeRowColorStyle;
-                            dgvUserInvite.Rows[i].Selected = true;
                             Input input = new Input();
-                            input.firstName = Convert.ToString(dgvUserInvite.Rows[i].Cells[0].Value).Trim();
-                            input.lastName = Convert.ToString(dgvUserInvite.Rows[i].Cells[1].Value).Trim();
-                            input.emailAddress = Convert.ToString(dgvUserInvite.Rows[i].Cells[2].Value).Trim();
+                            RunOnUI(() =>
+                            {
+                                dgvUserInvite.Rows[i].DefaultCellStyle = changeRowColorStyle;
+                                dgvUserInvite.Rows[i].Selected = true;
+                                input.firstName = Convert.ToString(dgvUserInvite.Rows[i].Cells[0].Value).Trim();
+                                input.lastName = Convert.ToString(dgvUserInvite.Rows[i].Cells[1].Value).Trim();
+                                input.emailAddress = Convert.ToString(dgvUserInvite.Rows[i].Cells[2].Value).Trim();
+                            });
                             try
                             {
                                 // The dial code is the text between '(' and ')' in the combo
                                 // value. For a value "Name (123)", the split gives "Name ", "123",
                                 // "" and index 1 is "123". A value without parentheses throws,
                                 // which is logged and leaves the code empty.
-                                sSelectedPhoneCountryCode = (Convert.ToString(dgvUserInvite.Rows[i].Cells[3].Value).Split(new char[] { '(', ')' }))[1];
+                                sSelectedPhoneCountryCode = (ReadOnUI(() => Convert.ToString(dgvUserInvite.Rows[i].Cells[3].Value)).Split(new char[] { '(', ')' }))[1];
                             }
                             catch (Exception ex)
                             {
@@ -447,12 +464,12 @@ namespace RalsaRa
                             // An empty phone cell sends LookupText933 instead of a number. A phone
                             // without a parsed dial code gets PHONE_CODE_TOBEPREFIXED in front of
                             // it.
-                            if (String.IsNullOrEmpty(Convert.ToString(Convert.ToString(dgvUserInvite.Rows[i].Cells[4].Value).Trim())))
+                            if (String.IsNullOrEmpty(Convert.ToString(ReadOnUI(() => Convert.ToString(dgvUserInvite.Rows[i].Cells[4].Value)).Trim())))
                                 input.phoneNo = Localization.StringTable.LookupText933();
                             else if (String.IsNullOrEmpty(sSelectedPhoneCountryCode))
-                                input.phoneNo = Constants.PHONE_CODE_TOBEPREFIXED + Convert.ToString(dgvUserInvite.Rows[i].Cells[4].Value).Trim();
+                                input.phoneNo = Constants.PHONE_CODE_TOBEPREFIXED + ReadOnUI(() => Convert.ToString(dgvUserInvite.Rows[i].Cells[4].Value)).Trim();
                             else
-                                input.phoneNo = sSelectedPhoneCountryCode + Convert.ToString(dgvUserInvite.Rows[i].Cells[4].Value).Trim();
+                                input.phoneNo = sSelectedPhoneCountryCode + ReadOnUI(() => Convert.ToString(dgvUserInvite.Rows[i].Cells[4].Value)).Trim();
                             input.method = Constants.INVITE_CAPTION;
 
                             InviteRequestData obRequest = new InviteRequestData();
@@ -472,10 +489,10 @@ namespace RalsaRa
                             if (check)
                             {
                                 m_iInviteSuccessCount += 1;
-                                dgvUserInvite.Rows[i].Cells[5].Value = Status.Success.ToString();
+                                RunOnUI(() => dgvUserInvite.Rows[i].Cells[5].Value = Status.Success.ToString());
                             }
                             else
-                                dgvUserInvite.Rows[i].Cells[5].Value = Status.Failed.ToString();
+                                RunOnUI(() => dgvUserInvite.Rows[i].Cells[5].Value = Status.Failed.ToString());
 
                         }
                         catch (RPSOnlineServiceException rpsex)
@@ -483,23 +500,32 @@ namespace RalsaRa
                             this.logInfo.WriteExceptionLog(rpsex, Constants.C_MANAGEMOBILEUSERS_TITLE, Constants.INVITE_SENDER);
                             if (rpsex.InnerException != null)
                                 this.logInfo.WriteExceptionLog(rpsex.InnerException, Constants.C_MANAGEMOBILEUSERS_TITLE, Constants.INVITE_SENDER);
-                            dgvUserInvite.Rows[i].Cells[5].Value = Status.Failed.ToString();
-                            dgvUserInvite.Rows[i].Cells[5].ToolTipText = rpsex.Message;
+                            RunOnUI(() =>
+                            {
+                                dgvUserInvite.Rows[i].Cells[5].Value = Status.Failed.ToString();
+                                dgvUserInvite.Rows[i].Cells[5].ToolTipText = rpsex.Message;
+                            });
                         }
                         catch (Exception ee)
                         {
                             this.logInfo.WriteExceptionLog(ee, Constants.C_MANAGEMOBILEUSERS_TITLE, Constants.INVITE_SENDER);
                             if (ee.InnerException != null)
                                 this.logInfo.WriteExceptionLog(ee.InnerException, Constants.C_MANAGEMOBILEUSERS_TITLE, Constants.INVITE_SENDER);
-                            dgvUserInvite.Rows[i].Cells[5].Value = Status.Failed.ToString();
-                            dgvUserInvite.Rows[i].Cells[5].ToolTipText = CResourceManger.GetInstance().GetResourceString(Constants.STRID_INVITE_USER_GRAPHQL_ERROR_TITLE, Constants.INVITE_USER_GRAPHQL_ERROR_TITLE);
+                            RunOnUI(() =>
+                            {
+                                dgvUserInvite.Rows[i].Cells[5].Value = Status.Failed.ToString();
+                                dgvUserInvite.Rows[i].Cells[5].ToolTipText = CResourceManger.GetInstance().GetResourceString(Constants.STRID_INVITE_USER_GRAPHQL_ERROR_TITLE, Constants.INVITE_USER_GRAPHQL_ERROR_TITLE);
+                            });
                         }
                         finally
                         {
                             // The highlight marks only the row being sent and is removed whatever
                             // the outcome.
-                            dgvUserInvite.Rows[i].DefaultCellStyle = normalStyle;
-                            dgvUserInvite.Rows[i].Selected = true;
+                            RunOnUI(() =>
+                            {
+                                dgvUserInvite.Rows[i].DefaultCellStyle = normalStyle;
+                                dgvUserInvite.Rows[i].Selected = true;
+                            });
                         }
                     }
                 }
@@ -507,22 +533,28 @@ namespace RalsaRa
             catch (RPSOnlineServiceException rpsex)
             {
                 CErrorLog.GetInstance().ShowMessage((System.Exception)rpsex);
-                btnSendInvite.Text = Constants.INVITE_CAPTION;
-                btnSendInvite.Enabled = true;
-                dgvUserInvite.Enabled = true;
-                ResetInviteRelatedControls();
-                EnableNonInviteRelatedControls();
+                RunOnUI(() =>
+                {
+                    btnSendInvite.Text = Constants.INVITE_CAPTION;
+                    btnSendInvite.Enabled = true;
+                    dgvUserInvite.Enabled = true;
+                    ResetInviteRelatedControls();
+                    EnableNonInviteRelatedControls();
+                });
                 e.Cancel = true;
                 return;
             }
             catch (Exception ex)
             {
                 CErrorLog.GetInstance().ShowMessage((System.Exception)new RPSOnlineServiceException(RAMV.CResourceManger.GetInstance().GetResourceString((Constants.STRID_INVITE_USER_GRAPHQL_ERROR_TITLE), Constants.INVITE_USER_GRAPHQL_ERROR_TITLE), ex));
-                btnSendInvite.Text = Constants.INVITE_CAPTION;
-                btnSendInvite.Enabled = true;
-                dgvUserInvite.Enabled = true;
-                ResetInviteRelatedControls();
-                EnableNonInviteRelatedControls();
+                RunOnUI(() =>
+                {
+                    btnSendInvite.Text = Constants.INVITE_CAPTION;
+                    btnSendInvite.Enabled = true;
+                    dgvUserInvite.Enabled = true;
+                    ResetInviteRelatedControls();
+                    EnableNonInviteRelatedControls();
+                });
                 e.Cancel = true;
                 return;
             }
@@ -530,12 +562,15 @@ namespace RalsaRa
             {
                 // Runs on every exit, so the grid is never left disabled. It is left read-only so
                 // the statuses can be read but not edited.
-                if (!dgvUserInvite.Enabled)
+                RunOnUI(() =>
                 {
-                    dgvUserInvite.Enabled = true;
-                    dgvUserInvite.ReadOnly = true;
-                }
-                this.Cursor = Cursors.Default;
+                    if (!dgvUserInvite.Enabled)
+                    {
+                        dgvUserInvite.Enabled = true;
+                        dgvUserInvite.ReadOnly = true;
+                    }
+                    this.Cursor = Cursors.Default;
+                });
             }
         }
         #endregion
@@ -871,6 +906,21 @@ namespace RalsaRa
         }
         #endregion
 
+        #region UI Thread Access
+        private void RunOnUI(Action action)
+        {
+            if (InvokeRequired)
+                Invoke(action);
+            else
+                action();
+        }
+
+        private T ReadOnUI<T>(Func<T> read)
+        {
+            return InvokeRequired ? (T)Invoke(read) : read();
+        }
+        #endregion
+
         #region Remove User from Mobile Service API
         /// <summary>
         /// Non-service exceptions are wrapped in RPSOnlineServiceException, so the revoke loop sees
@@ -1053,7 +1103,7 @@ namespace RalsaRa
                 var globalIDOfSelectedCell = String.Empty;
                 if (gvManageUsersGridView.SelectedCells.Count > 0)
                 {
-                    globalIDOfSelectedCell = gvManageUsersGridView.SelectedCells[0].Value.ToString();
+                    globalIDOfSelectedCell = gvManageUsersGridView.SelectedCells[0].OwningRow.Cells[0].Value.ToString();
                 }
                 // Each click on first name, last name or email flips that column between ascending
                 // and descending. A first click sorts ascending, the next descending, the third
@@ -2391,9 +2441,9 @@ namespace RalsaRa
                 oUserRevokeInfo = new List<string>();
                 oUserRevokeGlobalID_Success = new List<string>();
                 oUserRevokeGlobalID_Failed = new List<string>();
-                this.Cursor = Cursors.WaitCursor;
+                RunOnUI(() => this.Cursor = Cursors.WaitCursor);
 
-                for (int i = 0; i < gvManageUsersGridView.Rows.Count; ++i)
+                for (int i = 0; i < ReadOnUI(() => gvManageUsersGridView.Rows.Count); ++i)
                 {
                     try
                     {
@@ -2404,10 +2454,10 @@ namespace RalsaRa
                             e.Cancel = true;
                             return;
                         }
-                        if (Convert.ToBoolean(gvManageUsersGridView.Rows[i].Cells[1].Value))
+                        if (ReadOnUI(() => Convert.ToBoolean(gvManageUsersGridView.Rows[i].Cells[1].Value)))
                         {
-                            ixdalinGlobalId = gvManageUsersGridView.Rows[i].Cells[0].Value.ToString();
-                            email = gvManageUsersGridView.Rows[i].Cells[4].Value.ToString();
+                            ixdalinGlobalId = ReadOnUI(() => gvManageUsersGridView.Rows[i].Cells[0].Value.ToString());
+                            email = ReadOnUI(() => gvManageUsersGridView.Rows[i].Cells[4].Value.ToString());
                             // A ticked row without a global ID is logged and skipped. It is not
                             // counted in the progress number or in either result list.
                             if (String.IsNullOrEmpty(ixdalinGlobalId))
@@ -2416,7 +2466,7 @@ namespace RalsaRa
                                 continue;
                             }
                             m_iValiduserForRevoke++;
-                            lblUserDeleteUpdate.Text = Constants.C_INVITE_USERS_PROGRESSBAR_STRING + m_iValiduserForRevoke + Constants.C_INVITE_USERS_PROGRESSBAR_SEPARATOR + m_iTotalSelectedUserForDeletion;
+                            RunOnUI(() => lblUserDeleteUpdate.Text = Constants.C_INVITE_USERS_PROGRESSBAR_STRING + m_iValiduserForRevoke + Constants.C_INVITE_USERS_PROGRESSBAR_SEPARATOR + m_iTotalSelectedUserForDeletion);
                             if (RemoveUserFromList(ixdalinGlobalId))
                             {
                                 oUserRevokeGlobalID_Success.Add(ixdalinGlobalId);
@@ -2461,7 +2511,7 @@ namespace RalsaRa
             }
             finally
             {
-                this.Cursor = Cursors.Default;
+                RunOnUI(() => this.Cursor = Cursors.Default);
             }
 
         }
