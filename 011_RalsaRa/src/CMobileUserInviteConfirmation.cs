@@ -111,7 +111,8 @@ namespace RalsaRa
                     {
                         // Keeps the text before the first line break and also drops the character
                         // just before it. For example, "Site A\r\nEquipID:7" becomes "Site A".
-                        fullDescription = oAccountData.Description.Substring(0, oAccountData.Description.IndexOf('\n') - 1);
+                        int lineBreakIndex = oAccountData.Description.IndexOf('\n');
+                        fullDescription = lineBreakIndex > 0 ? oAccountData.Description.Substring(0, lineBreakIndex - 1) : oAccountData.Description;
                         isEquipID = true;
                     }
                     else
