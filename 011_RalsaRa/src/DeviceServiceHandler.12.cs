@@ -180,10 +180,10 @@ namespace RalsaRa
                     catch (Exception ex)
                     {
                         // Any other error met while reading the errors, such as extensions that
-                        // cannot be read as a string, is logged here. The method then returns
-                        // normally, without storing an id or throwing.
+                        // cannot be read as a string, is logged here. It is then reported as the
+                        // generic service failure, without storing an id.
                         logInfo.WriteExceptionLog(ex, DeclareCL.CALLED_BY, DeclareCL.METHOD_INFO);
-                        return;
+                        throw new RPSOnlineServiceException(m_oResourceManger.GetResourceString(DeclareCL.WEB_SERVICE_NO_RESPONSE, DeclareCL.OTAU_API_FAILURE), ex);
                     }
                 }
                 // If response data exists
