@@ -128,19 +128,15 @@ namespace RalsaRa
 
                 #region door texts
                 PanelDataInfo.panelData.PanelTextData.PrimaryLanguage.DoorTextList = new List<Text>();
-                // Primary-language door texts are read only for the US1A_V10 panel type; for other
-                // types the list stays empty. The secondary-language door loop below has no such
-                // check.
-                if (PanelDataInfo.panelType == DeviceModelList.US1A_V10)
+                // Primary-language door texts are read for every panel type, as in the
+                // secondary-language door loop below.
+                PifParameterIndex = 45;
+                PageIndex = 1;
+                for (short DoorTextCount = 0; DoorTextCount < subItemInfo.TotalDoorsTextCount; DoorTextCount++)
                 {
-                    PifParameterIndex = 45;
-                    PageIndex = 1;
-                    for (short DoorTextCount = 0; DoorTextCount < subItemInfo.TotalDoorsTextCount; DoorTextCount++)
-                    {
-                        PanelPifD.IPifDef_GetParam(ref PifParameterIndex, ref DoorTextCount, ref PageIndex, ref RetValue);
-                        TextValue = RetValue.ToString().Split('\0')[0];
-                        PanelDataInfo.panelData.PanelTextData.PrimaryLanguage.DoorTextList.Add(new Text { index = DoorTextCount + 1, text = TextValue});
-                    }
+                    PanelPifD.IPifDef_GetParam(ref PifParameterIndex, ref DoorTextCount, ref PageIndex, ref RetValue);
+                    TextValue = RetValue.ToString().Split('\0')[0];
+                    PanelDataInfo.panelData.PanelTextData.PrimaryLanguage.DoorTextList.Add(new Text { index = DoorTextCount + 1, text = TextValue});
                 }
                 #endregion
 
@@ -703,10 +699,10 @@ namespace RalsaRa
             bool IsValid = false;
             try
             {
-                // The online setting is read from HKLM, and the key is opened for writing. A
+                // The online setting is read from HKLM, and the key is opened for reading. A
                 // missing key or value throws, and the error is then reported as a validation
                 // failure, not as "disabled".
-                if (!Convert.ToBoolean(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CRpsOnlserviceVariableConstant.ONLINE_REGISTRY_KEY, true).GetValue(CRpsOnlserviceVariableConstant.ONLINE_ENABLED_VALUE)))
+                if (!Convert.ToBoolean(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CRpsOnlserviceVariableConstant.ONLINE_REGISTRY_KEY, false).GetValue(CRpsOnlserviceVariableConstant.ONLINE_ENABLED_VALUE)))
                 {
                     logInfo.WriteLog(ClassName, MethodBase.GetCurrentMethod().Name, CLogMessageConstant.ONLINE_SERVICE_DISABLED);
                     return IsValid;
