@@ -18,7 +18,7 @@ namespace RalsaRa
         {
             logInfo.WriteLog(Level.INFO, "GetDeviceIDByProductID", "Entering function");
             String _sDeviceID = String.Empty;
-            String DataURL = this.url + "/query?query=SELECT * FROM DEVICEMODELS where PRODUCTID = " + ProductID;
+            String DataURL = this.url + "/query?query=" + Uri.EscapeDataString("SELECT * FROM DEVICEMODELS where PRODUCTID = '" + (ProductID ?? String.Empty).Replace("'", "''") + "'");
             try
             {
                 NetworkTest.SetUpProxy(UseProxy, ProxyURL, ProxyPort, true, String.Empty, String.Empty, String.Empty);
