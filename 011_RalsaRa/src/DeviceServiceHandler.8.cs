@@ -114,7 +114,7 @@ namespace RalsaRa
                             JObject joErrorResponse = JObject.Parse(JsonConvert.SerializeObject(graphQLResponse.Errors[iIndex]));
                             if (joErrorResponse[CLSConstants.ERROR_EXTENSIONS] != null)
                             {
-                                string errorExtensions = (string)joErrorResponse[CLSConstants.ERROR_EXTENSIONS];
+                                string errorExtensions = joErrorResponse[CLSConstants.ERROR_EXTENSIONS].ToString();
                                 // The first error whose extensions contain ERROR_CODE is reported
                                 // as the service-not-found message. The other errors are not
                                 // inspected.
