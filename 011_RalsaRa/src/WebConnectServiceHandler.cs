@@ -46,6 +46,7 @@ namespace RalsaRa
         string graph_resource = "<GRAPH_RESOURCE_ID>";
         CLogFileManager logInfo;
         MemoryMappedFile mmf_signalR;
+        MemoryMappedFile mmf_signalRCloud;
         BackgroundWorker m_bgw;
         BackgroundWorker m_CloudBgw;
         public string sCloudID;
@@ -353,8 +354,8 @@ namespace RalsaRa
                 if (SignalRToken != string.Empty)
                 {
                     var varBytesInput = Encoding.ASCII.GetBytes(SignalRToken);
-                    // mmf_signalR is shared with CreateMemoryMappedFileForCloud. Whichever name
-                    // was opened first stays in use until an empty token disposes the field.
+                    // mmf_signalR holds only this mapping; CreateMemoryMappedFileForCloud uses its
+                    // own field. The mapping stays in use until an empty token disposes the field.
                     if (mmf_signalR == null)
                     {
                         mmf_signalR = MemoryMappedFile.CreateOrOpen("MMF_SIGNALRUrl", 1 * 1024 * 1024);
@@ -365,6 +366,8 @@ namespace RalsaRa
                         // ASCII token plus 54 must fit in the 1 MB view, or WriteArray throws and
                         // the method returns false.
                         accessor.WriteArray(54, varBytesInput, 0, varBytesInput.Length);
+                        long tail = accessor.Capacity - 54 - varBytesInput.Length;
+                        accessor.WriteArray(54 + varBytesInput.Length, new byte[tail], 0, (int)tail);
                     }
                 }
                 else
@@ -844,21 +847,21 @@ namespace RalsaRa
                 if (SignalRToken != string.Empty)
                 {
                     var varBytesInput = Encoding.ASCII.GetBytes(SignalRToken);
-                    if (mmf_signalR == null)
+                    if (mmf_signalRCloud == null)
                     {
-                        mmf_signalR = MemoryMappedFile.CreateOrOpen("MMF_SIGNALRUrlOST", 1 * 1024 * 1024);
+                        mmf_signalRCloud = MemoryMappedFile.CreateOrOpen("MMF_SIGNALRUrlOST", 1 * 1024 * 1024);
                     }
-                    using (MemoryMappedViewAccessor accessor = mmf_signalR.CreateViewAccessor())
+                    using (MemoryMappedViewAccessor accessor = mmf_signalRCloud.CreateViewAccessor())
                     {
                         accessor.WriteArray(54, varBytesInput, 0, varBytesInput.Length);
                     }
                 }
                 else
                 {
-                    if (mmf_signalR != null)
+                    if (mmf_signalRCloud != null)
                     {
-                        mmf_signalR.Dispose();
-                        mmf_signalR = null;
+                        mmf_signalRCloud.Dispose();
+                        mmf_signalRCloud = null;
                     }
                 }
                 return true;
