@@ -54,10 +54,9 @@ namespace RalsaRa
 
                 request.Timeout = 30000; // allow 30 sec
 
-                // This replaces the process-wide default proxy for every later WebRequest in the
-                // AppDomain, not just this test. A run with useProxy false leaves an empty proxy
-                // in place, and a run with a proxy leaves that proxy in place.
-                WebRequest.DefaultWebProxy = new WebProxy(); // set web target to no proxy (empty), default is IE proxy
+                // The proxy is set on this request only; the process-wide default proxy for other
+                // WebRequests in the AppDomain is left as it is.
+                request.Proxy = new WebProxy(); // set web target to no proxy (empty), default is IE proxy
 
                 request.Credentials = new NetworkCredential();
                 
@@ -81,10 +80,8 @@ namespace RalsaRa
                         // site that asks for authentication gets the proxy account.
                         request.Credentials = wProxy.Credentials;
                     }
-                    // The request was created before this assignment, so it only picks up wProxy
-                    // if its proxy is resolved from the default when GetResponse runs.
-                    // request.Proxy is never set explicitly.
-                    WebRequest.DefaultWebProxy = wProxy;
+                    // wProxy is set explicitly on this request only.
+                    request.Proxy = wProxy;
                 }
 
                 using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
