@@ -253,7 +253,7 @@ namespace RalsaRa
                 foreach (XmlNode node in document.SelectNodes("Cameras/Camera"))
                 {
                     Cameranodes = node.ParentNode;
-                    originalUrl = Cameranodes["Url"].InnerText;
+                    originalUrl = (node["Url"] ?? Cameranodes["Url"]).InnerText;
                     row = dtCameraDetails.NewRow();
                     if (string.IsNullOrEmpty(node["CameraName"].InnerText))
                     {
@@ -349,8 +349,8 @@ namespace RalsaRa
                             {
                                 if (protocolString == "https://")
                                 {
-                                    row["Path"] = sample[1];
-                                    row["Port"] = 80;
+                                    row["Path"] = "/";
+                                    row["Port"] = sample[1];
                                 }
                                 else
                                 {
