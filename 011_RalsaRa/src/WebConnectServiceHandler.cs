@@ -854,6 +854,8 @@ namespace RalsaRa
                     using (MemoryMappedViewAccessor accessor = mmf_signalRCloud.CreateViewAccessor())
                     {
                         accessor.WriteArray(54, varBytesInput, 0, varBytesInput.Length);
+                        long tail = accessor.Capacity - 54 - varBytesInput.Length;
+                        accessor.WriteArray(54 + varBytesInput.Length, new byte[tail], 0, (int)tail);
                     }
                 }
                 else
