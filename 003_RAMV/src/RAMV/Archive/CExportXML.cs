@@ -1834,6 +1834,7 @@ namespace RAMV.Archive
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
 
         }
@@ -1936,6 +1937,7 @@ namespace RAMV.Archive
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 
@@ -2098,6 +2100,7 @@ namespace RAMV.Archive
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
 
         }
