@@ -106,6 +106,11 @@ namespace RAMV.Tests
                 rest.SendCallBackRequest(CBSEnums.RelayProtocolRPS, Panel, false, "", "127.0.0.1", 7700);
                 Assert.Equal("127.0.0.1", cloud.Data.panels[0].callbackIp);
                 Assert.Equal(7700, cloud.Data.panels[0].callbackPort);
+
+                // A panel that is not connected cannot call back: the service refuses (403), and so does the request.
+                cloud.Data.panels[0].connected = false;
+                var e = Assert.Throws<CBSRestException>(() => rest.SendCallBackRequest(CBSEnums.RelayProtocolRPS, Panel, false, "", "127.0.0.1", 7701));
+                Assert.Equal(CBSEnums.ConnectionStatus.PanelNotConnected, e.ConnectionStatus);
             }
         }
 

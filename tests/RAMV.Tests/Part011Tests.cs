@@ -346,14 +346,12 @@ namespace RAMV.Tests
 
         // The panel engine (host) hands its PIF object to the import; the person picks a camera file exported with
         // a password (8 header bytes, the AES IV, then the settings encrypted) and continues.
-        [Fact]
-        public void IpCamerasImportIntoThePanelsPif()
+        static RpsTLB.IPifDef ImportCameras(string xml)
         {
             string file = Path.GetTempFileName();
             byte[] key = new byte[16];
             using (var sha = System.Security.Cryptography.SHA1.Create())
                 Array.Copy(sha.ComputeHash(Encoding.UTF8.GetBytes("MSMSaltPad" + "pw")), key, 16);
-            const string xml = "<Cameras><Camera><CameraName>Gate</CameraName></Camera><Url>rtsp://na:admin@10.0.0.7:554</Url></Cameras>";
             using (var aes = new System.Security.Cryptography.AesManaged())
             using (var output = File.Create(file))
             {
@@ -375,13 +373,34 @@ namespace RAMV.Tests
                 ((Button)Field("btnContinue")).PerformClick();
             });
             Assert.True(imported, string.Join(" | ", said));
-            short camera = (short)RpsTLB.PIF.PIF_IP_CAMERA_SETTINGS, first = 0, field = (short)RpsTLB.PIFIndex.NAME;
+            return pif;
+        }
+
+        // What the import wrote for the camera (0 the first) into the PIF object.
+        static object Camera(RpsTLB.IPifDef pif, short number, RpsTLB.PIFIndex field)
+        {
+            short camera = (short)RpsTLB.PIF.PIF_IP_CAMERA_SETTINGS, index = (short)field;
             object value = null;
-            pif.GetParam(ref camera, ref first, ref field, ref value);
-            Assert.Equal("Gate", value);
-            field = (short)RpsTLB.PIFIndex.IP_ADDRESS;
-            pif.GetParam(ref camera, ref first, ref field, ref value);
-            Assert.Equal("10.0.0.7", value);
+            pif.GetParam(ref camera, ref number, ref index, ref value);
+            return value;
+        }
+
+        [Fact]
+        public void IpCamerasImportIntoThePanelsPif()
+        {
+            RpsTLB.IPifDef pif = ImportCameras("<Cameras><Camera><CameraName>Gate</CameraName></Camera><Url>rtsp://na:admin@10.0.0.7:554</Url></Cameras>");
+            Assert.Equal("Gate", Camera(pif, 0, RpsTLB.PIFIndex.NAME));
+            Assert.Equal("10.0.0.7", Camera(pif, 0, RpsTLB.PIFIndex.IP_ADDRESS));
+        }
+
+        // A file whose cameras each hold their own URL: each camera takes its own address, and an https URL its port.
+        [Fact]
+        public void IpCamerasWithTheirOwnUrlsImportEachItsAddressAndPort()
+        {
+            RpsTLB.IPifDef pif = ImportCameras("<Cameras><Camera><CameraName>Gate</CameraName><Url>rtsp://na:admin@10.0.0.7:554</Url></Camera>"
+                + "<Camera><CameraName>Door</CameraName><Url>https://10.0.0.8:8443</Url></Camera></Cameras>");
+            Assert.Equal(new object[] { "10.0.0.7", "554", "/" }, new[] { RpsTLB.PIFIndex.IP_ADDRESS, RpsTLB.PIFIndex.PORT, RpsTLB.PIFIndex.PATH }.Select(f => Camera(pif, 0, f)));
+            Assert.Equal(new object[] { "10.0.0.8", "8443", "/" }, new[] { RpsTLB.PIFIndex.IP_ADDRESS, RpsTLB.PIFIndex.PORT, RpsTLB.PIFIndex.PATH }.Select(f => Camera(pif, 1, f)));
         }
     }
 }
