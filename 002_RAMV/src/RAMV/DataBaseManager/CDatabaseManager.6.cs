@@ -310,13 +310,14 @@ namespace RAMV.DataBaseManager
                     case TableType.AreaCount_For_UserGroup:
                         ArrayList aListAreaCountUsrGrp = (ArrayList)oCondition;
                         string strBoolSQL = aListAreaCountUsrGrp[1].ToString();
+                        bool bEnableUsrGrp = Convert.ToBoolean(aListAreaCountUsrGrp[1]);
                         if (CGlobalSettings.GetFolderValue(FolderType.DBType) == "Access")
                         {
-                            strBoolSQL = "Yes";
+                            strBoolSQL = bEnableUsrGrp ? "Yes" : "No";
                         }
                         else
                         {
-                            strBoolSQL = "1";
+                            strBoolSQL = bEnableUsrGrp ? "1" : "0";
                         }
                         strTredSQLStmt = "SELECT DISTINCT UserGrp_PnlActs_Relation.AreaNumber " +
                                                             " FROM UserGrp_PnlActs_Relation " +
