@@ -706,7 +706,7 @@ namespace RAMV.DataBaseManager
                         break;
                     case DataType.UMMChangeLog:
                         CUMMChangeLogData changeLog = (CUMMChangeLogData)oRecord;
-                        sQuery = "Insert Into UMMChangeLog (TimeOfChange,ChangedBy,PanelName,ItemChanged,ItemIndex,PropertyChanged,PropertyIndex,FromValue,ToValue) VALUES('" + changeLog.TimeOfChange.ToString("yyyy-MM-dd HH:mm:ss.fff tt") + "','" + EscapeSqlValue(changeLog.ChangedBy) + "','" + EscapeSqlValue(changeLog.PanelName) + "','" + EscapeSqlValue(changeLog.ItemChanged) + "'," + changeLog.ItemIndex + ",'" + EscapeSqlValue(changeLog.PropertyChanged) + "'," + changeLog.PropertyIndex + ",'" + EscapeSqlValue(changeLog.FromValue) + "','" + EscapeSqlValue(changeLog.ToValue) + "')";
+                        sQuery = "Insert Into UMMChangeLog (TimeOfChange,ChangedBy,PanelName,ItemChanged,ItemIndex,PropertyChanged,PropertyIndex,FromValue,ToValue) VALUES('" + changeLog.TimeOfChange.ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture) + "','" + EscapeSqlValue(changeLog.ChangedBy) + "','" + EscapeSqlValue(changeLog.PanelName) + "','" + EscapeSqlValue(changeLog.ItemChanged) + "'," + changeLog.ItemIndex + ",'" + EscapeSqlValue(changeLog.PropertyChanged) + "'," + changeLog.PropertyIndex + ",'" + EscapeSqlValue(changeLog.FromValue) + "','" + EscapeSqlValue(changeLog.ToValue) + "')";
                         break;
                     case DataType.UMMOptions:
                         CUMMOptionsData options = (CUMMOptionsData)oRecord;
