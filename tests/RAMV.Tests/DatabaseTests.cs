@@ -78,6 +78,19 @@ namespace RAMV.Tests
             Assert.Equal("10.0.0.5", list.Select("KeyValue = '{P2}'")[0]["IPaddress"]);
         }
 
+        // Each panel in the list shows its own cellular data: a panel with a primary and a secondary row once, with the primary's.
+        [Fact]
+        public void PanelListShowsEachPanelsOwnCellularData()
+        {
+            foreach (var p in new[] { ("{C1}", "555 0101"), ("{C2}", "555 0202"), ("{C2}", "555 0203") })
+                Scalar("INSERT INTO Panel (GUID, Name, PanelType) SELECT '" + p.Item1 + "', N'Shop', 77 WHERE NOT EXISTS (SELECT 1 FROM Panel WHERE GUID = '" + p.Item1 + "'); " +
+                       "INSERT INTO PanelCellularData (PanelGUID, PhoneNumber) VALUES ('" + p.Item1 + "', '" + p.Item2 + "')");
+            DataTable list = m_database.Use().GetDataTable(TableType.PanelAccount);
+            Assert.Equal(2, list.Rows.Count);
+            Assert.Equal("555 0101", list.Select("KeyValue = '{C1}'")[0]["CellularPhone"]);
+            Assert.Equal("555 0202", list.Select("KeyValue = '{C2}'")[0]["CellularPhone"]);
+        }
+
         [Fact]
         public void AccountIsInsertedReadAndDeletedThroughItsProcedures()
         {
