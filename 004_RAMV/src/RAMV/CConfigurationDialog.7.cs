@@ -816,6 +816,7 @@ namespace RAMV
 				this.Cursor = Cursors.Default;
 
 				bool IsRetainPreviousSelection = m_bDirtyDealerInfo;
+				bool bApplyEnabled = btnApply.Enabled;
 
 				// If checkbox not checked
 				if( m_bDirtyDealerInfo == false )
@@ -825,7 +826,7 @@ namespace RAMV
 				
 				m_bDirtyDealerInfo = IsRetainPreviousSelection;
 
-				btnApply.Enabled = IsRetainPreviousSelection;
+				btnApply.Enabled = IsRetainPreviousSelection || bApplyEnabled;
 				ControlLocationReset();
 			}
 
