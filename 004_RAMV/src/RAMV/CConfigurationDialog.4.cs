@@ -794,7 +794,7 @@ namespace RAMV
             // This returns false when the registry key is missing, or when the value is anything
             // other than ENABLE_CONFIRM.
             bool ciamloginenabled = false;
-            RegistryKey localMachine = Registry.LocalMachine.OpenSubKey(LOCAL_MACHING_REGISTRY_PATH_FOR_CIAM_CONFIGURATION, true);
+            RegistryKey localMachine = Registry.LocalMachine.OpenSubKey(LOCAL_MACHING_REGISTRY_PATH_FOR_CIAM_CONFIGURATION, false);
             if (localMachine != null)
             {
                 string ciamvalue = localMachine.GetValue("Enable_CIAMLogin").ToString();
