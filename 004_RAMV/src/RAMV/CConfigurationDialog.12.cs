@@ -142,10 +142,9 @@ namespace RAMV
         {
             try
             {
-                 // Opening a LocalMachine key writable needs write access. A refusal throws and is
-                 // swallowed here, leaving IsOSTPaired at its previous value, as a missing key
-                 // also does.
-                 Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CConstantPathNames.REG_SETTINGS, true);
+                 // The key is opened read-only, since the value is only read. A missing key
+                 // leaves IsOSTPaired at its previous value.
+                 Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CConstantPathNames.REG_SETTINGS, false);
                 if (key != null)
                 {
                     // A missing value reads as false. Convert.ToBoolean accepts a stored string
