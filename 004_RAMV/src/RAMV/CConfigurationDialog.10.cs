@@ -743,7 +743,7 @@ namespace RAMV
                 SqlCommandBuilder oCommandSqlCommandBuilder = new SqlCommandBuilder(oCommandSqlDataAdapter);
 				oCommandSqlDataAdapter.Fill(oDataSet);
 				bool bMakeNoChange = true;
-				if(oDataSet != null && (oDataSet.Tables[0]!= null) && (oDataSet.Tables[0].Rows[0]["PASSWORD"].ToString().Length == 32))
+				if(oDataSet != null && (oDataSet.Tables[0]!= null) && oDataSet.Tables[0].Rows.Count > 0 && (oDataSet.Tables[0].Rows[0]["PASSWORD"].ToString().Length == 32))
 				{
 					bMakeNoChange = false;
 				}
