@@ -530,9 +530,9 @@ public partial class CConfigurationDialog : Form
 
             // Encryption only goes ahead when the first data-lock key is 32 characters long, which
             // the code treats as a key that is still in plain form. After encryption the length
-            // changes, so running this again skips both passes. An empty table throws at Rows[0]
-            // and is reported by the catch.
+            // changes, so running this again skips both passes. An empty table encrypts nothing.
             if ((dsDataLocks is { Tables: not null } && dsDataLocks.Tables[0] != null) &&
+                dsDataLocks.Tables[0].Rows.Count > 0 &&
                 dsDataLocks.Tables[0].Rows[0]["dlk_Key"].ToString().Length == 32)
             {
                 bUpdateFlag = false;
