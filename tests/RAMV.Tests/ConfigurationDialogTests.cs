@@ -267,6 +267,24 @@ namespace RAMV.Tests
             }
         }
 
+        // An edit on one page keeps Apply enabled when the operator then opens the dealer information page.
+        [Fact]
+        public void ApplyStaysEnabledWhenTheDealerPageIsOpenedAfterAnEdit()
+        {
+            bool bApply = false;
+            Open(d =>
+            {
+                TextBox oUser = Field<TextBox>(d, "txtWSUserName");
+                oUser.Text = oUser.Text + "x";
+                TabControl oPages = Field<TabControl>(d, "tbGlobalToAllAccounts");
+                Field<TabControl>(d, "tbMasterConfig").SelectedTab = (TabPage)oPages.Parent;
+                oPages.SelectedTab = Field<TabPage>(d, "tbpDealerInfo");
+                bApply = Field<Button>(d, "btnApply").Enabled;
+                return "btnCancel";
+            });
+            Assert.True(bApply);
+        }
+
         // The first row's value in a grid's column.
         static string Grid(CConfigurationDialog d, string sGrid, string sColumn)
         {
