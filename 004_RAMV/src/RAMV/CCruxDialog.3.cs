@@ -1220,8 +1220,8 @@ namespace RAMV
 
         private async void oMILoginLogout_Click(object sender, EventArgs e)
         {
-            // m_fileLogOut stays true for the whole menu logout and is reset in the last finally
-            // block.
+            // m_fileLogOut stays true for the whole menu logout and is reset on an early return or
+            // in the last finally block.
             m_fileLogOut = true;
             link_label_manage_onine.Enabled = false;
             link_display_errors.Enabled = false;
@@ -1245,12 +1245,16 @@ namespace RAMV
                             CreateMemoryMappedFile();
                         }
                         else
+                        {
+                            m_fileLogOut = false;
                             return;
+                        }
                     }
                     else
                     {
                         CMessageBox.Show(m_oResourceManger.GetResourceString(NETWORKISNOTAVAIABKE, FAILED_TO_LOGOUT) + Environment.NewLine +
                                        m_oResourceManger.GetResourceString(TRY_AGAIN_CONNECT_TO_VPN, TRY_AGAIN_RECONNECT_TO_VPN), Caption);
+                        m_fileLogOut = false;
                         return;
                     }
                 }
