@@ -865,8 +865,7 @@ namespace RAMV
 				if (((CAccountData)dataObject).PanelType == (int)PanelTypes.D7200 || ((CAccountData)dataObject).PanelType == (int)PanelTypes.B9512G)
 				{
 					// The key is opened writable because the dialog's check box stores the choice
-					// back to it; a missing key only shows a message, but the Close call after
-					// that branch then runs on null and goes to the general handler.
+					// back to it; a missing key only shows a message.
 					RegistryKey easyConfKey = Registry.LocalMachine.OpenSubKey(rpsConst.dbb, true);
 					if(easyConfKey == null)
 					{
@@ -887,7 +886,10 @@ namespace RAMV
 							}
 						}
 					}
-					easyConfKey.Close();
+					if (easyConfKey != null)
+					{
+						easyConfKey.Close();
+					}
 				}
 
 				// The registry flag is written before the lock so the launched view can read which
