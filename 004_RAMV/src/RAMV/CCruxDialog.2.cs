@@ -758,7 +758,7 @@ namespace RAMV
 
                 // BLANK_6 is replaced by the selected count and BLANK_7 by the view's row count.
                 // For example, 3 selected rows in a view of 120 fill 3 and 120 into the template.
-                string sSelected = m_oResourceManger.GetResourceString(ResourceConstants.STRING1902, ResourceConstants.STRING2071).Replace(CDBConstants.BLANK_6, SelectedKeys(DeleteItems.SelectedItems).Count.ToString()).Replace(CDBConstants.BLANK_7, oDView.Count.ToString());
+                string sSelected = m_oResourceManger.GetResourceString(ResourceConstants.STRING1902, ResourceConstants.STRING2071).Replace(CDBConstants.BLANK_6, SelectedKeys(DeleteItems.SelectedItems).Count.ToString()).Replace(CDBConstants.BLANK_7, (oDView != null ? oDView.Count : 0).ToString());
 
                 // Lists without a filter add an empty suffix.
                 sFilter = GetFilterString(m_eLists);
