@@ -286,7 +286,7 @@ namespace RAMV
 								}
 								else
 								{
-									oLocateResult1							= oCurrentList.Locate(oFlatTable, Constants.COL_PARAMETER_NAMES, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"));
+									oLocateResult1							= oCurrentList.Locate(oFlatTable, Constants.COL_PARAMETER_NAMES, 0, oLocateDialog.LocateString.Replace("*", "%"));
 								}
 
 								if(oLocateResult1 != null && oLocateResult1.Rows.Count != 0)
@@ -294,6 +294,10 @@ namespace RAMV
 									foreach(DataRow tempParam in oLocateResult1.Rows)
 									{
 										string[] temparam			= tempParam[Constants.COL_PARAMETER_NAMES].ToString().Trim().Split( new char[]{'½','\n'},4);
+										if(temparam.Length < 3)
+										{
+											continue;
+										}
 										if(oLocateDialog.MatchConditionNumber == 1)
 										{
 											if(oLocateDialog.LocateString == temparam[2].Trim())
@@ -331,7 +335,7 @@ namespace RAMV
 								}
 								else
 								{
-									oLocateResult1							= oCurrentList.Locate(oFlatTable, Constants.COL_PARAMETER_NAMES, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"));
+									oLocateResult1							= oCurrentList.Locate(oFlatTable, Constants.COL_PARAMETER_NAMES, 0, oLocateDialog.LocateString.Replace("*", "%"));
 								}
 
 								if(oLocateResult1 != null && oLocateResult1.Rows.Count != 0)
@@ -339,6 +343,10 @@ namespace RAMV
 									foreach(DataRow tempParam in oLocateResult1.Rows)
 									{
 										string[] temparam			= tempParam[Constants.COL_PARAMETER_NAMES].ToString().Trim().Split( new char[]{'½','\n'},4);
+										if(temparam.Length < 4)
+										{
+											continue;
+										}
 										if(oLocateDialog.MatchConditionNumber == 1)
 										{
 											if(oLocateDialog.LocateString == temparam[3].Trim())
@@ -843,7 +851,7 @@ namespace RAMV
 								drTemp[i]			= cs[i];
 							}
 						}
-						if(drTemp[Constants.COL_LINE_DRIVER] != System.DBNull.Value)
+						if(cs[Constants.COL_LINE_DRIVER] != System.DBNull.Value)
 						{
 							// Line driver codes 1, 3, 4, 5 and 6 show as digital, 2 as analog, and
 							// anything else as blank. A value that short.Parse rejects ends the
@@ -933,9 +941,9 @@ namespace RAMV
 					dgList.UnSelect(dgList.CurrentRowIndex);
 				}
 
-				// The loop is bounded by the table's row count but reads rows through the view by
+				// The loop is bounded by the view's row count and reads rows through the view by
 				// position.
-				for(int i =0; i < oDataTable.Rows.Count; i++)
+				for(int i =0; i < dvGridData.Count; i++)
 				{
 					if(dvGridData[i].Row[oCurrentList.KeyName].ToString() == sKeyValue)
 					{
