@@ -197,13 +197,17 @@ namespace RAMV
                                 }
                                 else
                                 {
-                                    oTable = this.oCurrentList.Locate(oTableData, Literal.ADDRESS_COMBINED, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace(Literal.SINGLEQUOTE, Literal.DOUBLEQUOTE));
+                                    oTable = this.oCurrentList.Locate(oTableData, Literal.ADDRESS_COMBINED, 0, oLocateDialog.LocateString.Replace(Literal.SINGLEQUOTE, Literal.DOUBLEQUOTE));
                                 }
                                 if (oTable != null && oTable.Rows.Count != 0)
                                 {
                                     foreach (DataRow oRow in oTable.Rows)
                                     {
                                         string[] s = oRow[Literal.ADDRESS_COMBINED].ToString().Trim().Split(new char[] { '½', '\n' }, 4);
+                                        if (s.Length < 2)
+                                        {
+                                            continue;
+                                        }
                                         if (oLocateDialog.MatchConditionNumber == 1)
                                         {
                                             if (oLocateDialog.LocateString == s[1].Trim())
@@ -237,13 +241,17 @@ namespace RAMV
                                 }
                                 else
                                 {
-                                    oTable = this.oCurrentList.Locate(oTableData, Literal.ADDRESS_COMBINED, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace(Literal.SINGLEQUOTE, Literal.DOUBLEQUOTE));
+                                    oTable = this.oCurrentList.Locate(oTableData, Literal.ADDRESS_COMBINED, 0, oLocateDialog.LocateString.Replace(Literal.SINGLEQUOTE, Literal.DOUBLEQUOTE));
                                 }
                                 if (oTable != null && oTable.Rows.Count != 0)
                                 {
                                     foreach (DataRow oRow in oTable.Rows)
                                     {
                                         string[] s = oRow[Literal.ADDRESS_COMBINED].ToString().Trim().Split(new char[] { '½', '\n' }, 4);
+                                        if (s.Length < 3)
+                                        {
+                                            continue;
+                                        }
                                         if (oLocateDialog.MatchConditionNumber == 1)
                                         {
                                             if (oLocateDialog.LocateString == s[2].Trim())
@@ -277,13 +285,17 @@ namespace RAMV
                                 }
                                 else
                                 {
-                                    oTable = this.oCurrentList.Locate(oTableData, Literal.ADDRESS_COMBINED, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace(Literal.SINGLEQUOTE, Literal.DOUBLEQUOTE));
+                                    oTable = this.oCurrentList.Locate(oTableData, Literal.ADDRESS_COMBINED, 0, oLocateDialog.LocateString.Replace(Literal.SINGLEQUOTE, Literal.DOUBLEQUOTE));
                                 }
                                 if (oTable != null && oTable.Rows.Count != 0)
                                 {
                                     foreach (DataRow oRow in oTable.Rows)
                                     {
                                         string[] s = oRow[Literal.ADDRESS_COMBINED].ToString().Trim().Split(new char[] { '½', '\n' }, 4);
+                                        if (s.Length < 4)
+                                        {
+                                            continue;
+                                        }
                                         if (oLocateDialog.MatchConditionNumber == 1)
                                         {
                                             if (oLocateDialog.LocateString == s[3].Trim())
@@ -792,7 +804,7 @@ namespace RAMV
                     dgList.UnSelect(dgList.CurrentRowIndex);
                 }
 
-                for (int j = 0; j < oTable.Rows.Count; )
+                for (int j = 0; j < oDataView.Count; )
                 {
                     if (oDataView[j].Row[Literal.RC_ID].ToString() == sKeyValue)
                     {
