@@ -189,15 +189,18 @@ public partial class CCruxDialog : Form
         Help.ShowHelp(null, m_oHelpProvider.HelpNamespace, m_oResourceManger.GetResourceString("Help_SdkProfileSummaryDialog", "32977"));
     }
 
+    private bool m_bCloudPollingStopped;
+
     private void tmrCloudStatus_Tick(object sender, EventArgs e)
     {
         if (chkEnableCloud.CheckState == CheckState.Checked)
         {
             // The timer is off while the connection test and any message box run, so a tick cannot
-            // re-enter this handler. It is switched back on afterwards whatever the check did.
+            // re-enter this handler. It is switched back on afterwards unless the check stopped polling.
+            m_bCloudPollingStopped = false;
             tmrCloudStatus.Enabled = false;
             LaunchBackGroundCloudWorker();
-            tmrCloudStatus.Enabled = true;
+            tmrCloudStatus.Enabled = !m_bCloudPollingStopped;
         }
     }
 
@@ -245,6 +248,7 @@ public partial class CCruxDialog : Form
         // Polling stops as soon as any list other than the account list is shown.
         if (m_eLists != Lists.PanelAccountList)
         {
+            m_bCloudPollingStopped = true;
             tmrCloudStatus.Enabled = false;
         }
         else if (bgworkerCloud != null && !bgworkerCloud.IsBusy)
@@ -274,6 +278,7 @@ public partial class CCruxDialog : Form
                     }
                     else if (cloudStatus == RPSCloud.CloudRestfulService.CloudConnectionStatus.PasswordExpired)
                     {
+                        m_bCloudPollingStopped = true;
                         tmrCloudStatus.Enabled = false;
                         CMessageBox.Show(m_oResourceManger.GetResourceString("CloudStatus_PasswordExpired", "CLD00201"), m_oResourceManger.GetResourceString("CloudStatus_Heading_UserName_PasswordExpired", "33285"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
@@ -459,8 +464,9 @@ public partial class CCruxDialog : Form
 
     private void oMIOpenConfigAssistant_Click(object sender, EventArgs e)
     {
-        // A missing LaunchConfigAppOnDemand value converts to false.
-        bool launchConfigurationAssistantOnStartup = Convert.ToBoolean(Registry.LocalMachine.OpenSubKey("SOFTWARE\\" + CGlobalSettings.APPLICATIONREGKEY, writable: true).GetValue("LaunchConfigAppOnDemand"));
+        // A missing key or LaunchConfigAppOnDemand value gives false.
+        RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\" + CGlobalSettings.APPLICATIONREGKEY);
+        bool launchConfigurationAssistantOnStartup = registryKey != null && Convert.ToBoolean(registryKey.GetValue("LaunchConfigAppOnDemand"));
         ConfigAssistant(launchConfigurationAssistantOnStartup);
     }
 
