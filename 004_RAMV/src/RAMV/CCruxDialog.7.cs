@@ -1042,8 +1042,8 @@ namespace RAMV
 				// The controls stay disabled until Oncomplete fires. EnabletheControls is reached
 				// only through that handler.
 				DisabletheControls();
-				oExport.ExportData(oSaveFileDialog.FileName);
 				oExport.Oncomplete += new RAMV.Archive.EnableControls(oExport_Oncomplete);
+				oExport.ExportData(oSaveFileDialog.FileName);
 		}
 		/// <summary>
 		/// File-> Export-> All: exports every item of the list to an XML file, as the Export Selected item does.
