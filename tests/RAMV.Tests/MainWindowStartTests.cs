@@ -257,6 +257,35 @@ namespace RAMV.Tests
             Assert.Equal("Keys at the front desk", m_tdb.Scalar("SELECT Memo FROM PanelNotes WHERE PanelGUID = '" + CSystemNotes.SYSTEM_GUID + "'"));
         }
 
+        // Reports > System Notes while no system note is kept: the window says so and is not left busy.
+        [Fact]
+        public void TheSystemNoteReportWithoutANoteLeavesTheWindowReady()
+        {
+            bool bAsked = false;
+            Cursor oCursor = null;
+            List<string> asBoxes = Run(oForm =>
+            {
+                if (SignIn(oForm, "Admin"))
+                    return true;
+                CCruxDialog oCrux = oForm as CCruxDialog;
+                if (oCrux == null || !SignedIn(oCrux))
+                    return false;
+                if (!bAsked)
+                {
+                    bAsked = true;
+                    Field<MenuItem>(oCrux, "oMISystemNoteReport").PerformClick();
+                }
+                else
+                {
+                    oCursor = Cursor.Current;
+                    oCrux.Close();
+                }
+                return true;
+            });
+            Assert.Contains(asBoxes, b => b.Contains("RMBSystemNoteEmpty"));
+            Assert.Equal(Cursors.Default, oCursor);
+        }
+
         // Lists > Operators, Operations > Delete with the signed-in operator among those selected: the window says it
         // stays, and the other one goes.
         [Fact]
