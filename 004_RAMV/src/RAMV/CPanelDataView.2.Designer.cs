@@ -231,6 +231,7 @@ namespace RAMV
                                 System.Text.RegularExpressions.Regex.Match(offsetHrsMins,
                                                             s,
                                                              System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.ExplicitCapture);
+                            if (matchoffsetHrsMins.Success)
                             {
                                 string timezone = offsetHrsMins.Replace(matchoffsetHrsMins.Value, "").ToString().Replace("00 ", "");
 
