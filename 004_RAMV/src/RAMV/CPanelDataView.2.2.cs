@@ -300,6 +300,11 @@ namespace RAMV
             {
                 CErrorLog.GetInstance().ShowMessage(exc);
             }
+            catch (FormatException)
+            {
+                txtAck2.Text = m_oPanelData.Ack2.ToString();
+                CErrorLog.GetInstance().ShowMessage(new RAMVGeneralException(m_oResourceManger.GetResourceString("RAMV", "ACK_RANGE_ERROR_MSG")));
+            }
         }
 
         /// <summary>
