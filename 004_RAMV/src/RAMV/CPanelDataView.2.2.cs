@@ -757,7 +757,7 @@ namespace RAMV
                 }
                 else
                     bKeyDown = false;
-            if (e.KeyCode == Keys.Enter)
+            if (e.KeyCode == Keys.Enter && cbotimezone.SelectedItem != null)
             {
                 string sRegionValue = (string)cbotimezone.SelectedItem.Col2;
                 txtRegionName.Text = cbotimezone.SelectedItem.Col2.Trim();
