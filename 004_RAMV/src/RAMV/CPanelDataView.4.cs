@@ -488,6 +488,11 @@ namespace RAMV
 			{
 				CErrorLog.GetInstance().ShowMessage (err);
 			}
+			catch (FormatException)
+			{
+				txtAck1.Text = m_oPanelData.Ack1.ToString();
+				CErrorLog.GetInstance().ShowMessage (new RAMVGeneralException (m_oResourceManger.GetResourceString (RESOURCE_STRING_37244, RESOURCE_STRING_37245)));
+			}
 		}
 
 		private void txtAck2_Enter(object sender, EventArgs e)
@@ -516,6 +521,11 @@ namespace RAMV
 			catch (RAMVGeneralException err)
 			{
 				CErrorLog.GetInstance().ShowMessage (err);
+			}
+			catch (FormatException)
+			{
+				txtAck2.Text = m_oPanelData.Ack2.ToString();
+				CErrorLog.GetInstance().ShowMessage (new RAMVGeneralException (m_oResourceManger.GetResourceString (RESOURCE_STRING_37244, RESOURCE_STRING_37245)));
 			}
 		}
 
