@@ -1061,7 +1061,7 @@ namespace RAMV
                 }
             }
  
-            if (e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return && cbotimezone.SelectedItem != null)
             {
                 
                string sCol2 = cbotimezone.SelectedItem.Col2;
