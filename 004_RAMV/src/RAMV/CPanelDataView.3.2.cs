@@ -97,7 +97,7 @@ namespace RAMV {
                             row[gTranslator.GetString("sDataPlanPlanIDColumn")] = oCellularDataPlan.PlanID.ToString();
                             // The Name column is written twice in this row, and the second write
                             // holds the same value.
-                            row[gTranslator.GetString("sDataPlanSimpleNameColumn")] = oCellularDataPlan.SimpleName.ToString();
+                            row[gTranslator.GetString("sDataPlanSimpleNameColumn")] = oCellularDataPlan.SimpleName ?? string.Empty;
                             row[gTranslator.GetString("sDataPlanNameColumn")] = oCellularDataPlan.Name.ToString();
                             row[gTranslator.GetString("sPlanListDataPlanMaxColumn")] = oCellularDataPlan.DataPlanMax.ToString();
                             row[gTranslator.GetString("sPlanListSMSMaxColumn")] = oCellularDataPlan.SMSMax.ToString();
@@ -686,7 +686,7 @@ namespace RAMV {
                                 // to the same template.
                                 row[gTranslator.GetString("sPlanListToastColumn")] = string.Format(gTranslator.GetString("kDataPlanTemplate"), oCellularDataPlan.PlanID, toastListType);
                                 row[gTranslator.GetString("sDataPlanPlanIDColumn")] = oCellularDataPlan.PlanID.ToString();
-                                row[gTranslator.GetString("sDataPlanSimpleNameColumn")] = oCellularDataPlan.SimpleName.ToString();
+                                row[gTranslator.GetString("sDataPlanSimpleNameColumn")] = oCellularDataPlan.SimpleName ?? string.Empty;
                                 row[gTranslator.GetString("sDataPlanNameColumn")] = oCellularDataPlan.Name.ToString();
                                 row[gTranslator.GetString("sPlanListDataPlanMaxColumn")] = oCellularDataPlan.DataPlanMax.ToString();
                                 row[gTranslator.GetString("sPlanListSMSMaxColumn")] = oCellularDataPlan.SMSMax.ToString();
@@ -820,7 +820,7 @@ namespace RAMV {
                             toastListType = oCellularDataPlan.Name;
                         row[gTranslator.GetString("sPlanListToastColumn")] = string.Format(gTranslator.GetString("kDataPlanTemplate"), oCellularDataPlan.PlanID, toastListType);
                         row[gTranslator.GetString("sDataPlanPlanIDColumn")] = oCellularDataPlan.PlanID.ToString();
-                        row[gTranslator.GetString("sDataPlanSimpleNameColumn")] = oCellularDataPlan.SimpleName.ToString();
+                        row[gTranslator.GetString("sDataPlanSimpleNameColumn")] = oCellularDataPlan.SimpleName ?? string.Empty;
                         row[gTranslator.GetString("sDataPlanNameColumn")] = oCellularDataPlan.Name.ToString();
                         row[gTranslator.GetString("sPlanListDataPlanMaxColumn")] = oCellularDataPlan.DataPlanMax.ToString();
                         row[gTranslator.GetString("sPlanListSMSMaxColumn")] = oCellularDataPlan.SMSMax.ToString();
