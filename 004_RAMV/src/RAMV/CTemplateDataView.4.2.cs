@@ -608,7 +608,7 @@ namespace RAMV
                   }
                   row[CStyleGuide.five14()] = string.Format(CStyleGuide.five17(), plan.PlanID, unit); // combine planid and name so we can sort by it
                   row[CStyleGuide.five13()] = plan.PlanID.ToString();
-                  row[CStyleGuide.five11()] = plan.SimpleName.ToString();
+                  row[CStyleGuide.five11()] = plan.SimpleName ?? string.Empty;
                   row[CStyleGuide.five09()] = plan.Name.ToString();
                   row[CStyleGuide.five27()] = plan.DataPlanMax.ToString();
                   row[CStyleGuide.five30()] = plan.SMSMax.ToString();
