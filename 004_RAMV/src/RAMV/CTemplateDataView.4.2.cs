@@ -865,9 +865,8 @@ namespace RAMV
                {
                   WebBridgeServiceHandler objWebBridgeServiceHandler = new WebBridgeServiceHandler();
 
-                  // The key is opened writable under LocalMachine, which can fail without
-                  // elevation. The empty catch then leaves IsOSTPaired unchanged.
-                  RegistryKey objRegistryKey = Registry.LocalMachine.OpenSubKey(Strings.keypath1(), true);
+                  // The key is opened with read access under LocalMachine.
+                  RegistryKey objRegistryKey = Registry.LocalMachine.OpenSubKey(Strings.keypath1(), false);
 
                   if (objRegistryKey != null)
                   {
