@@ -377,6 +377,7 @@ namespace RAMV
             CloudRestfulService.CloudConnectionStatus eCBSstatus = CloudRestfulService.CloudConnectionStatus.Err_None;
             // Here true means keep trying, the opposite of the flag in GetTokenFromCBS.
             Boolean isRetry = true;
+            Boolean isRevoked = false;
             int count = 0;
             while (isRetry)
             {
@@ -389,6 +390,7 @@ namespace RAMV
                     {
 
                         isRetry = false;
+                        isRevoked = true;
                     }
                 }
                 catch (CBSRestException ex)
@@ -410,10 +412,8 @@ namespace RAMV
                 }
 
             }
-            // Reaching the limit always leaves count at 4, so count < 4 holds only when a
-            // revocation finished within the first three attempts. If the fourth attempt succeeds,
-            // the count is already 4 and the method takes the failure branch.
-            if (count < 4 && !isRetry)
+            // The token is cleared when a revocation finished on any of the four attempts.
+            if (isRevoked)
             {
                 this.m_oTemplateData.AccountPanelMappingData.RSCToken = null;
             }
