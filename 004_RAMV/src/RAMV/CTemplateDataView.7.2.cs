@@ -191,14 +191,14 @@ namespace RAMV
                             throw;
                         }
                         // After a proxy authentication failure the panel is treated as registered
-                        // but not connected, and objPanelDetail stays null, so the detail block
-                        // below is skipped.
+                        // but not connected, and the method returns without a success message.
                         m_oTemplateData.AccountPanelMappingData.IsConnected = false;
                         m_oTemplateData.AccountPanelMappingData.IsRegistered = true;
                         lblLicenseStatusValue.Text = ResourceOptionConstants.CONST_EMPTY_STRING;
 
                         cloudStatus = ConvertConnectionStatustoCBSStatus(ex.ConnectionStatus);
                         DisplayPanelCloudStatus(cloudStatus);
+                        return;
                     }
                     if (objPanelDetail != null)
                     {
@@ -283,8 +283,7 @@ namespace RAMV
 
                     }
 
-                    // This is reached whether or not objPanelDetail was filled, so a message is
-                    // shown even after the proxy-authentication catch.
+                    // This is reached whether or not objPanelDetail was filled.
                     if (isNewPanel)
                     {
                         CMessageBox.Show(string.Format(m_oResourceManger.GetResourceString(ResourceOptionConstants.ID_PANEL_REGISTER_SUCCESS, ResourceOptionConstants.ID_PANEL_REGISTER_SUCCESS_DEFAULT), txtPanelProductID.Text), m_oResourceManger.GetResourceString(ResourceOptionConstants.ID_WARNING_TITLE, ResourceOptionConstants.ID_WARNING_TITLE_DEFAULT), MessageBoxButtons.OK, MessageBoxIcon.Information);
