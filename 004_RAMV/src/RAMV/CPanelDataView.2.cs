@@ -242,7 +242,7 @@ namespace RAMV
                             string selectedtimezone = cbotimezone.Text;
                             string patternstr = @"\s*\[[^\)]*\](UTC|GMT)[-,+]\d{1,2}:\d{2}";
                             Match Dispstring2 = Regex.Match(selectedtimezone, patternstr, RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture);
-                            string timezone = selectedtimezone.Replace(Dispstring2.Value, string.Empty).ToString().Replace("(", "");
+                            string timezone = (Dispstring2.Success ? selectedtimezone.Replace(Dispstring2.Value, string.Empty) : selectedtimezone).ToString().Replace("(", "");
                             if (timezone == "N/A")
                             {
                                 m_oPanelData.HoursUTC = 0;
@@ -280,7 +280,7 @@ namespace RAMV
 
                             string patternstr = @"\s*\[[^\)]*\](UTC|GMT)[-,+]\d{1,2}:\d{2}";
                             Match Dispstring2 = Regex.Match(selectedtimezone, patternstr, RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture);
-                            string timezone = selectedtimezone.Replace(Dispstring2.Value, string.Empty).ToString().Replace("(", "");
+                            string timezone = (Dispstring2.Success ? selectedtimezone.Replace(Dispstring2.Value, string.Empty) : selectedtimezone).ToString().Replace("(", "");
                             if (timezone == "N/A")
                             {
                                 m_oPanelData.HoursUTC = 0;
