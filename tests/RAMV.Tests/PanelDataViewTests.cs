@@ -137,6 +137,42 @@ namespace RAMV.Tests
             Assert.Equal("3|4|1|", sShown);
         }
 
+        // The unattended-operation tab shows a GV4 panel's stored "never" panel sync (UOM_PnlSettings action 8) as its
+        // fourth entry, the one the tab saves as 8, not as the first.
+        [Fact]
+        public void PanelShowsItsStoredNeverPanelSync()
+        {
+            m_database.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID) VALUES (" + (int)PanelType.GV4 + ", N'GV4', N'gv4.dat', 2, 1)");
+            CAccountData oPanel = CAccountData.Create();
+            oPanel.GUID = CUtility.GetGUID();
+            oPanel.Name = "Shop";
+            oPanel.Category = "U";
+            oPanel.PanelType = (short)PanelType.GV4;
+            m_db.InsertRecord(DataType.Account, oPanel);
+            CUOMData oUOM = CUOMData.Create();
+            oUOM.GUID = oPanel.GUID;
+            oUOM.PanelID = oPanel.PanelType;
+            oUOM.ActionMask = 8;
+            m_db.InsertRecord(DataType.UOM_PanelSettings, oUOM);
+
+            int iShown = -1;
+            bool bShowUOM = CUOMSettings.bShowUOM;
+            CUOMSettings.bShowUOM = true;
+            try
+            {
+                Show(new CPanelDataView(""), m_db.GetRecord(DataType.Account, oPanel.GUID), false, f =>
+                {
+                    iShown = Find<ComboBox>(f, "cmbPanelSync").SelectedIndex;
+                    Click(f, "btnCancel");
+                });
+            }
+            finally
+            {
+                CUOMSettings.bShowUOM = bShowUOM;
+            }
+            Assert.Equal(3, iShown);
+        }
+
         // A new account's work-list row (CAccountList.New) says whether the panel is reached over the cloud.
         [Fact]
         public void WorkListRowOfACloudPanelIsMarkedOverTheCloud()
