@@ -249,8 +249,8 @@ namespace RAMV
                     // The connect timeout is added only to the connection used for the reset.
                     // GetPIFUpgradeFailedAccounts uses the plain string.
                     sNewConnString = sNewConnString + "Connection Timeout=" + this.DBConnectionTimeout + ";";
-                    // This is captured before the loop for the summary in finally. It stays 0 when
-                    // the table is null.
+                    // The number of listed rows when the loop starts. It stays 0 when the table is
+                    // null.
                     totalFailed = m_dtPifUpgradeFailedAccounts.Rows.Count;
 
                     // Upgrade Panels which is failed during database upgradation
@@ -362,13 +362,13 @@ namespace RAMV
                 lblCount.Visible = true;
                 ControlBox = true;
                 // The reload runs in finally, so the grid matches the database even after an
-                // exception. A null result, which means the query failed, takes the same branch as
-                // an empty table.
-                m_dtPifUpgradeFailedAccounts = this.GetPIFUpgradeFailedAccounts();
-                // The remaining count comes from the loop counters, not from the reloaded table.
-                // For example, 5 listed rows with 3 successes show 2. A row that threw counts as
-                // remaining.
-                lblProgressText.Text = string.Format(Ixdalin.RPSCommonUI.Resources.DatabaseUpgradeManagerRes.ResourceSuccessFully, (totalFailed - panelUpgradeSuccessCount).ToString());
+                // exception. A null result, which means the query failed, keeps the previous list.
+                DataTable dtReloaded = this.GetPIFUpgradeFailedAccounts();
+                if (dtReloaded != null)
+                    m_dtPifUpgradeFailedAccounts = dtReloaded;
+                // The count of accounts upgraded successfully comes from the loop counter, not
+                // from the reloaded table.
+                lblProgressText.Text = string.Format(Ixdalin.RPSCommonUI.Resources.DatabaseUpgradeManagerRes.ResourceSuccessFully, panelUpgradeSuccessCount.ToString());
 
                 string filePath;
                 if (m_dtPifUpgradeFailedAccounts != null && m_dtPifUpgradeFailedAccounts.Rows.Count > 0)
