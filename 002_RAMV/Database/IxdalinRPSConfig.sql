@@ -934,7 +934,7 @@ BEGIN
     WHERE GUID = @GUID
 END
 GO
-CREATE PROCEDURE [dbo].[NET_DeleteAccount] @condition nvarchar(255)
+CREATE PROCEDURE [dbo].[NET_DeleteAccount] @condition nvarchar(max)
 AS
 BEGIN
     SET NOCOUNT ON;
@@ -955,7 +955,7 @@ BEGIN
     INSERT INTO tPnlActs (PanelGUID, AccountID, AreaNumber) VALUES (@pa_panelguid, @pa_accountid, ISNULL(@pa_areanumber, 1))
 END
 GO
-CREATE PROCEDURE [dbo].[NET_DeletePanelAccounts] @condition nvarchar(255)
+CREATE PROCEDURE [dbo].[NET_DeletePanelAccounts] @condition nvarchar(max)
 AS
 BEGIN
     SET NOCOUNT ON;
@@ -986,7 +986,7 @@ BEGIN
         INSERT INTO PanelNotes (PanelGUID, NoteTypeID, NoteHeader, Memo) VALUES (@panelGUID, @notetypeid, @noteheader, @memo)
 END
 GO
-CREATE PROCEDURE [dbo].[NET_DeletePanelNotes] @condition nvarchar(255)
+CREATE PROCEDURE [dbo].[NET_DeletePanelNotes] @condition nvarchar(max)
 AS
 BEGIN
     SET NOCOUNT ON;
