@@ -68,6 +68,28 @@ namespace RAMV.Tests
             Assert.Empty(m_db.GetDataTable(TableType.PanelAccountAll).Rows);
         }
 
+        // The account list deletes all its selected accounts at once: eight keys run past 255 characters.
+        [Fact]
+        public void EightAccountsAreDeletedAtOnce()
+        {
+            ArrayList keys = new ArrayList();
+            for (int i = 0; i < 8; i++)
+            {
+                CAccountData acct = CAccountData.Create();
+                acct.GUID = CUtility.GetGUID();
+                acct.Name = "Shop " + i;
+                acct.Category = "U";
+                acct.PanelType = 83;
+                acct.PifDataFile = "b83.dat";
+                acct.AccountID = "1234";
+                acct.TempPassCode = "10.0.0.5, 7700";
+                m_db.InsertRecord(DataType.Account, acct);
+                keys.Add(acct.GUID);
+            }
+            m_db.DeleteRecord(DataType.Account, keys);
+            Assert.Empty(m_db.GetDataTable(TableType.PanelAccountAll).Rows);
+        }
+
         [Fact]
         public void AuditLogRecordIsWrittenToTheAuditLogDatabase()
         {
