@@ -228,13 +228,12 @@ namespace RAMV.DataBaseManager
 		            break;
                 case TableType.RestoreOperatorData:
                     // Under SQL Server a restore clashes when either the user name or the GUID
-                    // already exists. The other provider compares only the condition's string form
-                    // against UserName.
+                    // already exists. The other provider compares only the user name.
                     COperatorData oOperatorData = (COperatorData)oCondition;
                     if (CGlobalSettings.DBTypeSQL)
                         sSQLStatement = "SELECT Count(GUID) As TotalRecords from Operator where UserName = " + AddConditionParameter(oParameters, oOperatorData.UserName) + " or GUID = " + AddConditionParameter(oParameters, Convert.ToString(oOperatorData.GUID));
                     else
-                        sSQLStatement = "SELECT Count(GUID) As TotalRecords from Operator where UserName = " + AddConditionParameter(oParameters, oCondition.ToString());
+                        sSQLStatement = "SELECT Count(GUID) As TotalRecords from Operator where UserName = " + AddConditionParameter(oParameters, oOperatorData.UserName);
 		            break;
                 case TableType.Activity:
                     sSQLStatement = "SELECT Count(GUID) As TotalRecords from Activity where GUID = " + AddConditionParameter(oParameters, oCondition.ToString());
@@ -247,7 +246,7 @@ namespace RAMV.DataBaseManager
                     if (CGlobalSettings.DBTypeSQL)
                         sSQLStatement = "Select Count(Name) As TotalRecords from TimeWindows where Name = " + AddConditionParameter(oParameters, oRestoreTimeWindow.WindowName.ToString()) + " or GUID = " + AddConditionParameter(oParameters, Convert.ToString(oRestoreTimeWindow.GUID));
                     else
-                        sSQLStatement = "Select Count(Name) As TotalRecords from TimeWindows where Name = " + AddConditionParameter(oParameters, oCondition.ToString());
+                        sSQLStatement = "Select Count(Name) As TotalRecords from TimeWindows where Name = " + AddConditionParameter(oParameters, oRestoreTimeWindow.WindowName.ToString());
                     break;
 	            case TableType.Proxy:
                     sSQLStatement = "SELECT Count(ID) As TotalRecords from Proxy where ID = " + AddConditionParameter(oParameters, oCondition.ToString());
