@@ -200,11 +200,11 @@ namespace RAMV.DataBaseManager {
                                               + oAccount.PifDataFile.Replace("'", "''")
                                               + "', '"
                                               + oAccount.Description.Replace("'", "''")
-                                              + "', '"
-                                              + oAccount.CreateDate.ToString(DATE_FORMATTER)
-                                              + "', '"
-                                              + oAccount.LastModified.ToString(DATE_FORMATTER)
                                               + "', "
+                                              + strAccountCreateDate
+                                              + ", "
+                                              + strLastModified
+                                              + ", "
                                               + strLastSend
                                               + ","
                                               + strLastRecieve
@@ -276,6 +276,8 @@ namespace RAMV.DataBaseManager {
                             } else {
                                 strBuiltin = "No";
                             }
+                            hideIntroPages = oOperator.HideIntroPagesInAssistant ? "Yes" : "No";
+                            enableCloudRefresh = oOperator.EnableCloudRefresh ? "Yes" : "No";
                         } else {
                             if(oOperator.Builtin) {
                                 strBuiltin = "1";
@@ -602,10 +604,10 @@ namespace RAMV.DataBaseManager {
                         }
                         if(CGlobalSettings.DBTypeSQL) {
                             strInsertString = "INSERT INTO Holiday (HolidayId, EntId, Name, Description, HolidayDate, Recursive ) VALUES(" + oHoliday.HolidayID.ToString() + "," + oHoliday.EntID.ToString() + ",N'" +
-                                              oHoliday.Name.Replace("'", "''") + "',N'" + oHoliday.Description.Replace("'", "''") + "','" + oHoliday.Date.ToString("dd/MMM/yyyy") + "'," + strYearlyRecursive + ");";
+                                              oHoliday.Name.Replace("'", "''") + "',N'" + oHoliday.Description.Replace("'", "''") + "','" + oHoliday.Date.ToString("dd/MMM/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "'," + strYearlyRecursive + ");";
                         } else {
                             strInsertString = "INSERT INTO Holiday (HolidayId, EntId, Name, Description, HolidayDate, Recursive ) VALUES(" + oHoliday.HolidayID.ToString() + "," + oHoliday.EntID.ToString() + ",'" +
-                                              oHoliday.Name.Replace("'", "''") + "','" + oHoliday.Description.Replace("'", "''") + "','" + oHoliday.Date.ToString("dd/MMM/yyyy") + "'," + strYearlyRecursive + ");";
+                                              oHoliday.Name.Replace("'", "''") + "','" + oHoliday.Description.Replace("'", "''") + "','" + oHoliday.Date.ToString("dd/MMM/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "'," + strYearlyRecursive + ");";
                         }
                         break;
 
@@ -837,7 +839,7 @@ namespace RAMV.DataBaseManager {
 
                     case DataType.UMMChangeLog:
                         oCUMMChangeLogdata = (CUMMChangeLogData)oRecord;
-                        strInsertString = "Insert Into UMMChangeLog (TimeOfChange,ChangedBy,PanelName,ItemChanged,ItemIndex,PropertyChanged,PropertyIndex,FromValue,ToValue) VALUES('" + oCUMMChangeLogdata.TimeOfChange.ToString("yyyy-MM-dd HH:mm:ss.fff tt") + "','" + EscapeSqlText(oCUMMChangeLogdata.ChangedBy) + "','" + EscapeSqlText(oCUMMChangeLogdata.PanelName) +
+                        strInsertString = "Insert Into UMMChangeLog (TimeOfChange,ChangedBy,PanelName,ItemChanged,ItemIndex,PropertyChanged,PropertyIndex,FromValue,ToValue) VALUES('" + oCUMMChangeLogdata.TimeOfChange.ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture) + "','" + EscapeSqlText(oCUMMChangeLogdata.ChangedBy) + "','" + EscapeSqlText(oCUMMChangeLogdata.PanelName) +
                                           "','" + EscapeSqlText(oCUMMChangeLogdata.ItemChanged) + "'," + oCUMMChangeLogdata.ItemIndex + ",'" + EscapeSqlText(oCUMMChangeLogdata.PropertyChanged) + "'," + oCUMMChangeLogdata.PropertyIndex + ",'" + EscapeSqlText(oCUMMChangeLogdata.FromValue) + "','" + EscapeSqlText(oCUMMChangeLogdata.ToValue) + "')";
                         break;
 
