@@ -979,7 +979,7 @@ namespace RAMV.DataBaseManager {
                 case DataType.UMMChangeLog:
                     CUMMChangeLogData UMMChangeLog = (CUMMChangeLogData)oRecord;
                     sSQL = "UPDATE UMMChangeLog SET TimeOfChange = '" + UMMChangeLog.TimeOfChange.ToString("yyyy-MM-dd"
-                                        + " " + "HH:mm:ss.fff tt") + "', ChangedBy ='" + EscapeSqlText(UMMChangeLog.ChangedBy) + "', PanelName = '" + EscapeSqlText(UMMChangeLog.PanelName) + "', ItemChanged ='" + EscapeSqlText(UMMChangeLog.ItemChanged) +
+                                        + " " + "HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture) + "', ChangedBy ='" + EscapeSqlText(UMMChangeLog.ChangedBy) + "', PanelName = '" + EscapeSqlText(UMMChangeLog.PanelName) + "', ItemChanged ='" + EscapeSqlText(UMMChangeLog.ItemChanged) +
                                         "', ItemIndex = " + UMMChangeLog.ItemIndex + ", PropertyChanged ='" + EscapeSqlText(UMMChangeLog.PropertyChanged) + "', PropertyIndex = " + UMMChangeLog.PropertyIndex + ", " +
                                         "FromValue ='" + EscapeSqlText(UMMChangeLog.FromValue) + "', ToValue = '" + EscapeSqlText(UMMChangeLog.ToValue) + "' " +
                                         "WHERE ID = " + UMMChangeLog.ID + "";
