@@ -172,7 +172,7 @@ namespace RAMV
 		public const string OPERATORSECURITYTEXT = "OPERATORSECURITYTEXT";
 		public const string OPERATOR_TABLE = "Operator";
 		public const string TASK_NAME_EQUALS = "Name = '";
-		public const string TASK_NAME_LIKE = "Name LIKE ";
+		public const string TASK_NAME_LIKE = "Name LIKE '";
 		public const string TREE_NODE_TEXT = "TREE_NODE_TEXT";
 		public const string TXT_ANALOG = "TXT_ANALOG";
 		public const string TXT_DIGITAL = "TXT_DIGITAL";
