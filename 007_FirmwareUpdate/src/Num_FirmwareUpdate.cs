@@ -187,7 +187,7 @@ namespace FirmwareUpdate
                 if (oAccountData.Template == "")
                 {
                     // The panel type must exist in the panel type table, or indexing the empty
-                    // Select result throws and the catch below reports it.
+                    // Select result throws and the catch below reports and rethrows it.
                     string sDATFile = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType).Select("PanelTypeID = " + oAccountData.PanelType.ToString())[0]["PIFDataFile"].ToString();
                     CDefaultDat oDefaultDat = CDefaultDat.Create();
                     oDefaultDat.PanelTypeID = (int)oAccountData.PanelType;
@@ -237,6 +237,7 @@ namespace FirmwareUpdate
             catch (Exception oEx)
             {
                 CErrorLog.GetInstance().ShowMessage(oEx);
+                throw;
             }
         }
         /// <summary>
