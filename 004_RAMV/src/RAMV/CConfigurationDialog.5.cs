@@ -310,8 +310,7 @@ namespace RAMV
 
             if (m_bDirtyOnlineServices)
             {
-                // Any exception here, including one from the key pairing, is swallowed, and the
-                // flag is still cleared.
+                // Any exception here is swallowed, and the flag is still cleared.
                 try
                 {
                     if (ckenableCiamLogin.Checked)
@@ -459,9 +458,10 @@ namespace RAMV
                         StringBuilder ppszUNCPath = new StringBuilder(nLength);
 
                         // A mapped drive is resolved to its UNC name from the two-character drive
-                        // prefix, such as "X:", into a buffer of up to 200 characters.
-                        WNetGetConnection(strDirectory.Substring(0, 2), ppszUNCPath, ref nLength);
-                        strSelectedNetworkName = ppszUNCPath.ToString();
+                        // prefix, such as "X:", into a buffer of up to 200 characters. If that call
+                        // fails, the full path is stored as is.
+                        Int32 nResult = WNetGetConnection(strDirectory.Substring(0, 2), ppszUNCPath, ref nLength);
+                        strSelectedNetworkName = (nResult == 0) ? ppszUNCPath.ToString() : strDirectory;
                     }
                     else
                     {
@@ -1111,8 +1111,8 @@ namespace RAMV
 
         /// <summary>
         /// Pairs a changed online service key with this installation's RPS identifier, then stores
-        /// the RegisterData flag. Errors are swallowed. The finally block always resets the cursor
-        /// and the placeholder text.
+        /// the RegisterData flag. Errors are logged, the last paired key is shown again and the
+        /// flag is still stored. The finally block always resets the cursor and the placeholder text.
         /// </summary>
         private async Task SaveOnlineServiceKeyAsync(bool reg_data)
         {
@@ -1267,7 +1267,7 @@ namespace RAMV
                         }
                     }
                     // RegisterData is written whether or not the key changed, unless the early
-                    // return or an exception got there first.
+                    // return got there first; after an exception the catch below writes it.
                     RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"Software\Robert Ixdalin GmbH\Vector", true);
                     if (regKey != null)
                     {
@@ -1281,13 +1281,26 @@ namespace RAMV
                         }
                     }
                 }
-                catch
+                catch (Exception exception)
                 {
+                    txt_customer_id.Text = onlineservice_key;
+                    CLogFileManager.GetInstance().WriteExceptionLog(exception, "CConfigurationDialog", "SaveOnlineServiceKeyAsync");
+                    try
+                    {
+                        RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"Software\Robert Ixdalin GmbH\Vector", true);
+                        if (regKey != null)
+                        {
+                            regKey.SetValue("RegisterData", reg_data ? "YES" : "NO");
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
             finally
             {
-                // Runs even after the early return or a swallowed exception, so the cursor never
+                // Runs even after the early return or a caught exception, so the cursor never
                 // stays as a wait cursor.
                 Cursor = Cursors.Default;
                 if (string.IsNullOrEmpty(txt_customer_id.Text))
