@@ -277,7 +277,7 @@ namespace RAMV
                                     UpdateSummaryLabelTextAndImage(m_iOperation, UpgradeStage.RestoreXMLBackup, UpgradeProgressImage.Skip, sDataMigrate_ProgressText + CProcessResultMessage.SKIP);
                                     LogLastOperationSummary(Convert.ToInt32(eResult.Fail), Convert.ToInt32(eResult.Skip));
                                 }
-                                if (CImport.isRestoreCancelled)
+                                if (!bBackupResult || CImport.isRestoreCancelled)
                                 {
                                     // At this point a false result covers both a failed backup and
                                     // a failed restore.
@@ -286,7 +286,8 @@ namespace RAMV
                                         UTIL.CMessageBox.Show(CResourceManger.Instance.GetResourceString(IDS.IDS_MSGBOX_DATA_MIGRATION_FAILED), CResourceManger.Instance.GetResourceString(IDS.IDS_CTL_MESSAGE_BOX),
                                             MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                         CLogFileManagerInstallationLog.GetInstance().WriteLogFileStatus(CResourceManger.Instance.GetResourceString(IDS.IDS_MSGBOX_DATA_MIGRATION_FAILED));
-                                        LogLastOperationSummary(Convert.ToInt32(eResult.Pass), Convert.ToInt32(eResult.Fail));
+                                        if (bBackupResult)
+                                            LogLastOperationSummary(Convert.ToInt32(eResult.Pass), Convert.ToInt32(eResult.Fail));
                                     }
                                     else
                                     {
