@@ -457,9 +457,10 @@ namespace RAMV
             finally
             {
                 // Unchecking the radio buttons raises their change handlers, which can set the
-                // dealer dirty flag and the Apply button; the flag is saved first and restored
-                // afterwards so that only real edits count as changes.
+                // dealer dirty flag and the Apply button; the flag and Apply's state are saved
+                // first and restored afterwards so that only real edits count as changes.
                 bool isDirty = m_bDirtyDealerInfo;
+                bool bApplyEnabled = btnApply.Enabled;
 
                 // The "to installer" choice is kept checked while unsaved dealer edits exist, so
                 // the pending direction is not lost.
@@ -470,7 +471,7 @@ namespace RAMV
                 rbFromInstaller.Checked = false;
 
                 m_bDirtyDealerInfo = isDirty;
-                btnApply.Enabled = isDirty;
+                btnApply.Enabled = isDirty || bApplyEnabled;
                 ControlLocationReset();
             }
 
@@ -609,6 +610,7 @@ namespace RAMV
                 // Same save-and-restore as in GetDealerInfoData: unchecking the radio buttons must
                 // not leave the dealer info marked dirty or enable Apply.
                 bool isDirty = m_bDirtyDealerInfo;
+                bool bApplyEnabled = btnApply.Enabled;
 
                 if (!m_bDirtyDealerInfo)
                 {
@@ -617,7 +619,7 @@ namespace RAMV
                 rbFromInstaller.Checked = false;
 
                 m_bDirtyDealerInfo = isDirty;
-                btnApply.Enabled = isDirty;
+                btnApply.Enabled = isDirty || bApplyEnabled;
                 ControlLocationReset();
             }
 
