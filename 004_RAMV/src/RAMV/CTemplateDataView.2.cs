@@ -522,7 +522,7 @@ namespace RAMV
                 }
 
                 // Only the first matching flag is used, checked in the order once, every day,
-                // every week. A mask with none of them shows option 0.
+                // every week or every hour. A mask with none of them shows option 0.
                 if ((lUnattendedMode & CommonString.KEY_ITSE_UNATTENDED_SYNC_ONCE) == CommonString.KEY_ITSE_UNATTENDED_SYNC_ONCE)
                 {
                     lPanelSyncOption = 1;
@@ -531,7 +531,7 @@ namespace RAMV
                 {
                     lPanelSyncOption = 2;
                 }
-                else if (((lUnattendedMode & CommonString.KEY_ITSE_UNATTENDED_SYNC_EVERYWEEK) == CommonString.KEY_ITSE_UNATTENDED_SYNC_EVERYWEEK))
+                else if (((lUnattendedMode & CommonString.KEY_ITSE_UNATTENDED_SYNC_EVERYWEEK) == CommonString.KEY_ITSE_UNATTENDED_SYNC_EVERYWEEK) || (lUnattendedMode & CommonString.KEY_ITSE_UNATTENDED_SYNC_EVERYHOUR) == CommonString.KEY_ITSE_UNATTENDED_SYNC_EVERYHOUR)
                 {
                     lPanelSyncOption = 3;
                 }
