@@ -720,6 +720,7 @@ namespace RAMV
             var status = CloudRestfulService.CloudConnectionStatus.UnknownError;
 
             bool isSuccess = true;
+            bool isRevoked = false;
             int count = 0;
             // The loop keeps going while isSuccess is true. It stops on any reply other than
             // Forbidden, or after the fourth attempt. Forbidden replies and CBSRestExceptions both
@@ -731,6 +732,7 @@ namespace RAMV
                     if (cloudservice.RevokeAuthenticationToken(txtPanelProductID.Text) != HttpStatusCode.Forbidden)
                     {
                         isSuccess = false;
+                        isRevoked = true;
                     }
                     continue;
                 }
@@ -751,10 +753,8 @@ namespace RAMV
                 }
             }
 
-            // A count below 4 means the loop ended on a non-Forbidden reply within the first three
-            // attempts, not because it hit the attempt limit. For example, a reply on attempt 2
-            // leaves count at 2, and the token is cleared.
-            if (count < 4 && isSuccess == false)
+            // The token is cleared when a reply other than Forbidden came on any of the four attempts.
+            if (isRevoked)
             {
                 m_oPanelData.AccountPanelMappingData.RSCToken = null;
             }
