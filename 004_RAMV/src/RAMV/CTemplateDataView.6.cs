@@ -465,6 +465,7 @@ namespace RAMV
         {
             RPSCloud.CloudRestfulService.CloudConnectionStatus statusvalue = RPSCloud.CloudRestfulService.CloudConnectionStatus.ServerCommunicationError;
             bool flag = true;
+            bool revoked = false;
             int num = 0;
             // The loop repeats while revoking returns Forbidden or throws. Any other HTTP status
             // ends it at once. After four attempts it stops whatever the outcome.
@@ -473,7 +474,10 @@ namespace RAMV
                 try
                 {
                     if (cloudservice.RevokeAuthenticationToken(txtPanelProductID.Text) != HttpStatusCode.Forbidden)
+                    {
                         flag = false;
+                        revoked = true;
+                    }
                     continue;
                 }
                 catch (CBSRestException ex)
@@ -489,9 +493,8 @@ namespace RAMV
                         flag = false;
                 }
             }
-            // num < 4 holds only when a response other than Forbidden came within the first three
-            // attempts, because the fourth attempt always leaves num at 4.
-            if (num < 4 && !flag)
+            // The token is cleared when a response other than Forbidden came on any of the four attempts.
+            if (revoked)
             {
                 m_oTemplateData.AccountPanelMappingData.RSCToken = (string)null;
             }
