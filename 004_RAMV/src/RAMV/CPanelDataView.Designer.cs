@@ -605,7 +605,7 @@ namespace RAMV
 					try
 					{
 						RalsaRa.WebBridgeServiceHandler bridge = new RalsaRa.WebBridgeServiceHandler();
-						Microsoft.Win32.RegistryKey myHKLMKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(f.dp.aph(), true);
+						Microsoft.Win32.RegistryKey myHKLMKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(f.dp.aph(), false);
 						if (myHKLMKey != null)
 						{
 							this.IsOSTPaired = Convert.ToBoolean(myHKLMKey.GetValue(f.dp.cru(), false));
