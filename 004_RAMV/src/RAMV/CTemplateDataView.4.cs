@@ -851,11 +851,9 @@ namespace RAMV
                     {
                         // To ensure the status of the button whether ot unpair/pair according to the registry entry. 
                         RalsaRa.WebBridgeServiceHandler oWebBridgeServiceHandler = new RalsaRa.WebBridgeServiceHandler();
-                        // The key is opened for writing under LocalMachine. Without rights to do
-                        // that, OpenSubKey throws. The empty catch below then leaves IsOSTPaired
-                        // at its previous value. A missing key returns null and also leaves
-                        // IsOSTPaired unchanged.
-                        Microsoft.Win32.RegistryKey krPqns = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(StringConstants.ONLINE_SERVICE_TOKEN, true);
+                        // The key is opened with read access under LocalMachine. A missing key
+                        // returns null and leaves IsOSTPaired unchanged.
+                        Microsoft.Win32.RegistryKey krPqns = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(StringConstants.ONLINE_SERVICE_TOKEN, false);
                         if (krPqns != null)
                             IsOSTPaired = Convert.ToBoolean(krPqns.GetValue(StringConstants.ISSUED, false));
 
