@@ -579,7 +579,7 @@ namespace RAMV
 
                         row[StringConstants.PLAN_NAME] = string.Format(StringConstants.PLAN_NAME_FORMAT, dataPlan.PlanID, nameTobeAdded);
                         row[StringConstants.PLAN_ID] = dataPlan.PlanID.ToString();
-                        row[StringConstants.SIMPLE_NAME] = dataPlan.SimpleName.ToString();
+                        row[StringConstants.SIMPLE_NAME] = dataPlan.SimpleName ?? string.Empty;
                         row[StringConstants.NAME] = dataPlan.Name.ToString();
                         row[StringConstants.DATA_PLAN_MAX] = dataPlan.DataPlanMax.ToString();
                         row[StringConstants.SMS_PLAN_MAX] = dataPlan.SMSMax.ToString();
