@@ -102,7 +102,7 @@ namespace RAMV
                             // The raw SimpleName and Name are kept in hidden columns next to the
                             // shown fallback value; PlanID is what btnSetPlan sends.
                             row["PlanID"] = plan.PlanID.ToString();
-                            row["PlanSimpleName_2"] = plan.SimpleName.ToString();
+                            row["PlanSimpleName_2"] = plan.SimpleName ?? string.Empty;
                             row["PlanName_2"] = plan.Name.ToString();
                             row["MaxData"] = plan.DataPlanMax.ToString();
                             row["MaxSMS"] = plan.SMSMax.ToString();
@@ -132,9 +132,9 @@ namespace RAMV
                             
                             oDataTableDataPlan.Rows.Add(row);
 
-                            // int.Parse throws on a non-numeric PlanID. The catch below shows that
-                            // as an error box, and Set Plan stays disabled.
-                            if (int.Parse(plan.PlanID) == nCurPlanID)
+                            // A non-numeric PlanID selects no row.
+                            int nParsedPlanID;
+                            if (int.TryParse(plan.PlanID, out nParsedPlanID) && nParsedPlanID == nCurPlanID)
                             {
                                 iSelRow = iRow;
                             }
