@@ -118,7 +118,7 @@ namespace RAMV
 
                                 _oTableRow[Constants.PLAN_DISPLAY] = string.Format("{0} ({1})", item.PlanID, strPlanName);
                                 _oTableRow[Constants.PLAN_ID] = item.PlanID.ToString();
-                                _oTableRow[Constants.SIMPLE_NAME] = item.SimpleName.ToString();
+                                _oTableRow[Constants.SIMPLE_NAME] = item.SimpleName ?? string.Empty;
                                 _oTableRow[Constants.NAME] = item.Name.ToString();
                                 _oTableRow[Constants.PLAN_DATA_MAX] = item.DataPlanMax.ToString();
                                 _oTableRow[Constants.SMS_MAX] = item.SMSMax.ToString();
