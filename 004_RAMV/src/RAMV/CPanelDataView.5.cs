@@ -77,7 +77,7 @@ namespace RAMV
                                 newRow[RAMV.Resources.In00Common.kID_STR_DATA_PLAN_NAME] = plan.PlanID.ToString();
 
                             newRow[RAMV.Resources.In13Assistant.kID_STR_PLANID] = plan.PlanID.ToString();
-                            newRow[RAMV.Resources.In00Common.kID_STR_SIMPLENAME] = plan.SimpleName.ToString();
+                            newRow[RAMV.Resources.In00Common.kID_STR_SIMPLENAME] = plan.SimpleName ?? string.Empty;
                             newRow[RAMV.Resources.In00Common.kID_STR_NAME] = plan.Name.ToString();
                             newRow[RAMV.Resources.In00Common.kID_STR_DATAPLANMAX] = plan.DataPlanMax.ToString();
                             newRow[RAMV.Resources.In00Common.kID_STR_SMSMAX] = plan.SMSMax.ToString();
@@ -108,10 +108,10 @@ namespace RAMV
                             oDataTableDataPlan.Rows.Add(newRow);
 
                             
-                            // Each PlanID must parse as an integer, or the exception ends the
-                            // listing and is shown by the catch. The last plan whose ID equals
-                            // dataPlanID becomes the selected row.
-                            if (int.Parse(plan.PlanID) == dataPlanID)
+                            // The last plan whose ID equals dataPlanID becomes the selected row; a
+                            // non-numeric PlanID matches none.
+                            int nParsedPlanID;
+                            if (int.TryParse(plan.PlanID, out nParsedPlanID) && nParsedPlanID == dataPlanID)
                                 curIdx = idx;
                             ++idx;
                         }
@@ -657,7 +657,7 @@ namespace RAMV
                                 // empty or whitespace SimpleName falls back to Name.
                                 newRow[RAMV.Resources.In00Common.kID_STR_DATA_PLAN_NAME] = string.Format("[{0}] {1}", plan.PlanID, strPlanName);
                                 newRow[RAMV.Resources.In13Assistant.kID_STR_PLANID] = plan.PlanID.ToString();
-                                newRow[RAMV.Resources.In00Common.kID_STR_SIMPLENAME] = plan.SimpleName.ToString();
+                                newRow[RAMV.Resources.In00Common.kID_STR_SIMPLENAME] = plan.SimpleName ?? string.Empty;
                                 newRow[RAMV.Resources.In00Common.kID_STR_NAME] = plan.Name.ToString();
                                 newRow[RAMV.Resources.In00Common.kID_STR_DATAPLANMAX] = plan.DataPlanMax.ToString();
                                 newRow[RAMV.Resources.In00Common.kID_STR_SMSMAX] = plan.SMSMax.ToString();
@@ -783,7 +783,7 @@ namespace RAMV
                             strPlanName = plan.Name;
                             newRow[RAMV.Resources.In00Common.kID_STR_DATA_PLAN_NAME] = string.Format("[{0}] {1}", plan.PlanID, strPlanName);
                         newRow[RAMV.Resources.In13Assistant.kID_STR_PLANID] = plan.PlanID.ToString();
-                        newRow[RAMV.Resources.In00Common.kID_STR_SIMPLENAME] = plan.SimpleName.ToString();
+                        newRow[RAMV.Resources.In00Common.kID_STR_SIMPLENAME] = plan.SimpleName ?? string.Empty;
                         newRow[RAMV.Resources.In00Common.kID_STR_NAME] = plan.Name.ToString();
                         newRow[RAMV.Resources.In00Common.kID_STR_DATAPLANMAX] = plan.DataPlanMax.ToString();
                         newRow[RAMV.Resources.In00Common.kID_STR_SMSMAX] = plan.SMSMax.ToString();
