@@ -235,7 +235,7 @@ namespace RAMV
                 else
                     bKeyDown = false;
             }
-            if (e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return && cboTimeZone.SelectedItem != null)
             {
                 string tmp = (string)(cboTimeZone.SelectedItem.Col2);
                 txtRegionName.Text = cboTimeZone.SelectedItem.Col2.Trim();
