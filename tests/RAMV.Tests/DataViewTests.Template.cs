@@ -83,5 +83,30 @@ namespace RAMV.Tests
             Assert.Equal("IDS_DEFAULT_EXCEPTION_NAME_NO_RECORDS", sRefusal);
             Assert.False(oTemplate.Dirty);
         }
+
+        // A template's stored hourly panel sync (the flag the view saves for the fourth entry on a panel type other than
+        // ITS48 and Conettix6824) is shown as the fourth entry, not as the first.
+        [Fact]
+        public void TemplateShowsItsStoredHourlyPanelSync()
+        {
+            m_database.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID) VALUES (30, N'Plain', N'30.dat', 2, 1)");
+            CAccountData oTemplate = CAccountData.Create();
+            oTemplate.GUID = CUtility.GetGUID();
+            oTemplate.Name = "Shops";
+            oTemplate.Category = "T";
+            oTemplate.PanelType = 30;
+            oTemplate.PanelSyncOption = 0x10000;
+            oTemplate.WorkListGUID = CUtility.GetGUID();
+            m_db.InsertRecord(DataType.Account, oTemplate);
+            m_db.InsertRecord(DataType.AccountWorkList, oTemplate);
+
+            int iShown = -1;
+            Show(new CTemplateDataView(""), m_db.GetRecord(DataType.Account, oTemplate.GUID), false, f =>
+            {
+                iShown = Find<ComboBox>(f, "cmbPanelSyncOption").SelectedIndex;
+                Click(f, "btnCancel");
+            });
+            Assert.Equal(3, iShown);
+        }
     }
 }
