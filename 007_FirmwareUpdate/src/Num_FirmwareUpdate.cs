@@ -53,6 +53,11 @@ namespace FirmwareUpdate
             DataTable dAccount = null;
             dAccount = CDatabaseManager.GetInstance().GetDataTable(TableType.AllAccounts);
             string resultStr = string.Empty;
+            string firstTry = pnlName + "_back";
+            if (!pnlName.Contains("_back") && dAccount.Select("Name='" + firstTry.Replace("'", "''") + "'").Length > 0)
+            {
+                pnlName = firstTry;
+            }
             if (pnlName.Contains("_back"))
             {
                 // Only the text before the last "_back" is kept, so a name already carrying a
@@ -182,7 +187,7 @@ namespace FirmwareUpdate
                 if (oAccountData.Template == "")
                 {
                     // The panel type must exist in the panel type table, or indexing the empty
-                    // Select result throws and the catch below reports it.
+                    // Select result throws and the catch below reports and rethrows it.
                     string sDATFile = CDatabaseManager.GetInstance().GetDataTable(TableType.PanelType).Select("PanelTypeID = " + oAccountData.PanelType.ToString())[0]["PIFDataFile"].ToString();
                     CDefaultDat oDefaultDat = CDefaultDat.Create();
                     oDefaultDat.PanelTypeID = (int)oAccountData.PanelType;
@@ -232,6 +237,7 @@ namespace FirmwareUpdate
             catch (Exception oEx)
             {
                 CErrorLog.GetInstance().ShowMessage(oEx);
+                throw;
             }
         }
         /// <summary>
@@ -486,7 +492,7 @@ namespace FirmwareUpdate
         }
         /// <summary>
         /// Loads an account with its type-specific info, cellular list and cloud IDs. Any failure
-        /// is swallowed, and the result may be null or only partly filled.
+        /// is passed on to the caller.
         /// </summary>
         object GetAccountData(string oKey)
         {
@@ -561,6 +567,7 @@ namespace FirmwareUpdate
             }
             catch (Exception oEx)
             {
+                throw;
             }
 
             return oResult;

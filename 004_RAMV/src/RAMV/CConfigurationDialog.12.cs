@@ -142,10 +142,9 @@ namespace RAMV
         {
             try
             {
-                 // Opening a LocalMachine key writable needs write access. A refusal throws and is
-                 // swallowed here, leaving IsOSTPaired at its previous value, as a missing key
-                 // also does.
-                 Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CConstantPathNames.REG_SETTINGS, true);
+                 // The key is opened read-only, since the value is only read. A missing key
+                 // leaves IsOSTPaired at its previous value.
+                 Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(CConstantPathNames.REG_SETTINGS, false);
                 if (key != null)
                 {
                     // A missing value reads as false. Convert.ToBoolean accepts a stored string
@@ -1034,10 +1033,9 @@ namespace RAMV
                         }
                     }
                 }
-                // This is a plain if, not an else-if. When the certificate password is null, the
-                // branch above runs first, and then the else-if below also runs, because null
-                // differs from "nullpassword".
-                if (clientcertificatePassword == "nullpassword")
+                // Chained with else-if, so only one of the three credential paths runs for a
+                // given certificate password setting.
+                else if (clientcertificatePassword == "nullpassword")
                 {
                     var credentialStore = CredentialStateStore.GetInstance(@"AccountAssistant\credentials");
                     var acAssistantcreds = credentialStore.GetAccountDetails();

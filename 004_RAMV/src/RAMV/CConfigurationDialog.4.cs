@@ -565,9 +565,9 @@ namespace RAMV
                 chkShowColors.Checked = false;
             }
 
-            // The key is opened writable, and the shown code only reads it. A missing key gives
+            // The key is opened read-only, since the shown code only reads it. A missing key gives
             // null and is handled below.
-            RegistryKey localMachine = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Ixdalin Security Systems\\RPS", true);
+            RegistryKey localMachine = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Ixdalin Security Systems\\RPS", false);
 
             // default is 'disabled' (so not visible' by default)
             String isConfigricVisible = DISABLE_CONFIRM;
@@ -794,7 +794,7 @@ namespace RAMV
             // This returns false when the registry key is missing, or when the value is anything
             // other than ENABLE_CONFIRM.
             bool ciamloginenabled = false;
-            RegistryKey localMachine = Registry.LocalMachine.OpenSubKey(LOCAL_MACHING_REGISTRY_PATH_FOR_CIAM_CONFIGURATION, true);
+            RegistryKey localMachine = Registry.LocalMachine.OpenSubKey(LOCAL_MACHING_REGISTRY_PATH_FOR_CIAM_CONFIGURATION, false);
             if (localMachine != null)
             {
                 string ciamvalue = localMachine.GetValue("Enable_CIAMLogin").ToString();

@@ -252,9 +252,11 @@ public partial class CConfigurationDialog : Form
             CUOMSettings.WriteInUOMRegistry(RegistryRingCountNodeName,
                 udRingCount.Value.ToString());
 
-            // This runs only when the UOM data is dirty. It assumes oCommunicationSettings is not
-            // null, although the check above it allows null.
-            oCommunicationSettings.NumOfRetryForBusyUI = int.Parse(txtNumberofRetriesForBusy.Value.ToString());
+            // This runs only when the UOM data is dirty and oCommunicationSettings is not null.
+            if (oCommunicationSettings != null)
+            {
+                oCommunicationSettings.NumOfRetryForBusyUI = int.Parse(txtNumberofRetriesForBusy.Value.ToString());
+            }
         }
 
         return 0;
@@ -528,9 +530,9 @@ public partial class CConfigurationDialog : Form
 
             // Encryption only goes ahead when the first data-lock key is 32 characters long, which
             // the code treats as a key that is still in plain form. After encryption the length
-            // changes, so running this again skips both passes. An empty table throws at Rows[0]
-            // and is reported by the catch.
+            // changes, so running this again skips both passes. An empty table encrypts nothing.
             if ((dsDataLocks is { Tables: not null } && dsDataLocks.Tables[0] != null) &&
+                dsDataLocks.Tables[0].Rows.Count > 0 &&
                 dsDataLocks.Tables[0].Rows[0]["dlk_Key"].ToString().Length == 32)
             {
                 bUpdateFlag = false;
@@ -658,12 +660,14 @@ public partial class CConfigurationDialog : Form
     }
 
     /// <summary>
-    /// FillData and FillUOMModemData run on thread-pool threads, and both set control properties
-    /// directly.
+    /// FillData and FillUOMModemData run one after the other on the UI thread, because both set
+    /// control properties directly.
     /// </summary>
     public async Task RunDBOperations()
     {
-        await Task.WhenAll(Task.Run(() => FillData()), Task.Run(() => FillUOMModemData()));
+        FillData();
+        FillUOMModemData();
+        await Task.CompletedTask;
     }
 
     private void txtEventWarningTimeout_Leave(object sender, EventArgs e)

@@ -865,8 +865,7 @@ namespace RAMV
 				if (((CAccountData)dataObject).PanelType == (int)PanelTypes.D7200 || ((CAccountData)dataObject).PanelType == (int)PanelTypes.B9512G)
 				{
 					// The key is opened writable because the dialog's check box stores the choice
-					// back to it; a missing key only shows a message, but the Close call after
-					// that branch then runs on null and goes to the general handler.
+					// back to it; a missing key only shows a message.
 					RegistryKey easyConfKey = Registry.LocalMachine.OpenSubKey(rpsConst.dbb, true);
 					if(easyConfKey == null)
 					{
@@ -887,7 +886,10 @@ namespace RAMV
 							}
 						}
 					}
-					easyConfKey.Close();
+					if (easyConfKey != null)
+					{
+						easyConfKey.Close();
+					}
 				}
 
 				// The registry flag is written before the lock so the launched view can read which
@@ -1020,14 +1022,13 @@ namespace RAMV
 			}
 			catch(Exception exc)
 			{
-				// The cast throws for anything that is not a SqlException; the inner catch then
-				// only restarts the cloud status timer, so for those errors no message is shown
-				// and the lock is not released.
+				// If reporting the error or releasing the lock fails, the inner catch only
+				// restarts the cloud status timer.
 				try
 				{
 					// SQL error 1231 gets its own message and leaves the lock and main window as
 					// they are.
-					if (((SqlException)exc).Number == 1231)
+					if (exc is SqlException && ((SqlException)exc).Number == 1231)
 					{
 						CMessageBox.Show(m_oResourceManger.GetResourceString(rpsConst.dbk, rpsConst.dbl), m_oResourceManger.GetResourceString(rpsConst.dbm, rpsConst.aas), MessageBoxButtons.OK, MessageBoxIcon.Hand);	
 					}

@@ -237,7 +237,7 @@ namespace RAMV
 								}
 								else
 								{
-									oLocateResult1							= oCurrentList.Locate(oFlatTable, Constants.COL_PARAMETER_NAMES, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"));
+									oLocateResult1							= oCurrentList.Locate(oFlatTable, Constants.COL_PARAMETER_NAMES, 0, oLocateDialog.LocateString.Replace("*", "%"));
 								}
 
 								if(oLocateResult1 != null && oLocateResult1.Rows.Count != 0)
@@ -245,6 +245,10 @@ namespace RAMV
 									foreach(DataRow tempParam in oLocateResult1.Rows)
 									{
 										string[] temparam			= tempParam[Constants.COL_PARAMETER_NAMES].ToString().Trim().Split( new char[]{'½','\n'},4);
+										if(temparam.Length < 2)
+										{
+											continue;
+										}
 										if(oLocateDialog.MatchConditionNumber == 1)
 										{
 											if(oLocateDialog.LocateString == temparam[1].Trim())
@@ -282,7 +286,7 @@ namespace RAMV
 								}
 								else
 								{
-									oLocateResult1							= oCurrentList.Locate(oFlatTable, Constants.COL_PARAMETER_NAMES, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"));
+									oLocateResult1							= oCurrentList.Locate(oFlatTable, Constants.COL_PARAMETER_NAMES, 0, oLocateDialog.LocateString.Replace("*", "%"));
 								}
 
 								if(oLocateResult1 != null && oLocateResult1.Rows.Count != 0)
@@ -290,6 +294,10 @@ namespace RAMV
 									foreach(DataRow tempParam in oLocateResult1.Rows)
 									{
 										string[] temparam			= tempParam[Constants.COL_PARAMETER_NAMES].ToString().Trim().Split( new char[]{'½','\n'},4);
+										if(temparam.Length < 3)
+										{
+											continue;
+										}
 										if(oLocateDialog.MatchConditionNumber == 1)
 										{
 											if(oLocateDialog.LocateString == temparam[2].Trim())
@@ -327,7 +335,7 @@ namespace RAMV
 								}
 								else
 								{
-									oLocateResult1							= oCurrentList.Locate(oFlatTable, Constants.COL_PARAMETER_NAMES, oLocateDialog.MatchConditionNumber, oLocateDialog.LocateString.Replace("*", "%"));
+									oLocateResult1							= oCurrentList.Locate(oFlatTable, Constants.COL_PARAMETER_NAMES, 0, oLocateDialog.LocateString.Replace("*", "%"));
 								}
 
 								if(oLocateResult1 != null && oLocateResult1.Rows.Count != 0)
@@ -335,6 +343,10 @@ namespace RAMV
 									foreach(DataRow tempParam in oLocateResult1.Rows)
 									{
 										string[] temparam			= tempParam[Constants.COL_PARAMETER_NAMES].ToString().Trim().Split( new char[]{'½','\n'},4);
+										if(temparam.Length < 4)
+										{
+											continue;
+										}
 										if(oLocateDialog.MatchConditionNumber == 1)
 										{
 											if(oLocateDialog.LocateString == temparam[3].Trim())
@@ -444,7 +456,7 @@ namespace RAMV
 								else
 								{
 									string sTaskPattern = "%" + sTaskName + "%";
-									drTasks								= oTaskTable.Select(Constants.TASK_NAME_LIKE + sTaskPattern);
+									drTasks								= oTaskTable.Select(Constants.TASK_NAME_LIKE + sTaskPattern + Constants.CLOSE_QUOTES);
 								}
 
 								if(drTasks.Length != 0)
@@ -452,7 +464,7 @@ namespace RAMV
 									// Only the first matching task is used, even when the like
 									// pattern matches several tasks.
 									sTaskId = drTasks[0][Constants.COL_ID].ToString();
-									oLocateResult						= oCurrentList.Locate(oFlatTable, Constants.COL_TASK_ID, oLocateDialog.MatchConditionNumber, sTaskId);
+									oLocateResult						= oCurrentList.Locate(oFlatTable, Constants.COL_TASK_ID, 1, sTaskId);
 								}
 							}
 						}
@@ -839,7 +851,7 @@ namespace RAMV
 								drTemp[i]			= cs[i];
 							}
 						}
-						if(drTemp[Constants.COL_LINE_DRIVER] != System.DBNull.Value)
+						if(cs[Constants.COL_LINE_DRIVER] != System.DBNull.Value)
 						{
 							// Line driver codes 1, 3, 4, 5 and 6 show as digital, 2 as analog, and
 							// anything else as blank. A value that short.Parse rejects ends the
@@ -929,9 +941,9 @@ namespace RAMV
 					dgList.UnSelect(dgList.CurrentRowIndex);
 				}
 
-				// The loop is bounded by the table's row count but reads rows through the view by
+				// The loop is bounded by the view's row count and reads rows through the view by
 				// position.
-				for(int i =0; i < oDataTable.Rows.Count; i++)
+				for(int i =0; i < dvGridData.Count; i++)
 				{
 					if(dvGridData[i].Row[oCurrentList.KeyName].ToString() == sKeyValue)
 					{

@@ -97,7 +97,7 @@ namespace RAMV {
                             row[gTranslator.GetString("sDataPlanPlanIDColumn")] = oCellularDataPlan.PlanID.ToString();
                             // The Name column is written twice in this row, and the second write
                             // holds the same value.
-                            row[gTranslator.GetString("sDataPlanSimpleNameColumn")] = oCellularDataPlan.SimpleName.ToString();
+                            row[gTranslator.GetString("sDataPlanSimpleNameColumn")] = oCellularDataPlan.SimpleName ?? string.Empty;
                             row[gTranslator.GetString("sDataPlanNameColumn")] = oCellularDataPlan.Name.ToString();
                             row[gTranslator.GetString("sPlanListDataPlanMaxColumn")] = oCellularDataPlan.DataPlanMax.ToString();
                             row[gTranslator.GetString("sPlanListSMSMaxColumn")] = oCellularDataPlan.SMSMax.ToString();
@@ -130,7 +130,8 @@ namespace RAMV {
                             oDataTableDataPlan.Rows.Add(row);
 
                             //set the plan if there was a standard plan from the initial query.
-                            if (int.Parse(oCellularDataPlan.PlanID) == nPlanId) {
+                            int nParsedPlanId;
+                            if (int.TryParse(oCellularDataPlan.PlanID, out nParsedPlanId) && nParsedPlanId == nPlanId) {
                                 nSelectedPlanIndex = nIndex;
                             }
                             //Increment nIndex to get returned DataPlan
@@ -620,9 +621,10 @@ namespace RAMV {
             string strVersion = string.Empty;
 
             if (ValidateCellularService(oClient)) {
-                // The wait cursor is reset by hand on every branch below, because this method has
-                // no finally block.
+                // The wait cursor is reset by hand on every branch below, and again in the finally
+                // block if an exception is thrown.
                 Cursor = Cursors.WaitCursor;
+                try {
 
                 RPSCellular.Cellular.WSConnectionStatus status = RPSCellular.Cellular.WSConnectionStatus.WSConnectError;
 
@@ -684,7 +686,7 @@ namespace RAMV {
                                 // to the same template.
                                 row[gTranslator.GetString("sPlanListToastColumn")] = string.Format(gTranslator.GetString("kDataPlanTemplate"), oCellularDataPlan.PlanID, toastListType);
                                 row[gTranslator.GetString("sDataPlanPlanIDColumn")] = oCellularDataPlan.PlanID.ToString();
-                                row[gTranslator.GetString("sDataPlanSimpleNameColumn")] = oCellularDataPlan.SimpleName.ToString();
+                                row[gTranslator.GetString("sDataPlanSimpleNameColumn")] = oCellularDataPlan.SimpleName ?? string.Empty;
                                 row[gTranslator.GetString("sDataPlanNameColumn")] = oCellularDataPlan.Name.ToString();
                                 row[gTranslator.GetString("sPlanListDataPlanMaxColumn")] = oCellularDataPlan.DataPlanMax.ToString();
                                 row[gTranslator.GetString("sPlanListSMSMaxColumn")] = oCellularDataPlan.SMSMax.ToString();
@@ -751,6 +753,14 @@ namespace RAMV {
                                        MessageBoxButtons.OK,
                                        MessageBoxIcon.Warning);
                 }
+                } catch (Exception ex) {
+                    CMessageBox.Show(ex.Message,
+                                        gTranslator.GetString("ConnectionError"),
+                                         MessageBoxButtons.OK,
+                                         MessageBoxIcon.Error);
+                } finally {
+                    Cursor = Cursors.Default;
+                }
             } else {
                 Cursor = Cursors.Default;
                 CMessageBox.Show(gTranslator.GetString("sHANotEnabled"),
@@ -810,7 +820,7 @@ namespace RAMV {
                             toastListType = oCellularDataPlan.Name;
                         row[gTranslator.GetString("sPlanListToastColumn")] = string.Format(gTranslator.GetString("kDataPlanTemplate"), oCellularDataPlan.PlanID, toastListType);
                         row[gTranslator.GetString("sDataPlanPlanIDColumn")] = oCellularDataPlan.PlanID.ToString();
-                        row[gTranslator.GetString("sDataPlanSimpleNameColumn")] = oCellularDataPlan.SimpleName.ToString();
+                        row[gTranslator.GetString("sDataPlanSimpleNameColumn")] = oCellularDataPlan.SimpleName ?? string.Empty;
                         row[gTranslator.GetString("sDataPlanNameColumn")] = oCellularDataPlan.Name.ToString();
                         row[gTranslator.GetString("sPlanListDataPlanMaxColumn")] = oCellularDataPlan.DataPlanMax.ToString();
                         row[gTranslator.GetString("sPlanListSMSMaxColumn")] = oCellularDataPlan.SMSMax.ToString();

@@ -386,7 +386,7 @@ namespace RAMV
 
             while (!bLoop)
             {
-                DataRow[] r2 = dataTable.Select(Strings.DEFAULT_STRING_PANEL_NAME_FILTER + szNewPND + Strings.DEFAULT_STRING_CLOSE);
+                DataRow[] r2 = dataTable.Select(Strings.DEFAULT_STRING_PANEL_NAME_FILTER + szNewPND.Replace("'", "''") + Strings.DEFAULT_STRING_CLOSE);
                 if (r2 != null && r2.Length>0)
                 {
                     szNewPND = szPND + Strings.DEFAULT_STRING_SURFIX_UNIQUENAME + counter.ToString();
@@ -488,6 +488,11 @@ namespace RAMV
 			{
 				CErrorLog.GetInstance().ShowMessage (err);
 			}
+			catch (FormatException)
+			{
+				txtAck1.Text = m_oPanelData.Ack1.ToString();
+				CErrorLog.GetInstance().ShowMessage (new RAMVGeneralException (m_oResourceManger.GetResourceString (RESOURCE_STRING_37244, RESOURCE_STRING_37245)));
+			}
 		}
 
 		private void txtAck2_Enter(object sender, EventArgs e)
@@ -516,6 +521,11 @@ namespace RAMV
 			catch (RAMVGeneralException err)
 			{
 				CErrorLog.GetInstance().ShowMessage (err);
+			}
+			catch (FormatException)
+			{
+				txtAck2.Text = m_oPanelData.Ack2.ToString();
+				CErrorLog.GetInstance().ShowMessage (new RAMVGeneralException (m_oResourceManger.GetResourceString (RESOURCE_STRING_37244, RESOURCE_STRING_37245)));
 			}
 		}
 
@@ -709,7 +719,7 @@ namespace RAMV
             else if ((lActionMask & RAMV.DataStorage.CUOMData.UOM_PANELSYNC_BACKDOORBIT_MASK) ==
                 RAMV.DataStorage.CUOMData.UOM_PANELSYNC_BACKDOORBIT_MASK)
                 {
-                    cmbPanelSync.SelectedIndex =0;
+                    cmbPanelSync.SelectedIndex = 3;
                 }
             else if ((lActionMask & RAMV.DataStorage.CUOMData.UOM_PANELSYNC_STOPBIT_MASK) ==
                 RAMV.DataStorage.CUOMData.UOM_PANELSYNC_STOPBIT_MASK)
@@ -1051,7 +1061,7 @@ namespace RAMV
                 }
             }
  
-            if (e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return && cbotimezone.SelectedItem != null)
             {
                 
                string sCol2 = cbotimezone.SelectedItem.Col2;

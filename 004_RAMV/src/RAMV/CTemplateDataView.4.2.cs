@@ -608,7 +608,7 @@ namespace RAMV
                   }
                   row[CStyleGuide.five14()] = string.Format(CStyleGuide.five17(), plan.PlanID, unit); // combine planid and name so we can sort by it
                   row[CStyleGuide.five13()] = plan.PlanID.ToString();
-                  row[CStyleGuide.five11()] = plan.SimpleName.ToString();
+                  row[CStyleGuide.five11()] = plan.SimpleName ?? string.Empty;
                   row[CStyleGuide.five09()] = plan.Name.ToString();
                   row[CStyleGuide.five27()] = plan.DataPlanMax.ToString();
                   row[CStyleGuide.five30()] = plan.SMSMax.ToString();
@@ -865,9 +865,8 @@ namespace RAMV
                {
                   WebBridgeServiceHandler objWebBridgeServiceHandler = new WebBridgeServiceHandler();
 
-                  // The key is opened writable under LocalMachine, which can fail without
-                  // elevation. The empty catch then leaves IsOSTPaired unchanged.
-                  RegistryKey objRegistryKey = Registry.LocalMachine.OpenSubKey(Strings.keypath1(), true);
+                  // The key is opened with read access under LocalMachine.
+                  RegistryKey objRegistryKey = Registry.LocalMachine.OpenSubKey(Strings.keypath1(), false);
 
                   if (objRegistryKey != null)
                   {

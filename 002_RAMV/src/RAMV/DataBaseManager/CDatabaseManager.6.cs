@@ -310,13 +310,14 @@ namespace RAMV.DataBaseManager
                     case TableType.AreaCount_For_UserGroup:
                         ArrayList aListAreaCountUsrGrp = (ArrayList)oCondition;
                         string strBoolSQL = aListAreaCountUsrGrp[1].ToString();
+                        bool bEnableUsrGrp = Convert.ToBoolean(aListAreaCountUsrGrp[1]);
                         if (CGlobalSettings.GetFolderValue(FolderType.DBType) == "Access")
                         {
-                            strBoolSQL = "Yes";
+                            strBoolSQL = bEnableUsrGrp ? "Yes" : "No";
                         }
                         else
                         {
-                            strBoolSQL = "1";
+                            strBoolSQL = bEnableUsrGrp ? "1" : "0";
                         }
                         strTredSQLStmt = "SELECT DISTINCT UserGrp_PnlActs_Relation.AreaNumber " +
                                                             " FROM UserGrp_PnlActs_Relation " +
@@ -475,7 +476,7 @@ namespace RAMV.DataBaseManager
                                            " INNER JOIN PanelTypes ON Panel.PanelType = PanelTypes.PanelTypeID ) "+
                                             "LEFT JOIN Accountpanelmapping APM ON Panel.GUID=APM.AccountGUID " +
                                             "LEFT JOIN tPnlActs ON Panel.GUID = tPnlActs.PanelGUID " +
-                                            "LEFT JOIN (select top 1 * from  PanelCellularData) as PanelCellularData " +
+                                            "LEFT JOIN (select * from (select *, ROW_NUMBER() over (partition by PanelGUID order by PanelCellularID) as CellularRowNo from PanelCellularData) as CellularRows where CellularRowNo = 1) as PanelCellularData " +
                                             " ON Panel.GUID =PanelCellularData.PanelGUID "+
                                             "LEFT JOIN UOM_PnlSettings on panel.GUID=UOM_PnlSettings.GUID "+
                                             "LEFT JOIN PanelCloudData on panel.GUID=PanelCloudData.PanelGUID " +

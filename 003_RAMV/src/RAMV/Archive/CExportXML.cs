@@ -62,8 +62,9 @@ namespace RAMV.Archive
         /// </summary>
         private const string EXPORT_DATE_FORMAT_XML = "dd'/'MM'/'yyyy HH':'mm':'ss"; //do not change this format ever
         /// <summary>
-        /// Here ':' is unquoted, so it follows the current culture's time separator, and "tt" uses
-        /// the culture's AM/PM designator. hh is a 12-hour clock: 14:30:05.123 renders as
+        /// Here ':' is unquoted and "tt" is the AM/PM designator, so both come from the culture used
+        /// to format; FillXMLDataWithMilliSeconds formats with the invariant culture. hh is a
+        /// 12-hour clock: 14:30:05.123 renders as
         /// 02:30:05.123 PM under an English culture.
         /// </summary>
         private const string EXPORT_DATE_FORMAT_WITH_MS_XML = "yyyy-MM-dd hh:mm:ss.fff tt"; //do not change this format ever
@@ -245,8 +246,11 @@ namespace RAMV.Archive
                 if (this.isExistingFlow == false || isMigration == true)
                     resetEvent.Set();
 
-                m_MyXmlWriter.Flush();
-                m_MyXmlWriter.Close();
+                if (m_MyXmlWriter != null)
+                {
+                    m_MyXmlWriter.Flush();
+                    m_MyXmlWriter.Close();
+                }
             }
         }
 
@@ -1146,6 +1150,7 @@ namespace RAMV.Archive
             else
                 sPanel = m_oPhpDatFileOperation.CreateTempDat(sGUID, "temp_export.dat");
 
+            m_sPIFData.Remove(0, m_sPIFData.Length);
             if (File.Exists(sPanel))
             {
                 BinaryReader oReader = new BinaryReader(File.Open(sPanel, FileMode.Open));
@@ -1405,6 +1410,7 @@ namespace RAMV.Archive
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 
@@ -1468,7 +1474,7 @@ namespace RAMV.Archive
                 // Same positional mapping as FillXMLData, but with the millisecond date format.
                 if (oDataRow[k] is System.DateTime)
                 {
-                    strVal = ((System.DateTime)oDataRow[k]).ToString(EXPORT_DATE_FORMAT_WITH_MS_XML);
+                    strVal = ((System.DateTime)oDataRow[k]).ToString(EXPORT_DATE_FORMAT_WITH_MS_XML, System.Globalization.CultureInfo.InvariantCulture);
                 }
 
                 else
@@ -1828,6 +1834,7 @@ namespace RAMV.Archive
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
 
         }
@@ -1930,6 +1937,7 @@ namespace RAMV.Archive
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
         }
 
@@ -2092,6 +2100,7 @@ namespace RAMV.Archive
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
 
         }
@@ -2903,11 +2912,11 @@ namespace RAMV.Archive
                 PanelList = panelDAList;
                 isExistingFlow = isExisting;
                 BackUp = true;
+                isDBBackupCreated = true;
                 ExportData(fileName);
                 // Blocks the calling thread until DoWork's finally sets resetEvent. That happens
                 // only when isExistingFlow is false or isMigration is true.
                 resetEvent.WaitOne();
-                isDBBackupCreated = true;
             }
             catch (Exception)
             {
@@ -2920,7 +2929,7 @@ namespace RAMV.Archive
             // Returns only Category 'U' panels, each joined to the account row for area 1 or for
             // no area (AreaNumber 1, 0 or null). The IPaddress column is TempPassCode up to its
             // first comma, so every TempPassCode must contain one.
-            return "SELECT Panel.GUID as KeyValue, Panel.Name, PanelTypes.Name AS PanelType,PanelTypes.IsCellularSupported,PanelTypes.CellularCount,PanelTypes.IsCloudSupported, tPnlActs.AccountID, Panel.Description, Panel.Contact, Panel.ROMRevision, Panel.UnattendedStatus, Panel.PanelType AS PanelTypeID, Panel.Address,Panel.City,Panel.State,Panel.ZipCode, Panel.CreateDate,Panel.LastModified,Panel.LastCommunication, Panel.VoicePhone,Panel.Dataphone,Panel.Template,Panel.Active, Panel.Locked,Panel.ModemID,Panel.TempPassCode,Panel.Category, Panel.LastReceive,Panel.LastSend,Panel.EncryptionType,Panel.UnattendedStatus, Panel.ZoneOffset,Panel.EncryptionKeyID,Panel.DatalockID,Panel.EntId,Panel.ConnectionType, WorkList.GUID AS WorkListGUID, WorkList.TimeWindowGUID, WorkList.ProcessDate,WorkList.Priority, WorkList.ActionMask ,WorkList.ActionMask as PanelSyncOption,WorkList.ActionMask as HistoryRetrievalOption,WorkList.ActionMask as SetPointer,WorkList.ActionMask as SetDateTime, WorkList.Status ,PanelCellularData.MEID as CellularMEID,PanelCellularData.PhoneNumber as CellularPhone,PanelCellularData.IPAddress as CellularIPAddress ,PanelCellularData.Port as CellularPort,PanelCellularData.UseVPN as CellularUseVPN,PanelCellularData.Description as Description,PanelCellularData.SimpleName,PanelCellularData.DataPlanName as DataPlanName,PanelCellularData.DataPlanMax as DataMax,PanelCellularData.SMSMax as SMSMax,PanelCellularData.DataPlanID,UOM_PnlSettings.ActionMask,UOM_PnlSettings.ZoneOffset as UOMZoneOffset, CASE WHEN PanelTypes.PanelTypeID=83 AND Panel.RomRevision!='' AND PanelTypes.isCloudSupported=1  THEN 'Not supported' WHEN PanelTypes.PanelTypeID<>83 AND Panel.RomRevision!='' AND PanelTypes.isCloudSupported=1  THEN 'Not supported' WHEN PanelTypes.isCloudSupported=1 THEN 'Unregistered' WHEN PanelTypes.isCloudSupported=0 THEN'Not supported' ELSE 'Unregistered' END  AS Cloud, rtrim(ltrim(Substring(Panel.TempPassCode, 1, charindex(',', Panel.TempPassCode) - 1))) as IPaddress  FROM ((Panel LEFT JOIN WorkList ON Panel.GUID = WorkList.PanelGUID)  INNER JOIN PanelTypes ON Panel.PanelType = PanelTypes.PanelTypeID ) LEFT JOIN tPnlActs ON Panel.GUID = tPnlActs.PanelGUID LEFT JOIN (select top 1 * from PanelCellularData) as PanelCellularData  ON Panel.GUID = PanelCellularData.PanelGUID LEFT JOIN UOM_PnlSettings on panel.GUID = UOM_PnlSettings.GUID LEFT JOIN PanelCloudData on panel.GUID = PanelCloudData.PanelGUID  WHERE Panel.Category = 'U' AND(tPnlActs.AreaNumber = 1 OR tPnlActs.AreaNumber Is Null Or tPnlActs.AreaNumber = 0)";
+            return "SELECT Panel.GUID as KeyValue, Panel.Name, PanelTypes.Name AS PanelType,PanelTypes.IsCellularSupported,PanelTypes.CellularCount,PanelTypes.IsCloudSupported, tPnlActs.AccountID, Panel.Description, Panel.Contact, Panel.ROMRevision, Panel.UnattendedStatus, Panel.PanelType AS PanelTypeID, Panel.Address,Panel.City,Panel.State,Panel.ZipCode, Panel.CreateDate,Panel.LastModified,Panel.LastCommunication, Panel.VoicePhone,Panel.Dataphone,Panel.Template,Panel.Active, Panel.Locked,Panel.ModemID,Panel.TempPassCode,Panel.Category, Panel.LastReceive,Panel.LastSend,Panel.EncryptionType,Panel.UnattendedStatus, Panel.ZoneOffset,Panel.EncryptionKeyID,Panel.DatalockID,Panel.EntId,Panel.ConnectionType, WorkList.GUID AS WorkListGUID, WorkList.TimeWindowGUID, WorkList.ProcessDate,WorkList.Priority, WorkList.ActionMask ,WorkList.ActionMask as PanelSyncOption,WorkList.ActionMask as HistoryRetrievalOption,WorkList.ActionMask as SetPointer,WorkList.ActionMask as SetDateTime, WorkList.Status ,PanelCellularData.MEID as CellularMEID,PanelCellularData.PhoneNumber as CellularPhone,PanelCellularData.IPAddress as CellularIPAddress ,PanelCellularData.Port as CellularPort,PanelCellularData.UseVPN as CellularUseVPN,PanelCellularData.Description as Description,PanelCellularData.SimpleName,PanelCellularData.DataPlanName as DataPlanName,PanelCellularData.DataPlanMax as DataMax,PanelCellularData.SMSMax as SMSMax,PanelCellularData.DataPlanID,UOM_PnlSettings.ActionMask,UOM_PnlSettings.ZoneOffset as UOMZoneOffset, CASE WHEN PanelTypes.PanelTypeID=83 AND Panel.RomRevision!='' AND PanelTypes.isCloudSupported=1  THEN 'Not supported' WHEN PanelTypes.PanelTypeID<>83 AND Panel.RomRevision!='' AND PanelTypes.isCloudSupported=1  THEN 'Not supported' WHEN PanelTypes.isCloudSupported=1 THEN 'Unregistered' WHEN PanelTypes.isCloudSupported=0 THEN'Not supported' ELSE 'Unregistered' END  AS Cloud, rtrim(ltrim(Substring(Panel.TempPassCode, 1, charindex(',', Panel.TempPassCode) - 1))) as IPaddress  FROM ((Panel LEFT JOIN WorkList ON Panel.GUID = WorkList.PanelGUID)  INNER JOIN PanelTypes ON Panel.PanelType = PanelTypes.PanelTypeID ) LEFT JOIN tPnlActs ON Panel.GUID = tPnlActs.PanelGUID LEFT JOIN (select * from (select *, ROW_NUMBER() over (partition by PanelGUID order by PanelCellularID) as CellularRowNo from PanelCellularData) as CellularRows where CellularRowNo = 1) as PanelCellularData  ON Panel.GUID = PanelCellularData.PanelGUID LEFT JOIN UOM_PnlSettings on panel.GUID = UOM_PnlSettings.GUID LEFT JOIN PanelCloudData on panel.GUID = PanelCloudData.PanelGUID  WHERE Panel.Category = 'U' AND(tPnlActs.AreaNumber = 1 OR tPnlActs.AreaNumber Is Null Or tPnlActs.AreaNumber = 0)";
         }
     }
 }
