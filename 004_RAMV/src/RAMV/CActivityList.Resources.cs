@@ -6,7 +6,7 @@ namespace RAMV
 		/// The names the activity list reads its columns, SQL pieces, settings and resource ids
 		/// through. Columns are those of the activity rows the database manager reads
 		/// (TableType.Activity); the SQL pieces, settings keys and message texts are the ones the
-		/// list's one-file copy (CActivityList.4.cs) writes out; a resource id holds its own name.
+		/// list's one-file copy (CActivityList.OtherCopy.cs) writes out; a resource id holds its own name.
 		/// </summary>
 		private static class AppResources
 		{
