@@ -4,7 +4,7 @@ namespace RAMVMain
 {
 	// The constant holders the RAMVMain dialogs name. A resource id holds its own name, which the resource
 	// manager gives back when it has no text (the texts are missing); a default text that the dialog's other
-	// copy (AdvancedSettingsMain.2.cs) or its designer spells out is that text. Column, file and property
+	// copy (AdvancedSettingsMain.OtherCopy.cs) or its designer spells out is that text. Column, file and property
 	// names are the ones the database, the resources folder and the bound classes hold.
 
 	/// <summary>AdvancedSettingsMain and PanelBackupNameChange.</summary>
