@@ -36,7 +36,7 @@ namespace FirmwareUpdate
 
     /// <summary>
     /// PanelTypes.PanelSource values the backup names an account's data file by. 0 is the panel engine's
-    /// (the panel types the main window opens through the older reporter, CCruxDialog.6); the program numbers
+    /// (the panel types the main window opens through the older reporter, CCruxDialog.ListCommands.OtherCopy); the program numbers
     /// the other two nowhere, so they take numbers no panel type uses yet.
     /// </summary>
     public enum PanelSourceType

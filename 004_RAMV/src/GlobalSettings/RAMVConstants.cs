@@ -25,7 +25,7 @@ namespace RAMV.GlobalSettings
 		}
 
 
-		// The main window's (CCruxDialog.3): the registry values it keeps under the program's key, the operator row
+		// The main window's (CCruxDialog.OpenAndToolbar): the registry values it keeps under the program's key, the operator row
 		// it reads (by KeyValue: the column naming the operator's default panel viewer, 1 the account assistant),
 		// separators; messages and log names hold their own names.
 		public const string ACCOUNTASSISTANT_COMING_SOON = "ACCOUNTASSISTANT_COMING_SOON";
