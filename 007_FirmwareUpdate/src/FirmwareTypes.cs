@@ -2,7 +2,7 @@ namespace FirmwareUpdate
 {
     /// <summary>
     /// Panel type IDs (PanelTypes.PanelTypeID) the account backup tells apart. The numbers are those the panel
-    /// view's numbered copy of the same calls uses (CPanelDataView.3.cs: 56 and 59 read the EZ info, 72 and 73
+    /// view's other copy of the same calls uses (CPanelDataView.UnattendedAndValidation.OtherCopy.cs: 56 and 59 read the EZ info, 72 and 73
     /// the GV4 step-4 info, 74 to 76 the US1B info, 79 to 82 the US1B V2 info, 77 and 78 the US1A info). The
     /// program numbers none of the others anywhere, so they stand apart (below zero) and no account takes
     /// their branches.
