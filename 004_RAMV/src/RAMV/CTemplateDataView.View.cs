@@ -10,7 +10,7 @@ using RPSCloud;
 namespace RAMV
 {
     // The template view's state, its screen loading and its entry points (new, view/edit, save as
-    // template); the rest of the class stands in CTemplateDataView.2.cs to .10.cs.
+    // template); the rest of the class stands in CTemplateDataView.ButtonsAndValidation.cs, .UomAndTimeZone.cs, .PanelVersionAndCellular.cs, .CellularPlans.cs, .CloudRegistration.cs, .CloudStatus.cs, .MobileAndServiceLinks.cs, .CloudConnectionTest.cs and .ScreenAccess.cs.
     public partial class CTemplateDataView
     {
         #region Panel types and list indexes

@@ -483,7 +483,7 @@ namespace RAMV
             return autoRenew;
         }
 
-        // Moved from CTemplateDataView.8.cs: called by nothing (README).
+        // Moved from CTemplateDataView.MobileAndServiceLinks.cs: called by nothing (README).
         /// <summary>
         /// Get the mapping information from the database that matches the cloud panel ID.
         /// </summary>
