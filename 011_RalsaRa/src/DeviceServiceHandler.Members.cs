@@ -2,8 +2,8 @@ namespace RalsaRa
 {
     /// <summary>
     /// The names DeviceServiceHandler's files use as members of the class and no file of it declares: log
-    /// labels (their own names), and the GraphQL texts and reply fields of the device lookup (.7), the device
-    /// publish (.8) and the device update (.9).
+    /// labels (their own names), and the GraphQL texts and reply fields of the device lookup (.GraphDeviceIdByPid), the device
+    /// publish (.GraphPublish) and the device update (.GraphUpdate).
     /// </summary>
     public partial class DeviceServiceHandler
     {

@@ -1,4 +1,4 @@
-// Hidden-string accessor (the strings stay hidden): each member DeviceServiceHandler.5.cs calls returns an
+// Hidden-string accessor (the strings stay hidden): each member DeviceServiceHandler.PublishAndInvite.cs calls returns an
 // empty string. See README, "Hidden strings".
 namespace RalsaRa
 {
