@@ -1,5 +1,5 @@
 // Stand-in for the RpsTLB type library (a vendor COM library that cannot be had): the enum clsPanel
-// (006_NETPegLocate) types its EncryptionType field with. None of its values is named there.
+// (NET_PegLocate) types its EncryptionType field with. None of its values is named there.
 namespace RpsTLB
 {
     public enum eEncryptionTypes

@@ -2,7 +2,7 @@
 // (looked up in the assembly's attributes, as Mono has no COM activation), tells it the panel account, hands it an
 // ICommUtility that reaches the panel through DalleLix (TCP) and shows the wizard until it closes. The database is the
 // one the program's settings name.
-// Run: MONO_IOMAP=all mono 007_FirmwareUpdate/example/bin/Debug/FirmwareUpdateExample.exe PANEL-GUID [host] [port]
+// Run: MONO_IOMAP=all mono FirmwareUpdate/example/bin/Debug/FirmwareUpdateExample.exe PANEL-GUID [host] [port]
 using System;
 using System.Linq;
 using System.Net.Sockets;

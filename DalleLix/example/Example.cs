@@ -1,6 +1,6 @@
 // Example: uses DalleLix.Network as a COM client does, through its IIxdalinConnect interface:
 // picks the transport, opens, sends one packet to the panel, prints the answer and closes.
-// Run: mono 001_DalleLix/example/bin/Debug/DalleLixExample.exe UDP|TCP|TLS|CBS|WCS|WCC [host] [port] [text]
+// Run: mono DalleLix/example/bin/Debug/DalleLixExample.exe UDP|TCP|TLS|CBS|WCS|WCC [host] [port] [text]
 using System;
 using System.Text;
 using DalleLix;
