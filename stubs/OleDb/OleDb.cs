@@ -5,7 +5,7 @@
 // A Jet/ACE connection string's Data Source file (an Access .mdb) is kept as a SQLite file beside it with the
 // extension .sqlite, run through Microsoft.Data.Sqlite (library loaded by ../SqlServer/SqliteNative.cs). When that
 // file is missing it is created from the script of the same name that the program carries as a resource
-// (RPSLocal.mdb -> RPSLocal.sql, from 002_RAMV/Database). The Access SQL the program sends is run as SQLite after two
+// (RPSLocal.mdb -> RPSLocal.sql, from RAMV/Database). The Access SQL the program sends is run as SQLite after two
 // rewrites: Yes/No/True/False become 1/0 and #date# literals become text dates. Values come back typed as Access
 // gives them (Long -> Int32, Yes/No -> Boolean, Date/Time -> DateTime, COUNT -> Int32).
 using System.Collections.Generic;

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace RAMV.Tests
 {
-    // The program's database (002_RAMV/Database) made the way the configuration dialog makes it (TestDatabase); each
+    // The program's database (RAMV/Database) made the way the configuration dialog makes it (TestDatabase); each
     // table family is driven through its NET_* procedures with the parameters CDatabaseManager passes.
     public class DatabaseTests : IDisposable
     {

@@ -2,7 +2,7 @@ namespace RAMV
 {
 	/// <summary>
 	/// The sign-in's constants (CLoginDialog, and CPassword through Cons). The built-in operator is the unattended
-	/// user: the database ships it (002_RAMV/Database/IxdalinRPSConfig.sql) with DefaultUserName as its user name and
+	/// user: the database ships it (RAMV/Database/IxdalinRPSConfig.sql) with DefaultUserName as its user name and
 	/// UnattendedKey as its password. The sign-in's free-access link types DefaultUserName and DefaultPassword, which
 	/// stands for UnattendedKey as long as the operator's password has not been changed (a new database, README).
 	/// </summary>
