@@ -590,7 +590,7 @@ INSERT INTO [dbo].[tblEncryptionKey] ([ID], [Name], [Value], [KeySize]) VALUES (
 GO
 INSERT INTO [dbo].[Proxy] ([ID], [Name], [UseProxy], [URL], [Port]) VALUES (1, N'Proxy', 0, N'', 0)
 GO
--- web services by WebserviceType: 1 cellular, 2 the cloud (010_RPSCloud reads its URL), 3 RSC; Advanced Settings
+-- web services by WebserviceType: 1 cellular, 2 the cloud (RAMV/src/RPSCloud reads its URL), 3 RSC; Advanced Settings
 -- edits the three URLs
 INSERT INTO [dbo].[WebServiceTypes] ([ID], [Name]) VALUES (1, N'Cellular')
 GO
