@@ -1,5 +1,5 @@
 // Stand-in for GraphQL.Client 1.x (not served by the package registry): the client the online-service
-// handlers (011_RalsaRa) post their GraphQL queries and mutations with. Only the members they call:
+// handlers (RAMV/src/RalsaRa) post their GraphQL queries and mutations with. Only the members they call:
 // GraphQLClient (endpoint, DefaultRequestHeaders, PostAsync), GraphQLRequest and GraphQLResponse. It posts
 // {"query","operationName","variables"} as JSON with HttpClient and reads {"data","errors"} back with
 // Newtonsoft.Json.

@@ -1,4 +1,4 @@
-// Hidden-string table of part 011 (Localization.StringTable, 011_RalsaRa/src/Localization): nothing is decoded.
+// Hidden-string table of part 011 (Localization.StringTable, RAMV/src/RalsaRa/Localization): nothing is decoded.
 // Its byte table is not there, so every slot of the cache starts as an empty string (no GetStringN decodes);
 // the members the files call that no file of the table holds return empty strings. See README, "Hidden strings".
 namespace Localization

@@ -4,7 +4,7 @@
 //   import wrote into it, name and address; the person picks the camera file and types its password in the dialog.
 // tap OPERATOR-GUID PHONE IP PORT [ACCOUNT PANEL-TYPE]: creates MessagingServiceHandler, pings the messaging service
 //   for the operator and sends the shoulder tap (SendShoulderTapB450 when the account and panel type are given).
-// Run: MONO_IOMAP=all mono 011_RalsaRa/example/bin/Debug/RalsaRaExample.exe cameras|tap ...
+// Run: MONO_IOMAP=all mono RAMV/example/RalsaRa/bin/Debug/RalsaRaExample.exe cameras|tap ...
 using System;
 using System.Text;
 using RalsaRa;
