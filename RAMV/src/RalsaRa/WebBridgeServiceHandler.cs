@@ -405,17 +405,6 @@ namespace RalsaRa
 
         }
 
-        private HttpClientHandler CreateProxyHandler()
-        {
-            HttpClientHandler objHandler = new HttpClientHandler();
-            if (UseProxy)
-            {
-                objHandler.Proxy = new WebProxy(ProxyURL + ":" + ProxyPort) { UseDefaultCredentials = true };
-                objHandler.UseProxy = true;
-            }
-            return objHandler;
-        }
-
         /// <summary>
         /// Queries the panel status, sets status and statusCode as side effects, and returns the
         /// deserialized "Data" object only on success.
@@ -445,7 +434,8 @@ namespace RalsaRa
                 // Both IDs are inserted into the query string as they are, without URL encoding.
                 var requestUri = string.Format("{0}getcloudpanelstatus?CloudId={1}&companyId={2}", serviceUrl, sCloudID, sSAPCompanyID);      /* Pass SAP CompanyID in get Cloud Panel Status request (web bridge service usage) */
 
-                using (HttpClient objClient = new HttpClient(CreateProxyHandler()))
+                NetworkTest.SetUpProxy(UseProxy, ProxyURL, ProxyPort);
+                using (HttpClient objClient = new HttpClient())
                 {
 
                     objClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", accessToken);
