@@ -32,6 +32,21 @@ namespace RAMV.Tests
 
         static ArrayList Keys(params object[] keys) { return new ArrayList(keys); }
 
+        // A B83 account reached over the network, stored through InsertRecord.
+        CAccountData InsertAccount(string sName)
+        {
+            CAccountData acct = CAccountData.Create();
+            acct.GUID = CUtility.GetGUID();
+            acct.Name = sName;
+            acct.Category = "U";
+            acct.PanelType = 83;
+            acct.PifDataFile = "b83.dat";
+            acct.AccountID = "1234";
+            acct.TempPassCode = "10.0.0.5, 7700";
+            m_db.InsertRecord(DataType.Account, acct);
+            return acct;
+        }
+
         [Fact]
         public void OperatorAndAccountGoInChangeAndGo()
         {
@@ -50,15 +65,7 @@ namespace RAMV.Tests
             m_db.DeleteRecord(DataType.Operator, Keys(op.GUID));
             Assert.Throws<NoRecordException>(() => m_db.GetRecord(DataType.Operator, op.GUID));
 
-            CAccountData acct = CAccountData.Create();
-            acct.GUID = CUtility.GetGUID();
-            acct.Name = "Shop";
-            acct.Category = "U";
-            acct.PanelType = 83;
-            acct.PifDataFile = "b83.dat";
-            acct.AccountID = "1234";
-            acct.TempPassCode = "10.0.0.5, 7700";
-            m_db.InsertRecord(DataType.Account, acct);
+            CAccountData acct = InsertAccount("Shop");
             Assert.Equal("Shop", ((CAccountData)m_db.GetRecord(DataType.Account, acct.GUID)).Name);
             Assert.Single(m_db.GetDataTable(TableType.PanelAccountAll).Select("GUID = '" + acct.GUID + "'"));
             acct.Name = "Shop 2";
@@ -74,18 +81,7 @@ namespace RAMV.Tests
         {
             ArrayList keys = new ArrayList();
             for (int i = 0; i < 8; i++)
-            {
-                CAccountData acct = CAccountData.Create();
-                acct.GUID = CUtility.GetGUID();
-                acct.Name = "Shop " + i;
-                acct.Category = "U";
-                acct.PanelType = 83;
-                acct.PifDataFile = "b83.dat";
-                acct.AccountID = "1234";
-                acct.TempPassCode = "10.0.0.5, 7700";
-                m_db.InsertRecord(DataType.Account, acct);
-                keys.Add(acct.GUID);
-            }
+                keys.Add(InsertAccount("Shop " + i).GUID);
             m_db.DeleteRecord(DataType.Account, keys);
             Assert.Empty(m_db.GetDataTable(TableType.PanelAccountAll).Rows);
         }
