@@ -267,12 +267,6 @@ namespace RalsaRa
 		public const string VISTA = "VISTA";
 	}
 
-	/// <summary>Panel types the device service reads door texts for (DeviceServiceHandler.ePanelTypeId).</summary>
-	public static class DeviceModelList
-	{
-		public const string US1A_V10 = Constants.PANEL_6_G;
-	}
-
 	/// <summary>
 	/// Panel types the panel engine hands to the IP-camera import: the panel families of the two PIF objects
 	/// (PDUS1A: 59 and 8 cameras; PDUS1B_V2: 6, 4 and 2), numbered as DeviceServiceHandler.ePanelTypeId.
