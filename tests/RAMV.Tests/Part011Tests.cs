@@ -91,6 +91,7 @@ namespace RAMV.Tests
             Ini("DataFolderServerCred.ini", "Credentials", "Url=" + b + "/webbridge", "AzureURL=" + token, "ClientID=" + id, "ServerPass=" + pw);
             Ini("Configuration/DeviceService.ini", "DeviceService", "url=" + b + "/devices", "graphql_url=" + b + "/graphql", "azure_url=" + token,
                 "graphazure_url=" + token, "client_id=" + id, "client_secret=" + pw);
+            Ini("DataFolder/ExtraFields.INI", "CONNECTOR_SERVICE", "URL=" + b + "/connector/", "AZUREURL=" + token, "RESOURCE=connector", "CLIENT_ID=" + id, "CLIENT_SECRET=" + pw);
 
             // The signed-in user's token, as the sign-in host leaves it in shared memory.
             m_token = MemoryMappedFile.CreateOrOpen("Telematics_SharedMemory", 2 * 1024 * 1024);
@@ -341,6 +342,39 @@ namespace RAMV.Tests
             finally
             {
                 m_fx.Sql("UPDATE Proxy SET Port = " + m_fx.ProxyPort);
+            }
+        }
+
+        // Re/Set Password's cellular check for a panel whose stored connection now holds another SIM: the service knows
+        // the panel's own SIM under a second connection, the person declines to take the service's data, and the
+        // panel keeps its own SIM ID, connection ID, address and phone number. The cellular rows are Re/Set Password's
+        // (PANEL_INFO, COMM_PATH_DATA_DEVICE), which the program's database script does not make.
+        [Fact]
+        public void CellularCheckAnsweredNoKeepsThePanelsOwnData()
+        {
+            string panel = "{6D7E8F90-A1B2-4C3D-9E4F-5A6B7C8D9E0F}";
+            m_fx.Sql("CREATE TABLE PANEL_INFO (GUID nvarchar(38) NOT NULL)");
+            m_fx.Sql("CREATE TABLE COMM_PATH_DATA_DEVICE (GUID nvarchar(38) NOT NULL, SIM_ID nvarchar(50) NULL, CELLNO nvarchar(50) NULL, "
+                + "DIALER_ID nvarchar(50) NULL, Use_VPN bit NULL, Connection_ID nvarchar(50) NULL, Last_Updated_Date datetime NULL)");
+            m_fx.Sql("ALTER PROCEDURE NET_GetPanelCellularData @guid nvarchar(38) AS BEGIN SET NOCOUNT ON; SELECT * FROM COMM_PATH_DATA_DEVICE WHERE GUID = @guid END");
+            m_fx.Sql("INSERT INTO PANEL_INFO (GUID) VALUES (N'" + panel + "')");
+            m_fx.Sql("INSERT INTO COMM_PATH_DATA_DEVICE (GUID, SIM_ID, CELLNO, DIALER_ID, Use_VPN, Connection_ID) VALUES (N'" + panel + "', N'SIM-OWN', N'5550100', N'192.0.2.1', 0, N'CONN-1')");
+            m_fx.Services.Data["connections"] = new JArray(
+                new JObject { ["ConnectionID"] = "CONN-1", ["DealerID"] = Part011Fixture.Dealer, ["MEID"] = "SIM-NEW", ["MDN"] = "555 0111", ["DealerPublicIPAddress"] = "192.0.2.9", ["PortNumber"] = "7700" },
+                new JObject { ["ConnectionID"] = "CONN-2", ["DealerID"] = Part011Fixture.Dealer, ["MEID"] = "SIM-OWN", ["MDN"] = "555 0122", ["DealerPublicIPAddress"] = "192.0.2.8", ["PortNumber"] = "7701" });
+            object dealer = m_fx.Sql("SELECT DealerID FROM RPSManager");
+            m_fx.Sql("UPDATE RPSManager SET UseDeviceConnectionService = 1, DealerID = N'" + Part011Fixture.Dealer + "'");
+            try
+            {
+                bool checkedOut = false;
+                List<string> said = Part011Fixture.Run(() => checkedOut = new ConnectorServiceHandler().GetCellularData(panel, Guid.Empty.ToString()));
+                Assert.True(checkedOut);
+                Assert.Equal(new[] { "Re/Set Password: Yes No" }, said);
+                Assert.Equal("SIM-OWN CONN-1 192.0.2.1 5550100", m_fx.Sql("SELECT SIM_ID + ' ' + Connection_ID + ' ' + DIALER_ID + ' ' + CELLNO FROM COMM_PATH_DATA_DEVICE"));
+            }
+            finally
+            {
+                m_fx.Sql("UPDATE RPSManager SET UseDeviceConnectionService = 0, DealerID = " + (dealer is string ? "N'" + dealer + "'" : "NULL"));
             }
         }
 

@@ -447,6 +447,16 @@ namespace RalsaRa
                                     return false;
                                 }
                             }
+                            // The panel's own data, saved before the search below overwrites it, for the SIM-mismatch branch to restore.
+                            string sSimIDExisting = oPanelCellularInfo.MEID;
+                            string connIDExisting = oPanelCellularInfo.ConnectionID;
+                            string sIPAddExisting = oPanelCellularInfo.CellularIPAddress;
+                            string sPhoneNumberExisting = oPanelCellularInfo.PhoneNumber;
+                            string sVpnGatewayExisting = oPanelCellularInfo.VPNServerName;
+                            string sVpnUserNameExisting = oPanelCellularInfo.VPNUserName;
+                            string sVpnPasswordExisting = oPanelCellularInfo.VPNPassword;
+                            string sCellularPortExisting = oPanelCellularInfo.CellularPort;
+                            bool useVPNExisting = oPanelCellularInfo.UseVPN;
                             // Search for Connection ID in Connector Service
                             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                             // This search overwrites oPanelCellularInfo with the service's values.
@@ -476,15 +486,6 @@ namespace RalsaRa
                             else if (oConnectorServiceResponse == ConnectorServiceResponse.SIM_MISMATCH)
                             {
                                 // Reset the data with the existing panel data since re-set password will not work with the new SIM ID.
-                                string sSimIDExisting = oPanelCellularInfo.MEID; 
-                                string connIDExisting = oPanelCellularInfo.ConnectionID;
-                                string sIPAddExisting = oPanelCellularInfo.CellularIPAddress;
-                                string sPhoneNumberExisting = oPanelCellularInfo.PhoneNumber;
-                                string sVpnGatewayExisting = oPanelCellularInfo.VPNServerName;
-                                string sVpnUserNameExisting = oPanelCellularInfo.VPNUserName;
-                                string sVpnPasswordExisting = oPanelCellularInfo.VPNPassword;
-                                string sCellularPortExisting = oPanelCellularInfo.CellularPort;
-                                bool useVPNExisting = oPanelCellularInfo.UseVPN;
                                 // If SIM ID does not match, then search with Dealer ID and SIM ID for a new connection ID.
                                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                                 // The connection ID is passed as null, so this searches by dealer
