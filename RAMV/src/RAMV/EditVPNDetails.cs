@@ -165,14 +165,16 @@ namespace RAMV
             //initialize screen text
             InitializeScreenText();
 
+            // Both modes show the values the caller set: empty when adding, the entry's when editing.
+            txtConnectionName.Text = VPNConnectionName;
+            txtVPNName.Text = VPNName;
+            txtUserName.Text = VPNUserName;
+            txtPassword.Text = VPNPassword;
+
             //for adding VPN only
             if (VPNType.Equals(System.String.Empty))
             {
                 btnOk.Text = m_oResourceManger.GetResourceString(ConfigKeeper.CStrings.VPN_ADD_CAPTION, CStringKeeper.K_BTNOK);
-                txtConnectionName.Text = VPNConnectionName;
-                txtVPNName.Text = VPNName;
-                txtUserName.Text = VPNUserName;
-                txtPassword.Text = VPNPassword;
 
                 HelpProvider hp = new HelpProvider();
                 hp.HelpNamespace = CGlobalSettings.HelpNamespace;
