@@ -156,6 +156,18 @@ namespace RAMV.Tests
             Assert.Equal((short)2, Proc("NET_GetLoggedUserAuthorityLevel", ("@GUID", SqlDbType.NVarChar, guid)).Rows[0][0]);
         }
 
+        // The signed-in identity linked to the signed-in operator (CCruxDialog.PerformSoftmapping): the operator keeps
+        // the identity's id and e-mail address, which GetOperatorInformation and RemoveSoftmapping go by.
+        [Fact]
+        public void SoftMappingStoresTheIdentitysIdAndEmailAddress()
+        {
+            CDatabaseManager db = m_database.Use();
+            COperatorData op = (COperatorData)db.GetRecord(DataType.OperatorName, "Admin");
+            db.SetSoftmapping("{C1}", "ann@example.com", op);
+            Assert.Equal("{C1}", Scalar("SELECT CIAMGlobalGUID FROM Operator WHERE GUID = '" + op.GUID + "'"));
+            Assert.Equal("ann@example.com", Scalar("SELECT CIAMUserEmailAddress FROM Operator WHERE GUID = '" + op.GUID + "'"));
+        }
+
         [Fact]
         public void ActivityIsLoggedAndListedWithItsType()
         {

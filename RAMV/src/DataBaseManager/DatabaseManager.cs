@@ -448,20 +448,21 @@ namespace RAMV.DataBaseManager
         }
 
         /// <summary>
-        /// Links the operator with the given GUID to the identity-service id. A null id is stored
-        /// as an empty string. Returns the number of rows updated.
+        /// Links the operator with the given GUID to the identity-service id and e-mail address. A null
+        /// id or address is stored as an empty string. Returns the number of rows updated.
         /// </summary>
         public int SetSoftmapping(string CIAMUniqueIdentifier, string CIAMEmailaddress, object oRecord)
         {
             string sSQLStatement = "";
 
             COperatorData oOperatorData = (COperatorData)oRecord;
-            sSQLStatement = "UPDATE Operator Set Operator.CIAMGlobalGUID = @CIAMGlobalGUID WHERE GUID = @GUID";
+            sSQLStatement = "UPDATE Operator Set Operator.CIAMGlobalGUID = @CIAMGlobalGUID, Operator.CIAMUserEmailAddress = @CIAMUserEmailAddress WHERE GUID = @GUID";
 
             m_oSQLServerCommand.CommandType = CommandType.Text;
             m_oSQLServerCommand.CommandText = sSQLStatement;
             m_oSQLServerCommand.Parameters.Clear();
             m_oSQLServerCommand.Parameters.AddWithValue("@CIAMGlobalGUID", CIAMUniqueIdentifier ?? string.Empty);
+            m_oSQLServerCommand.Parameters.AddWithValue("@CIAMUserEmailAddress", CIAMEmailaddress ?? string.Empty);
             m_oSQLServerCommand.Parameters.AddWithValue("@GUID", oOperatorData.GUID.ToString());
             if (m_oSQLServerCommand.Connection.State == ConnectionState.Closed)
             {

@@ -365,16 +365,25 @@ namespace BRATEZA.DataBaseManager
             string sQuery = "";
             BRATEZA.DataStorage.COperatorData oOperatorData;
             oOperatorData = (BRATEZA.DataStorage.COperatorData)oRecord;
-            // A null identifier is stored as an empty string. Only the operator with this GUID is
-            // updated.
-            sQuery = "UPDATE Operator Set Operator.CIAMGlobalGUID = '" + (CIAMUniqueIdentifier ?? "").Replace("'", "''") + "' WHERE GUID = '" + oOperatorData.GUID.ToString().Replace("'", "''") + @"'";
+            // A null identifier or e-mail address is stored as an empty string. Only the operator
+            // with this GUID is updated.
+            sQuery = "UPDATE Operator Set Operator.CIAMGlobalGUID = '" + (CIAMUniqueIdentifier ?? "").Replace("'", "''") + "', Operator.CIAMUserEmailAddress = @CIAMUserEmailAddress WHERE GUID = '" + oOperatorData.GUID.ToString().Replace("'", "''") + @"'";
             m_oSQLServerCommand.CommandType = System.Data.CommandType.Text;
             m_oSQLServerCommand.CommandText = sQuery;
+            m_oSQLServerCommand.Parameters.Clear();
+            m_oSQLServerCommand.Parameters.AddWithValue("@CIAMUserEmailAddress", CIAMEmailaddress ?? "");
             if (m_oSQLServerCommand.Connection.State == System.Data.ConnectionState.Closed)
             {
                 m_oSQLServerCommand.Connection.Open();
             }
-            return m_oSQLServerCommand.ExecuteNonQuery();
+            try
+            {
+                return m_oSQLServerCommand.ExecuteNonQuery();
+            }
+            finally
+            {
+                m_oSQLServerCommand.Parameters.Clear();
+            }
         }
 
 
