@@ -248,22 +248,25 @@ namespace RPSServicePack
                     string sPanelTLBOldPath = RPSBinPath + @"\DalleLix.tlb";
                     string sPanelTLBNewPath = RPSBinPath + @"\DalleLix611.tlb";
 
-                    // File.Move throws when the destination exists, so leftover 611 files from an
-                    // earlier attempt are removed before the originals are renamed onto those
-                    // names.
+                    // File.Move throws when the destination exists. A 611 file left by an earlier
+                    // attempt holds the saved original, so it is moved back onto the plain name
+                    // (in place of whatever stands there) before the originals are renamed again.
                     if (File.Exists(sRAMVNewPath))
                     {
-                        File.Delete(sRAMVNewPath);
+                        File.Delete(sRAMVOldPath);
+                        File.Move(sRAMVNewPath, sRAMVOldPath);
                     }
 
                     if (File.Exists(sPanelNewPath))
                     {
-                        File.Delete(sPanelNewPath);
+                        File.Delete(sPanelOldPath);
+                        File.Move(sPanelNewPath, sPanelOldPath);
                     }
 
                     if (File.Exists(sPanelTLBNewPath))
                     {
-                        File.Delete(sPanelTLBNewPath);
+                        File.Delete(sPanelTLBOldPath);
+                        File.Move(sPanelTLBNewPath, sPanelTLBOldPath);
                     }
 
                     // Files are renamed in a fixed order: program, then library, then type
