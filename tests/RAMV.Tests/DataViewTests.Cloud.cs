@@ -1,5 +1,6 @@
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using OnlineServices;
 using RAMV.DataStorage;
@@ -44,6 +45,46 @@ namespace RAMV.Tests
                 });
                 Assert.Equal("UNREGISTER", sShown);
                 Assert.NotNull(cloud.Data.panels[0].token);
+            }
+        }
+
+        // The cloud status check of a paired panel whose mobile registration button reads Register asks whether to
+        // unregister; Cancel leaves the panel's token on the cloud.
+        [Fact]
+        public void CancelOnTheUnregisterQuestionOfAPairedPanelKeepsItsToken()
+        {
+            CloudService cloud;
+            using (OnlineServer server = Part010Tests.StartCloud(1, out cloud))
+            {
+                cloud.Data.panels[0].licensed = true;
+                cloud.Data.panels[0].token = "kept";
+                m_database.Scalar("UPDATE WebServices SET URL = N'" + server.BaseUrl + "' WHERE ID = 2");
+                m_admin.GUID = CUtility.GetGUID();
+                m_database.Scalar("INSERT INTO OperatorWSCredentials (OperatorGUID, WebServiceType, WSUserName, WSPassword, WSDealerdID) VALUES (N'"
+                    + m_admin.GUID + "', 2, N'NOENCRYPT', N'" + new CCrypt().EncryptString(Part010Tests.Password) + "', N'" + Part010Tests.User + "')");
+                Part010Tests.AllowDealerSignIn();
+                string sQuestion = null;
+                CPanelDataView oView = new CPanelDataView("") { IsNew = true };
+                Show(oView, CAccountData.Create(), true, oList =>
+                {
+                    ListBox oTypes = Find<ListBox>(oList, "lstPanelTypes");
+                    oTypes.SelectedIndex = oTypes.Items.Cast<DataRowView>().ToList().FindIndex(r => (int)r["PanelTypeID"] == 74);
+                    Click(oList, "btnOk");
+                }, f =>
+                {
+                    Find<TabControl>(f, "tbPanelData").SelectedTab = Find<TabPage>(f, "tpCloud");
+                    Find<TextBox>(f, "txtPanelProductID").Text = Part010Tests.Panel;
+                    typeof(CPanelDataView).GetField("IsOSTPaired", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(oView, true);
+                    Find<Button>(f, "btnMobileRegister").Text = "REGISTERWITHCLOUD";
+                    oView.GetCloudStatusUsingWebbridge(false);
+                    Click(f, "btnCancel");
+                }, box =>
+                {
+                    sQuestion = box.Text;
+                    box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Cancel").PerformClick();
+                });
+                Assert.Equal("INFORMATIONTITLE", sQuestion);
+                Assert.Equal("kept", cloud.Data.panels[0].token);
             }
         }
     }

@@ -693,8 +693,13 @@ namespace RAMV
 
                             // Once the user confirms, the method always returns here, so a failed
                             // credential-service unregister does not go on to the cloud server
-                            // path. If the user cancels, execution continues to the cloud server
-                            // check below.
+                            // path.
+                            return ret;
+                        }
+                        else
+                        {
+                            // Cancelling the unregister question ends the check without
+                            // contacting the cloud server.
                             return ret;
                         }
                     }
