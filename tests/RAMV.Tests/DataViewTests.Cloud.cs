@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
 using OnlineServices;
 using RAMV.DataStorage;
 using RAMV.Encryption;
@@ -85,6 +87,44 @@ namespace RAMV.Tests
                 });
                 Assert.Equal("INFORMATIONTITLE", sQuestion);
                 Assert.Equal("kept", cloud.Data.panels[0].token);
+            }
+        }
+
+        // Register on the cloud tab (the internet reached through the dealer's proxy): the cloud gives the panel's
+        // licence with an expiry date in a form the program does not read; the person is told of the failure.
+        [Fact]
+        public void RegisterTellsOfAnExpiryDateItCannotRead()
+        {
+            CloudService cloud;
+            using (OnlineServer server = Part010Tests.StartCloud(1, out cloud))
+            {
+                cloud.Data.panels[0].serviceStates.Add(new JObject { ["serviceName"] = "relay", ["activated"] = true, ["expirationDate"] = "2030-01-01T00:00:00Z" });
+                m_database.Scalar("UPDATE WebServices SET URL = N'" + server.BaseUrl + "' WHERE ID = 2");
+                m_admin.GUID = CUtility.GetGUID();
+                m_database.Scalar("INSERT INTO OperatorWSCredentials (OperatorGUID, WebServiceType, WSUserName, WSPassword, WSDealerdID) VALUES (N'"
+                    + m_admin.GUID + "', 2, N'NOENCRYPT', N'" + new CCrypt().EncryptString(Part010Tests.Password) + "', N'" + Part010Tests.User + "')");
+                Part010Tests.AllowDealerSignIn();
+                int iProxyPort = Part010Tests.FreePort();
+                new RalsaRaService(new Dictionary<string, string> { { "proxy-port", iProxyPort.ToString() } });
+                m_database.Scalar("UPDATE Proxy SET UseProxy = 1, URL = N'127.0.0.1', Port = " + iProxyPort + " WHERE ID = 1");
+                string sShown = null;
+                Show(new CPanelDataView("") { IsNew = true }, CAccountData.Create(), true, oList =>
+                {
+                    ListBox oTypes = Find<ListBox>(oList, "lstPanelTypes");
+                    oTypes.SelectedIndex = oTypes.Items.Cast<DataRowView>().ToList().FindIndex(r => (int)r["PanelTypeID"] == 74);
+                    Click(oList, "btnOk");
+                }, f =>
+                {
+                    Find<TabControl>(f, "tbPanelData").SelectedTab = Find<TabPage>(f, "tpCloud");
+                    Find<TextBox>(f, "txtPanelName").Text = "Shop";
+                    Find<TextBox>(f, "txtPanelProductID").Text = Part010Tests.Panel;
+                    Click(f, "btnRegister");
+                }, box =>
+                {
+                    sShown = box.Text + "|" + Field<string>(box, "msgbox_text");
+                    box.Close();
+                }, f => Click(f, "btnCancel"));
+                Assert.Equal("MessageBoxCaptionError|String was not recognized as a valid DateTime.", sShown);
             }
         }
     }

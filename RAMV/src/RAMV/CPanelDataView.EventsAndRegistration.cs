@@ -1040,7 +1040,7 @@ namespace RAMV
                                     {
                                         // Parsing throws unless the text matches the configured
                                         // date format followed by " HH:mm:ss" exactly. The
-                                        // exception is then swallowed by the outer catch-all.
+                                        // outer catch-all then shows the exception's message.
                                         DateTime expDateFromReg = DateTime.ParseExact(m_Responses.expirationDate, (RAMV.TimeAndDateSettings.DateFomat + " HH:mm:ss"), InvC);
                                         m_oPanelData.AccountPanelMappingData.LicenseExpire = expDateFromReg;
                                     }
@@ -1128,7 +1128,7 @@ namespace RAMV
             }
             catch (Exception oException)
             {
-                //do_nothing;
+                CMessageBox.Show(oException.Message, GlobalConstants.MessageBoxCaptionError, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

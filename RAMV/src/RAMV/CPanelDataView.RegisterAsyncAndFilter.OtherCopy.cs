@@ -268,8 +268,7 @@ namespace RAMV
             catch (Exception ex)
             {
                 // Only the exception whose message matches the resource error text produces a
-                // maintenance warning. Any other exception ends the attempt with no message beyond
-                // the reset labels.
+                // maintenance warning. Any other exception shows its own message.
                 if (ex != null && ex.Message == RAMVResources.BGC16_ErrorMessage)
                 {
                     CMessageBox.Show(m_oResourceManger.GetResourceString(
@@ -278,6 +277,10 @@ namespace RAMV
                             RAMVResources.DC17_PLEASE_WAIT_ID, RAMVResources.DC17_PLEASE_WAIT),
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
+                }
+                else
+                {
+                    CMessageBox.Show(ex.Message, RAMVDiagnostics.msgError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 
