@@ -967,7 +967,7 @@ namespace RAMV
                                 {
                                     // In mobile-setup mode the user must confirm conversion to a
                                     // normal panel. Cancel returns without registering.
-                                    if (btnMobileRegister.Text == "Mobile Setup")
+                                    if (btnMobileRegister.Text == m_oResourceManger.GetResourceString("GlobalConstants", "MOBILE_SETUP"))
                                     {
                                         DialogResult _objResult = MessageBox.Show(m_oResourceManger.GetResourceString("GlobalConstants", "INFORM_MSG_CONVERT_NORMAL_PANEL"), GlobalConstants.MessageBoxCaptionInformation, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                                         if (_objResult == DialogResult.OK)
