@@ -52,9 +52,9 @@ namespace RAMV
             InitializeComponent();
             this.Icon = CGlobalSettings.GetProjectIcon();
             CUtility.SetUniCodeFont(this.Controls);
+            log = CLogFileManager.GetInstance();
             fillInstanceDetails();            
             m_oResourceManger = CResourceManger.GetInstance();
-            log = CLogFileManager.GetInstance();
             lblNote.Text = m_oResourceManger.GetResourceString("MigrateDBNote", "MigrateDBNote");
         }
         
