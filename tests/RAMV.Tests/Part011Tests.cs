@@ -265,22 +265,26 @@ namespace RAMV.Tests
         }
 
         // The dealer information tab of a paired installation: Refresh shows the service's record of the installation's
-        // dealer (by its customer id), and the local fields pushed with OK replace it on the service.
+        // dealer (by its customer id) and keeps that customer id in the local record, and the local fields pushed with
+        // OK replace it on the service.
         [Fact]
         public void DealerInformationTabShowsAndPushesTheServicesDealer()
         {
             m_fx.Sql("UPDATE RPSManager SET OSKMapped = 1");
             Start();
             string shown = null;
+            object stored = null;
             ConfigurationDialogTests.Open(d =>
             {
                 ConfigurationDialogTests.Click(d, "btnRefershFromDealerService");
                 shown = TestForms.Field<Label>(d, "lblDealerNameServer").Text;
+                stored = m_fx.Sql("SELECT CustomerID FROM RSCDealerInfo");
                 TestForms.Field<TextBox>(d, "txtDealerName").Text = "Acme Alarms North";
                 TestForms.Field<TextBox>(d, "txtPhoneNumber").Text = "555 0199";
                 return "btnOk";
             });
             Assert.Equal("Acme Alarms", shown);
+            Assert.Equal("C-100", stored);
             JToken dealer = m_fx.Services.Data["dealers"].Single(x => (string)x["customerId"] == "C-100");
             Assert.Equal("Acme Alarms North 555 0199", dealer["name"] + " " + dealer["phone"]);
         }

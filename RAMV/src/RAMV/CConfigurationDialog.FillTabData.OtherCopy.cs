@@ -520,9 +520,9 @@ namespace RAMV
                         {
                             logFileObj.WriteLog(CDefine.CF_LOG_LEVEL_FLAGS_TAG, CDefine.CF_LOG_LEVEL_FLAG_ALL_LOGGING, CStringResources.CONFIG_STR_DEALERINFOFOUNDFORID);
                             LoadServerDealerFields(dealerInfoFromServer);
-                            // The local record is written back only when its customer ID differs
-                            // from the server's, and an ID of -1 (no stored record) is first
-                            // turned into 1 so SetRecord has a row to target.
+                            // The local record is written back, with the server's customer ID, only
+                            // when its customer ID differs from the server's, and an ID of -1 (no
+                            // stored record) is first turned into 1 so SetRecord has a row to target.
                             if (dealerInfoDB_obj.CustomerID != dealerInfoFromServer.CustomerID)
                             {
                                 // Setting ID to recent record id, As server data is always latest.
@@ -530,6 +530,7 @@ namespace RAMV
                                 {
                                     dealerInfoDB_obj.ID = 1;
                                 }
+                                dealerInfoDB_obj.CustomerID = dealerInfoFromServer.CustomerID;
                                 CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, dealerInfoDB_obj);
                                 logFileObj.WriteLog(CDefine.CF_LOG_LEVEL_FLAGS_TAG, CDefine.CF_LOG_LEVEL_FLAG_ALL_LOGGING, CStringResources.CONFIG_STR_INSTALLERUPDATED);
                                 lblDealerNote.Text = m_oResourceManger.GetResourceString(CStringResources.LABEL_UPDATED_RESOURCE, CStringResources.LABEL_UPDATED_STR);

@@ -717,7 +717,8 @@ namespace RAMV
 									objClsParallelOperation.dealerInfoDB.ID = 1;
 
 								// The record saved is the local data with the SAP IDs applied
-								// above, not the server data.
+								// above and the server's customer ID.
+								objClsParallelOperation.dealerInfoDB.CustomerID = objClsParallelOperation.dealerInfoFromServer.CustomerID;
 								CDatabaseManager.GetInstance().SetRecord(DataType.RSCDealer, objClsParallelOperation.dealerInfoDB);
 
 								objLog.WriteLog(CStringTable.CategoryConfigurationUI, CStringTable.IDFillDealerInfoDataFromService, CStringTable.MsgUpdateLocalDB);
