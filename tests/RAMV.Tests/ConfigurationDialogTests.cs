@@ -267,6 +267,41 @@ namespace RAMV.Tests
             }
         }
 
+        // The UOM tab's modem edit dialog shows the tab's init string, and the string changed there is shown on the tab.
+        [Fact]
+        public void UOMModemEditChangesTheInitString()
+        {
+            bool bShowUOM = CUOMSettings.bShowUOM;
+            CUOMSettings.bShowUOM = true;
+            try
+            {
+                string sShown = null;
+                Open(d =>
+                {
+                    Field<TextBox>(d, "txtInitString").Text = "ATZ1";
+                    Click(d, "btnUOMModemEdit");
+                    sShown = Field<TextBox>(d, "txtInitString").Text;
+                    return "btnCancel";
+                }, f =>
+                {
+                    if (!(f is CEditModemDataDialog))
+                        return false;
+                    TextBox oInit = Field<TextBox>(f, "txtInitString");
+                    if (oInit.Text == "ATZ1")
+                    {
+                        oInit.Text = "ATZ2";
+                        f.AcceptButton.PerformClick();
+                    }
+                    return true;
+                });
+                Assert.Equal("ATZ2", sShown);
+            }
+            finally
+            {
+                CUOMSettings.bShowUOM = bShowUOM;
+            }
+        }
+
         // An edit on one page keeps Apply enabled when the operator then opens the dealer information page.
         [Fact]
         public void ApplyStaysEnabledWhenTheDealerPageIsOpenedAfterAnEdit()

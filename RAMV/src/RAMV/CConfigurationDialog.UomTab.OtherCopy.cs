@@ -111,30 +111,30 @@ public partial class CConfigurationDialog : Form
             dgUOMModem.DataMember].Current).Row;
 
         editModemDataDialog.PanelTypeName = (string)dr["Name"];
-        editModemDataDialog.InitString = (string)dr["InitString"];
-        editModemDataDialog.ResetString = (string)dr["ResetString"];
-        editModemDataDialog.COMPort = (string)dr["COMPort"];
-        editModemDataDialog.NetworkPort = (string)dr["NetworkPort"];
+        editModemDataDialog.InitString = txtInitString.Text;
+        editModemDataDialog.ResetString = txtResetString.Text;
+        editModemDataDialog.COMPort = cboCOMPort.Text;
+        editModemDataDialog.NetworkPort = txtNetworkPort.Text;
         editModemDataDialog.PanelTypeID = int.Parse(dr["ID"].ToString());
         editModemDataDialog.UOMEdit = true;
 
         if (editModemDataDialog.DisplayDialog() == DialogResult.OK)
         {
-            // The grid row is always overwritten when the dialog returns OK. The dirty flag and
+            // The UOM fields are always overwritten when the dialog returns OK. The dirty flag and
             // the Apply button are only set when a value actually changed.
-            if (editModemDataDialog.InitString != (string)dr["InitString"]
-                || editModemDataDialog.ResetString != (string)dr["ResetString"]
-                || editModemDataDialog.NetworkPort != (string)dr["NetworkPort"]
-                || editModemDataDialog.COMPort != (string)dr["COMPort"])
+            if (editModemDataDialog.InitString != txtInitString.Text
+                || editModemDataDialog.ResetString != txtResetString.Text
+                || editModemDataDialog.NetworkPort != txtNetworkPort.Text
+                || editModemDataDialog.COMPort != cboCOMPort.Text)
             {
                 m_bDirtyUOMModem = true;
                 btnApply.Enabled = true;
             }
 
-            dr["InitString"] = editModemDataDialog.InitString;
-            dr["ResetString"] = editModemDataDialog.ResetString;
-            dr["NetworkPort"] = editModemDataDialog.NetworkPort;
-            dr["COMPort"] = editModemDataDialog.COMPort;
+            txtInitString.Text = editModemDataDialog.InitString;
+            txtResetString.Text = editModemDataDialog.ResetString;
+            txtNetworkPort.Text = editModemDataDialog.NetworkPort;
+            cboCOMPort.Text = editModemDataDialog.COMPort;
         }
 
         editModemDataDialog.DestroyDialog();
@@ -456,8 +456,8 @@ public partial class CConfigurationDialog : Form
 
         CUOMSettings.UOM_PanelType_ID = (string)dr["ID"];
         CUOMSettings.UOM_Panel_Name = (string)dr["Name"];
-        CUOMSettings.UOM_Panel_InitString = (string)dr["InitString"];
-        CUOMSettings.UOM_Panel_ResetString = (string)dr["ResetString"];
+        CUOMSettings.UOM_Panel_InitString = txtInitString.Text;
+        CUOMSettings.UOM_Panel_ResetString = txtResetString.Text;
     }
 
     public bool RefreshPanelList => bUOMRefresh;

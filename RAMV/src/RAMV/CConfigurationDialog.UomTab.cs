@@ -347,23 +347,23 @@ namespace RAMV
 			DataRow oRow = ((DataRowView)(dgModem.BindingContext[dgUOMModem.DataSource, dgUOMModem.DataMember]).Current).Row;
 			
 			oEditDlg.PanelTypeName = (string)oRow["PANELNAME"];
-			oEditDlg.InitString = (string)oRow["INITSTRING"];
-			oEditDlg.ResetString = (string)oRow["RESETSTRING"];
-			oEditDlg.COMPort = (string)oRow["COMPORT"];
-			oEditDlg.NetworkPort = (string)oRow["NETWORKPORT"];
+			oEditDlg.InitString = txtInitString.Text;
+			oEditDlg.ResetString = txtResetString.Text;
+			oEditDlg.COMPort = cboCOMPort.Text;
+			oEditDlg.NetworkPort = txtNetworkPort.Text;
 			oEditDlg.PanelTypeID =  int.Parse(oRow["GROUPID"].ToString());
 			oEditDlg.UOMEdit = true;
 			if (oEditDlg.DisplayDialog() == DialogResult.OK)
 			{
-                if (oEditDlg.InitString != (string)oRow["INITSTRING"] || oEditDlg.ResetString != (string)oRow["RESETSTRING"] || oEditDlg.NetworkPort != (string)oRow["NETWORKPORT"] || oEditDlg.COMPort != (string)oRow["COMPORT"])		//To fix Defect Tracker: 2443 
+                if (oEditDlg.InitString != txtInitString.Text || oEditDlg.ResetString != txtResetString.Text || oEditDlg.NetworkPort != txtNetworkPort.Text || oEditDlg.COMPort != cboCOMPort.Text)		//To fix Defect Tracker: 2443 
 				{
 					m_bDirtyUOMModem = true;
 					btnApply.Enabled = true;
 				}
-				oRow["INITSTRING"] = oEditDlg.InitString;
-				oRow["RESETSTRING"] = oEditDlg.ResetString;
-				oRow["NETWORKPORT"] =oEditDlg.NetworkPort;
-				oRow["COMPORT"] = oEditDlg.COMPort;
+				txtInitString.Text = oEditDlg.InitString;
+				txtResetString.Text = oEditDlg.ResetString;
+				txtNetworkPort.Text =oEditDlg.NetworkPort;
+				cboCOMPort.Text = oEditDlg.COMPort;
 			}
 			oEditDlg.DestroyDialog();
 			
@@ -651,8 +651,8 @@ namespace RAMV
 
 			CUOMSettings.UOM_PanelType_ID = (string)(oRow["GROUPID"]);
 			CUOMSettings.UOM_Panel_Name = (string)(oRow["PANELNAME"]);
-			CUOMSettings.UOM_Panel_InitString = (string)(oRow["INITSTRING"]);
-			CUOMSettings.UOM_Panel_ResetString =(string)(oRow["RESETSTRING"]);		//NAT_STory_538
+			CUOMSettings.UOM_Panel_InitString = txtInitString.Text;
+			CUOMSettings.UOM_Panel_ResetString =txtResetString.Text;		//NAT_STory_538
         }
 
         #region "Helper Functions"
