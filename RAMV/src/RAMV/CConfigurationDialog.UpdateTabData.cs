@@ -310,17 +310,18 @@ namespace RAMV
 
             if (m_bDirtyOnlineServices)
             {
-                // Any exception here is swallowed, and the flag is still cleared.
+                // The UI thread keeps processing messages until the save finishes. Any exception
+                // here is swallowed, and the flag is still cleared.
                 try
                 {
                     if (ckenableCiamLogin.Checked)
                     {
-                        SaveOnlineServiceKeyAsync(true).Wait();
+                        WaitWithMessagePump(SaveOnlineServiceKeyAsync(true));
 
                     }
                     else
                     {
-                        SaveOnlineServiceKeyAsync(false).Wait();
+                        WaitWithMessagePump(SaveOnlineServiceKeyAsync(false));
                     }
 
 
@@ -345,6 +346,20 @@ namespace RAMV
             {
                 return 0;
             }
+        }
+
+        /// <summary>
+        /// Waits for the task while still processing UI messages, so continuations posted to
+        /// the UI thread can run.
+        /// </summary>
+        private static void WaitWithMessagePump(Task oTask)
+        {
+            while (!oTask.IsCompleted)
+            {
+                Application.DoEvents();
+                Thread.Yield();
+            }
+            oTask.Wait();
         }
 
         /// <summary>
