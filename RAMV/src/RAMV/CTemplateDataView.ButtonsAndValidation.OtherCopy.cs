@@ -390,21 +390,21 @@ namespace RAMV
                                 // is stored with its parsed sign, not negated.
                                 m_oTemplateData.HoursUTC = Convert.ToDouble(convertedHours);
                                 m_oTemplateData.MinsUTC = Convert.ToInt32(convertedMins);
+                            }
 
-                                // Language 
-                                if (m_oTemplateData.PanelType == 77 ||
-                                  m_oTemplateData.PanelType == 78 ||
-                                  m_oTemplateData.PanelType == 74 ||
-                                  m_oTemplateData.PanelType == 75 ||
-                                  m_oTemplateData.PanelType == 76 ||
-                                  m_oTemplateData.PanelType == 79 ||
-                                  m_oTemplateData.PanelType == 80 ||
-                                  m_oTemplateData.PanelType == 81 ||
-                                  m_oTemplateData.PanelType == 82)
-                                {
-                                    m_oTemplateData.FirstLanguage = cboFirstLanguage.SelectedIndex;
-                                    m_oTemplateData.SecondLanguage = cboSecondLanguage.SelectedIndex;
-                                }
+                            // Language 
+                            if (m_oTemplateData.PanelType == 77 ||
+                              m_oTemplateData.PanelType == 78 ||
+                              m_oTemplateData.PanelType == 74 ||
+                              m_oTemplateData.PanelType == 75 ||
+                              m_oTemplateData.PanelType == 76 ||
+                              m_oTemplateData.PanelType == 79 ||
+                              m_oTemplateData.PanelType == 80 ||
+                              m_oTemplateData.PanelType == 81 ||
+                              m_oTemplateData.PanelType == 82)
+                            {
+                                m_oTemplateData.FirstLanguage = cboFirstLanguage.SelectedIndex;
+                                m_oTemplateData.SecondLanguage = cboSecondLanguage.SelectedIndex;
                             }
                         }
                     }

@@ -341,12 +341,12 @@ namespace RAMV
                                 // text "-03" is stored as -3.
                                 m_oTemplateData.HoursUTC = Convert.ToDouble(sHours);
                                 m_oTemplateData.MinsUTC = Convert.ToInt32(sMins);
+                            }
 
-                                if (m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_B8512G || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_B8512 || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_BGV138_0001 || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_BGV155_0001 || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_BGV216_0001 || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_B4512 || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_B4512I || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_B5512 || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_B9512G)
-                                {
-                                    m_oTemplateData.FirstLanguage = this.cboFirstLanguage.SelectedIndex;
-                                    m_oTemplateData.SecondLanguage = this.cboSecondLanguage.SelectedIndex;
-                                }
+                            if (m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_B8512G || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_B8512 || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_BGV138_0001 || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_BGV155_0001 || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_BGV216_0001 || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_B4512 || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_B4512I || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_B5512 || m_oTemplateData.PanelType == PANEL_ID.PANEL_ID_B9512G)
+                            {
+                                m_oTemplateData.FirstLanguage = this.cboFirstLanguage.SelectedIndex;
+                                m_oTemplateData.SecondLanguage = this.cboSecondLanguage.SelectedIndex;
                             }
                         }
 
