@@ -108,5 +108,46 @@ namespace RAMV.Tests
             });
             Assert.Equal(3, iShown);
         }
+
+        // The duplicate cloud ID check looks for the ID entered: another account's other ID does not hold up the save of
+        // a template, nor does the template's own row with the ID; the other account's ID is warned of, and Yes takes it
+        // from that account.
+        [Fact]
+        public void TemplateCloudIdIsCheckedAgainstTheIdEntered()
+        {
+            m_database.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID, IsCloudSupported) VALUES (30, N'Plain', N'30.dat', 2, 1, 1)");
+            CAccountData oOther = CAccountData.Create();
+            oOther.GUID = CUtility.GetGUID();
+            oOther.Name = "Bank";
+            oOther.PanelType = 30;
+            m_db.InsertRecord(DataType.Account, oOther);
+            CAccountData oTemplate = CAccountData.Create();
+            oTemplate.GUID = CUtility.GetGUID();
+            oTemplate.Name = "Shops";
+            oTemplate.Category = "T";
+            oTemplate.PanelType = 30;
+            m_db.InsertRecord(DataType.Account, oTemplate);
+            m_database.Scalar("INSERT INTO AccountPanelMapping (AccountGUID, PanelID) VALUES (N'" + oOther.GUID + "', N'BANK-1'), (N'" + oTemplate.GUID + "', N'SHOPS-1')");
+
+            CAccountData oSaved = (CAccountData)m_db.GetRecord(DataType.Account, oTemplate.GUID);
+            Show(new CTemplateDataView(""), oSaved, false, f =>
+            {
+                Click(f, "btnEdit");
+                Find<TextBox>(f, "txtPanelProductID").Text = "SHOPS-1";
+                Click(f, "btnOk");
+            });
+            Assert.True(oSaved.Dirty);
+            Assert.Equal("SHOPS-1", oSaved.AccountPanelMappingData.PanelID);
+
+            oSaved = (CAccountData)m_db.GetRecord(DataType.Account, oTemplate.GUID);
+            Show(new CTemplateDataView(""), oSaved, false, f =>
+            {
+                Click(f, "btnEdit");
+                Find<TextBox>(f, "txtPanelProductID").Text = "BANK-1";
+                Click(f, "btnOk");
+            }, Yes);
+            Assert.True(oSaved.Dirty);
+            Assert.Equal(0, m_database.Scalar("SELECT COUNT(*) FROM AccountPanelMapping WHERE AccountGUID = N'" + oOther.GUID + "'"));
+        }
     }
 }

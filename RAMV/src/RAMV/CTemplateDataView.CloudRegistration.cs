@@ -306,16 +306,16 @@ namespace RAMV
             var panelRecords = panelsDataTable.AsEnumerable();
                 if(IsSaveAsTemplate==true|| tabType == TabList.Existing || tabType == TabList.Template)
                 {
-                    // The template GUID is cleared first, so the filter below drops only records
-                    // whose GUID compares equal to an empty string.
+                    // The template GUID is cleared first, so of the records holding the entered ID
+                    // the filter below drops only those whose GUID compares equal to an empty string.
                     m_oTemplateData.GUID = string.Empty;                       
-                    panelRecords = panelRecords.Where(r => !r.Field<string>("GUID").Equals(m_oTemplateData.GUID, StringComparison.OrdinalIgnoreCase));                        
+                    panelRecords = panelRecords.Where(r => string.Equals(r.Field<string>("PanelID"), cloudId, StringComparison.OrdinalIgnoreCase) && !r.Field<string>("AccountGUID").Equals(m_oTemplateData.GUID, StringComparison.OrdinalIgnoreCase));                        
                 }
                                          
                 else
                 {                       
-                    // On other tabs only the records belonging to the current account are kept.
-                    panelRecords = panelRecords.Where(r => r.Field<string>("ACCOUNT_GUID").Equals(m_oAccountData.GUID, StringComparison.OrdinalIgnoreCase));                       
+                    // On other tabs the records holding the entered ID are kept, but for the template's own.
+                    panelRecords = panelRecords.Where(r => string.Equals(r.Field<string>("PanelID"), cloudId, StringComparison.OrdinalIgnoreCase) && !r.Field<string>("AccountGUID").Equals(m_oTemplateData.GUID, StringComparison.OrdinalIgnoreCase));                       
                 }
                 var matchingRecords = panelRecords.ToList();                    
                     
@@ -324,7 +324,7 @@ namespace RAMV
             if (matchingRecords.Any())
             {
             string accountNames = string.Join(", ", matchingRecords
-                .Select(r => r.Field<string>("ACCOUNTNAME"))
+                .Select(r => r.Field<string>("Name"))
                 .Where(name => !string.IsNullOrEmpty(name)));
                         
                 string message = m_oResourceManger.GetResourceString(Constants.strStaticText, Constants.PANELPRODUCTID_ALREADY_PASTING) ;
