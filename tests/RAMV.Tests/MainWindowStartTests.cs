@@ -444,6 +444,35 @@ namespace RAMV.Tests
             Assert.Equal("Keys at the front desk", sRead);
         }
 
+        // An operator who may read the database but not write it: File > Backup is offered, File > Restore, which
+        // overwrites the database, is not.
+        [Fact]
+        public void RestoreIsOfferedOnlyWithTheWriteRight()
+        {
+            m_tdb.Scalar("UPDATE tSecurity SET MinLevel = 16 WHERE ID = " + (int)RAMV.ConfigurationSettings.SecuredOperations.WriteDatabase);
+            FieldInfo oSettings = typeof(RAMV.ConfigurationSettings.CSecuritySettings).GetField("sm_oInstance", BindingFlags.NonPublic | BindingFlags.Static);
+            oSettings.SetValue(null, null);
+            bool bBackup = false, bRestore = true;
+            try
+            {
+                Run(oForm =>
+                {
+                    if (SignIn(oForm, "Admin"))
+                        return true;
+                    CCruxDialog oCrux = oForm as CCruxDialog;
+                    if (oCrux == null || !SignedIn(oCrux))
+                        return false;
+                    bBackup = Field<MenuItem>(oCrux, "oMIBackup").Enabled;
+                    bRestore = Field<MenuItem>(oCrux, "oMIRestore").Enabled;
+                    oCrux.Close();
+                    return true;
+                });
+            }
+            finally { oSettings.SetValue(null, null); }
+            Assert.True(bBackup);
+            Assert.False(bRestore);
+        }
+
         // Languages > German: the menu can be opened once signed in, and the language picked is the one item that
         // cannot be picked again.
         [Fact]

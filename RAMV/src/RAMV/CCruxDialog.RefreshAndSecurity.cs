@@ -214,11 +214,11 @@ namespace RAMV
 
                     CSecuritySettings oSecuritySettings = CSecuritySettings.GetInstance();
 
-                    // Backup and Restore both require only the ReadDatabase right. Import and
-                    // Export require WriteDatabase.
+                    // Backup requires the ReadDatabase right. Restore, which overwrites the
+                    // database, requires WriteDatabase as well, as Import and Export do.
                     oMIBackup.Enabled = oSecuritySettings.OperationAllowed(SecuredOperations.ReadDatabase);
                     oMIRestore.Enabled = oSecuritySettings.OperationAllowed(SecuredOperations.ReadDatabase);
-                    oSecuritySettings.OperationAllowed(SecuredOperations.WriteDatabase);
+                    oMIRestore.Enabled &= oSecuritySettings.OperationAllowed(SecuredOperations.WriteDatabase);
                     oMIImport.Enabled = oSecuritySettings.OperationAllowed(SecuredOperations.WriteDatabase);
                     oMIExport.Enabled = oSecuritySettings.OperationAllowed(SecuredOperations.WriteDatabase);
                     oMIHistoryExport.Enabled = true;
