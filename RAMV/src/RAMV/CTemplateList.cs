@@ -633,10 +633,10 @@ namespace RAMV
                                 }
                                 else if (strField == "TimeSyncEnabled" || strField == "ProtocolUsedInteger" || strField == "DataPlanLookup")
                                 {
-                                    // These fields are read as DateTime. A year of 1899 is treated
-                                    // as "no value" and the cell is left null instead of showing
-                                    // that date.
-                                    if (((System.DateTime)drTable[strField]).Year == 1899)
+                                    // A date value with a year of 1899 is treated as "no value"
+                                    // and the cell is left null instead of showing that date. Any
+                                    // other value is shown as it is.
+                                    if (drTable[strField] is System.DateTime && ((System.DateTime)drTable[strField]).Year == 1899)
                                     {
                                         drRow[strField] = null;
                                     }
