@@ -220,10 +220,11 @@ namespace RAMV
 		Edit,
 		ExportSelection,
         /// <summary>
-        /// Values from here are explicit: Cloud is 13, the next three run 14 to 16, then 17 and 99.
+        /// Values from here are explicit: Cloud is 18, apart from ExportSelection's 13; RAPBuilder is
+        /// 14 and the next two run to 16, then 99 and 17.
         /// </summary>
-        Cloud = 13,
-        RAPBuilder,
+        Cloud = 18,
+        RAPBuilder = 14,
         AccountAssistant,
         SaveTemplate,
         CIAMStatus = 99,
