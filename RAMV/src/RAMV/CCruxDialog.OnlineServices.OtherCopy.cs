@@ -458,6 +458,25 @@ namespace RAMV
                 {
                     cloudStatus = await webBridgeHandler.GetCloudPanelDetails(panelproductid);
                 });
+
+                // The fetched status sets the row's cloud icon as UpdateCurrentRowWithCloudStatus
+                // does: registered and connected gives IDS_Green_Circle, registered without a
+                // connection gives IDS_Online, and anything else gives IDS_Offline.
+                string onlineStatus = (cloudStatus != null && cloudStatus.onlineStatus != null) ? cloudStatus.onlineStatus.ToUpper() : string.Empty;
+                rowitem[currRowIndex].BeginEdit();
+                if (onlineStatus == RalsaRa.ConstantValues.WSServiceConstants.W_REGISTER)
+                {
+                    rowitem[currRowIndex]["IDS_CLOUD_ICON2"] = "IDS_Green_Circle";
+                }
+                else if (onlineStatus == RalsaRa.ConstantValues.WSServiceConstants.W_REGISTERNOTCONNECT)
+                {
+                    rowitem[currRowIndex]["IDS_CLOUD_ICON2"] = "IDS_Online";
+                }
+                else
+                {
+                    rowitem[currRowIndex]["IDS_CLOUD_ICON2"] = "IDS_Offline";
+                }
+                rowitem[currRowIndex].EndEdit();
             }
         }
 
