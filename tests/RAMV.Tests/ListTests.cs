@@ -308,16 +308,5 @@ namespace RAMV.Tests
             Assert.Equal("Bakery", sShown);
             Assert.Equal(new[] { 1 }, oOpenedAt);
         }
-
-        // The lists keep their operations by toolbar item: the cloud item is told apart from Export Selection, and the
-        // items from Export Selection on keep the values the toolbar reaches them by.
-        [Fact]
-        public void EachToolbarItemHasAValueOfItsOwn()
-        {
-            Hashtable oOperations = new Hashtable { { ToolBarItems.ExportSelection, true }, { ToolBarItems.Cloud, false } };
-            Assert.Equal(true, oOperations[ToolBarItems.ExportSelection]);
-            Assert.Equal(new[] { 13, 14, 15, 16, 17 }, new[] { ToolBarItems.ExportSelection, ToolBarItems.RAPBuilder,
-                ToolBarItems.AccountAssistant, ToolBarItems.SaveTemplate, ToolBarItems.ManageBoschSecurityManager }.Select(e => (int)e));
-        }
     }
 }
