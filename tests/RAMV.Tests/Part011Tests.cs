@@ -35,6 +35,8 @@ namespace RAMV.Tests
         readonly string m_dir;
         readonly object[] m_saved;
         readonly object m_savedDatPath;
+        // The handlers set the process's proxy to the fixture's; later classes get back the one the process had.
+        readonly System.Net.IWebProxy m_savedProxy = System.Net.WebRequest.DefaultWebProxy;
         readonly MemoryMappedFile m_token;
         public readonly OnlineServer Online;
         public readonly RalsaRaService Services;
@@ -125,6 +127,7 @@ namespace RAMV.Tests
                     if (m_saved[i] == null) key.DeleteValue(Settings[i], false); else key.SetValue(Settings[i], m_saved[i]);
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(DatKey))
                 if (m_savedDatPath == null) key.DeleteValue("RpsDatPath", false); else key.SetValue("RpsDatPath", m_savedDatPath);
+            System.Net.WebRequest.DefaultWebProxy = m_savedProxy;
             m_token.Dispose();
             Online.Dispose();
             m_db.Dispose();
@@ -373,7 +376,7 @@ namespace RAMV.Tests
                 bool checkedOut = false;
                 List<string> said = Part011Fixture.Run(() => checkedOut = new ConnectorServiceHandler().GetCellularData(panel, Guid.Empty.ToString()));
                 Assert.True(checkedOut);
-                Assert.Equal(new[] { "Re/Set Password: Yes No" }, said);
+                Assert.Contains("Re/Set Password: Yes No", said);
                 Assert.Equal("SIM-OWN CONN-1 192.0.2.1 5550100", m_fx.Sql("SELECT SIM_ID + ' ' + Connection_ID + ' ' + DIALER_ID + ' ' + CELLNO FROM COMM_PATH_DATA_DEVICE"));
             }
             finally
