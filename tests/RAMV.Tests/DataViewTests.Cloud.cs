@@ -107,6 +107,8 @@ namespace RAMV.Tests
                 int iProxyPort = Part010Tests.FreePort();
                 new RalsaRaService(new Dictionary<string, string> { { "proxy-port", iProxyPort.ToString() } });
                 m_database.Scalar("UPDATE Proxy SET UseProxy = 1, URL = N'127.0.0.1', Port = " + iProxyPort + " WHERE ID = 1");
+                // The program sets the process's web proxy from the settings it reads; earlier tests leave their own set.
+                System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy();
                 // The proxy settings are read once a process; here the earlier tests' databases have been read.
                 typeof(RAMV.ConfigurationSettings.CProxySetting).GetField("sm_oInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 string sShown = null;

@@ -35,8 +35,6 @@ namespace RAMV.Tests
         readonly string m_dir;
         readonly object[] m_saved;
         readonly object m_savedDatPath;
-        // The handlers set the process's proxy to the fixture's; later classes get back the one the process had.
-        readonly System.Net.IWebProxy m_savedProxy = System.Net.WebRequest.DefaultWebProxy;
         readonly MemoryMappedFile m_token;
         public readonly OnlineServer Online;
         public readonly RalsaRaService Services;
@@ -127,7 +125,6 @@ namespace RAMV.Tests
                     if (m_saved[i] == null) key.DeleteValue(Settings[i], false); else key.SetValue(Settings[i], m_saved[i]);
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(DatKey))
                 if (m_savedDatPath == null) key.DeleteValue("RpsDatPath", false); else key.SetValue("RpsDatPath", m_savedDatPath);
-            System.Net.WebRequest.DefaultWebProxy = m_savedProxy;
             m_token.Dispose();
             Online.Dispose();
             m_db.Dispose();
