@@ -355,14 +355,24 @@ namespace RAMV.Tests
                     Field<Button>(f, "btnOk").PerformClick();
                     return true;
                 });
-                string sVPN = null, sCallBack = null;
+                string sVPN = null, sCallBack = null, sEdited = null;
                 Open(d =>
                 {
                     sVPN = Grid(d, "dgVPNDetails", GlobalSetting.CVPNCONNAME) + " " + Grid(d, "dgVPNDetails", GlobalSetting.CVPNNAME);
                     sCallBack = Field<TextBox>(d, "txtCBSGlobalExposedIP").Text + ":" + Field<TextBox>(d, "txtCBSGlobalExposedAddressPort").Text;
+                    Click(d, "btnEdit");
                     return "btnCancel";
+                }, f =>
+                {
+                    if (!(f is EditVPNDetails))
+                        return false;
+                    // Edit shows the entry's values.
+                    sEdited = string.Join(" ", new[] { "txtConnectionName", "txtVPNName", "txtUserName", "txtPassword" }.Select(n => Field<TextBox>(f, n).Text));
+                    f.Close();
+                    return true;
                 });
                 Assert.Equal("Site A vpn.example", sVPN);
+                Assert.Equal("Site A vpn.example ann pw", sEdited);
                 Assert.Equal("127.0.0.1:7700", sCallBack);
             }
             finally

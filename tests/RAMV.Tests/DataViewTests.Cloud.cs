@@ -17,6 +17,24 @@ namespace RAMV.Tests
     // operator's dealer e-mail and password where the program keeps them (WebServices, OperatorWSCredentials).
     public partial class DataViewTests
     {
+        // The cloud's address and the signed-in operator's dealer e-mail and password, where the program keeps them.
+        void UseCloud(OnlineServer server)
+        {
+            m_database.Scalar("UPDATE WebServices SET URL = N'" + server.BaseUrl + "' WHERE ID = 2");
+            m_admin.GUID = CUtility.GetGUID();
+            m_database.Scalar("INSERT INTO OperatorWSCredentials (OperatorGUID, WebServiceType, WSUserName, WSPassword, WSDealerdID) VALUES (N'"
+                + m_admin.GUID + "', 2, N'NOENCRYPT', N'" + new CCrypt().EncryptString(Part010Tests.Password) + "', N'" + Part010Tests.User + "')");
+            Part010Tests.AllowDealerSignIn();
+        }
+
+        // A new panel's type list: the type that reaches the cloud.
+        static void PickCloudPanelType(Form oList)
+        {
+            ListBox oTypes = Find<ListBox>(oList, "lstPanelTypes");
+            oTypes.SelectedIndex = oTypes.Items.Cast<DataRowView>().ToList().FindIndex(r => (int)r["PanelTypeID"] == 74);
+            Click(oList, "btnOk");
+        }
+
         // Refresh on a new panel of a type that reaches the cloud: the dealer's sign-in is tested, then the panel's
         // token is taken; the licensed panel gives one, and the mobile registration button offers to unregister.
         [Fact]
@@ -26,18 +44,9 @@ namespace RAMV.Tests
             using (OnlineServer server = Part010Tests.StartCloud(1, out cloud))
             {
                 cloud.Data.panels[0].licensed = true;
-                m_database.Scalar("UPDATE WebServices SET URL = N'" + server.BaseUrl + "' WHERE ID = 2");
-                m_admin.GUID = CUtility.GetGUID();
-                m_database.Scalar("INSERT INTO OperatorWSCredentials (OperatorGUID, WebServiceType, WSUserName, WSPassword, WSDealerdID) VALUES (N'"
-                    + m_admin.GUID + "', 2, N'NOENCRYPT', N'" + new CCrypt().EncryptString(Part010Tests.Password) + "', N'" + Part010Tests.User + "')");
-                Part010Tests.AllowDealerSignIn();
+                UseCloud(server);
                 string sShown = null;
-                Show(new CPanelDataView("") { IsNew = true }, CAccountData.Create(), true, oList =>
-                {
-                    ListBox oTypes = Find<ListBox>(oList, "lstPanelTypes");
-                    oTypes.SelectedIndex = oTypes.Items.Cast<DataRowView>().ToList().FindIndex(r => (int)r["PanelTypeID"] == 74);
-                    Click(oList, "btnOk");
-                }, f =>
+                Show(new CPanelDataView("") { IsNew = true }, CAccountData.Create(), true, PickCloudPanelType, f =>
                 {
                     Find<TabControl>(f, "tbPanelData").SelectedTab = Find<TabPage>(f, "tpCloud");
                     Find<TextBox>(f, "txtPanelProductID").Text = Part010Tests.Panel;
@@ -60,19 +69,10 @@ namespace RAMV.Tests
             {
                 cloud.Data.panels[0].licensed = true;
                 cloud.Data.panels[0].token = "kept";
-                m_database.Scalar("UPDATE WebServices SET URL = N'" + server.BaseUrl + "' WHERE ID = 2");
-                m_admin.GUID = CUtility.GetGUID();
-                m_database.Scalar("INSERT INTO OperatorWSCredentials (OperatorGUID, WebServiceType, WSUserName, WSPassword, WSDealerdID) VALUES (N'"
-                    + m_admin.GUID + "', 2, N'NOENCRYPT', N'" + new CCrypt().EncryptString(Part010Tests.Password) + "', N'" + Part010Tests.User + "')");
-                Part010Tests.AllowDealerSignIn();
+                UseCloud(server);
                 string sQuestion = null;
                 CPanelDataView oView = new CPanelDataView("") { IsNew = true };
-                Show(oView, CAccountData.Create(), true, oList =>
-                {
-                    ListBox oTypes = Find<ListBox>(oList, "lstPanelTypes");
-                    oTypes.SelectedIndex = oTypes.Items.Cast<DataRowView>().ToList().FindIndex(r => (int)r["PanelTypeID"] == 74);
-                    Click(oList, "btnOk");
-                }, f =>
+                Show(oView, CAccountData.Create(), true, PickCloudPanelType, f =>
                 {
                     Find<TabControl>(f, "tbPanelData").SelectedTab = Find<TabPage>(f, "tpCloud");
                     Find<TextBox>(f, "txtPanelProductID").Text = Part010Tests.Panel;
@@ -99,11 +99,7 @@ namespace RAMV.Tests
             using (OnlineServer server = Part010Tests.StartCloud(1, out cloud))
             {
                 cloud.Data.panels[0].serviceStates.Add(new JObject { ["serviceName"] = "relay", ["activated"] = true, ["expirationDate"] = "2030-01-01T00:00:00Z" });
-                m_database.Scalar("UPDATE WebServices SET URL = N'" + server.BaseUrl + "' WHERE ID = 2");
-                m_admin.GUID = CUtility.GetGUID();
-                m_database.Scalar("INSERT INTO OperatorWSCredentials (OperatorGUID, WebServiceType, WSUserName, WSPassword, WSDealerdID) VALUES (N'"
-                    + m_admin.GUID + "', 2, N'NOENCRYPT', N'" + new CCrypt().EncryptString(Part010Tests.Password) + "', N'" + Part010Tests.User + "')");
-                Part010Tests.AllowDealerSignIn();
+                UseCloud(server);
                 int iProxyPort = Part010Tests.FreePort();
                 new RalsaRaService(new Dictionary<string, string> { { "proxy-port", iProxyPort.ToString() } });
                 m_database.Scalar("UPDATE Proxy SET UseProxy = 1, URL = N'127.0.0.1', Port = " + iProxyPort + " WHERE ID = 1");
@@ -112,12 +108,7 @@ namespace RAMV.Tests
                 // The proxy settings are read once a process; here the earlier tests' databases have been read.
                 typeof(RAMV.ConfigurationSettings.CProxySetting).GetField("sm_oInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 string sShown = null;
-                Show(new CPanelDataView("") { IsNew = true }, CAccountData.Create(), true, oList =>
-                {
-                    ListBox oTypes = Find<ListBox>(oList, "lstPanelTypes");
-                    oTypes.SelectedIndex = oTypes.Items.Cast<DataRowView>().ToList().FindIndex(r => (int)r["PanelTypeID"] == 74);
-                    Click(oList, "btnOk");
-                }, f =>
+                Show(new CPanelDataView("") { IsNew = true }, CAccountData.Create(), true, PickCloudPanelType, f =>
                 {
                     Find<TabControl>(f, "tbPanelData").SelectedTab = Find<TabPage>(f, "tpCloud");
                     Find<TextBox>(f, "txtPanelName").Text = "Shop";

@@ -177,32 +177,5 @@ namespace RAMV.Tests
             Assert.True(oLoaded.IsRegistered);
             Assert.Equal(new DateTime(2030, 6, 1), oLoaded.LicenseExpire);
         }
-
-        // A VPN entry (CVPNData) opened for editing, as the configuration dialog's Edit button hands it to
-        // EditVPNDetails, shows its values in the boxes.
-        [Fact]
-        public void VPNEntryOpenedForEditShowsItsValues()
-        {
-            string sShown = null;
-            using (RAMV.EditVPNDetails oDialog = new RAMV.EditVPNDetails())
-            using (Timer oTimer = new Timer { Interval = 50 })
-            {
-                oDialog.VPNType = RAMV.GlobalSetting.CMENU_EDIT;
-                oDialog.VPNConnectionName = "Site A";
-                oDialog.VPNName = "vpn.example";
-                oDialog.VPNUserName = "ann";
-                oDialog.VPNPassword = "pw";
-                oTimer.Tick += (s, e) =>
-                {
-                    if (!oDialog.Visible) return;
-                    sShown = string.Join(" ", Array.ConvertAll(new[] { "txtConnectionName", "txtVPNName", "txtUserName", "txtPassword" },
-                        n => TestForms.Field<TextBox>(oDialog, n).Text));
-                    oDialog.Close();
-                };
-                oTimer.Start();
-                oDialog.DisplayDialog();
-            }
-            Assert.Equal("Site A vpn.example ann pw", sShown);
-        }
     }
 }
