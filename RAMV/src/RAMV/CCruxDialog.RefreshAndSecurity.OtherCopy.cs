@@ -812,9 +812,7 @@ namespace RAMV
 			try
 			{
 				RegistryKey oKey = null;
-				// Opening HKLM for write needs elevated rights. When it is denied, the exception
-				// lands in the catch and the result is false.
-				oKey = Registry.LocalMachine.OpenSubKey(ConstantStringValues.FULL_REGISTRY_PATH, true);
+				oKey = Registry.LocalMachine.OpenSubKey(ConstantStringValues.FULL_REGISTRY_PATH, false);
 				if (oKey != null)
 				{
 					if (oKey.GetValue(ConstantStringValues.REGISTRY_KEYDisableCiamloginPC).ToString() == ConstantStringValues.KEY_VALUE_Policy)

@@ -883,15 +883,14 @@ namespace RAMV
             bool disableCiamLogin = false;
             try
             {
-                RegistryKey oRegistryKey = Registry.LocalMachine.OpenSubKey(ConfigurationSettings.ConfigurationConstants.REGISTRYPATH_100, true);
+                RegistryKey oRegistryKey = Registry.LocalMachine.OpenSubKey(ConfigurationSettings.ConfigurationConstants.REGISTRYPATH_100, false);
 
                 if (oRegistryKey != null)
                 {
                     // Only the exact string ZEROSTRING counts as "not disabled"; any other value
                     // disables sign-in on this PC. A missing key gives false. A missing value
                     // makes GetValue return null, ToString then throws, and the catch also returns
-                    // false. The key is opened writable, so a failure to get write access to
-                    // LocalMachine lands in the catch as well.
+                    // false.
                     if (oRegistryKey.GetValue(ConfigurationConstants.DISABLECIAMLOGIN_PC).ToString() == ConfigurationConstants.ZEROSTRING)
                     {
                         disableCiamLogin = false;
