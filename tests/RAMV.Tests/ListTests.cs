@@ -193,12 +193,13 @@ namespace RAMV.Tests
         }
 
         // Lists > Operators, then Operations > Locate, on the main window as CMain.Main starts it: in the first field
-        // (the list's key, standing for all its fields) JDOE and a text with a quote find their operator; a miss says so.
+        // (the list's key, standing for all its fields) JDOE, a text with a quote and JD* (the star a wildcard) find their
+        // operator; a miss says so.
         [Fact]
         public void TheMainWindowLocatesAnOperatorAndSaysSoOnAMiss()
         {
             m_base.Scalar("INSERT INTO Operator (GUID, Name, UserName, Password, AuthorityLevel, BuiltIn, CreateDate, LastModified) VALUES ('{J0E}', N'John O''Brien', N'JDOE', N'x', 1, 0, GETDATE(), GETDATE())");
-            string[] asTyped = { "JDOE", "John O'B", "Zoo" };
+            string[] asTyped = { "JDOE", "John O'B", "JD*", "Zoo" };
             List<string[]> oFound = new List<string[]>();
             int nTyped = 0;
             bool bListed = false;
@@ -233,7 +234,7 @@ namespace RAMV.Tests
                     return false;
                 return true;
             });
-            Assert.Equal(new[] { new[] { "JDOE" }, new[] { "JDOE" } }, oFound);
+            Assert.Equal(new[] { new[] { "JDOE" }, new[] { "JDOE" }, new[] { "JDOE" } }, oFound);
             Assert.Equal(1, oSaid.Count(t => t == "MESSAGE_TEXT"));
         }
 

@@ -148,17 +148,14 @@ namespace RAMV.GlobalSettings
 		}
 
 		/// <summary>
-		/// The text with each of the given characters bracketed ("[*]"), so a DataTable LIKE pattern
-		/// matches it as itself.
+		/// The text with each of the given characters taken out.
 		/// </summary>
 		public static string ReplaceCharacters(char[] acSpecial, string sText)
 		{
 			System.Text.StringBuilder oResult = new System.Text.StringBuilder();
 			foreach (char c in sText)
 			{
-				if (Array.IndexOf(acSpecial, c) >= 0)
-					oResult.Append('[').Append(c).Append(']');
-				else
+				if (Array.IndexOf(acSpecial, c) < 0)
 					oResult.Append(c);
 			}
 			return oResult.ToString();
