@@ -90,6 +90,36 @@ namespace RAMV.Tests
             }
         }
 
+        // The cloud status check of a panel whose stored mapping holds a token for another product ID than the one typed
+        // in, with the cloud not reached: that token counts as none, so the mobile registration button offers to register.
+        [Fact]
+        public void TokenOfAnotherPanelIdLeavesTheMobileButtonOnRegister()
+        {
+            CloudService cloud;
+            using (OnlineServer server = Part010Tests.StartCloud(1, out cloud))
+                UseCloud(server);
+            CAccountData oPanel = CAccountData.Create();
+            oPanel.AccountPanelMappingData.PanelID = "PX-OLD";
+            oPanel.AccountPanelMappingData.RSCToken = "kept";
+            string sShown = null;
+            CPanelDataView oView = new CPanelDataView("") { IsNew = true };
+            Show(oView, oPanel, true, PickCloudPanelType, f =>
+            {
+                Button oMobile = Find<Button>(f, "btnMobileRegister");
+                Find<TextBox>(f, "txtPanelProductID").Text = Part010Tests.Panel;
+                oMobile.Text = "";
+                oView.ToggleRegisterButtonText();
+                for (int i = 0; i < 160 && oMobile.Text == ""; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(25);
+                }
+                sShown = oMobile.Text;
+                Click(f, "btnCancel");
+            });
+            Assert.Equal("registermobileCIAM", sShown);
+        }
+
         // Register on the cloud tab (the internet reached through the dealer's proxy): the cloud gives the panel's
         // licence with an expiry date in a form the program does not read; the person is told of the failure.
         [Fact]

@@ -101,11 +101,11 @@ namespace RAMV
         return;
       }
       // A stored token belongs to the stored panel ID. When the product ID in the text box
-      // differs, the token is marked not applicable so the mobile button is not left offering
-      // Unregister for the wrong panel.
+      // differs, the token is cleared so the mobile button is not left offering Unregister for
+      // the wrong panel.
       if (!string.IsNullOrEmpty(this.m_oPanelData.AccountPanelMappingData.PanelID) && this.m_oPanelData.AccountPanelMappingData.PanelID != this.txtPanelProductID.Text)
       {
-        this.m_oPanelData.AccountPanelMappingData.RSCToken = RAMVConstants.CNotApplicable;
+        this.m_oPanelData.AccountPanelMappingData.RSCToken = string.Empty;
       }
       btnRefresh.Enabled = false;
       btnRegister.Enabled = false;
@@ -416,10 +416,10 @@ namespace RAMV
                 this.btnRefresh.Enabled = m_bAllowDataEdit;
 
                 // This keeps the same token rule used before registering: a token kept for a
-                // different panel ID is marked not applicable.
+                // different panel ID is cleared.
                 if (!string.IsNullOrEmpty(this.m_oPanelData.AccountPanelMappingData.PanelID) && this.m_oPanelData.AccountPanelMappingData.PanelID != this.txtPanelProductID.Text)
                 {
-                  this.m_oPanelData.AccountPanelMappingData.RSCToken = RAMVConstants.CNotApplicable;
+                  this.m_oPanelData.AccountPanelMappingData.RSCToken = string.Empty;
                 }
 
                 if (!String.IsNullOrEmpty(this.m_oPanelData.AccountPanelMappingData.RSCToken))

@@ -149,12 +149,11 @@ namespace RAMV
                         else
                         {
                             // Reached when the service could not be queried. A stored PanelID that
-                            // differs from the typed product ID puts ActivePanelTypeID into
-                            // RSCToken. When that value is not empty, it selects the
-                            // AutomaticLicense text below.
+                            // differs from the typed product ID clears RSCToken, so the
+                            // RegisterPanelAutomatic text below is chosen.
                             if (!string.IsNullOrEmpty(this.m_oPanelData.AccountPanelMappingData.PanelID) && this.m_oPanelData.AccountPanelMappingData.PanelID != this.txtPanelProductID.Text)
                             {
-                                this.m_oPanelData.AccountPanelMappingData.RSCToken = CommonDefinitions.GetInstance().ActivePanelTypeID;
+                                this.m_oPanelData.AccountPanelMappingData.RSCToken = string.Empty;
                             }
 
                             if (!string.IsNullOrEmpty(this.m_oPanelData.AccountPanelMappingData.RSCToken))
@@ -176,10 +175,10 @@ namespace RAMV
                         this.SetCBSButtonText(this.m_oResourceManger.GetResourceString(ResourceConstants.SO_SYSTEM_UPDATE_STRING, ResourceConstants.SO_SYSTEM_UPDATE_STRING_INFO_LABEL));
 
                         // Same token rule as the unregistered branch: a stored PanelID different
-                        // from the typed product ID replaces the token with ActivePanelTypeID.
+                        // from the typed product ID clears the token.
                         if (!string.IsNullOrEmpty(this.m_oPanelData.AccountPanelMappingData.PanelID) && this.m_oPanelData.AccountPanelMappingData.PanelID != this.txtPanelProductID.Text)
                         {
-                            this.m_oPanelData.AccountPanelMappingData.RSCToken = CommonDefinitions.GetInstance().ActivePanelTypeID;
+                            this.m_oPanelData.AccountPanelMappingData.RSCToken = string.Empty;
                         }
 
                         // BVSO 21689

@@ -511,11 +511,11 @@ namespace RAMV
                             btnMobileRegister.Enabled = m_bAllowDataEdit;
                             btnRefresh.Enabled = m_bAllowDataEdit;
                             // The stored token belongs to a different product ID, so it is
-                            // overwritten before the token check below picks the mobile button
+                            // cleared before the token check below picks the mobile button
                             // text.
                             if (!string.IsNullOrEmpty(m_oPanelData.AccountPanelMappingData.PanelID) && m_oPanelData.AccountPanelMappingData.PanelID != txtPanelProductID.Text)
                             {
-                                m_oPanelData.AccountPanelMappingData.RSCToken = CUtilities.HideProductIdRAMV;
+                                m_oPanelData.AccountPanelMappingData.RSCToken = string.Empty;
                             }
                             if (!string.IsNullOrEmpty(m_oPanelData.AccountPanelMappingData.RSCToken))
                             {

@@ -364,11 +364,10 @@ namespace RAMV
                     }
                     else
                     {
-                        // When the stored mapping belongs to a different product ID, the token is
-                        // replaced with the placeholder value. The button text below then depends
-                        // on that placeholder rather than on the old token.
+                        // When the stored mapping belongs to a different product ID, its token is
+                        // cleared, so the button text below offers to register the panel entered.
                         if (!string.IsNullOrEmpty(m_oPanelData.AccountPanelMappingData.PanelID) && m_oPanelData.AccountPanelMappingData.PanelID != this.txtPanelProductID.Text)
-                            m_oPanelData.AccountPanelMappingData.RSCToken = CGlobalSettings.sNAREPLACE;
+                            m_oPanelData.AccountPanelMappingData.RSCToken = GlobalConstants.Null_String;
 
                         if (!string.IsNullOrEmpty(m_oPanelData.AccountPanelMappingData.RSCToken))
                             btnMobileRegister.Text = ResourceNames.unregistermobileCIAM;
@@ -385,7 +384,7 @@ namespace RAMV
                 {
                     SetCBSButtonText(m_oResourceManger.GetResourceString(ResourceNames.unregistertocbs, ResourceNames.unregistertocbs));
                     if (!string.IsNullOrEmpty(m_oPanelData.AccountPanelMappingData.PanelID) && m_oPanelData.AccountPanelMappingData.PanelID != this.txtPanelProductID.Text)
-                        m_oPanelData.AccountPanelMappingData.RSCToken = CGlobalSettings.sNAREPLACE;
+                        m_oPanelData.AccountPanelMappingData.RSCToken = GlobalConstants.Null_String;
 
                     if (!string.IsNullOrEmpty(m_oPanelData.AccountPanelMappingData.RSCToken))
                         btnMobileRegister.Text = ResourceNames.unregistermobileCIAM;
