@@ -348,7 +348,7 @@ namespace DalleLix
 
         /// <summary>
         /// Builds a new protocol object for the current Transport and opens it. Any exception is
-        /// swallowed, and only IsUSBPortOpen is reset to show failure.
+        /// reported through StatusCallback as an open exception, and IsUSBPortOpen is reset.
         /// </summary>
         public void Open([Optional, DefaultParameterValue("")] ref string port, [Optional, DefaultParameterValue(3000)] ref int timeOut)
         {
@@ -457,8 +457,8 @@ namespace DalleLix
                     m_oWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(m_oWorker_RunWorkerCompleted);
                     m_oWorker.RunWorkerAsync();
                     // Pumps Windows messages until the worker completes, keeping a UI thread
-                    // responsive. The method does not return until the open finishes, and an
-                    // exception inside DoWork is not rethrown here.
+                    // responsive. The method does not return until the open finishes; an
+                    // exception inside DoWork is reported by the completion handler.
                     while (!m_workDone)
                     {
                         System.Windows.Forms.Application.DoEvents();
@@ -512,15 +512,18 @@ namespace DalleLix
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 IsUSBPortOpen = false;
+                ReportState("Open exception: " + ex.Message);
             }
         }
 
         private string portWCS;
         void m_oWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+                ReportState("Open exception: " + e.Error.Message);
             isWorkDone = true;
             m_workDone = true;
         }
@@ -528,7 +531,7 @@ namespace DalleLix
         void m_oWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             // Runs on a thread-pool thread. Any exception is delivered in RunWorkerCompleted's
-            // e.Error, which the completion handler ignores.
+            // e.Error, which the completion handler reports.
             m_ixdalinProtocol.Open(ref portWCS, ref timeOutWCS);
         }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using DalleLix;
@@ -82,6 +83,21 @@ namespace RAMV.Tests
 
             Assert.Equal(0, network.Send(ref data, ref host, ref port));
             Assert.StartsWith("Send exception: ", m_status[m_status.Count - 1]);
+        }
+
+        [Fact]
+        public void UdpOpenOnALocalPortInUseReportsTheOpenException()
+        {
+            using (Socket holder = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp) { ExclusiveAddressUse = true })
+            {
+                holder.Bind(new IPEndPoint(IPAddress.Any, 0));
+                Network network = new Network { Transport = Network.Protocol.UDP };
+                network.StatusCallback += message => m_status.Add(message);
+                string localPort = ((IPEndPoint)holder.LocalEndPoint).Port.ToString();
+                int timeOut = 3000;
+                network.Open(ref localPort, ref timeOut);
+            }
+            Assert.StartsWith("Open exception: ", m_status[m_status.Count - 1]);
         }
 
         [Fact]
