@@ -440,5 +440,14 @@ namespace RAMV.Tests
             Assert.Equal(new object[] { "10.0.0.7", "554", "/" }, new[] { RpsTLB.PIFIndex.IP_ADDRESS, RpsTLB.PIFIndex.PORT, RpsTLB.PIFIndex.PATH }.Select(f => Camera(pif, 0, f)));
             Assert.Equal(new object[] { "10.0.0.8", "8443", "/" }, new[] { RpsTLB.PIFIndex.IP_ADDRESS, RpsTLB.PIFIndex.PORT, RpsTLB.PIFIndex.PATH }.Select(f => Camera(pif, 1, f)));
         }
+
+        // URLs without a port: each camera takes its scheme's own port.
+        [Fact]
+        public void IpCameraUrlsWithoutAPortTakeTheirSchemesPort()
+        {
+            RpsTLB.IPifDef pif = ImportCameras("<Cameras><Camera><CameraName>Gate</CameraName><Url>rtsp://10.0.0.7</Url></Camera>"
+                + "<Camera><CameraName>Door</CameraName><Url>https://10.0.0.8</Url></Camera><Camera><CameraName>Yard</CameraName><Url>http://10.0.0.9</Url></Camera></Cameras>");
+            Assert.Equal(new object[] { "554", "443", "80" }, new short[] { 0, 1, 2 }.Select(n => Camera(pif, n, RpsTLB.PIFIndex.PORT)));
+        }
     }
 }

@@ -363,7 +363,7 @@ namespace RalsaRa
                                 if (protocolString == "https://")
                                 {
                                     row["Path"] = "/";
-                                    row["Port"] = 80;
+                                    row["Port"] = 443;
                                 }
                                 else if (protocolString == "http://")
                                 {
@@ -373,7 +373,7 @@ namespace RalsaRa
                                 else if (protocolString == "rtsp://")
                                 {
                                     row["Path"] = "/";
-                                    row["Port"] = 443;
+                                    row["Port"] = 554;
                                 }
                             }
                         }
