@@ -131,6 +131,20 @@ namespace RAMV.Tests
             return oSaid;
         }
 
+        // A backup names each web-service field by its own column, the default URL too.
+        [Fact]
+        public void BackupNamesEachWebServiceField()
+        {
+            bool bDone = false;
+            string sFile = Path.Combine(m_tdb.Dir, "backup.xml");
+            CExportXML oBackup = new CExportXML { LoggedUser = "ann", BackUp = true, PanelList = new ArrayList() };
+            oBackup.Oncomplete += e => bDone = true;
+            Run(() => oBackup.ExportData(sFile), () => bDone);
+            System.Xml.XmlDocument oXml = new System.Xml.XmlDocument();
+            oXml.Load(sFile);
+            Assert.Equal(new[] { "ID", "Name", "URL", "Port", "DefaultURL" }, oXml.SelectSingleNode("//WebServices").ChildNodes.Cast<System.Xml.XmlNode>().Select(n => n.Name));
+        }
+
         // File > Restore answered No at the warning.
         [Fact]
         public void RefusedRestoreChangesNothing()

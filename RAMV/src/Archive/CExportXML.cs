@@ -2651,11 +2651,11 @@ namespace RAMV.Archive
 
                         if (row["DefaultURL"] != System.DBNull.Value)
                         {
-                            m_MyXmlWriter.WriteElementString(WebServices.URL.ToString(), m_oEncrypt.EncryptString(row["DefaultURL"].ToString()));
+                            m_MyXmlWriter.WriteElementString(WebServices.DefaultURL.ToString(), m_oEncrypt.EncryptString(row["DefaultURL"].ToString()));
                         }
                         else
                         {
-                            m_MyXmlWriter.WriteElementString(WebServices.URL.ToString(), m_oEncrypt.EncryptString(String.Empty));
+                            m_MyXmlWriter.WriteElementString(WebServices.DefaultURL.ToString(), m_oEncrypt.EncryptString(String.Empty));
                         }
 
 
