@@ -1,9 +1,16 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
+using Microsoft.Win32;
+using Newtonsoft.Json.Linq;
+using OnlineServices;
 using RAMV.DataBaseManager;
 using RAMV.DataStorage;
+using RAMV.Encryption;
 using RAMV.ExceptionHandler;
 using RAMV.GlobalSettings;
 using Xunit;
@@ -148,6 +155,57 @@ namespace RAMV.Tests
             }, Yes);
             Assert.True(oSaved.Dirty);
             Assert.Equal(0, m_database.Scalar("SELECT COUNT(*) FROM AccountPanelMapping WHERE AccountGUID = N'" + oOther.GUID + "'"));
+        }
+
+        // The cloud status of a template whose panel the web bridge reports online: the panel is registered, so Register
+        // stays off once the status is shown.
+        [Fact]
+        public void TemplateCloudStatusOfARegisteredPanelLeavesRegisterOff()
+        {
+            m_database.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID, IsCloudSupported) VALUES (30, N'Plain', N'30.dat', 2, 1, 1)");
+            CAccountData oTemplate = CAccountData.Create();
+            oTemplate.GUID = CUtility.GetGUID();
+            oTemplate.Name = "Shops";
+            oTemplate.Category = "T";
+            oTemplate.PanelType = 30;
+            m_db.InsertRecord(DataType.Account, oTemplate);
+            m_database.Scalar("INSERT INTO AccountPanelMapping (AccountGUID, PanelID) VALUES (N'" + oTemplate.GUID + "', N'CL-1')");
+            // The web bridge, reached through the dealer's proxy, with the service's client in the data folder's settings.
+            string sData = Path.Combine(m_database.Dir, "online.json");
+            File.WriteAllText(sData, new JObject { ["cloudPanels"] = new JArray(new JObject { ["cloudId"] = "CL-1", ["companyId"] = "SAP-9", ["onlineStatus"] = "Online" }) }.ToString());
+            int iProxyPort = Part010Tests.FreePort();
+            string sShown = null;
+            object oDataFolder;
+            using (OnlineServer server = new OnlineServer(Part010Tests.FreePort()))
+            using (RegistryKey oKey = Registry.LocalMachine.CreateSubKey(CGlobalSettings.RegistryFolderPath))
+            {
+                new RalsaRaService(new Dictionary<string, string> { { "online-data", sData }, { "service-client", "svc" }, { "service-secret", "pw" }, { "proxy-port", iProxyPort.ToString() } }).Register(server);
+                server.Start();
+                m_database.Scalar("UPDATE Proxy SET UseProxy = 1, URL = N'127.0.0.1', Port = " + iProxyPort + " WHERE ID = 1");
+                m_database.Scalar("UPDATE RPSManager SET CustomerID = N'SAP-9'");
+                CCrypt oCrypt = new CCrypt();
+                File.WriteAllLines(Path.Combine(m_database.Dir, "DataServerCred.ini"), new[] { "[Credentials]", "Url=" + server.BaseUrl + "/webbridge",
+                    "AzureURL=" + server.BaseUrl + "/online/token", "ClientID=" + oCrypt.EncryptString("svc"), "ServerPass=" + oCrypt.EncryptString("pw") });
+                oDataFolder = oKey.GetValue("DataFolder");
+                oKey.SetValue("DataFolder", Path.Combine(m_database.Dir, "Data"));
+                try
+                {
+                    CTemplateDataView oView = new CTemplateDataView("");
+                    Show(oView, m_db.GetRecord(DataType.Account, oTemplate.GUID), false, f =>
+                    {
+                        Task<bool> oStatus = oView.GetCloudStatusUsingWebbridge(false);
+                        while (!oStatus.IsCompleted)
+                            Application.DoEvents();
+                        sShown = Find<Label>(f, "lblCloudStatus").Text + "|" + Find<Button>(f, "btnRegister").Enabled;
+                        Click(f, "btnCancel");
+                    });
+                }
+                finally
+                {
+                    if (oDataFolder == null) oKey.DeleteValue("DataFolder", false); else oKey.SetValue("DataFolder", oDataFolder);
+                }
+            }
+            Assert.Equal("IDS_CBSREGISTERED|False", sShown);
         }
     }
 }

@@ -554,7 +554,6 @@ namespace RAMV
             finally
             {
                 this.btnRefresh.Visible = true;
-                this.btnRegister.Enabled = true;
                 Cursor.Current = Cursors.Default;
             }
             return flag;
