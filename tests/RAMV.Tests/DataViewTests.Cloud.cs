@@ -25,6 +25,8 @@ namespace RAMV.Tests
             m_database.Scalar("INSERT INTO OperatorWSCredentials (OperatorGUID, WebServiceType, WSUserName, WSPassword, WSDealerdID) VALUES (N'"
                 + m_admin.GUID + "', 2, N'NOENCRYPT', N'" + new CCrypt().EncryptString(Part010Tests.Password) + "', N'" + Part010Tests.User + "')");
             Part010Tests.AllowDealerSignIn();
+            // The installation's row is read once a process (onboarding hides Register); earlier tests leave theirs.
+            typeof(RPSManager).GetField("sm_oRPSManager", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         // A new panel's type list: the type that reaches the cloud.
