@@ -30,6 +30,19 @@ namespace RAMV.Tests
             Click(oList, "btnOk");
         }
 
+        // A stored template of the plain panel type, here one that reaches the cloud.
+        CAccountData StoredCloudTemplate()
+        {
+            m_database.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID, IsCloudSupported) VALUES (30, N'Plain', N'30.dat', 2, 1, 1)");
+            CAccountData oTemplate = CAccountData.Create();
+            oTemplate.GUID = CUtility.GetGUID();
+            oTemplate.Name = "Shops";
+            oTemplate.Category = "T";
+            oTemplate.PanelType = 30;
+            m_db.InsertRecord(DataType.Account, oTemplate);
+            return oTemplate;
+        }
+
         CTemplateDataView NewTemplateView()
         {
             m_database.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID) VALUES (30, N'Plain', N'30.dat', 2, 1)");
@@ -122,18 +135,12 @@ namespace RAMV.Tests
         [Fact]
         public void TemplateCloudIdIsCheckedAgainstTheIdEntered()
         {
-            m_database.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID, IsCloudSupported) VALUES (30, N'Plain', N'30.dat', 2, 1, 1)");
+            CAccountData oTemplate = StoredCloudTemplate();
             CAccountData oOther = CAccountData.Create();
             oOther.GUID = CUtility.GetGUID();
             oOther.Name = "Bank";
             oOther.PanelType = 30;
             m_db.InsertRecord(DataType.Account, oOther);
-            CAccountData oTemplate = CAccountData.Create();
-            oTemplate.GUID = CUtility.GetGUID();
-            oTemplate.Name = "Shops";
-            oTemplate.Category = "T";
-            oTemplate.PanelType = 30;
-            m_db.InsertRecord(DataType.Account, oTemplate);
             m_database.Scalar("INSERT INTO AccountPanelMapping (AccountGUID, PanelID) VALUES (N'" + oOther.GUID + "', N'BANK-1'), (N'" + oTemplate.GUID + "', N'SHOPS-1')");
 
             CAccountData oSaved = (CAccountData)m_db.GetRecord(DataType.Account, oTemplate.GUID);
@@ -162,13 +169,7 @@ namespace RAMV.Tests
         [Fact]
         public void TemplateCloudStatusOfARegisteredPanelLeavesRegisterOff()
         {
-            m_database.Scalar("INSERT INTO PanelTypes (PanelTypeID, Name, PIFDataFile, PanelSource, GroupID, IsCloudSupported) VALUES (30, N'Plain', N'30.dat', 2, 1, 1)");
-            CAccountData oTemplate = CAccountData.Create();
-            oTemplate.GUID = CUtility.GetGUID();
-            oTemplate.Name = "Shops";
-            oTemplate.Category = "T";
-            oTemplate.PanelType = 30;
-            m_db.InsertRecord(DataType.Account, oTemplate);
+            CAccountData oTemplate = StoredCloudTemplate();
             m_database.Scalar("INSERT INTO AccountPanelMapping (AccountGUID, PanelID) VALUES (N'" + oTemplate.GUID + "', N'CL-1')");
             // The web bridge, reached through the dealer's proxy, with the service's client in the data folder's settings.
             string sData = Path.Combine(m_database.Dir, "online.json");

@@ -131,21 +131,8 @@ namespace RAMV.Tests
             return oSaid;
         }
 
-        // A backup names each web-service field by its own column, the default URL too.
-        [Fact]
-        public void BackupNamesEachWebServiceField()
-        {
-            bool bDone = false;
-            string sFile = Path.Combine(m_tdb.Dir, "backup.xml");
-            CExportXML oBackup = new CExportXML { LoggedUser = "ann", BackUp = true, PanelList = new ArrayList() };
-            oBackup.Oncomplete += e => bDone = true;
-            Run(() => oBackup.ExportData(sFile), () => bDone);
-            System.Xml.XmlDocument oXml = new System.Xml.XmlDocument();
-            oXml.Load(sFile);
-            Assert.Equal(new[] { "ID", "Name", "URL", "Port", "DefaultURL" }, oXml.SelectSingleNode("//WebServices").ChildNodes.Cast<System.Xml.XmlNode>().Select(n => n.Name));
-        }
-
-        // File > Restore answered No at the warning.
+        // File > Backup, which names each web-service field by its own column, the default URL too; then File > Restore
+        // answered No at the warning.
         [Fact]
         public void RefusedRestoreChangesNothing()
         {
@@ -158,6 +145,9 @@ namespace RAMV.Tests
             oBackup.PanelList = new ArrayList { sShop };
             oBackup.Oncomplete += e => bDone = true;
             Assert.Equal(new[] { "Backup: Backup Complete" }, Run(() => oBackup.ExportData(sFile), () => bDone));
+            System.Xml.XmlDocument oXml = new System.Xml.XmlDocument();
+            oXml.Load(sFile);
+            Assert.Equal(new[] { "ID", "Name", "URL", "Port", "DefaultURL" }, oXml.SelectSingleNode("//WebServices").ChildNodes.Cast<System.Xml.XmlNode>().Select(n => n.Name));
             m_db.DeleteRecord(DataType.Account, new ArrayList { sShop });
             string sBefore = Rows();
 
